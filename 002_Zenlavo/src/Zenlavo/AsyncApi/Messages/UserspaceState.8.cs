@@ -1,0 +1,150 @@
+using Google.Protobuf;
+using Google.Protobuf.Collections;
+using Google.Protobuf.Reflection;
+using pb = global::Google.Protobuf;
+using pbr = global::Google.Protobuf.Reflection;
+using scg = global::System.Collections.Generic;
+
+// ReSharper disable once CheckNamespace
+
+namespace Zenlavo.AsyncApi.Messages
+{
+	public sealed partial class UserspaceState : IMessage<UserspaceState>
+	{
+		public static partial class Types
+		{
+			#region Nested types
+			public sealed partial class RootTresorForSubtresor : pb::IMessage<RootTresorForSubtresor> {
+				/// <summary>
+				/// Only the merge members are shown here; the rest of the type lives in another
+				/// part of this partial class.
+				/// </summary>
+				private static readonly pb::MessageParser<RootTresorForSubtresor> _parser
+					= new pb::MessageParser<RootTresorForSubtresor>(() => new RootTresorForSubtresor());
+				/// <summary>
+				/// Tag 18 is field 2 as a packed (length-delimited) list; the codec also reads
+				/// single values.
+				/// </summary>
+				private static readonly pb::FieldCodec<ulong> _repeated_subtresorId_codec
+					= pb::FieldCodec.ForUInt64(18);
+
+				[global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+				public void MergeFrom(RootTresorForSubtresor other) {
+					if (other == null) {
+						return;
+					}
+					if (other.TresorId != 0UL) {
+						TresorId = other.TresorId;
+					}
+					// Subtresor ids from the other message are appended, not deduplicated.
+					subtresorId_.Add(other.subtresorId_);
+					_unknownFields = pb::UnknownFieldSet.MergeFrom(_unknownFields, other._unknownFields);
+				}
+
+				[global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+				public void MergeFrom(pb::CodedInputStream input) {
+					uint tag;
+					while ((tag = input.ReadTag()) != 0) {
+						switch(tag) {
+							default:
+								_unknownFields = pb::UnknownFieldSet.MergeFieldFrom(_unknownFields, input);
+								break;
+							case 8: {
+								TresorId = input.ReadUInt64();
+								break;
+							}
+							// Both packed (18) and unpacked (16) encodings of field 2 are
+							// accepted, as protobuf requires for repeated scalars.
+							case 18:
+							case 16: {
+								subtresorId_.AddEntriesFrom(input, _repeated_subtresorId_codec);
+								break;
+							}
+						}
+					}
+				}
+			}
+			#endregion
+			/// <summary>
+			/// Enum values are wire numbers; renumbering or reusing one changes the meaning of
+			/// stored and transmitted data. 0 is the proto3 default when the field is absent.
+			/// </summary>
+			public enum SharingPolicy {
+				[pbr::OriginalName("NoRestriction")] NoRestriction = 0,
+				[pbr::OriginalName("DomainOnly")] DomainOnly = 1,
+				[pbr::OriginalName("NoShare")] NoShare = 2,
+				[pbr::OriginalName("AllowedUsersOnly")] AllowedUsersOnly = 3,
+			}
+
+			public enum SubscriptionType {
+				[pbr::OriginalName("Free")] Free = 0,
+				[pbr::OriginalName("Pro")] Pro = 1,
+				[pbr::OriginalName("Business")] Business = 2,
+				[pbr::OriginalName("Enterprise")] Enterprise = 3,
+				[pbr::OriginalName("StandaloneEsignIndividual")] StandaloneEsignIndividual = 4,
+				[pbr::OriginalName("StandaloneEsignBusiness")] StandaloneEsignBusiness = 5,
+				[pbr::OriginalName("StandaloneEsignEnterprise")] StandaloneEsignEnterprise = 6,
+			}
+
+			public enum DesktopOutlookPluginInstallMode {
+				[pbr::OriginalName("Automatic")] Automatic = 0,
+				[pbr::OriginalName("Forced")] Forced = 1,
+				[pbr::OriginalName("Disabled")] Disabled = 2,
+			}
+
+			/// <summary>
+			/// NotLoggedIn is 0, so a state that was never set reads as not logged in.
+			/// </summary>
+			public enum State {
+				[pbr::OriginalName("NotLoggedIn")] NotLoggedIn = 0,
+				[pbr::OriginalName("AuthenticatingWithSso")] AuthenticatingWithSso = 1,
+				[pbr::OriginalName("LoggingIn")] LoggingIn = 2,
+				[pbr::OriginalName("WaitingForEmailVerification")] WaitingForEmailVerification = 3,
+				[pbr::OriginalName("LoggedIn")] LoggedIn = 4,
+				[pbr::OriginalName("LoggingOut")] LoggingOut = 5,
+			}
+
+			public enum RestrictionState {
+				/// <summary>
+				/// Normal is 0, so an absent restriction reads as unrestricted; unknown numbers
+				/// from newer servers still parse as raw enum values.
+				/// </summary>
+				[pbr::OriginalName("Normal")] Normal = 0,
+				[pbr::OriginalName("ClientIpAddressIsBlocked")] ClientIpAddressIsBlocked = 1,
+				[pbr::OriginalName("ClientLocationIsBlocked")] ClientLocationIsBlocked = 2,
+				[pbr::OriginalName("ClientPlatformIsForbidden")] ClientPlatformIsForbidden = 3,
+				[pbr::OriginalName("ClientPlatformIsUnsupported")] ClientPlatformIsUnsupported = 4,
+				[pbr::OriginalName("UserIsDisabled")] UserIsDisabled = 5,
+				[pbr::OriginalName("ReloginWithPasswordIsRequired")] ReloginWithPasswordIsRequired = 6,
+				[pbr::OriginalName("MustSetupTwoFactor")] MustSetupTwoFactor = 7,
+				[pbr::OriginalName("ServiceIsUnavailable")] ServiceIsUnavailable = 8,
+				[pbr::OriginalName("DeviceExpired")] DeviceExpired = 9,
+				[pbr::OriginalName("DeviceUnlinked")] DeviceUnlinked = 10,
+				[pbr::OriginalName("DeviceUnlinkedWithRemoteWipe")] DeviceUnlinkedWithRemoteWipe = 11,
+				[pbr::OriginalName("DatabaseCorrupt")] DatabaseCorrupt = 12,
+				[pbr::OriginalName("UserIsBlocked")] UserIsBlocked = 13,
+			}
+
+			public enum DomainStatus {
+				/// <summary>
+				/// No is 0 and is the value of an unset domain status.
+				/// </summary>
+				[pbr::OriginalName("No")] No = 0,
+				[pbr::OriginalName("Accepted")] Accepted = 1,
+				[pbr::OriginalName("Removed")] Removed = 2,
+				[pbr::OriginalName("Canceled")] Canceled = 3,
+				[pbr::OriginalName("Rejected")] Rejected = 4,
+				[pbr::OriginalName("Expired")] Expired = 5,
+				[pbr::OriginalName("Pending")] Pending = 6,
+				[pbr::OriginalName("Deleted")] Deleted = 7,
+			}
+
+			public enum SsoAction {
+				[pbr::OriginalName("NoAction")] NoAction = 0,
+				[pbr::OriginalName("Activate")] Activate = 1,
+				[pbr::OriginalName("Deactivate")] Deactivate = 2,
+			}
+
+		}
+	}
+}

@@ -1,0 +1,17 @@
+using System.Windows;
+using System.Windows.Controls;
+using WinGuiV5.View;
+
+namespace WinGuiV5.Controls
+{
+    public partial class AddonCard : ViewBase
+    {
+        /// <summary>
+        /// Empty view; InitializeComponent loads the markup that declares it.
+        /// </summary>
+        public AddonCard()
+        {
+            InitializeComponent();
+        }
+    }
+}

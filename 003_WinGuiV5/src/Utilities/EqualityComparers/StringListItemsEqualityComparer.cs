@@ -1,0 +1,40 @@
+using System.Collections.Generic;
+using System.Linq;
+
+namespace WinGuiV5.Utilities.EqualityComparers
+{
+    /// <summary>
+    /// Treats lists as equal when they have the same count and every item of x appears in y,
+    /// ignoring case.
+    /// </summary>
+    class StringListItemsEqualityComparer : IEqualityComparer<List<string>>
+    {
+        public bool Equals(List<string> x, List<string> y)
+        {
+            if (ReferenceEquals(x, y))
+                return true;
+            if (x == null)
+                return false;
+            if (y == null)
+                return false;
+            if (x.GetType() != y.GetType())
+                return false;
+            if (x.Count != y.Count)
+                return false;
+            // Checks only that each x item occurs in y, so duplicates can compare equal: ["a","a"]
+            // equals ["a","b"].
+            return x.All(xItem => y.Contains(xItem, System.StringComparer.OrdinalIgnoreCase));
+        }
+
+        public int GetHashCode(List<string> obj)
+        {
+            // Summing keeps the hash independent of item order, matching the order-blind Equals.
+            var hc = 0;
+            foreach (var item in obj)
+            {
+                hc += System.StringComparer.OrdinalIgnoreCase.GetHashCode(item);
+            }
+            return hc;
+        }
+    }
+}

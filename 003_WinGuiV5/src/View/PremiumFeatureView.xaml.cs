@@ -1,0 +1,12 @@
+using System.Windows.Controls;
+
+namespace WinGuiV5.View {
+    public partial class PremiumFeatureView : UserControl {
+        /// <summary>
+        /// This view only loads its XAML and adds no behavior of its own.
+        /// </summary>
+        public PremiumFeatureView() {
+            InitializeComponent();
+        }
+    }
+}

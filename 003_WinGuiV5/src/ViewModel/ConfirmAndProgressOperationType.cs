@@ -1,0 +1,32 @@
+using System.Windows;
+using System.Windows.Threading;
+using Zenlavo.AsyncApi.Messages;
+using Zenlavo.AsyncCore.ManagedWrapper;
+using WorkingWithFiles;
+using MessageBox = WinGuiV5.View.MessageBox;
+using Path = WorkingWithFiles.Path;
+using WinGui.Utilities.Localization;
+using WinGuiV5.Utilities;
+
+namespace WinGuiV5.ViewModel
+{
+    public enum ConfirmAndProgressOperationType
+    {
+        /// <summary>
+        /// None is 0 and the default. MoveToTrashOrPermanentDelete is its own value, separate from
+        /// MoveToTrash and PermanentDelete.
+        /// </summary>
+        None,
+        MoveToTrashOrPermanentDelete,
+        Restore,
+        EmptyTrash,
+        MoveToTrash,
+        PermanentDelete,
+        AdHocDownload,
+        RemoveExpiredLinks,
+        RemoveExpiredLinkToCreateNew,
+        RemoveExpiredLink,
+        RemoveLink,
+        RemoveLinks
+    }
+}

@@ -1,0 +1,7 @@
+namespace WinGuiV5.ViewModel.GlobalSyncStatusViewModels
+{
+    public interface ITresorGlobalSyncStatusItemViewModel
+    {
+        string TresorName { get; }
+    }
+}

@@ -1,0 +1,16 @@
+using Zenlavo.AsyncApi.Messages;
+using Zenlavo.AsyncCore.ManagedWrapper;
+using WinGuiV5.Model;
+using WinGuiV5.Utilities;
+using WinGuiV5.Utilities.Collections;
+
+namespace WinGuiV5.ViewModel
+{
+    /// <summary>
+    /// Mode flag of the link creation view.
+    /// </summary>
+    internal interface ICreateLiveLinksViewModel
+    {
+        bool IsLocalFileLinksTresorOtherUploadsMode { get; }
+    }
+}

@@ -1,0 +1,13 @@
+namespace WinGuiV5.ViewModel
+{
+    public enum MessageBoxIconTypes
+    {
+        /// <summary>
+        /// None is 3; the default value is Error.
+        /// </summary>
+        Error,
+        Warning,
+        Success,
+        None
+    }
+}

@@ -1,0 +1,10 @@
+namespace WinGuiV5.ViewModel
+{
+    /// <summary>
+    /// Kinds of modification.
+    /// </summary>
+    public enum ModificationType
+    {
+        Password
+    }
+}

@@ -1,0 +1,11 @@
+namespace WinGuiV5.ViewModel.NotificationFramework
+{
+    public enum NotificationFrameworkAction
+    {
+        Accept, 
+        Details, 
+        Dismiss, 
+        Link, 
+        Logout
+    }
+}

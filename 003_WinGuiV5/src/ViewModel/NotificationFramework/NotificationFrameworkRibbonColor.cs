@@ -1,0 +1,10 @@
+namespace WinGuiV5.ViewModel.NotificationFramework
+{
+    public enum NotificationFrameworkRibbonColor
+    {
+        Blue,
+        Green,
+        Orange,
+        Red
+    }
+}

@@ -1,0 +1,13 @@
+namespace WinGuiV5.ViewModel
+{
+    /// <summary>
+    /// Issue states of a synced folder; NoError means no issue.
+    /// </summary>
+    public enum TresorIssueType
+    {
+        NoError,
+        Generic,
+        Network,
+        PathLost
+    }
+}

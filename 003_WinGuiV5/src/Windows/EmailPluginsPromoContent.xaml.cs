@@ -1,0 +1,26 @@
+using System.Windows;
+using System.Windows.Controls;
+using Zenlavo.Windows.Services;
+using WinGuiV5.View;
+using WinGuiV5.ViewModel;
+
+namespace WinGuiV5.Windows
+{
+    /// <summary>
+    /// Interaction logic for EmailPluginsPromoContent.xaml
+    /// </summary>
+    public partial class EmailPluginsPromoContent : ViewBase
+    {
+        #region CTOR 
+
+        /// <summary>
+        /// The content is declared entirely in XAML; the constructor only loads that markup.
+        /// </summary>
+        public EmailPluginsPromoContent()
+        {
+            this.InitializeComponent();
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,30 @@
+using System.Windows.Controls;
+using WinGuiV5.ViewModel;
+
+namespace WinGuiV5.Windows
+{
+    /// <summary>
+    /// Interaction logic for PathLostWindow.xaml
+    /// </summary>
+    public partial class PathLostWindow : UserControl
+    {
+        public PathLostViewModel VM => DataContext as PathLostViewModel;
+
+        public PathLostWindow()
+        {
+            InitializeComponent();
+        }
+
+        private void Cb_reconnect_Checked(object sender, System.Windows.RoutedEventArgs e)
+        {
+            // Keeps the two choices exclusive. Clearing the other box raises Unchecked, not
+            // Checked, so the handlers never trigger each other.
+            cb_disconnect.IsChecked = false;
+        }
+
+        private void Cb_disconnect_Checked(object sender, System.Windows.RoutedEventArgs e)
+        {
+            cb_reconnect.IsChecked = false;
+        }
+    }
+}

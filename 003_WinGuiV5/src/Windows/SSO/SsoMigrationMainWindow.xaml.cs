@@ -1,0 +1,21 @@
+using GalaSoft.MvvmLight.Messaging;
+using System.Windows;
+using System.Windows.Controls;
+using Zenlavo.Windows.Services;
+
+namespace WinGuiV5.Windows.SSO
+{
+    /// <summary>
+    /// Interaction logic for SsoMigrationMainWindow.xaml
+    /// </summary>
+    public partial class SsoMigrationMainWindow : UserControl
+    {
+        /// <summary>
+        /// The constructor just loads the XAML, which declares no elements of its own.
+        /// </summary>
+        public SsoMigrationMainWindow()
+        {
+            InitializeComponent();
+        }
+    }
+}

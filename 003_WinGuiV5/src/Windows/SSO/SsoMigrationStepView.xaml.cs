@@ -1,0 +1,24 @@
+using GalaSoft.MvvmLight.Messaging;
+using System.Windows;
+using System.Windows.Controls;
+
+namespace WinGuiV5.Windows.SSO
+{
+    /// <summary>
+    /// Interaction logic for SsoMigrationStepView.xaml
+    /// </summary>
+    public partial class SsoMigrationStepView : UserControl
+    {
+        #region CTOR
+
+        /// <summary>
+        /// Only loads the XAML markup; the MainGrid declared there holds no children.
+        /// </summary>
+        public SsoMigrationStepView()
+        {
+            this.InitializeComponent();
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,29 @@
+using GalaSoft.MvvmLight;
+using GalaSoft.MvvmLight.Messaging;
+using System.Windows;
+using System.Windows.Controls;
+using Zenlavo.Windows.Services;
+using WinGuiV5.View;
+using WinGuiV5.ViewModel;
+
+namespace WinGuiV5.Windows.Share
+{
+    /// <summary>
+    /// Interaction logic for LinkCreateGetPasswordDialog.xaml
+    /// </summary>
+    public partial class LinkCreateGetPasswordDialog : UserControl
+    {
+        #region CTOR
+
+        /// <summary>
+        /// Loads the XAML holding TextBoxPassword for the link password; the code-behind adds no
+        /// behaviour.
+        /// </summary>
+        public LinkCreateGetPasswordDialog()
+        {
+            this.InitializeComponent();
+        }
+
+        #endregion
+    }
+}
