@@ -4,19 +4,46 @@ using Zenlavo.AsyncApi.Messages;
 
 namespace Zenlavo.Tests
 {
+    /// <summary>
+    /// The messages as the wrapper and the debug tools use them: bytes to and from the engine, and
+    /// the JSON text of ToString() (logs, CoreException.Message) and of ParseJson (the console's -m).
+    /// GlobalState is one of the generated classes in the tree; Topic is generated from messages.proto.
+    /// </summary>
     public class MessagesTests
     {
         [Fact]
-        public void HighlightedStringSurvivesBinaryRoundTrip()
+        public void ExistingMessageRoundTripsThroughBytesAndJson()
         {
-            var original = new HighlightedString();
-            original.Part.Add("plain ");
-            original.Part.Add("match");
+            var state = new GlobalState
+            {
+                Version = new VersionNumber { MajorNumber = 5, CoreNumber = 42 },
+                PauseSync = true,
+                DriveMountPath = "Z:",
+                NetworkState = (GlobalState.Types.NetworkState)1,
+            };
 
-            var parsed = HighlightedString.Parser.ParseFrom(original.ToByteArray());
+            Assert.Equal(state, GlobalState.Parser.ParseFrom(state.ToByteArray()));
+            var json = state.ToString();
+            Assert.Contains("\"pauseSync\": true", json);
+            Assert.Equal(state, GlobalState.Parser.ParseJson(json));
+        }
 
-            Assert.Equal(original, parsed);
-            Assert.Equal(new[] { "plain ", "match" }, parsed.Part);
+        [Fact]
+        public void GeneratedTopicRoundTripsThroughBytesAndJson()
+        {
+            var topic = new Topic { Type = Topic.Types.Type.GetGlobalState, UserspaceId = 7, QueryId = ulong.MaxValue };
+
+            var back = Topic.Parser.ParseFrom(topic.ToByteArray());
+            Assert.Equal(topic, back);
+            Assert.Equal(Topic.Types.Type.GetGlobalState, back.Type);
+            // The debug console looks for this text in a topic's ToString().
+            var json = topic.ToString();
+            Assert.Contains("\"type\": \"GetGlobalState\"", json);
+            Assert.Equal(topic, Topic.Parser.ParseJson(json));
+            // Every single result is its request + 1; GetGlobalState's items come as GlobalState (+1),
+            // its result last (+2).
+            Assert.Equal(Topic.Types.Type.GetGlobalVariableResult, Topic.Types.Type.GetGlobalVariable + 1);
+            Assert.Equal((int)Topic.Types.Type.GetGlobalState + 2, (int)Topic.Types.Type.GetGlobalStateResult);
         }
     }
 }

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Reflection;
 using Google.Protobuf;
 using Zenlavo.AsyncCore.ManagedWrapper.Console.Args;
-using Garrimex.Asyncapi.Messages;
+using Zenlavo.AsyncApi.Messages;
 
 namespace Zenlavo.AsyncCore.ManagedWrapper.Console {
 	public static class ConsoleManager {

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Concurrent;
 using Google.Protobuf;
 using Zenlavo.AsyncCore.ManagedWrapper.Native;
-using Garrimex.Asyncapi.Messages;
+using Zenlavo.AsyncApi.Messages;
 
 namespace Zenlavo.AsyncCore.ManagedWrapper.Console
 {

@@ -154,6 +154,16 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
 
         public UserspaceState UserspaceState { get; private set; }
 
+        /// <summary>
+        /// When the last request of this instance ended (UTC).
+        /// </summary>
+        public DateTime LastActiveOperation { get; private set; }
+
+        internal void LastActiveOperationEvent()
+        {
+            LastActiveOperation = DateTime.UtcNow;
+        }
+
         private void Core_UserspaceStateEvent(CoreBase core, ProtoWrapper<UserspaceState> arg)
         {
             UserspaceState = arg.Proto;

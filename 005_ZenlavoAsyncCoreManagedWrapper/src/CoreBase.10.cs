@@ -41,7 +41,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             // Only an EmptyResult comes back. Demotion is announced to others through a push
             // message, so the caller still has to re-encrypt the recovery domain objects or deny
             // the target's recovery.
-            return SendMessageAsync<MESSAGE_TYPE.EmptyResult>(MESSAGE_TYPE.Topic.Types.Type.DemoteRecoveryAdmin, MESSAGE_TYPE.Topic.Types.Type.EmptyResult, UserspaceId.Value, default(TresorId), id, default(Id2), null, null, cancellationToken, nameof(DemoteRecoveryAdminAsync));
+            return SendMessageAsync<MESSAGE_TYPE.EmptyResult>(MESSAGE_TYPE.Topic.Types.Type.DemoteRecoveryAdmin, MESSAGE_TYPE.Topic.Types.Type.DemoteRecoveryAdminResult, UserspaceId.Value, default(TresorId), id, default(Id2), null, null, cancellationToken, nameof(DemoteRecoveryAdminAsync));
         }
 
         #endregion

@@ -30,7 +30,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
                 throw new InvalidOperationException("userspaceId");
             // Nothing but the userspace id is sent. This destroys the userspace's accounts and
             // devices and asks the servers to remove its objects.
-            return SendMessageAsync<MESSAGE_TYPE.EmptyResult>(MESSAGE_TYPE.Topic.Types.Type.DestroyUserspace, MESSAGE_TYPE.Topic.Types.Type.EmptyResult, UserspaceId.Value, default(TresorId), default(Id), default(Id2), null, null, cancellationToken, nameof(DestroyUserspaceAsync));
+            return SendMessageAsync<MESSAGE_TYPE.EmptyResult>(MESSAGE_TYPE.Topic.Types.Type.DestroyUserspace, MESSAGE_TYPE.Topic.Types.Type.DestroyUserspaceResult, UserspaceId.Value, default(TresorId), default(Id), default(Id2), null, null, cancellationToken, nameof(DestroyUserspaceAsync));
         }
 
         #endregion

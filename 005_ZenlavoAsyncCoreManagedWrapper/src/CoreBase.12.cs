@@ -26,7 +26,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             if (!UserspaceId.HasValue || !UserspaceId.Value.HasValue || UserspaceId.Value.Value == 0)
                 throw new InvalidOperationException("userspaceId");
             // The call carries no body, and the result is empty.
-            return SendMessageAsync<MESSAGE_TYPE.EmptyResult>(MESSAGE_TYPE.Topic.Types.Type.DisableDomainRecovery, MESSAGE_TYPE.Topic.Types.Type.EmptyResult, UserspaceId.Value, default(TresorId), default(Id), default(Id2), null, null, cancellationToken, nameof(DisableDomainRecoveryAsync));
+            return SendMessageAsync<MESSAGE_TYPE.EmptyResult>(MESSAGE_TYPE.Topic.Types.Type.DisableDomainRecovery, MESSAGE_TYPE.Topic.Types.Type.DisableDomainRecoveryResult, UserspaceId.Value, default(TresorId), default(Id), default(Id2), null, null, cancellationToken, nameof(DisableDomainRecoveryAsync));
         }
 
         #endregion

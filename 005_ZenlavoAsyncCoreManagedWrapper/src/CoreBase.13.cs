@@ -26,7 +26,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             if (!UserspaceId.HasValue || !UserspaceId.Value.HasValue || UserspaceId.Value.Value == 0)
                 throw new InvalidOperationException("userspaceId");
             // No parameters are sent besides the userspace. The result is empty.
-            return SendMessageAsync<MESSAGE_TYPE.EmptyResult>(MESSAGE_TYPE.Topic.Types.Type.DisableDomainSso, MESSAGE_TYPE.Topic.Types.Type.EmptyResult, UserspaceId.Value, default(TresorId), default(Id), default(Id2), null, null, cancellationToken, nameof(DisableDomainSsoAsync));
+            return SendMessageAsync<MESSAGE_TYPE.EmptyResult>(MESSAGE_TYPE.Topic.Types.Type.DisableDomainSso, MESSAGE_TYPE.Topic.Types.Type.DisableDomainSsoResult, UserspaceId.Value, default(TresorId), default(Id), default(Id2), null, null, cancellationToken, nameof(DisableDomainSsoAsync));
         }
 
         #endregion

@@ -499,14 +499,13 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             [System.Runtime.CompilerServices.CallerMemberName] string method = null,
             [System.Runtime.CompilerServices.CallerLineNumber] int line = 0)
         {
-            // Only the exception-derived cause is forwarded. The standard and Windows method
-            // identifiers are fixed at null and 0 because an exception has no native method of its
-            // own to report.
+            // Only the exception-derived cause is forwarded. The log location is left at null and 0
+            // because the cause already names the caller's file, method and line.
             return LogAsync(
                 severity,
                 ex.ToErrorCause(path, method, line),
-                methodStandard: null,
-                methodWin: 0u);
+                logLocationFile: null,
+                logLocationLine: 0u);
         }
 
         /// <summary>

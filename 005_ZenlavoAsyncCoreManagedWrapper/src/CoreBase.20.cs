@@ -73,8 +73,8 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             }
 
             // Same topics as the list form; SingleAsync reduces the returned list to its one
-            // element. Topics are request, result and update, in that order.
-            return SendMessageAsync<FileLockState, EmptyResult>(Topic.Types.Type.GetFileLockState, Topic.Types.Type.GetFileLockStateResult, Topic.Types.Type.FileLockStateUpdate, (UserspaceId)userspaceId, tresorId, id, default(Id2), default(QueryId?), null, cancellationToken, "GetFileLockStateAsync").SingleAsync();
+            // element. Topics are request, update and result, in that order.
+            return SendMessageAsync<FileLockState, EmptyResult>(Topic.Types.Type.GetFileLockState, Topic.Types.Type.FileLockStateUpdate, Topic.Types.Type.GetFileLockStateResult, (UserspaceId)userspaceId, tresorId, id, default(Id2), default(QueryId?), null, cancellationToken, "GetFileLockStateAsync").SingleAsync();
         }
 
         /// <summary>
@@ -92,7 +92,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
 
             // No request body is sent (null message); the ids alone select which lock states are
             // returned.
-            return SendMessageAsync<FileLockState, EmptyResult>(Topic.Types.Type.GetFileLockState, Topic.Types.Type.GetFileLockStateResult, Topic.Types.Type.FileLockStateUpdate, (UserspaceId)userspaceId, tresorId, id, default(Id2), default(QueryId?), null, cancellationToken, "GetFileLockStatesAsync");
+            return SendMessageAsync<FileLockState, EmptyResult>(Topic.Types.Type.GetFileLockState, Topic.Types.Type.FileLockStateUpdate, Topic.Types.Type.GetFileLockStateResult, (UserspaceId)userspaceId, tresorId, id, default(Id2), default(QueryId?), null, cancellationToken, "GetFileLockStatesAsync");
         }
 
         /// <summary>
@@ -115,7 +115,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             }
 
             // Unlike most calls here, id2 is forwarded rather than left as default.
-            return SendMessageAsync<FileRequestLinkFileState, EmptyResult>(Topic.Types.Type.GetFileRequestLinkFileState, Topic.Types.Type.GetFileRequestLinkFileStateResult, Topic.Types.Type.FileRequestLinkFileStateUpdate, (UserspaceId)userspaceId, tresorId, id, id2, default(QueryId?), null, cancellationToken, "GetFileRequestLinkFileStateAsync").SingleAsync();
+            return SendMessageAsync<FileRequestLinkFileState, EmptyResult>(Topic.Types.Type.GetFileRequestLinkFileState, Topic.Types.Type.FileRequestLinkFileStateUpdate, Topic.Types.Type.GetFileRequestLinkFileStateResult, (UserspaceId)userspaceId, tresorId, id, id2, default(QueryId?), null, cancellationToken, "GetFileRequestLinkFileStateAsync").SingleAsync();
         }
 
         /// <summary>
@@ -131,7 +131,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
                 throw new InvalidOperationException("userspaceId");
             }
 
-            return SendMessageAsync<FileRequestLinkFileState, EmptyResult>(Topic.Types.Type.GetFileRequestLinkFileState, Topic.Types.Type.GetFileRequestLinkFileStateResult, Topic.Types.Type.FileRequestLinkFileStateUpdate, (UserspaceId)userspaceId, tresorId, id, id2, default(QueryId?), null, cancellationToken, "GetFileRequestLinkFileStatesAsync");
+            return SendMessageAsync<FileRequestLinkFileState, EmptyResult>(Topic.Types.Type.GetFileRequestLinkFileState, Topic.Types.Type.FileRequestLinkFileStateUpdate, Topic.Types.Type.GetFileRequestLinkFileStateResult, (UserspaceId)userspaceId, tresorId, id, id2, default(QueryId?), null, cancellationToken, "GetFileRequestLinkFileStatesAsync");
         }
 
         /// <summary>
@@ -151,7 +151,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
                 throw new ArgumentOutOfRangeException("id");
             }
 
-            return SendMessageAsync<FileRequestLinkState, EmptyResult>(Topic.Types.Type.GetFileRequestLinkState, Topic.Types.Type.GetFileRequestLinkStateResult, Topic.Types.Type.FileRequestLinkStateUpdate, (UserspaceId)userspaceId, tresorId, id, default(Id2), default(QueryId?), null, cancellationToken, "GetFileRequestLinkStateAsync").SingleAsync();
+            return SendMessageAsync<FileRequestLinkState, EmptyResult>(Topic.Types.Type.GetFileRequestLinkState, Topic.Types.Type.FileRequestLinkStateUpdate, Topic.Types.Type.GetFileRequestLinkStateResult, (UserspaceId)userspaceId, tresorId, id, default(Id2), default(QueryId?), null, cancellationToken, "GetFileRequestLinkStateAsync").SingleAsync();
         }
 
         /// <summary>
@@ -166,7 +166,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
                 throw new InvalidOperationException("userspaceId");
             }
 
-            return SendMessageAsync<FileRequestLinkState, EmptyResult>(Topic.Types.Type.GetFileRequestLinkState, Topic.Types.Type.GetFileRequestLinkStateResult, Topic.Types.Type.FileRequestLinkStateUpdate, (UserspaceId)userspaceId, tresorId, id, default(Id2), default(QueryId?), null, cancellationToken, "GetFileRequestLinkStatesAsync");
+            return SendMessageAsync<FileRequestLinkState, EmptyResult>(Topic.Types.Type.GetFileRequestLinkState, Topic.Types.Type.FileRequestLinkStateUpdate, Topic.Types.Type.GetFileRequestLinkStateResult, (UserspaceId)userspaceId, tresorId, id, default(Id2), default(QueryId?), null, cancellationToken, "GetFileRequestLinkStatesAsync");
         }
 
         /// <summary>
@@ -182,7 +182,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             }
 
             // The id parameter is optional here and forwarded as is.
-            return SendMessageAsync<FileRequestLinkUploaderState, EmptyResult>(Topic.Types.Type.GetFileRequestLinkUploaderState, Topic.Types.Type.GetFileRequestLinkUploaderStateResult, Topic.Types.Type.FileRequestLinkUploaderStateUpdate, (UserspaceId)userspaceId, default(TresorId), id, default(Id2), default(QueryId?), null, cancellationToken, "GetFileRequestLinkUploaderStatesAsync");
+            return SendMessageAsync<FileRequestLinkUploaderState, EmptyResult>(Topic.Types.Type.GetFileRequestLinkUploaderState, Topic.Types.Type.FileRequestLinkUploaderStateUpdate, Topic.Types.Type.GetFileRequestLinkUploaderStateResult, (UserspaceId)userspaceId, default(TresorId), id, default(Id2), default(QueryId?), null, cancellationToken, "GetFileRequestLinkUploaderStatesAsync");
         }
 
         /// <summary>
@@ -203,7 +203,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             }
 
             // Tresor id is always sent as default for uploader states, matching the list form.
-            return SendMessageAsync<FileRequestLinkUploaderState, EmptyResult>(Topic.Types.Type.GetFileRequestLinkUploaderState, Topic.Types.Type.GetFileRequestLinkUploaderStateResult, Topic.Types.Type.FileRequestLinkUploaderStateUpdate, (UserspaceId)userspaceId, default(TresorId), id, default(Id2), default(QueryId?), null, cancellationToken, "GetFileRequestLinkUploaderStateAsync").SingleAsync();
+            return SendMessageAsync<FileRequestLinkUploaderState, EmptyResult>(Topic.Types.Type.GetFileRequestLinkUploaderState, Topic.Types.Type.FileRequestLinkUploaderStateUpdate, Topic.Types.Type.GetFileRequestLinkUploaderStateResult, (UserspaceId)userspaceId, default(TresorId), id, default(Id2), default(QueryId?), null, cancellationToken, "GetFileRequestLinkUploaderStateAsync").SingleAsync();
         }
 
         /// <summary>
@@ -281,7 +281,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
                 throw new InvalidOperationException("userspaceId");
             }
 
-            return SendMessageAsync<LiveLinkBrowserState, EmptyResult>(Topic.Types.Type.GetLiveLinkBrowserState, Topic.Types.Type.GetLiveLinkBrowserStateResult, Topic.Types.Type.LiveLinkBrowserStateUpdate, (UserspaceId)userspaceId, tresorId, default(Id), default(Id2), default(QueryId?), null, cancellationToken, "GetLiveLinkBrowserStatesAsync");
+            return SendMessageAsync<LiveLinkBrowserState, EmptyResult>(Topic.Types.Type.GetLiveLinkBrowserState, Topic.Types.Type.LiveLinkBrowserStateUpdate, Topic.Types.Type.GetLiveLinkBrowserStateResult, (UserspaceId)userspaceId, tresorId, default(Id), default(Id2), default(QueryId?), null, cancellationToken, "GetLiveLinkBrowserStatesAsync");
         }
 
         /// <summary>
@@ -303,7 +303,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             }
 
             // SingleAsync reduces the list returned for this tresor to its one element.
-            return SendMessageAsync<LiveLinkBrowserState, EmptyResult>(Topic.Types.Type.GetLiveLinkBrowserState, Topic.Types.Type.GetLiveLinkBrowserStateResult, Topic.Types.Type.LiveLinkBrowserStateUpdate, (UserspaceId)userspaceId, tresorId, default(Id), default(Id2), default(QueryId?), null, cancellationToken, "GetLiveLinkBrowserStateAsync").SingleAsync();
+            return SendMessageAsync<LiveLinkBrowserState, EmptyResult>(Topic.Types.Type.GetLiveLinkBrowserState, Topic.Types.Type.LiveLinkBrowserStateUpdate, Topic.Types.Type.GetLiveLinkBrowserStateResult, (UserspaceId)userspaceId, tresorId, default(Id), default(Id2), default(QueryId?), null, cancellationToken, "GetLiveLinkBrowserStateAsync").SingleAsync();
         }
 
         /// <summary>
@@ -318,7 +318,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
                 throw new InvalidOperationException("userspaceId");
             }
 
-            return SendMessageAsync<LiveLinkState, EmptyResult>(Topic.Types.Type.GetLiveLinkState, Topic.Types.Type.GetLiveLinkStateResult, Topic.Types.Type.LiveLinkStateUpdate, (UserspaceId)userspaceId, tresorId, id, default(Id2), default(QueryId?), null, cancellationToken, "GetLiveLinkStatesAsync");
+            return SendMessageAsync<LiveLinkState, EmptyResult>(Topic.Types.Type.GetLiveLinkState, Topic.Types.Type.LiveLinkStateUpdate, Topic.Types.Type.GetLiveLinkStateResult, (UserspaceId)userspaceId, tresorId, id, default(Id2), default(QueryId?), null, cancellationToken, "GetLiveLinkStatesAsync");
         }
 
         /// <summary>
@@ -338,7 +338,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
                 throw new ArgumentOutOfRangeException("id");
             }
 
-            return SendMessageAsync<LiveLinkState, EmptyResult>(Topic.Types.Type.GetLiveLinkState, Topic.Types.Type.GetLiveLinkStateResult, Topic.Types.Type.LiveLinkStateUpdate, (UserspaceId)userspaceId, tresorId, id, default(Id2), default(QueryId?), null, cancellationToken, "GetLiveLinkStateAsync").SingleAsync();
+            return SendMessageAsync<LiveLinkState, EmptyResult>(Topic.Types.Type.GetLiveLinkState, Topic.Types.Type.LiveLinkStateUpdate, Topic.Types.Type.GetLiveLinkStateResult, (UserspaceId)userspaceId, tresorId, id, default(Id2), default(QueryId?), null, cancellationToken, "GetLiveLinkStateAsync").SingleAsync();
         }
 
         /// <summary>
@@ -433,7 +433,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
 
             // Tresor id and id are optional filters forwarded unchanged; the result list may hold
             // any number of groups.
-            return SendMessageAsync<ActivityGroup, EmptyResult>(Topic.Types.Type.GetRecentActivity, Topic.Types.Type.GetRecentActivityResult, Topic.Types.Type.ActivityGroupUpdate, (UserspaceId)userspaceId, tresorId, id, default(Id2), default(QueryId?), null, cancellationToken, "GetRecentActivityStatesAsync");
+            return SendMessageAsync<ActivityGroup, EmptyResult>(Topic.Types.Type.GetRecentActivity, Topic.Types.Type.ActivityGroupUpdate, Topic.Types.Type.GetRecentActivityResult, (UserspaceId)userspaceId, tresorId, id, default(Id2), default(QueryId?), null, cancellationToken, "GetRecentActivityStatesAsync");
         }
     }
 }

@@ -32,7 +32,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             // a missing userspace is reported as InvalidOperationException even when id is also
             // invalid.
             return SendMessageAsync<ActivityGroup, EmptyResult>(
-                Topic.Types.Type.ActivityGroup, Topic.Types.Type.FileActivityGetRecentActivityState, Topic.Types.Type.FileActivityGetRecentActivityStateResult, __userspaceId_0.Value, tresorId, id: id, cancellationToken: cancellationToken, caller: nameof(GetRecentActivityStateAsync)).SingleAsync();
+                Topic.Types.Type.FileActivityGetRecentActivityState, Topic.Types.Type.ActivityGroup, Topic.Types.Type.FileActivityGetRecentActivityStateResult, __userspaceId_0.Value, tresorId, id: id, cancellationToken: cancellationToken, callerMemberName: nameof(GetRecentActivityStateAsync)).SingleAsync();
         }
 
         /// Gets the recent change state.
@@ -46,7 +46,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             // This uses the same topic triple as GetRecentChangeStatesAsync. The difference is
             // that the list of results is narrowed to a single item here.
             return SendMessageAsync<RecentChangeState, EmptyResult>(
-                Topic.Types.Type.RecentChangeState, Topic.Types.Type.FileActivityGetRecentChangeState, Topic.Types.Type.FileActivityGetRecentChangeStateResult, __userspaceId_0.Value, tresorId, id: id, cancellationToken: cancellationToken, caller: nameof(GetRecentChangeStateAsync)).SingleAsync();
+                Topic.Types.Type.FileActivityGetRecentChangeState, Topic.Types.Type.RecentChangeState, Topic.Types.Type.FileActivityGetRecentChangeStateResult, __userspaceId_0.Value, tresorId, id: id, cancellationToken: cancellationToken, callerMemberName: nameof(GetRecentChangeStateAsync)).SingleAsync();
         }
 
         /// Gets all recent change states.
@@ -59,7 +59,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             // every matching state comes back as a list. Passing an id narrows the request but
             // still returns a list.
             return SendMessageAsync<RecentChangeState, EmptyResult>(
-                Topic.Types.Type.RecentChangeState, Topic.Types.Type.FileActivityGetRecentChangeState, Topic.Types.Type.FileActivityGetRecentChangeStateResult, __userspaceId_0.Value, tresorId, id: id, cancellationToken: cancellationToken, caller: nameof(GetRecentChangeStatesAsync));
+                Topic.Types.Type.FileActivityGetRecentChangeState, Topic.Types.Type.RecentChangeState, Topic.Types.Type.FileActivityGetRecentChangeStateResult, __userspaceId_0.Value, tresorId, id: id, cancellationToken: cancellationToken, callerMemberName: nameof(GetRecentChangeStatesAsync));
         }
 
         /// Asynchronously returns information about the given relative path, including existence and whether it's a file or a directory.
@@ -74,7 +74,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
                 throw new ArgumentOutOfRangeException("tresor_id");
             // The message is forwarded as given, and only the tresor id and userspace are
             // validated here. The contents of the relative path are not checked.
-            return SendMessageAsync<GetRelPathInfoResult>(Topic.Types.Type.FileSystemGetRelPathInfo, Topic.Types.Type.FileSystemGetRelPathInfoResult, __userspaceId_0.Value, tresorId, message: message, cancellationToken: cancellationToken, caller: nameof(GetRelPathInfoAsync));
+            return SendMessageAsync<GetRelPathInfoResult>(Topic.Types.Type.FileSystemGetRelPathInfo, Topic.Types.Type.FileSystemGetRelPathInfoResult, __userspaceId_0.Value, tresorId, message: message, cancellationToken: cancellationToken, callerMemberName: nameof(GetRelPathInfoAsync));
         }
 
         /// Asynchronously returns information about the given relative path, including existence and whether it's a file or a directory.
@@ -97,7 +97,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
                 throw new ArgumentOutOfRangeException("tresor_id");
             // Same validation and message shape as GetRelPathInfoAsync, but sent on the cache
             // topic.
-            return SendMessageAsync<GetRelPathInfoFromCacheResult>(Topic.Types.Type.FileSystemGetRelPathInfoFromCache, Topic.Types.Type.FileSystemGetRelPathInfoFromCacheResult, __userspaceId_0.Value, tresorId, message: message, cancellationToken: cancellationToken, caller: nameof(GetRelPathInfoFromCacheAsync));
+            return SendMessageAsync<GetRelPathInfoFromCacheResult>(Topic.Types.Type.FileSystemGetRelPathInfoFromCache, Topic.Types.Type.FileSystemGetRelPathInfoFromCacheResult, __userspaceId_0.Value, tresorId, message: message, cancellationToken: cancellationToken, callerMemberName: nameof(GetRelPathInfoFromCacheAsync));
         }
 
         /// Returns the cached information about the given relative path.
@@ -116,7 +116,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             if (!tresorId.HasValue || tresorId.Value == 0UL)
                 throw new ArgumentOutOfRangeException("tresor_id");
             // Same validation and message shape as GetRelPathInfoAsync, sent on the refresh topic.
-            return SendMessageAsync<GetRelPathInfoWithRefreshResult>(Topic.Types.Type.FileSystemGetRelPathInfoWithRefresh, Topic.Types.Type.FileSystemGetRelPathInfoWithRefreshResult, __userspaceId_0.Value, tresorId, message: message, cancellationToken: cancellationToken, caller: nameof(GetRelPathInfoWithRefreshAsync));
+            return SendMessageAsync<GetRelPathInfoWithRefreshResult>(Topic.Types.Type.FileSystemGetRelPathInfoWithRefresh, Topic.Types.Type.FileSystemGetRelPathInfoWithRefreshResult, __userspaceId_0.Value, tresorId, message: message, cancellationToken: cancellationToken, callerMemberName: nameof(GetRelPathInfoWithRefreshAsync));
         }
 
         /// Asynchronously returns information about the given relative path, including existence and whether it's a file or a directory. Forces refresh of the local path cache.
@@ -134,7 +134,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
                 throw new InvalidOperationException("userspaceId");
             // No tresor id is passed separately here. Any tresor restriction travels inside the
             // query message, so only the userspace is validated.
-            return SendMessageAsync<GetSearchPathMatchesResult>(Topic.Types.Type.SearchGetSearchPathMatches, Topic.Types.Type.SearchGetSearchPathMatchesResult, __userspaceId_0.Value, message: message, cancellationToken: cancellationToken, caller: nameof(GetSearchPathMatchesAsync));
+            return SendMessageAsync<GetSearchPathMatchesResult>(Topic.Types.Type.SearchGetSearchPathMatches, Topic.Types.Type.SearchGetSearchPathMatchesResult, __userspaceId_0.Value, message: message, cancellationToken: cancellationToken, callerMemberName: nameof(GetSearchPathMatchesAsync));
         }
 
         /// Searches for paths matching the given pattern.
@@ -156,7 +156,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             if (!tresorId.HasValue || tresorId.Value == 0UL)
                 throw new ArgumentOutOfRangeException("tresor_id");
             // Only the tresor id is sent, with no message body.
-            return SendMessageAsync<GetSelectiveSyncRulesResult>(Topic.Types.Type.SelectiveSyncGetSelectiveSyncRules, Topic.Types.Type.SelectiveSyncGetSelectiveSyncRulesResult, __userspaceId_0.Value, tresorId, cancellationToken: cancellationToken, caller: nameof(GetSelectiveSyncRulesAsync));
+            return SendMessageAsync<GetSelectiveSyncRulesResult>(Topic.Types.Type.SelectiveSyncGetSelectiveSyncRules, Topic.Types.Type.SelectiveSyncGetSelectiveSyncRulesResult, __userspaceId_0.Value, tresorId, cancellationToken: cancellationToken, callerMemberName: nameof(GetSelectiveSyncRulesAsync));
         }
 
         /// @returns GetSetupTwoFactorUrlResult
@@ -167,7 +167,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
                 throw new InvalidOperationException("userspaceId");
             // This request carries no message and no tresor id; it is scoped only by the
             // userspace.
-            return SendMessageAsync<GetSetupTwoFactorUrlResult>(Topic.Types.Type.AuthGetSetupTwoFactorUrl, Topic.Types.Type.AuthGetSetupTwoFactorUrlResult, __userspaceId_0.Value, cancellationToken: cancellationToken, caller: nameof(GetSetupTwoFactorUrlAsync));
+            return SendMessageAsync<GetSetupTwoFactorUrlResult>(Topic.Types.Type.AuthGetSetupTwoFactorUrl, Topic.Types.Type.AuthGetSetupTwoFactorUrlResult, __userspaceId_0.Value, cancellationToken: cancellationToken, callerMemberName: nameof(GetSetupTwoFactorUrlAsync));
         }
 
         /// Asynchronously fetch a survey from network.
@@ -177,7 +177,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             if (__userspaceId_0 == null || !__userspaceId_0.Value.HasValue || __userspaceId_0.Value.Value == 0UL)
                 throw new InvalidOperationException("userspaceId");
             // The survey variant travels in the message, and this overload does not validate it.
-            return SendMessageAsync<GetSurveyUrlResult>(Topic.Types.Type.UserSettingGetSurveyUrl, Topic.Types.Type.UserSettingGetSurveyUrlResult, __userspaceId_0.Value, message: message, cancellationToken: cancellationToken, caller: nameof(GetSurveyUrlAsync));
+            return SendMessageAsync<GetSurveyUrlResult>(Topic.Types.Type.UserSettingGetSurveyUrl, Topic.Types.Type.UserSettingGetSurveyUrlResult, __userspaceId_0.Value, message: message, cancellationToken: cancellationToken, callerMemberName: nameof(GetSurveyUrlAsync));
         }
 
         /// Asynchronously fetch a survey from network.
@@ -198,7 +198,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             if (!tresorId.HasValue || tresorId.Value == 0UL)
                 throw new ArgumentOutOfRangeException("tresor_id");
             // The tresor id is required even though the path is passed in the message.
-            return SendMessageAsync<GetSyncRelPathResult>(Topic.Types.Type.SyncGetSyncRelPath, Topic.Types.Type.SyncGetSyncRelPathResult, __userspaceId_0.Value, tresorId, message: message, cancellationToken: cancellationToken, caller: nameof(GetSyncRelPathAsync));
+            return SendMessageAsync<GetSyncRelPathResult>(Topic.Types.Type.SyncGetSyncRelPath, Topic.Types.Type.SyncGetSyncRelPathResult, __userspaceId_0.Value, tresorId, message: message, cancellationToken: cancellationToken, callerMemberName: nameof(GetSyncRelPathAsync));
         }
 
         /// Converts from absolute path to a client-side path in a Tresor with the path relative to the Tresor's root.
@@ -217,7 +217,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             if (__userspaceId_0 == null || !__userspaceId_0.Value.HasValue || __userspaceId_0.Value.Value == 0UL)
                 throw new InvalidOperationException("userspaceId");
             // This is a test-topic request, and only the userspace is validated before sending.
-            return SendMessageAsync<GetTestSsoResponseResult>(Topic.Types.Type.TestApiGetTestSsoResponse, Topic.Types.Type.TestApiGetTestSsoResponseResult, __userspaceId_0.Value, message: message, cancellationToken: cancellationToken, caller: nameof(GetTestSsoResponseAsync));
+            return SendMessageAsync<GetTestSsoResponseResult>(Topic.Types.Type.TestApiGetTestSsoResponse, Topic.Types.Type.TestApiGetTestSsoResponseResult, __userspaceId_0.Value, message: message, cancellationToken: cancellationToken, callerMemberName: nameof(GetTestSsoResponseAsync));
         }
 
         /// @returns GetTestSsoResponseResult
@@ -235,7 +235,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             if (__userspaceId_0 == null || !__userspaceId_0.Value.HasValue || __userspaceId_0.Value.Value == 0UL)
                 throw new InvalidOperationException("userspaceId");
             // Test-topic request with no message body, scoped only by the userspace.
-            return SendMessageAsync<GetTestUserDeactivateSsoCodeResult>(Topic.Types.Type.TestApiGetTestUserDeactivateSsoCode, Topic.Types.Type.TestApiGetTestUserDeactivateSsoCodeResult, __userspaceId_0.Value, cancellationToken: cancellationToken, caller: nameof(GetTestUserDeactivateSsoCodeAsync));
+            return SendMessageAsync<GetTestUserDeactivateSsoCodeResult>(Topic.Types.Type.TestApiGetTestUserDeactivateSsoCode, Topic.Types.Type.TestApiGetTestUserDeactivateSsoCodeResult, __userspaceId_0.Value, cancellationToken: cancellationToken, callerMemberName: nameof(GetTestUserDeactivateSsoCodeAsync));
         }
 
         /// @returns GetTestUserPasswordChangeCodeResult
@@ -245,7 +245,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             if (__userspaceId_0 == null || !__userspaceId_0.Value.HasValue || __userspaceId_0.Value.Value == 0UL)
                 throw new InvalidOperationException("userspaceId");
             // Test-topic request with no message body, scoped only by the userspace.
-            return SendMessageAsync<GetTestUserPasswordChangeCodeResult>(Topic.Types.Type.TestApiGetTestUserPasswordChangeCode, Topic.Types.Type.TestApiGetTestUserPasswordChangeCodeResult, __userspaceId_0.Value, cancellationToken: cancellationToken, caller: nameof(GetTestUserPasswordChangeCodeAsync));
+            return SendMessageAsync<GetTestUserPasswordChangeCodeResult>(Topic.Types.Type.TestApiGetTestUserPasswordChangeCode, Topic.Types.Type.TestApiGetTestUserPasswordChangeCodeResult, __userspaceId_0.Value, cancellationToken: cancellationToken, callerMemberName: nameof(GetTestUserPasswordChangeCodeAsync));
         }
 
         /// Gets a thumbnail for a specified file.
@@ -257,7 +257,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             if (!tresorId.HasValue || tresorId.Value == 0UL)
                 throw new ArgumentOutOfRangeException("tresor_id");
             // The tresor id must be nonzero. The path and trash flag travel in the message.
-            return SendMessageAsync<GetThumbnailResult>(Topic.Types.Type.FileSystemGetThumbnail, Topic.Types.Type.FileSystemGetThumbnailResult, __userspaceId_0.Value, tresorId, message: message, cancellationToken: cancellationToken, caller: nameof(GetThumbnailAsync));
+            return SendMessageAsync<GetThumbnailResult>(Topic.Types.Type.FileSystemGetThumbnail, Topic.Types.Type.FileSystemGetThumbnailResult, __userspaceId_0.Value, tresorId, message: message, cancellationToken: cancellationToken, callerMemberName: nameof(GetThumbnailAsync));
         }
 
         /// Gets a thumbnail for a specified file.
@@ -278,7 +278,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             // Both filters are optional. With defaults, the request covers all transfer group
             // states visible to the userspace, and the result is always a list.
             return SendMessageAsync<TransferGroupState, EmptyResult>(
-                Topic.Types.Type.TransferGroupState, Topic.Types.Type.TransferGroupStateGet, Topic.Types.Type.TransferGroupStateGetResult, __userspaceId_0.Value, tresorId, id: id, cancellationToken: cancellationToken, caller: nameof(GetTransferGroupStatesAsync));
+                Topic.Types.Type.TransferGroupStateGet, Topic.Types.Type.TransferGroupState, Topic.Types.Type.TransferGroupStateGetResult, __userspaceId_0.Value, tresorId, id: id, cancellationToken: cancellationToken, callerMemberName: nameof(GetTransferGroupStatesAsync));
         }
 
         /// Gets a single transfer group state.
@@ -292,7 +292,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             // Shares its topics with GetTransferGroupStatesAsync. Here the id is mandatory and the
             // result is narrowed to a single item.
             return SendMessageAsync<TransferGroupState, EmptyResult>(
-                Topic.Types.Type.TransferGroupState, Topic.Types.Type.TransferGroupStateGet, Topic.Types.Type.TransferGroupStateGetResult, __userspaceId_0.Value, tresorId, id: id, cancellationToken: cancellationToken, caller: nameof(GetTransferGroupStateAsync)).SingleAsync();
+                Topic.Types.Type.TransferGroupStateGet, Topic.Types.Type.TransferGroupState, Topic.Types.Type.TransferGroupStateGetResult, __userspaceId_0.Value, tresorId, id: id, cancellationToken: cancellationToken, callerMemberName: nameof(GetTransferGroupStateAsync)).SingleAsync();
         }
 
         /// Gets a single transfer state.
@@ -307,7 +307,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
                 throw new ArgumentOutOfRangeException(nameof(id2));
             // id is optional here and is forwarded alongside id2 as an extra filter.
             return SendMessageAsync<TransferState, EmptyResult>(
-                Topic.Types.Type.TransferState, Topic.Types.Type.TransferStateGetTransferState, Topic.Types.Type.TransferStateGetTransferStateResult, __userspaceId_0.Value, tresorId, id: id, id2: id2, cancellationToken: cancellationToken, caller: nameof(GetTransferStateAsync)).SingleAsync();
+                Topic.Types.Type.TransferStateGetTransferState, Topic.Types.Type.TransferState, Topic.Types.Type.TransferStateGetTransferStateResult, __userspaceId_0.Value, tresorId, id: id, id2: id2, cancellationToken: cancellationToken, callerMemberName: nameof(GetTransferStateAsync)).SingleAsync();
         }
 
         /// Gets all transfer states.
@@ -319,7 +319,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             // All three filters are optional, and any left at their defaults do not narrow the
             // request. Uses the same topics as GetTransferStateAsync but keeps the full list.
             return SendMessageAsync<TransferState, EmptyResult>(
-                Topic.Types.Type.TransferState, Topic.Types.Type.TransferStateGetTransferState, Topic.Types.Type.TransferStateGetTransferStateResult, __userspaceId_0.Value, tresorId, id: id, id2: id2, cancellationToken: cancellationToken, caller: nameof(GetTransferStatesAsync));
+                Topic.Types.Type.TransferStateGetTransferState, Topic.Types.Type.TransferState, Topic.Types.Type.TransferStateGetTransferStateResult, __userspaceId_0.Value, tresorId, id: id, id2: id2, cancellationToken: cancellationToken, callerMemberName: nameof(GetTransferStatesAsync));
         }
         #endregion Autogenerated members
 

@@ -45,7 +45,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
 			// The call carries two topic types: the request type and the type of reply it waits
 			// for. Change them together or the reply won't match this request. Fields this request
 			// doesn't use are passed as their defaults.
-			return this.SendMessageAsync<Zenlavo.AsyncApi.Messages.MoveFromTrashResult> (requestType, type, userspaceId, tresorId_copy, default (Id), default (Id2), default (QueryId?), message_copy, cancellationToken_copy, nameof (MoveFromTrashAsync));
+			return SendMessageAsync<Zenlavo.AsyncApi.Messages.MoveFromTrashResult> (requestType, type, userspaceId, tresorId_copy, default (Id), default (Id2), default (QueryId?), message_copy, cancellationToken_copy, nameof (MoveFromTrashAsync));
 		}
 
 		/// <summary>
@@ -106,7 +106,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
 			var tresorId_copy = tresorId;
 			IMessage message_copy = message;
 			var cancellationToken_copy = cancellationToken;
-			return this.SendMessageAsync<Zenlavo.AsyncApi.Messages.MoveToTrashResult> (requestType, type, userspaceId, tresorId_copy, default (Id), default (Id2), default (QueryId?), message_copy, cancellationToken_copy, nameof (MoveToTrashAsync));
+			return SendMessageAsync<Zenlavo.AsyncApi.Messages.MoveToTrashResult> (requestType, type, userspaceId, tresorId_copy, default (Id), default (Id2), default (QueryId?), message_copy, cancellationToken_copy, nameof (MoveToTrashAsync));
 		}
 
 		/// <summary>
@@ -147,7 +147,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
 			var userspaceId = UserspaceId.Value;
 			IMessage message_copy = message;
 			var cancellationToken_copy = cancellationToken;
-			return this.SendMessageAsync<Zenlavo.AsyncApi.Messages.NormalizeDocumentSigningFileResult> (requestType, type, userspaceId, default (TresorId), default (Id), default (Id2), default (QueryId?), message_copy, cancellationToken_copy, nameof (NormalizeDocumentSigningFileAsync));
+			return SendMessageAsync<Zenlavo.AsyncApi.Messages.NormalizeDocumentSigningFileResult> (requestType, type, userspaceId, default (TresorId), default (Id), default (Id2), default (QueryId?), message_copy, cancellationToken_copy, nameof (NormalizeDocumentSigningFileAsync));
 		}
 
 		public virtual Task<Zenlavo.AsyncApi.Messages.NormalizeDocumentSigningFileResult> NormalizeDocumentSigningFileAsync (
@@ -192,7 +192,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
 			var tresorId_copy = tresorId;
 			IMessage message_copy = message;
 			var cancellationToken_copy = cancellationToken;
-			return this.SendMessageAsync<Zenlavo.AsyncApi.Messages.OffsetFileVersionUploadDateResult> (requestType, type, userspaceId, tresorId_copy, default (Id), default (Id2), default (QueryId?), message_copy, cancellationToken_copy, nameof (OffsetFileVersionUploadDateAsync));
+			return SendMessageAsync<Zenlavo.AsyncApi.Messages.OffsetFileVersionUploadDateResult> (requestType, type, userspaceId, tresorId_copy, default (Id), default (Id2), default (QueryId?), message_copy, cancellationToken_copy, nameof (OffsetFileVersionUploadDateAsync));
 		}
 
 		public virtual Task<Zenlavo.AsyncApi.Messages.OffsetFileVersionUploadDateResult> OffsetFileVersionUploadDateAsync (
@@ -237,7 +237,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
 			var id_copy = id;
 			IMessage message_copy = message;
 			var cancellationToken_copy = cancellationToken;
-			return this.SendMessageAsync<Zenlavo.AsyncApi.Messages.OpenFileRequestLinkResult> (requestType, type, userspaceId, default (TresorId), id_copy, default (Id2), default (QueryId?), message_copy, cancellationToken_copy, nameof (OpenFileRequestLinkAsync));
+			return SendMessageAsync<Zenlavo.AsyncApi.Messages.OpenFileRequestLinkResult> (requestType, type, userspaceId, default (TresorId), id_copy, default (Id2), default (QueryId?), message_copy, cancellationToken_copy, nameof (OpenFileRequestLinkAsync));
 		}
 
 		public virtual Task<Zenlavo.AsyncApi.Messages.OpenFileRequestLinkResult> OpenFileRequestLinkAsync (
@@ -277,7 +277,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
 			var tresorId_copy = tresorId;
 			IMessage message_copy = message;
 			var cancellationToken_copy = cancellationToken;
-			return this.SendMessageAsync<Zenlavo.AsyncApi.Messages.OpenLiveLinkResult> (requestType, type, userspaceId, tresorId_copy, default (Id), default (Id2), default (QueryId?), message_copy, cancellationToken_copy, nameof (OpenLiveLinkAsync));
+			return SendMessageAsync<Zenlavo.AsyncApi.Messages.OpenLiveLinkResult> (requestType, type, userspaceId, tresorId_copy, default (Id), default (Id2), default (QueryId?), message_copy, cancellationToken_copy, nameof (OpenLiveLinkAsync));
 		}
 
 		public virtual Task<Zenlavo.AsyncApi.Messages.OpenLiveLinkResult> OpenLiveLinkAsync (
@@ -314,7 +314,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
 			var userspaceId = UserspaceId.Value;
 			IMessage message_copy = message;
 			var cancellationToken_copy = cancellationToken;
-			return this.SendMessageAsync<Zenlavo.AsyncApi.Messages.ParseZenlavoPathResult> (requestType, type, userspaceId, default (TresorId), default (Id), default (Id2), default (QueryId?), message_copy, cancellationToken_copy, nameof (ParseZenlavoPathAsync));
+			return SendMessageAsync<Zenlavo.AsyncApi.Messages.ParseZenlavoPathResult> (requestType, type, userspaceId, default (TresorId), default (Id), default (Id2), default (QueryId?), message_copy, cancellationToken_copy, nameof (ParseZenlavoPathAsync));
 		}
 
 		public virtual Task<Zenlavo.AsyncApi.Messages.ParseZenlavoPathResult> ParseZenlavoPathAsync (
@@ -351,7 +351,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
 			var userspaceId = UserspaceId.Value;
 			var id_copy = id;
 			var cancellationToken_copy = cancellationToken;
-			return this.SendMessageAsync<Zenlavo.AsyncApi.Messages.EmptyResult> (requestType, type, userspaceId, default (TresorId), id_copy, default (Id2), default (QueryId?), default (IMessage), cancellationToken_copy, nameof (PromoteRecoveryAdminAsync));
+			return SendMessageAsync<Zenlavo.AsyncApi.Messages.EmptyResult> (requestType, type, userspaceId, default (TresorId), id_copy, default (Id2), default (QueryId?), default (IMessage), cancellationToken_copy, nameof (PromoteRecoveryAdminAsync));
 		}
 
 		/// <summary>
@@ -379,7 +379,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
 			var tresorId_copy = tresorId;
 			IMessage message_copy = message;
 			var cancellationToken_copy = cancellationToken;
-			return this.SendMessageAsync<Zenlavo.AsyncApi.Messages.RecoverAllFilesResult> (requestType, type, userspaceId, tresorId_copy, default (Id), default (Id2), default (QueryId?), message_copy, cancellationToken_copy, nameof (RecoverAllFilesAsync));
+			return SendMessageAsync<Zenlavo.AsyncApi.Messages.RecoverAllFilesResult> (requestType, type, userspaceId, tresorId_copy, default (Id), default (Id2), default (QueryId?), message_copy, cancellationToken_copy, nameof (RecoverAllFilesAsync));
 		}
 
 		public virtual Task<Zenlavo.AsyncApi.Messages.RecoverAllFilesResult> RecoverAllFilesAsync (
@@ -414,7 +414,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
 			var userspaceId = UserspaceId.Value;
 			IMessage message_copy = message;
 			var cancellationToken_copy = cancellationToken;
-			return this.SendMessageAsync<Zenlavo.AsyncApi.Messages.RecoverPasswordResult> (requestType, type, userspaceId, default (TresorId), default (Id), default (Id2), default (QueryId?), message_copy, cancellationToken_copy, nameof (RecoverPasswordAsync));
+			return SendMessageAsync<Zenlavo.AsyncApi.Messages.RecoverPasswordResult> (requestType, type, userspaceId, default (TresorId), default (Id), default (Id2), default (QueryId?), message_copy, cancellationToken_copy, nameof (RecoverPasswordAsync));
 		}
 
 		public virtual Task<Zenlavo.AsyncApi.Messages.RecoverPasswordResult> RecoverPasswordAsync (
@@ -453,7 +453,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
 			var userspaceId = UserspaceId.Value;
 			var tresorId_copy = tresorId;
 			var cancellationToken_copy = cancellationToken;
-			return this.SendMessageAsync<Zenlavo.AsyncApi.Messages.EmptyResult> (requestType, type, userspaceId, tresorId_copy, default (Id), default (Id2), default (QueryId?), default (IMessage), cancellationToken_copy, nameof (RefreshDirectoryWatchesAsync));
+			return SendMessageAsync<Zenlavo.AsyncApi.Messages.EmptyResult> (requestType, type, userspaceId, tresorId_copy, default (Id), default (Id2), default (QueryId?), default (IMessage), cancellationToken_copy, nameof (RefreshDirectoryWatchesAsync));
 		}
 
 		/// <summary>
@@ -471,7 +471,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
 			var type = Zenlavo.AsyncApi.Messages.Topic.Types.Type.RefreshDomainResult;
 			var userspaceId = UserspaceId.Value;
 			var cancellationToken_copy = cancellationToken;
-			return this.SendMessageAsync<Zenlavo.AsyncApi.Messages.EmptyResult> (requestType, type, userspaceId, default (TresorId), default (Id), default (Id2), default (QueryId?), default (IMessage), cancellationToken_copy, nameof (RefreshDomainAsync));
+			return SendMessageAsync<Zenlavo.AsyncApi.Messages.EmptyResult> (requestType, type, userspaceId, default (TresorId), default (Id), default (Id2), default (QueryId?), default (IMessage), cancellationToken_copy, nameof (RefreshDomainAsync));
 		}
 
 		/// <summary>
@@ -497,7 +497,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
 			var userspaceId = UserspaceId.Value;
 			var tresorId_copy = tresorId;
 			var cancellationToken_copy = cancellationToken;
-			return this.SendMessageAsync<Zenlavo.AsyncApi.Messages.EmptyResult> (requestType, type, userspaceId, tresorId_copy, default (Id), default (Id2), default (QueryId?), default (IMessage), cancellationToken_copy, nameof (RefreshFileRequestLinksAsync));
+			return SendMessageAsync<Zenlavo.AsyncApi.Messages.EmptyResult> (requestType, type, userspaceId, tresorId_copy, default (Id), default (Id2), default (QueryId?), default (IMessage), cancellationToken_copy, nameof (RefreshFileRequestLinksAsync));
 		}
 
 		/// <summary>
@@ -522,7 +522,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
 			var userspaceId = UserspaceId.Value;
 			var tresorId_copy = tresorId;
 			var cancellationToken_copy = cancellationToken;
-			return this.SendMessageAsync<Zenlavo.AsyncApi.Messages.EmptyResult> (requestType, type, userspaceId, tresorId_copy, default (Id), default (Id2), default (QueryId?), default (IMessage), cancellationToken_copy, nameof (RefreshLiveLinkBrowserAsync));
+			return SendMessageAsync<Zenlavo.AsyncApi.Messages.EmptyResult> (requestType, type, userspaceId, tresorId_copy, default (Id), default (Id2), default (QueryId?), default (IMessage), cancellationToken_copy, nameof (RefreshLiveLinkBrowserAsync));
 		}
 
 		/// <summary>
@@ -540,7 +540,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
 			var type = Zenlavo.AsyncApi.Messages.Topic.Types.Type.RefreshTresorListResult;
 			var userspaceId = UserspaceId.Value;
 			var cancellationToken_copy = cancellationToken;
-			return this.SendMessageAsync<Zenlavo.AsyncApi.Messages.EmptyResult> (requestType, type, userspaceId, default (TresorId), default (Id), default (Id2), default (QueryId?), default (IMessage), cancellationToken_copy, nameof (RefreshTresorListAsync));
+			return SendMessageAsync<Zenlavo.AsyncApi.Messages.EmptyResult> (requestType, type, userspaceId, default (TresorId), default (Id), default (Id2), default (QueryId?), default (IMessage), cancellationToken_copy, nameof (RefreshTresorListAsync));
 		}
 
 		/// <summary>
@@ -561,7 +561,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
 			var userspaceId = UserspaceId.Value;
 			IMessage message_copy = message;
 			var cancellationToken_copy = cancellationToken;
-			return this.SendMessageAsync<Zenlavo.AsyncApi.Messages.RegisterAndValidateTestUserResult> (requestType, type, userspaceId, default (TresorId), default (Id), default (Id2), default (QueryId?), message_copy, cancellationToken_copy, nameof (RegisterAndValidateTestUserAsync));
+			return SendMessageAsync<Zenlavo.AsyncApi.Messages.RegisterAndValidateTestUserResult> (requestType, type, userspaceId, default (TresorId), default (Id), default (Id2), default (QueryId?), message_copy, cancellationToken_copy, nameof (RegisterAndValidateTestUserAsync));
 		}
 
 		public virtual Task<Zenlavo.AsyncApi.Messages.RegisterAndValidateTestUserResult> RegisterAndValidateTestUserAsync (
@@ -603,7 +603,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
 			var type = Zenlavo.AsyncApi.Messages.Topic.Types.Type.RemoveCustomSubdomainResult;
 			var userspaceId = UserspaceId.Value;
 			var cancellationToken_copy = cancellationToken;
-			return this.SendMessageAsync<Zenlavo.AsyncApi.Messages.EmptyResult> (requestType, type, userspaceId, default (TresorId), default (Id), default (Id2), default (QueryId?), default (IMessage), cancellationToken_copy, nameof (RemoveCustomSubdomainAsync));
+			return SendMessageAsync<Zenlavo.AsyncApi.Messages.EmptyResult> (requestType, type, userspaceId, default (TresorId), default (Id), default (Id2), default (QueryId?), default (IMessage), cancellationToken_copy, nameof (RemoveCustomSubdomainAsync));
 		}
 
 		/// <summary>
@@ -629,7 +629,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
 			var userspaceId = UserspaceId.Value;
 			var id_copy = id;
 			var cancellationToken_copy = cancellationToken;
-			return this.SendMessageAsync<Zenlavo.AsyncApi.Messages.EmptyResult> (requestType, type, userspaceId, default (TresorId), id_copy, default (Id2), default (QueryId?), default (IMessage), cancellationToken_copy, nameof (RemoveDomainMemberAsync));
+			return SendMessageAsync<Zenlavo.AsyncApi.Messages.EmptyResult> (requestType, type, userspaceId, default (TresorId), id_copy, default (Id2), default (QueryId?), default (IMessage), cancellationToken_copy, nameof (RemoveDomainMemberAsync));
 		}
 	}
 }

@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using Zenlavo.AsyncApi;
 using Zenlavo.AsyncApi.Messages;
-using Zenlavo.AsyncApi.Messages.Topic.Types;
+using static Zenlavo.AsyncApi.Messages.Topic.Types;
 using Google.Protobuf;
 using System.Threading;
 using System.Threading.Tasks;

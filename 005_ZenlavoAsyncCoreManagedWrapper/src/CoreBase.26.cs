@@ -5,17 +5,9 @@ using System.Threading;
 using System.Threading.Tasks;
 
 using Google.Protobuf;
-using Zenlavo.AsyncApi.CrossPlatformEvents;
-using Zenlavo.AsyncApi.Events;
 using Zenlavo.AsyncApi.Messages;
-using Zenlavo.AsyncApi.Messages.Backup;
-using BackupDeviceState = Zenlavo.AsyncApi.Messages.Backup.DeviceState;
 using Zenlavo.AsyncCore.ManagedWrapper.Utils;
 using static Zenlavo.AsyncApi.Messages.LiveLinkState.Types;
-using Zenlavo.AsyncCore.ManagedWrapper.DiagnosticsHooks.Util;
-using Zenlavo.AsyncApi.CrossPlatformMessages;
-using Zenlavo.AsyncApi.CrossPlatformMessages.Extensions;
-using Zenlavo.AsyncCore.ManagedWrapper.DiagnosticsHooks;
 
 namespace Zenlavo.AsyncCore.ManagedWrapper
 {

@@ -25,7 +25,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
 
             // This call is bound to a user space but not to a particular tresor. tresorId is
             // optional here and is not checked, so default(TresorId) is passed through as is.
-            return SendMessageAsync<TestLongTransactionResult>(Type.TestLongTransaction, Type.TestLongTransactionResult, userspaceId, tresorId, message: message, cancellationToken: cancellationToken, messageName: nameof(TestLongTransactionAsync));
+            return SendMessageAsync<TestLongTransactionResult>(Type.TestLongTransaction, Type.TestLongTransactionResult, userspaceId, tresorId, message: message, cancellationToken: cancellationToken, callerMemberName: nameof(TestLongTransactionAsync));
         }
 
         /// <summary>
@@ -47,7 +47,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             // user space is reported first even when both are bad.
             if (!tresorId.HasValue || tresorId.Value == 0) throw new ArgumentOutOfRangeException("tresor_id");
 
-            return SendMessageAsync<UpdateLiveLinkConsumptionEventResult>(Type.UpdateLiveLinkConsumptionEvent, Type.UpdateLiveLinkConsumptionEventResult, userspaceId, tresorId, message: message, cancellationToken: cancellationToken, messageName: nameof(UpdateLiveLinkConsumptionEventAsync));
+            return SendMessageAsync<UpdateLiveLinkConsumptionEventResult>(Type.UpdateLiveLinkConsumptionEvent, Type.UpdateLiveLinkConsumptionEventResult, userspaceId, tresorId, message: message, cancellationToken: cancellationToken, callerMemberName: nameof(UpdateLiveLinkConsumptionEventAsync));
         }
 
         public virtual Task<UpdateLiveLinkConsumptionEventResult> UpdateLiveLinkConsumptionEventAsync(TresorId tresorId, string uniqueTrackingId = null, LiveLinkAccessLogItem.Types.LiveLinkConsumptionTrackingData data = null, CancellationToken cancellationToken = default(CancellationToken)) {
@@ -63,7 +63,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             if (!userspaceId.HasValue || userspaceId.Value == 0) throw new InvalidOperationException("userspaceId");
             if (!tresorId.HasValue || tresorId.Value == 0) throw new ArgumentOutOfRangeException("tresor_id");
 
-            return SendMessageAsync<UnwatchFileVersionsResult>(Type.UnwatchFileVersions, Type.UnwatchFileVersionsResult, userspaceId, tresorId, message: message, cancellationToken: cancellationToken, messageName: nameof(UnwatchFileVersionsAsync));
+            return SendMessageAsync<UnwatchFileVersionsResult>(Type.UnwatchFileVersions, Type.UnwatchFileVersionsResult, userspaceId, tresorId, message: message, cancellationToken: cancellationToken, callerMemberName: nameof(UnwatchFileVersionsAsync));
         }
 
         public virtual Task<UnwatchFileVersionsResult> UnwatchFileVersionsAsync(TresorId tresorId, string relPath = null, bool isTrash = false, CancellationToken cancellationToken = default(CancellationToken)) {
@@ -79,7 +79,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             if (!userspaceId.HasValue || userspaceId.Value == 0) throw new InvalidOperationException("userspaceId");
             if (!tresorId.HasValue || tresorId.Value == 0) throw new ArgumentOutOfRangeException("tresor_id");
 
-            return SendMessageAsync<TransferTresorMembershipResult>(Type.TransferTresorMembership, Type.TransferTresorMembershipResult, userspaceId, tresorId, message: message, cancellationToken: cancellationToken, messageName: nameof(TransferTresorMembershipAsync));
+            return SendMessageAsync<TransferTresorMembershipResult>(Type.TransferTresorMembership, Type.TransferTresorMembershipResult, userspaceId, tresorId, message: message, cancellationToken: cancellationToken, callerMemberName: nameof(TransferTresorMembershipAsync));
         }
 
         /// <summary>
@@ -115,7 +115,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
 
             // id is passed by name and no tresorId is given, so the request is addressed by Id
             // alone.
-            return SendMessageAsync<TakeOverTresorResult>(Type.TakeOverTresor, Type.TakeOverTresorResult, userspaceId, id: id, message: message, cancellationToken: cancellationToken, messageName: nameof(TakeOverTresorAsync));
+            return SendMessageAsync<TakeOverTresorResult>(Type.TakeOverTresor, Type.TakeOverTresorResult, userspaceId, id: id, message: message, cancellationToken: cancellationToken, callerMemberName: nameof(TakeOverTresorAsync));
         }
 
         public virtual Task<TakeOverTresorResult> TakeOverTresorAsync(Id id, ulong tresorId = default(ulong), ulong newOwnerId = default(ulong), CancellationToken cancellationToken = default(CancellationToken)) {
@@ -133,7 +133,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
 
             // SyncNow carries no message body. Its result is read as EmptyResult, and callers only
             // get a completion Task.
-            return SendMessageAsync<EmptyResult>(Type.SyncNow, Type.SyncNowResult, userspaceId, tresorId, cancellationToken: cancellationToken, messageName: nameof(SyncNowAsync));
+            return SendMessageAsync<EmptyResult>(Type.SyncNow, Type.SyncNowResult, userspaceId, tresorId, cancellationToken: cancellationToken, callerMemberName: nameof(SyncNowAsync));
         }
 
         public virtual Task<StopSyncingResult> StopSyncingAsync(TresorId tresorId, StopSyncing message, CancellationToken cancellationToken = default(CancellationToken)) {
@@ -141,7 +141,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             if (!userspaceId.HasValue || userspaceId.Value == 0) throw new InvalidOperationException("userspaceId");
             if (!tresorId.HasValue || tresorId.Value == 0) throw new ArgumentOutOfRangeException("tresor_id");
 
-            return SendMessageAsync<StopSyncingResult>(Type.StopSyncing, Type.StopSyncingResult, userspaceId, tresorId, message: message, cancellationToken: cancellationToken, messageName: nameof(StopSyncingAsync));
+            return SendMessageAsync<StopSyncingResult>(Type.StopSyncing, Type.StopSyncingResult, userspaceId, tresorId, message: message, cancellationToken: cancellationToken, callerMemberName: nameof(StopSyncingAsync));
         }
 
         /// <summary>
@@ -161,7 +161,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
 
             // Stopping an elevated session needs only a valid user space: no tresor, no id and no
             // body.
-            return SendMessageAsync<EmptyResult>(Type.StopElevatedSession, Type.StopElevatedSessionResult, userspaceId, cancellationToken: cancellationToken, messageName: nameof(StopElevatedSessionAsync));
+            return SendMessageAsync<EmptyResult>(Type.StopElevatedSession, Type.StopElevatedSessionResult, userspaceId, cancellationToken: cancellationToken, callerMemberName: nameof(StopElevatedSessionAsync));
         }
 
         public virtual Task<StartSyncingResult> StartSyncingAsync(TresorId tresorId, FSPath message, CancellationToken cancellationToken = default(CancellationToken)) {
@@ -169,7 +169,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             if (!userspaceId.HasValue || userspaceId.Value == 0) throw new InvalidOperationException("userspaceId");
             if (!tresorId.HasValue || tresorId.Value == 0) throw new ArgumentOutOfRangeException("tresor_id");
 
-            return SendMessageAsync<StartSyncingResult>(Type.StartSyncing, Type.StartSyncingResult, userspaceId, tresorId, message: message, cancellationToken: cancellationToken, messageName: nameof(StartSyncingAsync));
+            return SendMessageAsync<StartSyncingResult>(Type.StartSyncing, Type.StartSyncingResult, userspaceId, tresorId, message: message, cancellationToken: cancellationToken, callerMemberName: nameof(StartSyncingAsync));
         }
 
         /// <summary>
@@ -190,7 +190,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             var userspaceId = UserspaceId ?? throw new InvalidOperationException("userspaceId");
             if (!userspaceId.HasValue || userspaceId.Value == 0) throw new InvalidOperationException("userspaceId");
 
-            return SendMessageAsync<StartElevatedSessionResult>(Type.StartElevatedSession, Type.StartElevatedSessionResult, userspaceId, message: message, cancellationToken: cancellationToken, messageName: nameof(StartElevatedSessionAsync));
+            return SendMessageAsync<StartElevatedSessionResult>(Type.StartElevatedSession, Type.StartElevatedSessionResult, userspaceId, message: message, cancellationToken: cancellationToken, callerMemberName: nameof(StartElevatedSessionAsync));
         }
 
         /// <summary>
@@ -213,7 +213,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             if (!userspaceId.HasValue || userspaceId.Value == 0) throw new InvalidOperationException("userspaceId");
             if (!tresorId.HasValue || tresorId.Value == 0) throw new ArgumentOutOfRangeException("tresor_id");
 
-            return SendMessageAsync<SignLiveLinkDocumentResult>(Type.SignLiveLinkDocument, Type.SignLiveLinkDocumentResult, userspaceId, tresorId, message: message, cancellationToken: cancellationToken, messageName: nameof(SignLiveLinkDocumentAsync));
+            return SendMessageAsync<SignLiveLinkDocumentResult>(Type.SignLiveLinkDocument, Type.SignLiveLinkDocumentResult, userspaceId, tresorId, message: message, cancellationToken: cancellationToken, callerMemberName: nameof(SignLiveLinkDocumentAsync));
         }
 
         /// <summary>
@@ -241,7 +241,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             if (!userspaceId.HasValue || userspaceId.Value == 0) throw new InvalidOperationException("userspaceId");
             if (!tresorId.HasValue || tresorId.Value == 0) throw new ArgumentOutOfRangeException("tresor_id");
 
-            return SendMessageAsync<EmptyResult>(Type.UnwatchTresorActivity, Type.UnwatchTresorActivityResult, userspaceId, tresorId, cancellationToken: cancellationToken, messageName: nameof(UnwatchTresorActivityAsync));
+            return SendMessageAsync<EmptyResult>(Type.UnwatchTresorActivity, Type.UnwatchTresorActivityResult, userspaceId, tresorId, cancellationToken: cancellationToken, callerMemberName: nameof(UnwatchTresorActivityAsync));
         }
 
         /// <summary>
@@ -252,7 +252,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             if (!userspaceId.HasValue || userspaceId.Value == 0) throw new InvalidOperationException("userspaceId");
             if (!id.HasValue || id.Value == 0) throw new ArgumentOutOfRangeException("id");
 
-            return SendMessageAsync<SubmitDomainGroupPoliciesResult>(Type.SubmitDomainGroupPolicies, Type.SubmitDomainGroupPoliciesResult, userspaceId, id: id, message: message, cancellationToken: cancellationToken, messageName: nameof(SubmitDomainGroupPoliciesAsync));
+            return SendMessageAsync<SubmitDomainGroupPoliciesResult>(Type.SubmitDomainGroupPolicies, Type.SubmitDomainGroupPoliciesResult, userspaceId, id: id, message: message, cancellationToken: cancellationToken, callerMemberName: nameof(SubmitDomainGroupPoliciesAsync));
         }
 
         public virtual Task<SubmitDomainGroupPoliciesResult> SubmitDomainGroupPoliciesAsync(Id id, bool forced = false, CancellationToken cancellationToken = default(CancellationToken)) {
@@ -271,7 +271,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             if (!userspaceId.HasValue || userspaceId.Value == 0) throw new InvalidOperationException("userspaceId");
             if (!id.HasValue || id.Value == 0) throw new ArgumentOutOfRangeException("id");
 
-            return SendMessageAsync<EmptyResult>(Type.UnwatchLiveLinkAccessLog, Type.UnwatchLiveLinkAccessLogResult, userspaceId, tresorId: tresorId, id: id, cancellationToken: cancellationToken, messageName: nameof(UnwatchLiveLinkAccessLogAsync));
+            return SendMessageAsync<EmptyResult>(Type.UnwatchLiveLinkAccessLog, Type.UnwatchLiveLinkAccessLogResult, userspaceId, tresorId: tresorId, id: id, cancellationToken: cancellationToken, callerMemberName: nameof(UnwatchLiveLinkAccessLogAsync));
         }
 
         public virtual Task<UnwatchDirectoryResult> UnwatchDirectoryAsync(TresorId tresorId, WatchDirectory message, CancellationToken cancellationToken = default(CancellationToken)) {
@@ -279,7 +279,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             if (!userspaceId.HasValue || userspaceId.Value == 0) throw new InvalidOperationException("userspaceId");
             if (!tresorId.HasValue || tresorId.Value == 0) throw new ArgumentOutOfRangeException("tresor_id");
 
-            return SendMessageAsync<UnwatchDirectoryResult>(Type.UnwatchDirectory, Type.UnwatchDirectoryResult, userspaceId, tresorId, message: message, cancellationToken: cancellationToken, messageName: nameof(UnwatchDirectoryAsync));
+            return SendMessageAsync<UnwatchDirectoryResult>(Type.UnwatchDirectory, Type.UnwatchDirectoryResult, userspaceId, tresorId, message: message, cancellationToken: cancellationToken, callerMemberName: nameof(UnwatchDirectoryAsync));
         }
 
         /// <summary>
@@ -302,7 +302,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             var userspaceId = UserspaceId ?? throw new InvalidOperationException("userspaceId");
             if (!userspaceId.HasValue || userspaceId.Value == 0) throw new InvalidOperationException("userspaceId");
 
-            return SendMessageAsync<SubmitTestUserPoliciesResult>(Type.SubmitTestUserPolicies, Type.SubmitTestUserPoliciesResult, userspaceId, message: message, cancellationToken: cancellationToken, messageName: nameof(SubmitTestUserPoliciesAsync));
+            return SendMessageAsync<SubmitTestUserPoliciesResult>(Type.SubmitTestUserPolicies, Type.SubmitTestUserPoliciesResult, userspaceId, message: message, cancellationToken: cancellationToken, callerMemberName: nameof(SubmitTestUserPoliciesAsync));
         }
 
         public virtual Task<SubmitTestUserPoliciesResult> SubmitTestUserPoliciesAsync(bool invalidateSessions = false, string email = null, CancellationToken cancellationToken = default(CancellationToken)) {
@@ -321,7 +321,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             if (!userspaceId.HasValue || userspaceId.Value == 0) throw new InvalidOperationException("userspaceId");
             if (!id.HasValue || id.Value == 0) throw new ArgumentOutOfRangeException("id");
 
-            return SendMessageAsync<EmptyResult>(Type.UnwatchDomainDevices, Type.UnwatchDomainDevicesResult, userspaceId, id: id, cancellationToken: cancellationToken, messageName: nameof(UnwatchDomainDevicesAsync));
+            return SendMessageAsync<EmptyResult>(Type.UnwatchDomainDevices, Type.UnwatchDomainDevicesResult, userspaceId, id: id, cancellationToken: cancellationToken, callerMemberName: nameof(UnwatchDomainDevicesAsync));
         }
     }
 }

@@ -61,6 +61,15 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
                 throw new WrapperInInvalidStateException($"Message processor task is in invalid state ({MessageProcessorStatus}). Destroy and ReInit required.");
         }
 
+        /// <summary>
+        /// Checked before each request starts waiting for its reply: a reader loop that has ended
+        /// would leave the request waiting for good.
+        /// </summary>
+        static void BeforeSubscribe()
+        {
+            CheckForMessageProcessorErrorState();
+        }
+
         public virtual Task<UploadResult> UploadAsync(TresorId tresorId, Upload message, CancellationToken cancellationToken = default)
         {
             // The userspace id is read once into a local so the check and the send use the same
@@ -90,7 +99,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
                 default,
                 message,
                 cancellationToken,
-                caller: nameof(UploadAsync));
+                callerMemberName: nameof(UploadAsync));
         }
         /// <summary>
         /// Convenience overload that builds the Upload message from loose arguments. Both collision
@@ -139,7 +148,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
                 default,
                 message,
                 cancellationToken,
-                caller: nameof(UploadFileRequestAsync));
+                callerMemberName: nameof(UploadFileRequestAsync));
         }
         public virtual Task<UploadFileRequestResult> UploadFileRequestAsync(Id id, System.Collections.Generic.IEnumerable<UploadFileRequest.Types.Item> items = null, CancellationToken cancellationToken = default)
         {
@@ -171,7 +180,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
                 default,
                 message,
                 cancellationToken,
-                caller: nameof(ValidateSyncPathAsync));
+                callerMemberName: nameof(ValidateSyncPathAsync));
         }
         public virtual Task<ValidateSyncPathResult> ValidateSyncPathAsync(TresorId tresorId, string path = null, CancellationToken cancellationToken = default)
         {
@@ -201,7 +210,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
                 default,
                 message,
                 cancellationToken,
-                caller: nameof(ValidateSyncPathForNewTresorAsync));
+                callerMemberName: nameof(ValidateSyncPathForNewTresorAsync));
         }
         public virtual Task<ValidateSyncPathForNewTresorResult> ValidateSyncPathForNewTresorAsync(string path = null, CancellationToken cancellationToken = default)
         {
@@ -232,7 +241,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
                 default,
                 null,
                 cancellationToken,
-                caller: nameof(ValidateTestUserAsync));
+                callerMemberName: nameof(ValidateTestUserAsync));
         }
         /// <summary>
         /// The request body type is VerifyEmailForLiveLink, the same one used by
@@ -256,7 +265,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
                 default,
                 message,
                 cancellationToken,
-                caller: nameof(VerifyEmailForFileRequestLinkAsync));
+                callerMemberName: nameof(VerifyEmailForFileRequestLinkAsync));
         }
         /// <summary>
         /// The email and the verification code both default to null; they are mapped to protobuf
@@ -290,7 +299,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
                 default,
                 message,
                 cancellationToken,
-                caller: nameof(VerifyEmailForLiveLinkAsync));
+                callerMemberName: nameof(VerifyEmailForLiveLinkAsync));
         }
         public virtual Task<VerifyEmailForLiveLinkResult> VerifyEmailForLiveLinkAsync(TresorId tresorId, string email = null, string verificationCode = null, CancellationToken cancellationToken = default)
         {
@@ -324,7 +333,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
                 default,
                 message,
                 cancellationToken,
-                caller: nameof(VerifyTresorFingerprintAsync));
+                callerMemberName: nameof(VerifyTresorFingerprintAsync));
         }
         public virtual Task<VerifyTresorFingerprintResult> VerifyTresorFingerprintAsync(TresorId tresorId, string fingerprint = null, string relPath = null, CancellationToken cancellationToken = default)
         {
@@ -354,7 +363,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
                 default,
                 message,
                 cancellationToken,
-                caller: nameof(WatchDirectoryAsync));
+                callerMemberName: nameof(WatchDirectoryAsync));
         }
         /// <summary>
         /// A priority of zero, the default, is sent as is; any meaning it has is decided by the
@@ -393,7 +402,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
                 default,
                 null,
                 cancellationToken,
-                caller: nameof(WatchDomainDevicesAsync));
+                callerMemberName: nameof(WatchDomainDevicesAsync));
         }
         public virtual Task<WatchFileVersionsResult> WatchFileVersionsAsync(TresorId tresorId, RelPathWithTrash message, CancellationToken cancellationToken = default)
         {
@@ -413,7 +422,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
                 default,
                 message,
                 cancellationToken,
-                caller: nameof(WatchFileVersionsAsync));
+                callerMemberName: nameof(WatchFileVersionsAsync));
         }
         /// <summary>
         /// Set isTrash to true to watch the versions of an item that is in the trash rather than a
@@ -451,7 +460,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
                 default,
                 message,
                 cancellationToken,
-                caller: nameof(WatchLiveLinkAccessLogAsync));
+                callerMemberName: nameof(WatchLiveLinkAccessLogAsync));
         }
         /// <summary>
         /// tresorId comes before pageSize here, so positional callers must keep that order; a
@@ -487,7 +496,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
                 default,
                 null,
                 cancellationToken,
-                caller: nameof(WatchTresorActivityAsync));
+                callerMemberName: nameof(WatchTresorActivityAsync));
         }
     }
 

@@ -24,14 +24,14 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
         {
             // This call carries no payload and expects an EmptyResult on topic 500. The returned
             // Task only signals completion or failure.
-            return SendMessageAsync<Zenlavo.AsyncApi.Messages.EmptyResult>(topic: (QuerySourceType)499, replyTopic: (QuerySourceType)500, cancellationToken: cancellationToken, memberName: "DaemonPostponeRestartAsync");
+            return SendMessageAsync<Zenlavo.AsyncApi.Messages.EmptyResult>(messageTopic: (QuerySourceType)499, resultTopic: (QuerySourceType)500, cancellationToken: cancellationToken, callerMemberName: "DaemonPostponeRestartAsync");
         }
 
         public static Task<Zenlavo.AsyncApi.Messages.DaemonReinitResult> DaemonReinitAsync(Zenlavo.AsyncApi.Messages.ZenlavoConfig message, CancellationToken cancellationToken = default)
         {
             // Reinit goes out on topic 437 and waits for its result on 438. These numbers identify
             // the call to the engine, so changing either breaks the pairing.
-            return SendMessageAsync<Zenlavo.AsyncApi.Messages.DaemonReinitResult>(topic: (QuerySourceType)437, replyTopic: (QuerySourceType)438, message: message, cancellationToken: cancellationToken, memberName: "DaemonReinitAsync");
+            return SendMessageAsync<Zenlavo.AsyncApi.Messages.DaemonReinitResult>(messageTopic: (QuerySourceType)437, resultTopic: (QuerySourceType)438, message: message, cancellationToken: cancellationToken, callerMemberName: "DaemonReinitAsync");
         }
 
         /// <summary>
@@ -127,8 +127,6 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
                 CryptoKeyPregenDelay = cryptoKeyPregenDelay,
                 ShowDataRooms = showDataRooms,
                 ShowUnresolvableLinks = showUnresolvableLinks,
-                TresorFolderIconPath = tresorFolderIconPath.ToProtobufString(),
-                ShowDataRoomsOnlyToOwnersAndManagers = showDataRoomsOnlyToOwnersAndManagers,
                 EnableNetworkDebugging = enableNetworkDebugging,
                 CleanupWorkingDirectories = cleanupWorkingDirectories,
                 DumpSqliteKeys = dumpSqliteKeys,
@@ -138,7 +136,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
                 DeadlockDetectionInstanceGraph = deadlockDetectionInstanceGraph,
                 FetchChangesLastDetectedChangeThreshold = fetchChangesLastDetectedChangeThreshold,
                 NoBandwidthLimitSchedulerDefaults = noBandwidthLimitSchedulerDefaults,
-                ForceDebugModeInClientAgent = forceDebugModeInClientAgent,
+                ForceDebugModeInUserAgent = forceDebugModeInClientAgent,
                 CanUploadDirectoriesToEveryTresorForTesting = canUploadDirectoriesToEveryTresorForTesting,
                 DisableFileVersionLimitCheck = disableFileVersionLimitCheck,
                 SaveDeviceTlsKeyDir = saveDeviceTlsKeyDir.ToProtobufString(),
@@ -159,12 +157,12 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
         {
             // Shutdown is sent on 362 and acknowledged on 363 with an EmptyResult. Any call made
             // after this point depends on the engine still answering.
-            return SendMessageAsync<Zenlavo.AsyncApi.Messages.EmptyResult>(topic: (QuerySourceType)362, replyTopic: (QuerySourceType)363, cancellationToken: cancellationToken, memberName: "DaemonShutdownAsync");
+            return SendMessageAsync<Zenlavo.AsyncApi.Messages.EmptyResult>(messageTopic: (QuerySourceType)362, resultTopic: (QuerySourceType)363, cancellationToken: cancellationToken, callerMemberName: "DaemonShutdownAsync");
         }
 
         public static Task<Zenlavo.AsyncApi.Messages.DaemonTestRestartResult> DaemonTestRestartAsync(Zenlavo.AsyncApi.Messages.DaemonTestRestart message, CancellationToken cancellationToken = default)
         {
-            return SendMessageAsync<Zenlavo.AsyncApi.Messages.DaemonTestRestartResult>(topic: (QuerySourceType)501, replyTopic: (QuerySourceType)502, message: message, cancellationToken: cancellationToken, memberName: "DaemonTestRestartAsync");
+            return SendMessageAsync<Zenlavo.AsyncApi.Messages.DaemonTestRestartResult>(messageTopic: (QuerySourceType)501, resultTopic: (QuerySourceType)502, message: message, cancellationToken: cancellationToken, callerMemberName: "DaemonTestRestartAsync");
         }
 
         /// <summary>
@@ -180,7 +178,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
 
         public static Task<Zenlavo.AsyncApi.Messages.DeleteTestUserResult> DeleteTestUserAsync(Zenlavo.AsyncApi.Messages.Email message, CancellationToken cancellationToken = default)
         {
-            return SendMessageAsync<Zenlavo.AsyncApi.Messages.DeleteTestUserResult>(topic: (QuerySourceType)577, replyTopic: (QuerySourceType)578, message: message, cancellationToken: cancellationToken, memberName: "DeleteTestUserAsync");
+            return SendMessageAsync<Zenlavo.AsyncApi.Messages.DeleteTestUserResult>(messageTopic: (QuerySourceType)577, resultTopic: (QuerySourceType)578, message: message, cancellationToken: cancellationToken, callerMemberName: "DeleteTestUserAsync");
         }
 
         /// <summary>
@@ -197,7 +195,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
 
         public static Task<Zenlavo.AsyncApi.Messages.DisableTestNotificationResult> DisableTestNotificationAsync(Zenlavo.AsyncApi.Messages.DisableTestNotification message, CancellationToken cancellationToken = default)
         {
-            return SendMessageAsync<Zenlavo.AsyncApi.Messages.DisableTestNotificationResult>(topic: (QuerySourceType)646, replyTopic: (QuerySourceType)647, message: message, cancellationToken: cancellationToken, memberName: "DisableTestNotificationAsync");
+            return SendMessageAsync<Zenlavo.AsyncApi.Messages.DisableTestNotificationResult>(messageTopic: (QuerySourceType)646, resultTopic: (QuerySourceType)647, message: message, cancellationToken: cancellationToken, callerMemberName: "DisableTestNotificationAsync");
         }
 
         /// <summary>
@@ -214,7 +212,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
 
         public static Task<Zenlavo.AsyncApi.Messages.DownloadFileFromUrlResult> DownloadFileFromUrlAsync(Zenlavo.AsyncApi.Messages.DownloadFileFromUrl message, CancellationToken cancellationToken = default)
         {
-            return SendMessageAsync<Zenlavo.AsyncApi.Messages.DownloadFileFromUrlResult>(topic: (QuerySourceType)417, replyTopic: (QuerySourceType)418, message: message, cancellationToken: cancellationToken, memberName: "DownloadFileFromUrlAsync");
+            return SendMessageAsync<Zenlavo.AsyncApi.Messages.DownloadFileFromUrlResult>(messageTopic: (QuerySourceType)417, resultTopic: (QuerySourceType)418, message: message, cancellationToken: cancellationToken, callerMemberName: "DownloadFileFromUrlAsync");
         }
 
         /// <summary>
@@ -232,7 +230,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
 
         public static Task<Zenlavo.AsyncApi.Messages.EnableTestNotificationResult> EnableTestNotificationAsync(Zenlavo.AsyncApi.Messages.EnableTestNotification message, CancellationToken cancellationToken = default)
         {
-            return SendMessageAsync<Zenlavo.AsyncApi.Messages.EnableTestNotificationResult>(topic: (QuerySourceType)556, replyTopic: (QuerySourceType)557, message: message, cancellationToken: cancellationToken, memberName: "EnableTestNotificationAsync");
+            return SendMessageAsync<Zenlavo.AsyncApi.Messages.EnableTestNotificationResult>(messageTopic: (QuerySourceType)556, resultTopic: (QuerySourceType)557, message: message, cancellationToken: cancellationToken, callerMemberName: "EnableTestNotificationAsync");
         }
 
         /// <summary>
@@ -253,27 +251,27 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
         {
             // Topics 8 and 9 are among the lowest channel numbers. Like the others, they must
             // match the engine's table exactly.
-            return SendMessageAsync<Zenlavo.AsyncApi.Messages.EmptyResult>(topic: (QuerySourceType)8, replyTopic: (QuerySourceType)9, cancellationToken: cancellationToken, memberName: "ForceUpdateCheckAsync");
+            return SendMessageAsync<Zenlavo.AsyncApi.Messages.EmptyResult>(messageTopic: (QuerySourceType)8, resultTopic: (QuerySourceType)9, cancellationToken: cancellationToken, callerMemberName: "ForceUpdateCheckAsync");
         }
 
         public static Task GenerateDeadlockGraphAsync(CancellationToken cancellationToken = default)
         {
-            return SendMessageAsync<Zenlavo.AsyncApi.Messages.EmptyResult>(topic: (QuerySourceType)516, replyTopic: (QuerySourceType)517, cancellationToken: cancellationToken, memberName: "GenerateDeadlockGraphAsync");
+            return SendMessageAsync<Zenlavo.AsyncApi.Messages.EmptyResult>(messageTopic: (QuerySourceType)516, resultTopic: (QuerySourceType)517, cancellationToken: cancellationToken, callerMemberName: "GenerateDeadlockGraphAsync");
         }
 
         public static Task<Zenlavo.AsyncApi.Messages.GetCurrentDateTimeResult> GetCurrentDateTimeAsync(CancellationToken cancellationToken = default)
         {
-            return SendMessageAsync<Zenlavo.AsyncApi.Messages.GetCurrentDateTimeResult>(topic: (QuerySourceType)546, replyTopic: (QuerySourceType)547, cancellationToken: cancellationToken, memberName: "GetCurrentDateTimeAsync");
+            return SendMessageAsync<Zenlavo.AsyncApi.Messages.GetCurrentDateTimeResult>(messageTopic: (QuerySourceType)546, resultTopic: (QuerySourceType)547, cancellationToken: cancellationToken, callerMemberName: "GetCurrentDateTimeAsync");
         }
 
         public static Task<Zenlavo.AsyncApi.Messages.GetDeadlockGraphResult> GetDeadlockGraphAsync(CancellationToken cancellationToken = default)
         {
-            return SendMessageAsync<Zenlavo.AsyncApi.Messages.GetDeadlockGraphResult>(topic: (QuerySourceType)526, replyTopic: (QuerySourceType)527, cancellationToken: cancellationToken, memberName: "GetDeadlockGraphAsync");
+            return SendMessageAsync<Zenlavo.AsyncApi.Messages.GetDeadlockGraphResult>(messageTopic: (QuerySourceType)526, resultTopic: (QuerySourceType)527, cancellationToken: cancellationToken, callerMemberName: "GetDeadlockGraphAsync");
         }
 
         public static Task<Zenlavo.AsyncApi.Messages.GetDriveLibraryStatusResult> GetDriveLibraryStatusAsync(Zenlavo.AsyncApi.Messages.DriveType message, CancellationToken cancellationToken = default)
         {
-            return SendMessageAsync<Zenlavo.AsyncApi.Messages.GetDriveLibraryStatusResult>(topic: (QuerySourceType)694, replyTopic: (QuerySourceType)695, message: message, cancellationToken: cancellationToken, memberName: "GetDriveLibraryStatusAsync");
+            return SendMessageAsync<Zenlavo.AsyncApi.Messages.GetDriveLibraryStatusResult>(messageTopic: (QuerySourceType)694, resultTopic: (QuerySourceType)695, message: message, cancellationToken: cancellationToken, callerMemberName: "GetDriveLibraryStatusAsync");
         }
 
         /// <summary>
@@ -289,7 +287,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
 
         public static Task<Zenlavo.AsyncApi.Messages.GetEsignScriptsResult> GetEsignScriptsAsync(CancellationToken cancellationToken = default)
         {
-            return SendMessageAsync<Zenlavo.AsyncApi.Messages.GetEsignScriptsResult>(topic: (QuerySourceType)880, replyTopic: (QuerySourceType)881, cancellationToken: cancellationToken, memberName: "GetEsignScriptsAsync");
+            return SendMessageAsync<Zenlavo.AsyncApi.Messages.GetEsignScriptsResult>(messageTopic: (QuerySourceType)880, resultTopic: (QuerySourceType)881, cancellationToken: cancellationToken, callerMemberName: "GetEsignScriptsAsync");
         }
 
         public static Task<Zenlavo.AsyncApi.Messages.GlobalState> GetGlobalStateAsync(CancellationToken cancellationToken = default)
@@ -298,12 +296,12 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             // 6, and the EmptyResult on topic 7 ends the exchange. SingleUnwrappedAsync then
             // reduces the reply to the one unwrapped GlobalState. Keep all three topic numbers in
             // step with the engine, or the reply is never matched.
-            return SendMessageAsync<Zenlavo.AsyncApi.Messages.GlobalState, Zenlavo.AsyncApi.Messages.EmptyResult>(topic: (QuerySourceType)5, replyTopic: (QuerySourceType)7, wrappedTopic: (QuerySourceType)6, cancellationToken: cancellationToken, memberName: "GetGlobalStateAsync").SingleUnwrappedAsync<Zenlavo.AsyncApi.Messages.GlobalState>();
+            return SendMessageAsync<Zenlavo.AsyncApi.Messages.GlobalState, Zenlavo.AsyncApi.Messages.EmptyResult>(messageTopic: (QuerySourceType)5, resultTopic: (QuerySourceType)7, eventTopic: (QuerySourceType)6, cancellationToken: cancellationToken, callerMemberName: "GetGlobalStateAsync").SingleUnwrappedAsync<Zenlavo.AsyncApi.Messages.GlobalState>();
         }
 
         public static Task<Zenlavo.AsyncApi.Messages.GetGlobalVariableResult> GetGlobalVariableAsync(Zenlavo.AsyncApi.Messages.GetVariable message, CancellationToken cancellationToken = default)
         {
-            return SendMessageAsync<Zenlavo.AsyncApi.Messages.GetGlobalVariableResult>(topic: (QuerySourceType)18, replyTopic: (QuerySourceType)19, message: message, cancellationToken: cancellationToken, memberName: "GetGlobalVariableAsync");
+            return SendMessageAsync<Zenlavo.AsyncApi.Messages.GetGlobalVariableResult>(messageTopic: (QuerySourceType)18, resultTopic: (QuerySourceType)19, message: message, cancellationToken: cancellationToken, callerMemberName: "GetGlobalVariableAsync");
         }
 
         /// <summary>
@@ -321,7 +319,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
 
         public static Task<Zenlavo.AsyncApi.Messages.GetLocalDirectoryChildrenResult> GetLocalDirectoryChildrenAsync(Zenlavo.AsyncApi.Messages.FSPath message, CancellationToken cancellationToken = default)
         {
-            return SendMessageAsync<Zenlavo.AsyncApi.Messages.GetLocalDirectoryChildrenResult>(topic: (QuerySourceType)453, replyTopic: (QuerySourceType)454, message: message, cancellationToken: cancellationToken, memberName: "GetLocalDirectoryChildrenAsync");
+            return SendMessageAsync<Zenlavo.AsyncApi.Messages.GetLocalDirectoryChildrenResult>(messageTopic: (QuerySourceType)453, resultTopic: (QuerySourceType)454, message: message, cancellationToken: cancellationToken, callerMemberName: "GetLocalDirectoryChildrenAsync");
         }
 
         /// <summary>
@@ -337,7 +335,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
 
         public static Task<Zenlavo.AsyncApi.Messages.GetLocalFileContentsResult> GetLocalFileContentsAsync(Zenlavo.AsyncApi.Messages.FSPath message, CancellationToken cancellationToken = default)
         {
-            return SendMessageAsync<Zenlavo.AsyncApi.Messages.GetLocalFileContentsResult>(topic: (QuerySourceType)514, replyTopic: (QuerySourceType)515, message: message, cancellationToken: cancellationToken, memberName: "GetLocalFileContentsAsync");
+            return SendMessageAsync<Zenlavo.AsyncApi.Messages.GetLocalFileContentsResult>(messageTopic: (QuerySourceType)514, resultTopic: (QuerySourceType)515, message: message, cancellationToken: cancellationToken, callerMemberName: "GetLocalFileContentsAsync");
         }
 
         /// <summary>
@@ -357,7 +355,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
         /// </summary>
         public static Task<Zenlavo.AsyncApi.Messages.GetLocalFileStatsResult> GetLocalFileStatsAsync(Zenlavo.AsyncApi.Messages.FSPath message, CancellationToken cancellationToken = default)
         {
-            return SendMessageAsync<Zenlavo.AsyncApi.Messages.GetLocalFileStatsResult>(topic: (QuerySourceType)737, replyTopic: (QuerySourceType)738, message: message, cancellationToken: cancellationToken, memberName: "GetLocalFileStatsAsync");
+            return SendMessageAsync<Zenlavo.AsyncApi.Messages.GetLocalFileStatsResult>(messageTopic: (QuerySourceType)737, resultTopic: (QuerySourceType)738, message: message, cancellationToken: cancellationToken, callerMemberName: "GetLocalFileStatsAsync");
         }
     }
 }

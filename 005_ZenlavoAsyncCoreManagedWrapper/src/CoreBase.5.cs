@@ -44,7 +44,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             // the message, so their count and order must match that signature. The request topic
             // and the result topic form a pair, and mixing them up would send or await the wrong
             // message type.
-            return SendMessageAsync<global::Zenlavo.AsyncApi.Messages.SetPauseSyncResult>(global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.SetPauseSync, global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.SetPauseSyncResult, default, default, default, default, default, message, cancellationToken: cancellationToken, messageName: "SetPauseSyncAsync");
+            return SendMessageAsync<global::Zenlavo.AsyncApi.Messages.SetPauseSyncResult>(global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.SetPauseSync, global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.SetPauseSyncResult, default, default, default, default, default, message, cancellationToken: cancellationToken, callerMemberName: "SetPauseSyncAsync");
         }
 
         /// <summary>
@@ -80,7 +80,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
         {
             // The topic pair here is SetPrefetchType and SetPrefetchTypeResult, and it must stay
             // matched with the generic result type.
-            return SendMessageAsync<global::Zenlavo.AsyncApi.Messages.SetPrefetchTypeResult>(global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.SetPrefetchType, global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.SetPrefetchTypeResult, default, default, default, default, default, message, cancellationToken: cancellationToken, messageName: "SetPrefetchTypeAsync");
+            return SendMessageAsync<global::Zenlavo.AsyncApi.Messages.SetPrefetchTypeResult>(global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.SetPrefetchType, global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.SetPrefetchTypeResult, default, default, default, default, default, message, cancellationToken: cancellationToken, callerMemberName: "SetPrefetchTypeAsync");
         }
 
         /// <summary>
@@ -115,7 +115,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
         {
             // The request type is ProxySettings, not a Set-prefixed message, so the topic enum
             // here, not the message class name, decides which operation runs.
-            return SendMessageAsync<global::Zenlavo.AsyncApi.Messages.SetProxySettingsResult>(global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.SetProxySettings, global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.SetProxySettingsResult, default, default, default, default, default, message, cancellationToken: cancellationToken, messageName: "SetProxySettingsAsync");
+            return SendMessageAsync<global::Zenlavo.AsyncApi.Messages.SetProxySettingsResult>(global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.SetProxySettings, global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.SetProxySettingsResult, default, default, default, default, default, message, cancellationToken: cancellationToken, callerMemberName: "SetProxySettingsAsync");
         }
 
         /// <summary>
@@ -199,7 +199,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
         {
             // The request type RefreshRate carries the rate enum and the timeout together in one
             // message.
-            return SendMessageAsync<global::Zenlavo.AsyncApi.Messages.SetRefreshRateResult>(global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.SetRefreshRate, global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.SetRefreshRateResult, default, default, default, default, default, message, cancellationToken: cancellationToken, messageName: "SetRefreshRateAsync");
+            return SendMessageAsync<global::Zenlavo.AsyncApi.Messages.SetRefreshRateResult>(global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.SetRefreshRate, global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.SetRefreshRateResult, default, default, default, default, default, message, cancellationToken: cancellationToken, callerMemberName: "SetRefreshRateAsync");
         }
 
         /// <summary>
@@ -242,7 +242,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
         {
             // The topic pair belongs to the Automation::TEST_USER_ONLY group named in the
             // overload's doc comment.
-            return SendMessageAsync<global::Zenlavo.AsyncApi.Messages.SetTestExperimentalByEmailResult>(global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.SetTestExperimentalByEmail, global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.SetTestExperimentalByEmailResult, default, default, default, default, default, message, cancellationToken: cancellationToken, messageName: "SetTestExperimentalByEmailAsync");
+            return SendMessageAsync<global::Zenlavo.AsyncApi.Messages.SetTestExperimentalByEmailResult>(global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.SetTestExperimentalByEmail, global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.SetTestExperimentalByEmailResult, default, default, default, default, default, message, cancellationToken: cancellationToken, callerMemberName: "SetTestExperimentalByEmailAsync");
         }
 
         /// <summary>
@@ -285,7 +285,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
         {
             // The request type is TestUserConfig, and the topic pair SetTestUserConfig and
             // SetTestUserConfigResult must match the generic argument.
-            return SendMessageAsync<global::Zenlavo.AsyncApi.Messages.SetTestUserConfigResult>(global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.SetTestUserConfig, global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.SetTestUserConfigResult, default, default, default, default, default, message, cancellationToken: cancellationToken, messageName: "SetTestUserConfigAsync");
+            return SendMessageAsync<global::Zenlavo.AsyncApi.Messages.SetTestUserConfigResult>(global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.SetTestUserConfig, global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.SetTestUserConfigResult, default, default, default, default, default, message, cancellationToken: cancellationToken, callerMemberName: "SetTestUserConfigAsync");
         }
 
         /// <summary>
@@ -377,7 +377,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
         {
             // The topic pair is SetTestUserSurvey and SetTestUserSurveyResult. The request goes
             // out exactly as the caller built it.
-            return SendMessageAsync<global::Zenlavo.AsyncApi.Messages.SetTestUserSurveyResult>(global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.SetTestUserSurvey, global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.SetTestUserSurveyResult, default, default, default, default, default, message, cancellationToken: cancellationToken, messageName: "SetTestUserSurveyAsync");
+            return SendMessageAsync<global::Zenlavo.AsyncApi.Messages.SetTestUserSurveyResult>(global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.SetTestUserSurvey, global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.SetTestUserSurveyResult, default, default, default, default, default, message, cancellationToken: cancellationToken, callerMemberName: "SetTestUserSurveyAsync");
         }
 
         /// <summary>
@@ -423,7 +423,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
         {
             // The request and result topics both come from the StartTracing pair in the
             // Development::DEVELOPMENT group.
-            return SendMessageAsync<global::Zenlavo.AsyncApi.Messages.StartTracingResult>(global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.StartTracing, global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.StartTracingResult, default, default, default, default, default, message, cancellationToken: cancellationToken, messageName: "StartTracingAsync");
+            return SendMessageAsync<global::Zenlavo.AsyncApi.Messages.StartTracingResult>(global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.StartTracing, global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.StartTracingResult, default, default, default, default, default, message, cancellationToken: cancellationToken, callerMemberName: "StartTracingAsync");
         }
 
         /// <summary>
@@ -471,7 +471,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             // This call passes no payload and none of the five positional defaults, and relies on
             // named arguments for the rest. The EmptyResult reply is awaited but exposed only as a
             // plain Task, so callers get completion or failure and no value.
-            return SendMessageAsync<global::Zenlavo.AsyncApi.Messages.EmptyResult>(global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.StopTracing, global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.StopTracingResult, cancellationToken: cancellationToken, messageName: "StopTracingAsync");
+            return SendMessageAsync<global::Zenlavo.AsyncApi.Messages.EmptyResult>(global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.StopTracing, global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.StopTracingResult, cancellationToken: cancellationToken, callerMemberName: "StopTracingAsync");
         }
 
         /// <summary>
@@ -484,7 +484,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
         {
             // The request type is Metric, and the result type must match the SubmitMetric topic
             // pair.
-            return SendMessageAsync<global::Zenlavo.AsyncApi.Messages.SubmitMetricResult>(global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.SubmitMetric, global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.SubmitMetricResult, default, default, default, default, default, message, cancellationToken: cancellationToken, messageName: "SubmitMetricAsync");
+            return SendMessageAsync<global::Zenlavo.AsyncApi.Messages.SubmitMetricResult>(global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.SubmitMetric, global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.SubmitMetricResult, default, default, default, default, default, message, cancellationToken: cancellationToken, callerMemberName: "SubmitMetricAsync");
         }
 
         /// <summary>
@@ -595,7 +595,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
         {
             // PathElement is shared with SuggestValidWindowsFSPathElement and ValidatePathElement.
             // Only the topic pair tells these three requests apart.
-            return SendMessageAsync<global::Zenlavo.AsyncApi.Messages.SuggestValidPathElementResult>(global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.SuggestValidPathElement, global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.SuggestValidPathElementResult, default, default, default, default, default, message, cancellationToken: cancellationToken, messageName: "SuggestValidPathElementAsync");
+            return SendMessageAsync<global::Zenlavo.AsyncApi.Messages.SuggestValidPathElementResult>(global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.SuggestValidPathElement, global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.SuggestValidPathElementResult, default, default, default, default, default, message, cancellationToken: cancellationToken, callerMemberName: "SuggestValidPathElementAsync");
         }
 
         /// <summary>
@@ -630,7 +630,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
         {
             // This call uses the same PathElement request type as SuggestValidPathElement with a
             // different topic pair, so copying between the two needs both topics changed.
-            return SendMessageAsync<global::Zenlavo.AsyncApi.Messages.SuggestValidWindowsFSPathElementResult>(global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.SuggestValidWindowsFSPathElement, global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.SuggestValidWindowsFSPathElementResult, default, default, default, default, default, message, cancellationToken: cancellationToken, messageName: "SuggestValidWindowsFSPathElementAsync");
+            return SendMessageAsync<global::Zenlavo.AsyncApi.Messages.SuggestValidWindowsFSPathElementResult>(global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.SuggestValidWindowsFSPathElement, global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.SuggestValidWindowsFSPathElementResult, default, default, default, default, default, message, cancellationToken: cancellationToken, callerMemberName: "SuggestValidWindowsFSPathElementAsync");
         }
 
         /// <summary>
@@ -666,7 +666,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
         {
             // This call has no payload, so the request carries only the topic. The response type
             // TestGetPlatformResult must match the TestGetPlatformResult topic.
-            return SendMessageAsync<global::Zenlavo.AsyncApi.Messages.TestGetPlatformResult>(global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.TestGetPlatform, global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.TestGetPlatformResult, cancellationToken: cancellationToken, messageName: "TestGetPlatformAsync");
+            return SendMessageAsync<global::Zenlavo.AsyncApi.Messages.TestGetPlatformResult>(global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.TestGetPlatform, global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.TestGetPlatformResult, cancellationToken: cancellationToken, callerMemberName: "TestGetPlatformAsync");
         }
 
         /// <summary>
@@ -680,7 +680,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
         {
             // The reply is typed as EmptyResult and the method returns a non-generic Task, so only
             // completion or failure reaches the caller.
-            return SendMessageAsync<global::Zenlavo.AsyncApi.Messages.EmptyResult>(global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.TestMarkMessageBoundary, global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.TestMarkMessageBoundaryResult, cancellationToken: cancellationToken, messageName: "TestMarkMessageBoundaryAsync");
+            return SendMessageAsync<global::Zenlavo.AsyncApi.Messages.EmptyResult>(global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.TestMarkMessageBoundary, global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.TestMarkMessageBoundaryResult, cancellationToken: cancellationToken, callerMemberName: "TestMarkMessageBoundaryAsync");
         }
 
         /// <summary>
@@ -694,7 +694,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
         {
             // This call has no payload. The generated query id comes back only in
             // TestServerGenerateQueryIdResult.
-            return SendMessageAsync<global::Zenlavo.AsyncApi.Messages.TestServerGenerateQueryIdResult>(global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.TestServerGenerateQueryId, global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.TestServerGenerateQueryIdResult, cancellationToken: cancellationToken, messageName: "TestServerGenerateQueryIdAsync");
+            return SendMessageAsync<global::Zenlavo.AsyncApi.Messages.TestServerGenerateQueryIdResult>(global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.TestServerGenerateQueryId, global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.TestServerGenerateQueryIdResult, cancellationToken: cancellationToken, callerMemberName: "TestServerGenerateQueryIdAsync");
         }
 
         /// <summary>
@@ -708,7 +708,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
         {
             // This call sends no arguments, so it can't select which drive to unmount. The
             // EmptyResult reply only signals completion.
-            return SendMessageAsync<global::Zenlavo.AsyncApi.Messages.EmptyResult>(global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.UnmountDrive, global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.UnmountDriveResult, cancellationToken: cancellationToken, messageName: "UnmountDriveAsync");
+            return SendMessageAsync<global::Zenlavo.AsyncApi.Messages.EmptyResult>(global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.UnmountDrive, global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.UnmountDriveResult, cancellationToken: cancellationToken, callerMemberName: "UnmountDriveAsync");
         }
 
         /// <summary>
@@ -721,7 +721,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
         {
             // The request type is MetricsInfo, and the UpdateMetricsInfo topic pair must match the
             // generic result type.
-            return SendMessageAsync<global::Zenlavo.AsyncApi.Messages.UpdateMetricsInfoResult>(global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.UpdateMetricsInfo, global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.UpdateMetricsInfoResult, default, default, default, default, default, message, cancellationToken: cancellationToken, messageName: "UpdateMetricsInfoAsync");
+            return SendMessageAsync<global::Zenlavo.AsyncApi.Messages.UpdateMetricsInfoResult>(global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.UpdateMetricsInfo, global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.UpdateMetricsInfoResult, default, default, default, default, default, message, cancellationToken: cancellationToken, callerMemberName: "UpdateMetricsInfoAsync");
         }
 
         /// <summary>
@@ -807,7 +807,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
         {
             // The request and result topics come from the Activation::ACTIVATION group named in
             // the overload's doc comment.
-            return SendMessageAsync<global::Zenlavo.AsyncApi.Messages.ValidateDeviceNameResult>(global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.ValidateDeviceName, global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.ValidateDeviceNameResult, default, default, default, default, default, message, cancellationToken: cancellationToken, messageName: "ValidateDeviceNameAsync");
+            return SendMessageAsync<global::Zenlavo.AsyncApi.Messages.ValidateDeviceNameResult>(global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.ValidateDeviceName, global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.ValidateDeviceNameResult, default, default, default, default, default, message, cancellationToken: cancellationToken, callerMemberName: "ValidateDeviceNameAsync");
         }
 
         /// <summary>
@@ -840,7 +840,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
         public static System.Threading.Tasks.Task<global::Zenlavo.AsyncApi.Messages.ValidateDomainResult> ValidateDomainAsync(global::Zenlavo.AsyncApi.Messages.ValidateDomain message, System.Threading.CancellationToken cancellationToken = default(System.Threading.CancellationToken))
         {
             // The topic pair is ValidateDomain and ValidateDomainResult in the Login::LOGIN group.
-            return SendMessageAsync<global::Zenlavo.AsyncApi.Messages.ValidateDomainResult>(global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.ValidateDomain, global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.ValidateDomainResult, default, default, default, default, default, message, cancellationToken: cancellationToken, messageName: "ValidateDomainAsync");
+            return SendMessageAsync<global::Zenlavo.AsyncApi.Messages.ValidateDomainResult>(global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.ValidateDomain, global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.ValidateDomainResult, default, default, default, default, default, message, cancellationToken: cancellationToken, callerMemberName: "ValidateDomainAsync");
         }
 
         /// <summary>
@@ -874,7 +874,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
         {
             // The request type is ValidateEmail, not the shared Email message used by the
             // test-user calls.
-            return SendMessageAsync<global::Zenlavo.AsyncApi.Messages.ValidateEmailResult>(global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.ValidateEmail, global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.ValidateEmailResult, default, default, default, default, default, message, cancellationToken: cancellationToken, messageName: "ValidateEmailAsync");
+            return SendMessageAsync<global::Zenlavo.AsyncApi.Messages.ValidateEmailResult>(global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.ValidateEmail, global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.ValidateEmailResult, default, default, default, default, default, message, cancellationToken: cancellationToken, callerMemberName: "ValidateEmailAsync");
         }
 
         /// <summary>
@@ -909,7 +909,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
         {
             // The request type is FSPath, not PathElement, so it isn't interchangeable with the
             // path-element calls even though both carry a Path string.
-            return SendMessageAsync<global::Zenlavo.AsyncApi.Messages.ValidateFileSystemPathResult>(global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.ValidateFileSystemPath, global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.ValidateFileSystemPathResult, default, default, default, default, default, message, cancellationToken: cancellationToken, messageName: "ValidateFileSystemPathAsync");
+            return SendMessageAsync<global::Zenlavo.AsyncApi.Messages.ValidateFileSystemPathResult>(global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.ValidateFileSystemPath, global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.ValidateFileSystemPathResult, default, default, default, default, default, message, cancellationToken: cancellationToken, callerMemberName: "ValidateFileSystemPathAsync");
         }
 
         /// <summary>
@@ -944,7 +944,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
         {
             // The request type is ValidatePassword, and the topic pair must match
             // ValidatePasswordResult.
-            return SendMessageAsync<global::Zenlavo.AsyncApi.Messages.ValidatePasswordResult>(global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.ValidatePassword, global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.ValidatePasswordResult, default, default, default, default, default, message, cancellationToken: cancellationToken, messageName: "ValidatePasswordAsync");
+            return SendMessageAsync<global::Zenlavo.AsyncApi.Messages.ValidatePasswordResult>(global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.ValidatePassword, global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.ValidatePasswordResult, default, default, default, default, default, message, cancellationToken: cancellationToken, callerMemberName: "ValidatePasswordAsync");
         }
 
         /// <summary>
@@ -989,7 +989,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
         {
             // This call uses the shared PathElement request type, and only the ValidatePathElement
             // topic pair sets it apart from the suggest calls.
-            return SendMessageAsync<global::Zenlavo.AsyncApi.Messages.ValidatePathElementResult>(global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.ValidatePathElement, global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.ValidatePathElementResult, default, default, default, default, default, message, cancellationToken: cancellationToken, messageName: "ValidatePathElementAsync");
+            return SendMessageAsync<global::Zenlavo.AsyncApi.Messages.ValidatePathElementResult>(global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.ValidatePathElement, global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.ValidatePathElementResult, default, default, default, default, default, message, cancellationToken: cancellationToken, callerMemberName: "ValidatePathElementAsync");
         }
 
         /// <summary>
@@ -1023,7 +1023,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
         {
             // This call uses the Email request type, as SetNpsSurveyAvailableForTestUser does, and
             // only the topic pair tells the two apart.
-            return SendMessageAsync<global::Zenlavo.AsyncApi.Messages.ValidateTestUserByEmailResult>(global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.ValidateTestUserByEmail, global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.ValidateTestUserByEmailResult, default, default, default, default, default, message, cancellationToken: cancellationToken, messageName: "ValidateTestUserByEmailAsync");
+            return SendMessageAsync<global::Zenlavo.AsyncApi.Messages.ValidateTestUserByEmailResult>(global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.ValidateTestUserByEmail, global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.ValidateTestUserByEmailResult, default, default, default, default, default, message, cancellationToken: cancellationToken, callerMemberName: "ValidateTestUserByEmailAsync");
         }
 
         /// <summary>
@@ -1058,7 +1058,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
         {
             // The request type is TresorName, and the topic pair ValidateTresorName and
             // ValidateTresorNameResult must match the generic argument.
-            return SendMessageAsync<global::Zenlavo.AsyncApi.Messages.ValidateTresorNameResult>(global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.ValidateTresorName, global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.ValidateTresorNameResult, default, default, default, default, default, message, cancellationToken: cancellationToken, messageName: "ValidateTresorNameAsync");
+            return SendMessageAsync<global::Zenlavo.AsyncApi.Messages.ValidateTresorNameResult>(global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.ValidateTresorName, global::Zenlavo.AsyncApi.Messages.Topic.Types.Type.ValidateTresorNameResult, default, default, default, default, default, message, cancellationToken: cancellationToken, callerMemberName: "ValidateTresorNameAsync");
         }
     }
 }

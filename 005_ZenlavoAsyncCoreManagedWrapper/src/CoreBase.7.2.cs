@@ -34,7 +34,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
                 throw new ArgumentOutOfRangeException("id");
             // The recipient travels in the Id slot and no message body is sent. The result type is
             // EmptyResult, so the returned Task carries no value.
-            return SendMessageAsync<MESSAGE_TYPE.EmptyResult>(MESSAGE_TYPE.Topic.Types.Type.DeleteContact, MESSAGE_TYPE.Topic.Types.Type.EmptyResult, UserspaceId.Value, default(TresorId), id, default(Id2), null, null, cancellationToken, nameof(DeleteContactAsync));
+            return SendMessageAsync<MESSAGE_TYPE.EmptyResult>(MESSAGE_TYPE.Topic.Types.Type.DeleteContact, MESSAGE_TYPE.Topic.Types.Type.DeleteContactResult, UserspaceId.Value, default(TresorId), id, default(Id2), null, null, cancellationToken, nameof(DeleteContactAsync));
         }
 
         #endregion

@@ -32,8 +32,8 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             // the message field "tresor_id" rather than the C# parameter.
             if (!tresorId.HasValue || tresorId.Value == 0) throw new ArgumentOutOfRangeException("tresor_id");
             return SendMessageAsync<GetTresorFingerprintResult>(
-                828,
-                829,
+                (Topic.Types.Type)828,
+                (Topic.Types.Type)829,
                 UserspaceId.Value,
                 tresorId,
                 default,
@@ -78,9 +78,9 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             // request.
             return
             SendMessageAsync<TresorMemberState, EmptyResult>(
-                262,
-                264,
-                263,
+                (Topic.Types.Type)262,
+                (Topic.Types.Type)264,
+                (Topic.Types.Type)263,
                 UserspaceId.Value,
                 tresorId,
                 id,
@@ -103,9 +103,9 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             // The argument order here is tresorId then id, while the parameter order is the
             // reverse. Keep the positional order matching the single-member form.
             return SendMessageAsync<TresorMemberState, EmptyResult>(
-            262,
-            264,
-            263,
+            (Topic.Types.Type)262,
+            (Topic.Types.Type)264,
+            (Topic.Types.Type)263,
                 UserspaceId.Value,
                 tresorId,
                 id,
@@ -129,9 +129,9 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             // SingleAsync to one state.
             return
             SendMessageAsync<TresorState, EmptyResult>(
-                149,
-                151,
-                150,
+                (Topic.Types.Type)149,
+                (Topic.Types.Type)151,
+                (Topic.Types.Type)150,
                 UserspaceId.Value,
                 tresorId,
                 default,
@@ -151,9 +151,9 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             // rejected.
             if (!UserspaceId.HasValue || !UserspaceId.Value.HasValue || UserspaceId.Value.Value == 0) throw new InvalidOperationException("userspaceId");
             return SendMessageAsync<TresorState, EmptyResult>(
-            149,
-            151,
-            150,
+            (Topic.Types.Type)149,
+            (Topic.Types.Type)151,
+            (Topic.Types.Type)150,
                 UserspaceId.Value,
                 tresorId,
                 default,
@@ -176,8 +176,8 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             if (!UserspaceId.HasValue || !UserspaceId.Value.HasValue || UserspaceId.Value.Value == 0) throw new InvalidOperationException("userspaceId");
             if (!tresorId.HasValue || tresorId.Value == 0) throw new ArgumentOutOfRangeException("tresor_id");
             return SendMessageAsync<GetTresorVariableResult>(
-                196,
-                197,
+                (Topic.Types.Type)196,
+                (Topic.Types.Type)197,
                 UserspaceId.Value,
                 tresorId,
                 default,
@@ -216,8 +216,8 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             // an otherwise empty userspace.
             if (!UserspaceId.HasValue || !UserspaceId.Value.HasValue || UserspaceId.Value.Value == 0) throw new InvalidOperationException("userspaceId");
             return SendMessageAsync<GetTwoFactorKeyResult>(
-                473,
-                474,
+                (Topic.Types.Type)473,
+                (Topic.Types.Type)474,
                 UserspaceId.Value,
                 default,
                 default,
@@ -252,8 +252,8 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             // client side.
             if (!UserspaceId.HasValue || !UserspaceId.Value.HasValue || UserspaceId.Value.Value == 0) throw new InvalidOperationException("userspaceId");
             return SendMessageAsync<GetUserPublicKeyFingerprintResult>(
-                826,
-                827,
+                (Topic.Types.Type)826,
+                (Topic.Types.Type)827,
                 UserspaceId.Value,
                 default,
                 default,
@@ -287,9 +287,9 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             if (!UserspaceId.HasValue || !UserspaceId.Value.HasValue || UserspaceId.Value.Value == 0) throw new InvalidOperationException("userspaceId");
             return
             SendMessageAsync<UserspaceState, EmptyResult>(
-                73,
-                75,
-                74,
+                (Topic.Types.Type)73,
+                (Topic.Types.Type)75,
+                (Topic.Types.Type)74,
                 UserspaceId.Value,
                 default,
                 default,
@@ -310,8 +310,8 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             // variables are not tied to a tresor.
             if (!UserspaceId.HasValue || !UserspaceId.Value.HasValue || UserspaceId.Value.Value == 0) throw new InvalidOperationException("userspaceId");
             return SendMessageAsync<GetUserVariableResult>(
-                89,
-                90,
+                (Topic.Types.Type)89,
+                (Topic.Types.Type)90,
                 UserspaceId.Value,
                 default,
                 default,
@@ -345,8 +345,8 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             // The path in the message is not checked here; only the userspace is required.
             if (!UserspaceId.HasValue || !UserspaceId.Value.HasValue || UserspaceId.Value.Value == 0) throw new InvalidOperationException("userspaceId");
             return SendMessageAsync<ImportSyncSettingsResult>(
-                816,
-                817,
+                (Topic.Types.Type)816,
+                (Topic.Types.Type)817,
                 UserspaceId.Value,
                 default,
                 default,
@@ -382,8 +382,8 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             // The reply type is EmptyResult and the method returns a plain Task, so callers get
             // completion or an exception, not data.
             return SendMessageAsync<EmptyResult>(
-                808,
-                809,
+                (Topic.Types.Type)808,
+                (Topic.Types.Type)809,
                 UserspaceId.Value,
                 tresorId,
                 id,
@@ -403,8 +403,8 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             if (!UserspaceId.HasValue || !UserspaceId.Value.HasValue || UserspaceId.Value.Value == 0) throw new InvalidOperationException("userspaceId");
             if (!tresorId.HasValue || tresorId.Value == 0) throw new ArgumentOutOfRangeException("tresor_id");
             return SendMessageAsync<InitAndCreateDocumentSigningLiveLinkFromLocalResult>(
-                876,
-                877,
+                (Topic.Types.Type)876,
+                (Topic.Types.Type)877,
                 UserspaceId.Value,
                 tresorId,
                 default,
@@ -447,8 +447,8 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             if (!UserspaceId.HasValue || !UserspaceId.Value.HasValue || UserspaceId.Value.Value == 0) throw new InvalidOperationException("userspaceId");
             if (!tresorId.HasValue || tresorId.Value == 0) throw new ArgumentOutOfRangeException("tresor_id");
             return SendMessageAsync<InitAndCreateDocumentSigningLiveLinkFromPreparedDocumentResult>(
-                878,
-                879,
+                (Topic.Types.Type)878,
+                (Topic.Types.Type)879,
                 UserspaceId.Value,
                 tresorId,
                 default,
@@ -482,8 +482,8 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             if (!UserspaceId.HasValue || !UserspaceId.Value.HasValue || UserspaceId.Value.Value == 0) throw new InvalidOperationException("userspaceId");
             if (!tresorId.HasValue || tresorId.Value == 0) throw new ArgumentOutOfRangeException("tresor_id");
             return SendMessageAsync<InitLiveLinkFromCloudResult>(
-                170,
-                171,
+                (Topic.Types.Type)170,
+                (Topic.Types.Type)171,
                 UserspaceId.Value,
                 tresorId,
                 default,
@@ -514,8 +514,8 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             // No tresor id is sent; the paths in the message select what is shared.
             if (!UserspaceId.HasValue || !UserspaceId.Value.HasValue || UserspaceId.Value.Value == 0) throw new InvalidOperationException("userspaceId");
             return SendMessageAsync<InitLiveLinkFromLocalResult>(
-                370,
-                371,
+                (Topic.Types.Type)370,
+                (Topic.Types.Type)371,
                 UserspaceId.Value,
                 default,
                 default,
@@ -552,8 +552,8 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             // send.
             if (!UserspaceId.HasValue || !UserspaceId.Value.HasValue || UserspaceId.Value.Value == 0) throw new InvalidOperationException("userspaceId");
             return SendMessageAsync<InviteDomainMembersResult>(
-                340,
-                341,
+                (Topic.Types.Type)340,
+                (Topic.Types.Type)341,
                 UserspaceId.Value,
                 default,
                 default,

@@ -426,11 +426,15 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
                 MessageProcessorStatusChanged += OnProcessorTaskFinished;
                 MessageReceivedEvent += ret;
                 
-                return task.WithTimeoutAsync(timeout, cancellationToken, callerMemberName);
+                var awaitable = task.WithTimeoutAsync(timeout, cancellationToken, callerMemberName);
+                // The handlers are detached once the wait has ended (reply, error, timeout or
+                // cancellation), so they do not pile up on the static events.
+                awaitable.ContinueWith(_ => clean(), TaskContinuationOptions.ExecuteSynchronously);
+                return awaitable;
             }
             catch
             {
-                // clean is called only when setup throws. Otherwise the handlers stay attached.
+                // clean is called here when setup throws.
                 using(task)
                 {
                     clean();
@@ -484,6 +488,9 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
                     linkedTokenSource.Cancel();
                 }
 
+                void LinkedCancelOnDestroyInstance(Core destroyed) => LinkedCancel();
+                void LinkedCancelOnUserspaceRemoved(CoreBase sender, ProtoWrapper<Empty> arg) => LinkedCancel();
+
                 Core core = null;
                 try
                 {
@@ -506,8 +513,8 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
                         // the removal it causes does not cancel it.
                         if (messageTopic != Type.DestroyUserspace)
                         {
-                            core.OnDestroyInstance += LinkedCancel;
-                            core.UserspaceRemovedEvent += LinkedCancel;
+                            core.OnDestroyInstance += LinkedCancelOnDestroyInstance;
+                            core.UserspaceRemovedEvent += LinkedCancelOnUserspaceRemoved;
                             
                         }
 
@@ -595,8 +602,8 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
                         {
                             // Runs on every exit, so instance hooks never outlive the request.
                             core.LastActiveOperationEvent();
-                            core.OnDestroyInstance -= LinkedCancel;
-                            core.UserspaceRemovedEvent -= LinkedCancel;
+                            core.OnDestroyInstance -= LinkedCancelOnDestroyInstance;
+                            core.UserspaceRemovedEvent -= LinkedCancelOnUserspaceRemoved;
                             core = null;
                         }
                     }

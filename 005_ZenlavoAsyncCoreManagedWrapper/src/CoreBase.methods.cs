@@ -59,8 +59,8 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             // This is a plain request–result pair with no change topic, so the task completes with
             // the single result message rather than a list of wrapped states.
             return SendMessageAsync<GetAccountPortalUrlResult>(
-                queryTopicFromClient: Topic.Types.Type.GetAccountPortalUrl,
-                queryResult:          Topic.Types.Type.GetAccountPortalUrlResult,
+                messageTopic: Topic.Types.Type.GetAccountPortalUrl,
+                resultTopic:          Topic.Types.Type.GetAccountPortalUrlResult,
                 userspaceId:          GetValidUserspaceId(),
                 tresorId:             default(TresorId),
                 id:                   default(Id),
@@ -91,9 +91,9 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             // the answer to one wrapped state. EmptyResult is the second type argument, as in
             // every state query that also names a change topic.
             return SendMessageAsync<ActiveNotificationState, EmptyResult>(
-                queryTopicFromClient: Topic.Types.Type.GetActiveNotificationState,
-                changeTopic:          Topic.Types.Type.ActiveNotificationStateChanged,
-                queryResult:          Topic.Types.Type.GetActiveNotificationStateResult,
+                messageTopic: Topic.Types.Type.GetActiveNotificationState,
+                eventTopic:          Topic.Types.Type.ActiveNotificationStateChanged,
+                resultTopic:          Topic.Types.Type.GetActiveNotificationStateResult,
                 userspaceId:          GetValidUserspaceId(),
                 tresorId:             default(TresorId),
                 id:                   default(Id),
@@ -116,9 +116,9 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             CancellationToken cancellationToken = default(CancellationToken))
         {
             return SendMessageAsync<ActivityGroup, EmptyResult>(
-                queryTopicFromClient: Topic.Types.Type.GetActivityGroup,
-                changeTopic:          Topic.Types.Type.ActivityGroupChanged,
-                queryResult:          Topic.Types.Type.GetActivityGroupResult,
+                messageTopic: Topic.Types.Type.GetActivityGroup,
+                eventTopic:          Topic.Types.Type.ActivityGroupChanged,
+                resultTopic:          Topic.Types.Type.GetActivityGroupResult,
                 userspaceId:          GetValidUserspaceId(),
                 tresorId:             tresorId,
                 id:                   id,
@@ -150,9 +150,9 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             // must identify exactly one activity group; the plural method returns the whole list
             // instead.
             return SendMessageAsync<ActivityGroup, EmptyResult>(
-                queryTopicFromClient: Topic.Types.Type.GetActivityGroup,
-                changeTopic:          Topic.Types.Type.ActivityGroupChanged,
-                queryResult:          Topic.Types.Type.GetActivityGroupResult,
+                messageTopic: Topic.Types.Type.GetActivityGroup,
+                eventTopic:          Topic.Types.Type.ActivityGroupChanged,
+                resultTopic:          Topic.Types.Type.GetActivityGroupResult,
                 userspaceId:          userspaceId,
                 tresorId:             tresorId,
                 id:                   id,
@@ -169,8 +169,8 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
         {
             // No message body is sent. The userspace alone selects whose API key is returned.
             return SendMessageAsync<GetApiKeyResult>(
-                queryTopicFromClient: Topic.Types.Type.GetApiKey,
-                queryResult:          Topic.Types.Type.GetApiKeyResult,
+                messageTopic: Topic.Types.Type.GetApiKey,
+                resultTopic:          Topic.Types.Type.GetApiKeyResult,
                 userspaceId:          GetValidUserspaceId(),
                 tresorId:             default(TresorId),
                 id:                   default(Id),
@@ -196,9 +196,9 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             }
 
             return SendMessageAsync<ContactState, EmptyResult>(
-                queryTopicFromClient: Topic.Types.Type.GetContact,
-                changeTopic:          Topic.Types.Type.ContactChanged,
-                queryResult:          Topic.Types.Type.GetContactResult,
+                messageTopic: Topic.Types.Type.GetContact,
+                eventTopic:          Topic.Types.Type.ContactChanged,
+                resultTopic:          Topic.Types.Type.GetContactResult,
                 userspaceId:          userspaceId,
                 tresorId:             default(TresorId),
                 id:                   id,
@@ -213,9 +213,9 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             CancellationToken cancellationToken = default(CancellationToken))
         {
             return SendMessageAsync<ContactState, EmptyResult>(
-                queryTopicFromClient: Topic.Types.Type.GetContact,
-                changeTopic:          Topic.Types.Type.ContactChanged,
-                queryResult:          Topic.Types.Type.GetContactResult,
+                messageTopic: Topic.Types.Type.GetContact,
+                eventTopic:          Topic.Types.Type.ContactChanged,
+                resultTopic:          Topic.Types.Type.GetContactResult,
                 userspaceId:          GetValidUserspaceId(),
                 tresorId:             default(TresorId),
                 id:                   id,
@@ -244,8 +244,8 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             }
 
             return SendMessageAsync<GetCustomSubdomainResult>(
-                queryTopicFromClient: Topic.Types.Type.GetCustomSubdomain,
-                queryResult:          Topic.Types.Type.GetCustomSubdomainResult,
+                messageTopic: Topic.Types.Type.GetCustomSubdomain,
+                resultTopic:          Topic.Types.Type.GetCustomSubdomainResult,
                 userspaceId:          userspaceId,
                 tresorId:             tresorId,
                 id:                   default(Id),
@@ -270,8 +270,8 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             }
 
             return SendMessageAsync<GetDirectFileOpenPathResult>(
-                queryTopicFromClient: Topic.Types.Type.GetDirectFileOpenPath,
-                queryResult:          Topic.Types.Type.GetDirectFileOpenPathResult,
+                messageTopic: Topic.Types.Type.GetDirectFileOpenPath,
+                resultTopic:          Topic.Types.Type.GetDirectFileOpenPathResult,
                 userspaceId:          userspaceId,
                 tresorId:             tresorId,
                 id:                   default(Id),
@@ -311,8 +311,8 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             }
 
             return SendMessageAsync<GetDirectoryChildrenResult>(
-                queryTopicFromClient: Topic.Types.Type.GetDirectoryChildren,
-                queryResult:          Topic.Types.Type.GetDirectoryChildrenResult,
+                messageTopic: Topic.Types.Type.GetDirectoryChildren,
+                resultTopic:          Topic.Types.Type.GetDirectoryChildrenResult,
                 userspaceId:          userspaceId,
                 tresorId:             tresorId,
                 id:                   default(Id),
@@ -352,9 +352,9 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             CancellationToken cancellationToken = default(CancellationToken))
         {
             return SendMessageAsync<DomainDeviceState, EmptyResult>(
-                queryTopicFromClient: Topic.Types.Type.GetDomainDevice,
-                changeTopic:          Topic.Types.Type.DomainDeviceChanged,
-                queryResult:          Topic.Types.Type.GetDomainDeviceResult,
+                messageTopic: Topic.Types.Type.GetDomainDevice,
+                eventTopic:          Topic.Types.Type.DomainDeviceChanged,
+                resultTopic:          Topic.Types.Type.GetDomainDeviceResult,
                 userspaceId:          GetValidUserspaceId(),
                 tresorId:             default(TresorId),
                 id:                   id,
@@ -381,9 +381,9 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             }
 
             return SendMessageAsync<DomainDeviceState, EmptyResult>(
-                queryTopicFromClient: Topic.Types.Type.GetDomainDevice,
-                changeTopic:          Topic.Types.Type.DomainDeviceChanged,
-                queryResult:          Topic.Types.Type.GetDomainDeviceResult,
+                messageTopic: Topic.Types.Type.GetDomainDevice,
+                eventTopic:          Topic.Types.Type.DomainDeviceChanged,
+                resultTopic:          Topic.Types.Type.GetDomainDeviceResult,
                 userspaceId:          userspaceId,
                 tresorId:             default(TresorId),
                 id:                   id,
@@ -407,9 +407,9 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             }
 
             return SendMessageAsync<DomainGroupState, EmptyResult>(
-                queryTopicFromClient: Topic.Types.Type.GetDomainGroup,
-                changeTopic:          Topic.Types.Type.DomainGroupChanged,
-                queryResult:          Topic.Types.Type.GetDomainGroupResult,
+                messageTopic: Topic.Types.Type.GetDomainGroup,
+                eventTopic:          Topic.Types.Type.DomainGroupChanged,
+                resultTopic:          Topic.Types.Type.GetDomainGroupResult,
                 userspaceId:          userspaceId,
                 tresorId:             default(TresorId),
                 id:                   id,
@@ -424,9 +424,9 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             CancellationToken cancellationToken = default(CancellationToken))
         {
             return SendMessageAsync<DomainGroupState, EmptyResult>(
-                queryTopicFromClient: Topic.Types.Type.GetDomainGroup,
-                changeTopic:          Topic.Types.Type.DomainGroupChanged,
-                queryResult:          Topic.Types.Type.GetDomainGroupResult,
+                messageTopic: Topic.Types.Type.GetDomainGroup,
+                eventTopic:          Topic.Types.Type.DomainGroupChanged,
+                resultTopic:          Topic.Types.Type.GetDomainGroupResult,
                 userspaceId:          GetValidUserspaceId(),
                 tresorId:             default(TresorId),
                 id:                   id,
@@ -450,9 +450,9 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             }
 
             return SendMessageAsync<DomainMemberState, EmptyResult>(
-                queryTopicFromClient: Topic.Types.Type.GetDomainMember,
-                changeTopic:          Topic.Types.Type.DomainMemberChanged,
-                queryResult:          Topic.Types.Type.GetDomainMemberResult,
+                messageTopic: Topic.Types.Type.GetDomainMember,
+                eventTopic:          Topic.Types.Type.DomainMemberChanged,
+                resultTopic:          Topic.Types.Type.GetDomainMemberResult,
                 userspaceId:          userspaceId,
                 tresorId:             default(TresorId),
                 id:                   id,
@@ -467,9 +467,9 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             CancellationToken cancellationToken = default(CancellationToken))
         {
             return SendMessageAsync<DomainMemberState, EmptyResult>(
-                queryTopicFromClient: Topic.Types.Type.GetDomainMember,
-                changeTopic:          Topic.Types.Type.DomainMemberChanged,
-                queryResult:          Topic.Types.Type.GetDomainMemberResult,
+                messageTopic: Topic.Types.Type.GetDomainMember,
+                eventTopic:          Topic.Types.Type.DomainMemberChanged,
+                resultTopic:          Topic.Types.Type.GetDomainMemberResult,
                 userspaceId:          GetValidUserspaceId(),
                 tresorId:             default(TresorId),
                 id:                   id,
@@ -482,13 +482,13 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
 
 
         /// <summary>
-        /// The target tresor travels inside the message body as an
-        /// Zenlavo.AsyncApi.Messages.TresorId, not in the tresorId routing field, which is left at
+        /// The target tresor travels inside the message body as a
+        /// GetDomainMemberTresorPermission, not in the tresorId routing field, which is left at
         /// its default. Only the member id is validated.
         /// </summary>
         public virtual Task<GetDomainMemberTresorPermissionResult> GetDomainMemberTresorPermissionAsync(
             Id id,
-            Zenlavo.AsyncApi.Messages.TresorId message,
+            GetDomainMemberTresorPermission message,
             CancellationToken cancellationToken = default(CancellationToken))
         {
             var userspaceId = GetValidUserspaceId();
@@ -499,8 +499,8 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             }
 
             return SendMessageAsync<GetDomainMemberTresorPermissionResult>(
-                queryTopicFromClient: Topic.Types.Type.GetDomainMemberTresorPermission,
-                queryResult:          Topic.Types.Type.GetDomainMemberTresorPermissionResult,
+                messageTopic: Topic.Types.Type.GetDomainMemberTresorPermission,
+                resultTopic:          Topic.Types.Type.GetDomainMemberTresorPermissionResult,
                 userspaceId:          userspaceId,
                 tresorId:             default(TresorId),
                 id:                   id,
@@ -519,9 +519,9 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             ulong tresorId = 0,
             CancellationToken cancellationToken = default(CancellationToken))
         {
-            var message = new Zenlavo.AsyncApi.Messages.TresorId
+            var message = new GetDomainMemberTresorPermission
             {
-                TresorId_ = tresorId,
+                TresorId = tresorId,
             };
 
             return GetDomainMemberTresorPermissionAsync(id, message, cancellationToken);
@@ -534,9 +534,9 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             CancellationToken cancellationToken = default(CancellationToken))
         {
             return SendMessageAsync<DomainTresorState, EmptyResult>(
-                queryTopicFromClient: Topic.Types.Type.GetDomainTresor,
-                changeTopic:          Topic.Types.Type.DomainTresorChanged,
-                queryResult:          Topic.Types.Type.GetDomainTresorResult,
+                messageTopic: Topic.Types.Type.GetDomainTresor,
+                eventTopic:          Topic.Types.Type.DomainTresorChanged,
+                resultTopic:          Topic.Types.Type.GetDomainTresorResult,
                 userspaceId:          GetValidUserspaceId(),
                 tresorId:             tresorId,
                 id:                   default(Id),
@@ -560,9 +560,9 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             }
 
             return SendMessageAsync<DomainTresorState, EmptyResult>(
-                queryTopicFromClient: Topic.Types.Type.GetDomainTresor,
-                changeTopic:          Topic.Types.Type.DomainTresorChanged,
-                queryResult:          Topic.Types.Type.GetDomainTresorResult,
+                messageTopic: Topic.Types.Type.GetDomainTresor,
+                eventTopic:          Topic.Types.Type.DomainTresorChanged,
+                resultTopic:          Topic.Types.Type.GetDomainTresorResult,
                 userspaceId:          userspaceId,
                 tresorId:             tresorId,
                 id:                   default(Id),
@@ -583,8 +583,8 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             CancellationToken cancellationToken = default(CancellationToken))
         {
             return SendMessageAsync<GetEncryptedEmailInfoResult>(
-                queryTopicFromClient: Topic.Types.Type.GetEncryptedEmailInfo,
-                queryResult:          Topic.Types.Type.GetEncryptedEmailInfoResult,
+                messageTopic: Topic.Types.Type.GetEncryptedEmailInfo,
+                resultTopic:          Topic.Types.Type.GetEncryptedEmailInfoResult,
                 userspaceId:          GetValidUserspaceId(),
                 tresorId:             default(TresorId),
                 id:                   default(Id),

@@ -20,7 +20,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             }
 
             return SendMessageAsync<SetPolicyTresorCreationResult>(
-                topic: Topic.Types.Type.SetPolicyTresorCreation,
+                messageTopic: Topic.Types.Type.SetPolicyTresorCreation,
                 resultTopic: Topic.Types.Type.SetPolicyTresorCreationResult,
                 userspaceId: userspaceId.Value,
                 tresorId: default,

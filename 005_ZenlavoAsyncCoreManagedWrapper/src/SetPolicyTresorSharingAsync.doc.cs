@@ -19,7 +19,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             }
 
             return SendMessageAsync<SetPolicyTresorSharingResult>(
-                topic: Topic.Types.Type.SetPolicyTresorSharing,
+                messageTopic: Topic.Types.Type.SetPolicyTresorSharing,
                 resultTopic: Topic.Types.Type.SetPolicyTresorSharingResult,
                 userspaceId: userspaceId.Value,
                 tresorId: default,

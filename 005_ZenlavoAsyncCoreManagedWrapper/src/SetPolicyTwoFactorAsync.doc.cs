@@ -18,7 +18,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             }
 
             return SendMessageAsync<SetPolicyTwoFactorResult>(
-                topic: Topic.Types.Type.SetPolicyTwoFactor,
+                messageTopic: Topic.Types.Type.SetPolicyTwoFactor,
                 resultTopic: Topic.Types.Type.SetPolicyTwoFactorResult,
                 userspaceId: userspaceId.Value,
                 tresorId: default,

@@ -18,7 +18,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             }
 
             return SendMessageAsync<SetPolicyVisibleSubfolderHierarchyResult>(
-                topic: Topic.Types.Type.SetPolicyVisibleSubfolderHierarchy,
+                messageTopic: Topic.Types.Type.SetPolicyVisibleSubfolderHierarchy,
                 resultTopic: Topic.Types.Type.SetPolicyVisibleSubfolderHierarchyResult,
                 userspaceId: userspaceId.Value,
                 tresorId: default,

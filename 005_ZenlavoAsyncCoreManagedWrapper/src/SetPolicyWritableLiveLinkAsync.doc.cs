@@ -18,7 +18,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             }
 
             return SendMessageAsync<SetPolicyWritableLiveLinkResult>(
-                topic: Topic.Types.Type.SetPolicyWritableLiveLink,
+                messageTopic: Topic.Types.Type.SetPolicyWritableLiveLink,
                 resultTopic: Topic.Types.Type.SetPolicyWritableLiveLinkResult,
                 userspaceId: userspaceId.Value,
                 tresorId: default,

@@ -26,7 +26,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             }
 
             return SendMessageAsync<SetSelectiveSyncRulesResult>(
-                topic: Topic.Types.Type.SetSelectiveSyncRules,
+                messageTopic: Topic.Types.Type.SetSelectiveSyncRules,
                 resultTopic: Topic.Types.Type.SetSelectiveSyncRulesResult,
                 userspaceId: userspaceId.Value,
                 tresorId: tresorId,

@@ -19,7 +19,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             }
 
             return SendMessageAsync<SetTestExperimentalResult>(
-                topic: Topic.Types.Type.SetTestExperimental,
+                messageTopic: Topic.Types.Type.SetTestExperimental,
                 resultTopic: Topic.Types.Type.SetTestExperimentalResult,
                 userspaceId: userspaceId.Value,
                 tresorId: default,

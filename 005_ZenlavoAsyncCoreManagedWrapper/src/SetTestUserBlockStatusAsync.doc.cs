@@ -19,7 +19,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             }
 
             return SendMessageAsync<SetTestUserBlockStatusResult>(
-                topic: Topic.Types.Type.SetTestUserBlockStatus,
+                messageTopic: Topic.Types.Type.SetTestUserBlockStatus,
                 resultTopic: Topic.Types.Type.SetTestUserBlockStatusResult,
                 userspaceId: userspaceId.Value,
                 tresorId: default,

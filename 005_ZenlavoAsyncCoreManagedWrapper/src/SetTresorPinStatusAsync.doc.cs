@@ -23,7 +23,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             }
 
             return SendMessageAsync<SetTresorPinStatusResult>(
-                topic: Topic.Types.Type.SetTresorPinStatus,
+                messageTopic: Topic.Types.Type.SetTresorPinStatus,
                 resultTopic: Topic.Types.Type.SetTresorPinStatusResult,
                 userspaceId: userspaceId.Value,
                 tresorId: tresorId,

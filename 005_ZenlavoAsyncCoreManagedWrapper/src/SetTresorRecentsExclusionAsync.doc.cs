@@ -23,7 +23,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             }
 
             return SendMessageAsync<SetTresorRecentsExclusionResult>(
-                topic: Topic.Types.Type.SetTresorRecentsExclusion,
+                messageTopic: Topic.Types.Type.SetTresorRecentsExclusion,
                 resultTopic: Topic.Types.Type.SetTresorRecentsExclusionResult,
                 userspaceId: userspaceId.Value,
                 tresorId: tresorId,

@@ -24,7 +24,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             }
 
             return SendMessageAsync<SetTresorVariableResult>(
-                topic: Topic.Types.Type.SetTresorVariable,
+                messageTopic: Topic.Types.Type.SetTresorVariable,
                 resultTopic: Topic.Types.Type.SetTresorVariableResult,
                 userspaceId: userspaceId.Value,
                 tresorId: tresorId,

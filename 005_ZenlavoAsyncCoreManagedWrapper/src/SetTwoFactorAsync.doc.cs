@@ -18,7 +18,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             }
 
             return SendMessageAsync<SetTwoFactorResult>(
-                topic: Topic.Types.Type.SetTwoFactor,
+                messageTopic: Topic.Types.Type.SetTwoFactor,
                 resultTopic: Topic.Types.Type.SetTwoFactorResult,
                 userspaceId: userspaceId.Value,
                 tresorId: default,

@@ -19,7 +19,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             }
 
             return SendMessageAsync<SetUserVariableResult>(
-                topic: Topic.Types.Type.SetUserVariable,
+                messageTopic: Topic.Types.Type.SetUserVariable,
                 resultTopic: Topic.Types.Type.SetUserVariableResult,
                 userspaceId: userspaceId.Value,
                 tresorId: default,

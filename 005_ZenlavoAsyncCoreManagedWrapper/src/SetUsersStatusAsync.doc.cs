@@ -19,7 +19,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             }
 
             return SendMessageAsync<SetUsersStatusResult>(
-                topic: Topic.Types.Type.SetUsersStatus,
+                messageTopic: Topic.Types.Type.SetUsersStatus,
                 resultTopic: Topic.Types.Type.SetUsersStatusResult,
                 userspaceId: userspaceId.Value,
                 tresorId: default,

@@ -18,7 +18,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             }
 
             return SendMessageAsync<SetVerifiedEmailDomainForTestDomainResult>(
-                topic: Topic.Types.Type.SetVerifiedEmailDomainForTestDomain,
+                messageTopic: Topic.Types.Type.SetVerifiedEmailDomainForTestDomain,
                 resultTopic: Topic.Types.Type.SetVerifiedEmailDomainForTestDomainResult,
                 userspaceId: userspaceId.Value,
                 tresorId: default,

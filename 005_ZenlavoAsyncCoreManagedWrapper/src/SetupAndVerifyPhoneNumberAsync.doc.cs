@@ -18,7 +18,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             }
 
             return SendMessageAsync<SetupAndVerifyPhoneNumberResult>(
-                topic: Topic.Types.Type.SetupAndVerifyPhoneNumber,
+                messageTopic: Topic.Types.Type.SetupAndVerifyPhoneNumber,
                 resultTopic: Topic.Types.Type.SetupAndVerifyPhoneNumberResult,
                 userspaceId: userspaceId.Value,
                 tresorId: default,

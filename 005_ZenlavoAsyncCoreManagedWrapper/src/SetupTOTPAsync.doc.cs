@@ -18,7 +18,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             }
 
             return SendMessageAsync<SetupTOTPResult>(
-                topic: Topic.Types.Type.SetupTOTP,
+                messageTopic: Topic.Types.Type.SetupTOTP,
                 resultTopic: Topic.Types.Type.SetupTOTPResult,
                 userspaceId: userspaceId.Value,
                 tresorId: default,

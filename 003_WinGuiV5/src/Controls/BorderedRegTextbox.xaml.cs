@@ -7,7 +7,6 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using WinGuiV5.Legacy.Properties;
 using WinGuiV5.Styles;
 
 namespace WinGuiV5.Controls

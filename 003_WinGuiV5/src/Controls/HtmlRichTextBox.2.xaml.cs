@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
-using Zenlavo.Serilog;
 using WinGuiV5.Controls;
 using WinGuiV5.Services;
 using WinGuiV5.ThirdParty;

@@ -1,8 +1,6 @@
 using System.Windows;
 using Zenlavo.AsyncApi.Messages;
 using Zenlavo.AsyncCore.ManagedWrapper;
-using WinGuiV5.UI;
-using WinGuiV5.ViewModel.TresorExplorer;
 
 namespace WinGuiV5.Model
 {

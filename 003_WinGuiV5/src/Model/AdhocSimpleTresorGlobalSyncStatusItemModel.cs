@@ -6,7 +6,6 @@ using Zenlavo.AsyncApi.Messages;
 using Zenlavo.AsyncCore.ManagedWrapper;
 using WinGuiV5.Utilities;
 using WinGuiV5.ViewModel.GlobalSyncStatusViewModels;
-using WinGuiV5.ViewModel.TresorExplorer;
 
 namespace WinGuiV5.Model
 {

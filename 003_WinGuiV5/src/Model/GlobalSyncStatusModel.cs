@@ -14,7 +14,6 @@ using WinGuiV5.Services;
 using WinGuiV5.Utilities;
 using WinGuiV5.Utilities.AsyncApiExtensions;
 using WinGuiV5.Utilities.WpfExtensions;
-using WinGuiV5.View.NotificationPopups;
 using WinGuiV5.ViewModel.GlobalSyncStatusViewModels;
 using System.Linq;
 

@@ -1,4 +1,3 @@
-using PCLUniversal;
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -10,11 +9,8 @@ using System.Threading.Tasks;
 using System.Windows;
 using Zenlavo.AsyncApi.Messages;
 using Zenlavo.AsyncCore.ManagedWrapper;
-using Zenlavo.CoreUtilities.Helpers;
 using WinGuiV5.Utilities;
 using WinGuiV5.Utilities.AsyncApiExtensions;
-using WinGuiV5.Utilities.LocalTracing;
-using WinGuiV5.Utilities.TranslationHelpers;
 using static Zenlavo.AsyncApi.Messages.Error.Types;
 
 namespace WinGuiV5.Model
@@ -22,8 +18,8 @@ namespace WinGuiV5.Model
     /// <summary>
     /// Sends GUI log records and metrics to the core engine with caller file, member and line
     /// attached. Quoted text and paths are redacted, and exceptions go to the local guilog.
-    /// Severity follows the method family: LogAsync is Medium by default, LogErrorAsync High, and
-    /// LogCriticalAsync VeryHigh.
+    /// Severity follows the method family: LogAsync is Info by default, LogErrorAsync Error, and
+    /// LogCriticalAsync Critical.
     /// </summary>
     class Logger : ILogger
     {
@@ -114,10 +110,10 @@ namespace WinGuiV5.Model
 
         public async Task LogAsync(string message, [CallerFilePath] string file = "", [CallerMemberName] string member = "", [CallerLineNumber] int line = 0)
         {
-            await SendLogAsync(message, Log.Types.Severity.Medium, file, member, line);
+            await SendLogAsync(message, Log.Types.Severity.Info, file, member, line);
         }
 
-        public async Task LogAsync(string message, Exception e, Log.Types.Severity severity = Log.Types.Severity.Medium, [CallerFilePath] string file = "", [CallerMemberName] string member = "", [CallerLineNumber] int line = 0)
+        public async Task LogAsync(string message, Exception e, Log.Types.Severity severity = Log.Types.Severity.Info, [CallerFilePath] string file = "", [CallerMemberName] string member = "", [CallerLineNumber] int line = 0)
         {
             await SendLogAsync(message, e, severity, file, member, line, null);
         }
@@ -134,30 +130,30 @@ namespace WinGuiV5.Model
 
         public async Task LogErrorAsync(string message, [CallerFilePath] string file = "", [CallerMemberName] string member = "", [CallerLineNumber] int line = 0)
         {
-            await SendLogAsync(message, Log.Types.Severity.High, file, member, line);
+            await SendLogAsync(message, Log.Types.Severity.Error, file, member, line);
         }
 
         public async Task LogErrorAsync(string message, Exception e, [CallerFilePath] string file = "", [CallerMemberName] string member = "", [CallerLineNumber] int line = 0)
         {
-            await SendLogAsync(message, e, Log.Types.Severity.High, file, member, line, null);
+            await SendLogAsync(message, e, Log.Types.Severity.Error, file, member, line, null);
         }
 
         public async Task LogErrorAsync(string message, Error e, [CallerFilePath] string file = "", [CallerMemberName] string member = "", [CallerLineNumber] int line = 0)
         {
             if (e != null && e.Cause != null)
-                await SendLogAsync(message, e.Cause, Log.Types.Severity.High, file, member, line);
+                await SendLogAsync(message, e.Cause, Log.Types.Severity.Error, file, member, line);
             else
-                await SendLogAsync($"{message}; {e?.Cause?.Message ?? "null"}", e?.Code ?? Error.Types.ErrorCode.Unknown, Log.Types.Severity.High, file, member, line);
+                await SendLogAsync($"{message}; {e?.Cause?.Message ?? "null"}", e?.Code ?? Error.Types.ErrorCode.Unknown, Log.Types.Severity.Error, file, member, line);
         }
 
         public async Task LogErrorAsync(string message, ErrorCause cause, [CallerFilePath] string file = "", [CallerMemberName] string member = "", [CallerLineNumber] int line = 0)
         {
-            await SendLogAsync(message, cause, Log.Types.Severity.High, file, member, line);
+            await SendLogAsync(message, cause, Log.Types.Severity.Error, file, member, line);
         }
 
         public async Task LogErrorAsync(string message, ErrorCode e, [CallerFilePath] string file = "", [CallerMemberName] string member = "", [CallerLineNumber] int line = 0)
         {
-            await SendLogAsync(message, e, Log.Types.Severity.High, file, member, line);
+            await SendLogAsync(message, e, Log.Types.Severity.Error, file, member, line);
         }
 
         public async Task LogErrorAsync(string message, Error[] errors, [CallerFilePath] string file = "", [CallerMemberName] string member = "", [CallerLineNumber] int line = 0)
@@ -185,27 +181,27 @@ namespace WinGuiV5.Model
             // Drops the trailing "; ". An empty array leaves an empty string.
             if (errorList.Length > 2)
                 errorList = errorList.Substring(0, errorList.Length - 2);
-            await SendLogAsync(message, (Exception)null, Log.Types.Severity.High, file, member, line, new Dictionary<string, string> { { "errors", errorList } });
+            await SendLogAsync(message, (Exception)null, Log.Types.Severity.Error, file, member, line, new Dictionary<string, string> { { "errors", errorList } });
         }
 
         public async Task LogErrorAsync(string message, Dictionary<string, string> parameters, [CallerFilePath] string file = "", [CallerMemberName] string member = "", [CallerLineNumber] int line = 0)
         {
-            await SendLogAsync(message, (Exception)null, Log.Types.Severity.High, file, member, line, parameters);
+            await SendLogAsync(message, (Exception)null, Log.Types.Severity.Error, file, member, line, parameters);
         }
 
         public async Task LogCriticalAsync(string message, [CallerFilePath] string file = "", [CallerMemberName] string member = "", [CallerLineNumber] int line = 0)
         {
-            await SendLogAsync(message, Log.Types.Severity.VeryHigh, file, member, line);
+            await SendLogAsync(message, Log.Types.Severity.Critical, file, member, line);
         }
 
         public async Task LogCriticalAsync(string message, Exception e, [CallerFilePath] string file = "", [CallerMemberName] string member = "", [CallerLineNumber] int line = 0)
         {
-            await SendLogAsync(message, e, Log.Types.Severity.VeryHigh, file, member, line, null);
+            await SendLogAsync(message, e, Log.Types.Severity.Critical, file, member, line, null);
         }
 
         public async Task LogCriticalAsync(string message, ErrorCode e, [CallerFilePath] string file = "", [CallerMemberName] string member = "", [CallerLineNumber] int line = 0)
         {
-            await SendLogAsync(message, e, Log.Types.Severity.VeryHigh, file, member, line);
+            await SendLogAsync(message, e, Log.Types.Severity.Critical, file, member, line);
         }
 
         public void LogDebug(string message, [CallerFilePath] string file = "", [CallerMemberName] string member = "", [CallerLineNumber] int line = 0)
@@ -246,6 +242,19 @@ namespace WinGuiV5.Model
                     st += "; ";
             }
         }
+
+        // The older names, moved in from the Garrimex-era Logger (Model/Logger.2.cs): Normal, Error and
+        // Critical there are Info, Error and Critical here. Explicit, so the name Log still means the message type inside this class.
+        Task ILogger.Log(string message, string file, string member, int line) => LogAsync(message, file, member, line);
+        Task ILogger.Log(string message, Exception e, string file, string member, int line) => LogAsync(message, e, Log.Types.Severity.Info, file, member, line);
+        Task ILogger.LogError(string message, string file, string member, int line) => LogErrorAsync(message, file, member, line);
+        Task ILogger.LogError(string message, Exception e, string file, string member, int line) => LogErrorAsync(message, e, file, member, line);
+        Task ILogger.LogError(string message, Error e, string file, string member, int line) => LogErrorAsync(message, e, file, member, line);
+        Task ILogger.LogError(string message, ErrorCode e, string file, string member, int line) => LogErrorAsync(message, e, file, member, line);
+        Task ILogger.LogError(string message, Error[] errors, string file, string member, int line) => LogErrorAsync(message, errors, file, member, line);
+        Task ILogger.LogCritical(string message, string file, string member, int line) => LogCriticalAsync(message, file, member, line);
+        Task ILogger.LogCritical(string message, Exception e, string file, string member, int line) => LogCriticalAsync(message, e, file, member, line);
+        Task ILogger.LogCritical(string message, ErrorCode e, string file, string member, int line) => LogCriticalAsync(message, e, file, member, line);
 
         public async Task LogEventAsync(string logEvent, Dictionary<string, string> parameters)
         {

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using Zenlavo.AsyncCore.ManagedWrapper;
-using WinGuiV5.ViewModel.UploadViewModel;
+using static WinGuiV5.ViewModel.UploadViewModel;
 
 namespace WinGuiV5.Model
 {

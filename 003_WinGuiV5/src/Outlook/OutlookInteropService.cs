@@ -4,7 +4,7 @@ using Microsoft.Office.Interop.Outlook;
 using System.Reflection;
 using Exception = System.Exception;
 using System.Threading.Tasks;
-using Zenlavo.AsyncApi.Messages.Log.Types;
+using static Zenlavo.AsyncApi.Messages.Log.Types;
 using WinGuiV5.Exceptions;
 using WinGuiV5.Properties;
 using WinGuiV5.Utilities;

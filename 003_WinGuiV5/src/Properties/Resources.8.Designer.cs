@@ -792,6 +792,12 @@ namespace WinGuiV5.Properties {
             }
         }
         
+        public static string LiveLink_EmptyPasswordModification {
+            get {
+                return ResourceManager.GetString("LiveLink_EmptyPasswordModification", resourceCulture);
+            }
+        }
+        
         public static string LiveLink_EmptyPasswordModification_Message {
             get {
                 return ResourceManager.GetString("LiveLink_EmptyPasswordModification_Message", resourceCulture);

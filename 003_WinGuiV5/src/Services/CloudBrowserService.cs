@@ -11,14 +11,13 @@ using WinGuiV5.Utilities;
 using WinGuiV5.Model;
 using WinGuiV5.Model.ShareModels;
 using WinGuiV5.Utilities.AsyncApiExtensions;
-using WinGuiV5.Utilities.ContextMenuActions;
 using WinGuiV5.Utilities.PathUtilities;
 using WinGuiV5.View;
 using WinGuiV5.ViewModel;
+using WinGuiV5.Enums;
 using WinGuiV5.Properties;
 using WinGuiV5.Services.Share;
 using WinGuiV5.Utilities.CollectionExtensions;
-using WinGuiV5.Utilities.TranslationExtension;
 
 
 namespace WinGuiV5.Services

@@ -9,7 +9,6 @@ using Zenlavo.AsyncApi.Messages;
 using Zenlavo.AsyncCore.ManagedWrapper;
 using WinGuiV5.Model;
 using WinGuiV5.Model.FileRequestLink;
-using WinGuiV5.Model.MyTresors;
 using WinGuiV5.Properties;
 using WinGuiV5.Services.WhatsNew;
 using WinGuiV5.Utilities;

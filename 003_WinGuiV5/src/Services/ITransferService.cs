@@ -7,8 +7,6 @@ namespace WinGuiV5.Services
     using Zenlavo.AsyncApi;
     using Zenlavo.AsyncApi.Messages;
     using Zenlavo.AsyncCore.ManagedWrapper;
-    using WinGuiV5.Cache;
-    using WinGuiV5.ZenlavoModel.ApiWrappers;
 
     /// <summary>
     /// Transfer service for common transfer util methods.

@@ -10,18 +10,10 @@ namespace WinGuiV5.Services
     using Zenlavo.AsyncApi;
     using Zenlavo.AsyncApi.Messages;
     using Zenlavo.AsyncCore.ManagedWrapper;
-    using WinGuiV5.Cache;
-    using WinGuiV5.Common;
     using WinGuiV5.Enums;
-    using WinGuiV5.LiveLinkDialog;
-    using WinGuiV5.ZenlavoModel.ApiWrappers;
-    using WinGuiV5.UIHelpers;
     using WinGuiV5.Utilities;
-    using WinGuiV5.Utilities.BackgroundTasking;
-    using WinGuiV5.View.LiveLink;
     using WinGuiV5.ViewModel;
     using WinGuiV5.ViewModel.CloudItemViewModels;
-    using WinGuiV5.ViewModel.Legacy;
     using WinGuiV5.Windows;
     using Task = System.Threading.Tasks.Task;
 

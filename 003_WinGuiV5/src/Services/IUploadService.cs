@@ -3,16 +3,11 @@ namespace WinGuiV5.Services
     using System.Collections.Generic;
     using System.Threading.Tasks;
     using Zenlavo.AsyncCore.ManagedWrapper;
-    using WinGuiV5.ControlHelpers;
     using WinGuiV5.Enums;
     using WinGuiV5.Model;
     using WinGuiV5.Utilities;
     using WinGuiV5.View;
-    using WinGuiV5.View.LiveLink;
-    using WinGuiV5.ViewModel.TresorPage;
-    using static WinGuiV5.Utilities.Constants;
     using WinGuiV5;
-    using WinGuiV5.Controls.Zenlavo_to_Zenlavo;
 
     /// <summary>
     /// IUploadService.

@@ -4,12 +4,7 @@ namespace WinGuiV5.Services
     using System.Linq;
     using System.Threading.Tasks;
     using Zenlavo.AsyncCore.ManagedWrapper;
-    using WinGuiV5.Cache;
-    using WinGuiV5.Common;
-    using WinGuiV5.Diagnostics;
-    using WinGuiV5.UIHelpers;
     using WinGuiV5.Utilities;
-    using WinGuiV5.ViewModel.TresorPage;
 
     /// <summary>
     /// IZenlavoPathService.

@@ -10,7 +10,6 @@ using WinGuiV5.ZenlavoModel;
 using SmartFormat;
 using WinGuiV5.ViewModel;
 using WinGuiV5.Properties;
-using WinGuiV5.Utilities.Extensions;
 using WinGuiV5.Model;
 using WinGuiV5.Utilities.PathUtilities;
 

@@ -11,7 +11,7 @@ using Google.Protobuf.Collections;
 using GalaSoft.MvvmLight.Ioc;
 using SmartFormat;
 using Zenlavo.AsyncApi.Messages;
-using Zenlavo.AsyncApi.Messages.Login.Types;
+using static Zenlavo.AsyncApi.Messages.Login.Types;
 using Zenlavo.AsyncCore.ManagedWrapper;
 using WinGuiV5.Model;
 using WinGuiV5.NavigationParameters;

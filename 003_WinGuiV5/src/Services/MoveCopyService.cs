@@ -7,7 +7,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using Zenlavo.AsyncApi.Messages;
 using Zenlavo.AsyncCore.ManagedWrapper;
-using WinGuiV5.Dialogs;
 using WinGuiV5.Enums;
 using WinGuiV5.Exceptions;
 using WinGuiV5.Model;

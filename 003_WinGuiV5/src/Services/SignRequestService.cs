@@ -12,7 +12,6 @@ using WinGuiV5.ZenlavoModel;
 using WinGuiV5.Utilities;
 using WinGuiV5.Utilities.AsyncApiExtensions;
 using WinGuiV5.Utilities.CollectionExtensions;
-using WinGuiV5.Utilities.IoC;
 using WinGuiV5.ViewModel;
 using WinGuiV5.ViewModel.SignRequest;
 using SourceCreate = WinGuiV5.ViewModel.SignRequest.SourceCreate;

@@ -3,7 +3,7 @@ using Communication;
 using Communication.Enums;
 using GalaSoft.MvvmLight.Ioc;
 using Zenlavo.AsyncApi.Messages;
-using Zenlavo.AsyncApi.Messages.Log.Types;
+using static Zenlavo.AsyncApi.Messages.Log.Types;
 using Zenlavo.AsyncCore.ManagedWrapper;
 using WinGuiV5.Services;
 

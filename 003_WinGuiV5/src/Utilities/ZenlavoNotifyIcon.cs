@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
-using Zenlavo.AsyncApi.Messages.Log.Types;
+using static Zenlavo.AsyncApi.Messages.Log.Types;
 using WinGuiV5;
 using WinGuiV5.Model.ErrorHandlers;
 using WinGuiV5.Properties;

@@ -6,7 +6,7 @@ using System.Reflection;
 using System.Reflection.Emit;
 using System.Threading;
 using System.Threading.Tasks;
-using Zenlavo.AsyncApi.Messages.Log.Types;
+using static Zenlavo.AsyncApi.Messages.Log.Types;
 using WinGuiV5.ThirdParty;
 using WinGuiV5.ZenlavoModel;
 

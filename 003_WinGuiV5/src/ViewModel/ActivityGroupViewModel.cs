@@ -10,7 +10,6 @@ using Zenlavo.AsyncApi.Messages;
 using Zenlavo.AsyncCore.ManagedWrapper;
 using WinGuiV5.Controls;
 using WinGuiV5.Data.FormattableText;
-using WinGuiV5.Lib;
 using WinGuiV5.Model.Commands;
 using WinGuiV5.Properties;
 using WinGuiV5.Utilities;

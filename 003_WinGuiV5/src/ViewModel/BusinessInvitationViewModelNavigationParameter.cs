@@ -1,5 +1,4 @@
 using Zenlavo.AsyncApi.Messages;
-using WinGui;
 
 namespace WinGuiV5.ViewModel
 {

@@ -7,7 +7,7 @@ using System.Windows.Input;
 using System.Windows.Threading;
 using Zenlavo.AsyncApi;
 using Zenlavo.AsyncApi.Messages;
-using Zenlavo.AsyncApi.Messages.Error.Types;
+using static Zenlavo.AsyncApi.Messages.Error.Types;
 using Zenlavo.AsyncCore.ManagedWrapper;
 using WinGuiV5.Model;
 using WinGuiV5.Model.Commands;

@@ -6,8 +6,6 @@ using System.Windows.Input;
 using SmartFormat;
 using Zenlavo.AsyncApi.Messages;
 using Zenlavo.AsyncCore.ManagedWrapper;
-using Zenlavo.ClientData;
-using WinGuiV5.Annotations;
 using WinGuiV5.Controls;
 using WinGuiV5.Data.FormattableText;
 using WinGuiV5.Model;

@@ -9,8 +9,6 @@ using Zenlavo.AsyncCore.ManagedWrapper;
 using Zenlavo.AsyncApi.Messages;
 using WinGuiV5.Data;
 using WinGuiV5.Data.FormattableText;
-using WinGuiV5.Messages;
-using WinGuiV5.Messages.ViewModels;
 using WinGuiV5.Model;
 using WinGuiV5.Model.Commands;
 using WinGuiV5.Properties;

@@ -12,7 +12,6 @@ using WinGuiV5.Model.Commands;
 using WinGuiV5.Properties;
 using WinGuiV5.Services;
 using WinGuiV5.Utilities;
-using WinGuiV5.Utilities.Extensions;
 using WinGuiV5.Utilities.WpfExtensions;
 
 namespace WinGuiV5.ViewModel

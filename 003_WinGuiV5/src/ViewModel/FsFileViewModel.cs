@@ -6,7 +6,7 @@ using System.Windows;
 using System.Windows.Input;
 using System.Windows.Media;
 using Zenlavo.AsyncApi.Messages;
-using Zenlavo.AsyncApi.Messages.Log;
+using static Zenlavo.AsyncApi.Messages.Log;
 using Zenlavo.AsyncCore.ManagedWrapper;
 using GalaSoft.MvvmLight.Ioc;
 using WinGuiV5.Model.Commands;
@@ -16,7 +16,6 @@ using WinGuiV5.Services;
 using WinGuiV5.ThirdParty;
 using WinGuiV5.Utilities;
 using WinGuiV5.Utilities.AsyncApiExtensions;
-using WinGuiV5.Utilities.Extensions;
 using WinGuiV5.Utilities.WpfExtensions;
 using WinGuiV5.ViewModel.CloudItemViewModels;
 

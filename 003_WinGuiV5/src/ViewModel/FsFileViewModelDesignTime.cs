@@ -1,13 +1,6 @@
 using System.Diagnostics.CodeAnalysis;
 using System.Windows;
-using ZenlavoContracts.LibraryBindings;
-using WinGui;
-using WinGui.Helpers;
-using WinGui.ViewModel.CloudItemViewModels;
-using WinGui.ViewModel.Dialogs;
-using WinGuiV5.Presentation.Helpers;
 using WinGuiV5.Services;
-using WinGuiV5.ViewModel.ExternalSharing;
 
 namespace WinGuiV5.ViewModel
 {

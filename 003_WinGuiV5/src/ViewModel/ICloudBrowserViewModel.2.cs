@@ -4,10 +4,8 @@ using System.ComponentModel;
 using System.Windows.Input;
 using Zenlavo.AsyncApi.Messages;
 using Zenlavo.AsyncCore.ManagedWrapper;
-using WinGuiV5.Drive;
 using WinGuiV5.Model;
 using WinGuiV5.Utilities;
-using WinGuiV5.Utilities.Collections;
 
 namespace WinGuiV5.ViewModel
 {

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Windows;
 using System.Windows.Input;
 using Zenlavo.AsyncCore.ManagedWrapper;
-using Path = WorkingWithFiles.Path;
 
 namespace WinGuiV5.ViewModel
 {

@@ -3,8 +3,6 @@ using System.Windows.Input;
 using Zenlavo.AsyncApi.Messages;
 using Zenlavo.AsyncCore.ManagedWrapper;
 using WinGuiV5.Utilities;
-using WinGuiV5.Utilities.Collections;
-using WinGuiV5.Utilities.Comparers;
 using WinGuiV5.Model;
 
 namespace WinGuiV5.ViewModel

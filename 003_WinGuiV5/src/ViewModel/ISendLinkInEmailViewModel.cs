@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using WrapTresors;
 using WinGuiV5.Model;
 
 namespace WinGuiV5.ViewModel
@@ -18,7 +17,7 @@ namespace WinGuiV5.ViewModel
         /// </summary>
         Func<bool> IsUploading { get; }
         Action FinishedAction { get; }
-        void SetMetricProvider(ShareModels.MailProviders provider);
+        void SetMetricProvider(Model.ShareModels.MailProviders provider);
     }
 
 }

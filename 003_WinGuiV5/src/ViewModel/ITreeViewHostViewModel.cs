@@ -1,4 +1,3 @@
-using WinGuiV5.Commands;
 using System.Windows.Input;
 
 namespace WinGuiV5.ViewModel

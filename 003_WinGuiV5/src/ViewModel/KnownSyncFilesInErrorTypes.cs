@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using WinGuiV5.ViewModel;
-using WGL = WinGui.Utilities.Localization.WinGuiLocalization;
 
 namespace WinGuiV5.ViewModel
 {

@@ -9,17 +9,16 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Input;
 using Zenlavo.AsyncApi.Messages;
-using Zenlavo.AsyncApi.Messages.DetailedHighlightedString.Types;
-using Zenlavo.AsyncApi.Messages.Move.Types;
-using Zenlavo.AsyncApi.Messages.RelPathChanged.Types;
-using Zenlavo.AsyncApi.Messages.TransferState.Types;
+using static Zenlavo.AsyncApi.Messages.DetailedHighlightedString.Types;
+using static Zenlavo.AsyncApi.Messages.Move.Types;
+using static Zenlavo.AsyncApi.Messages.RelPathChanged.Types;
+using static Zenlavo.AsyncApi.Messages.TransferState.Types;
 using Zenlavo.AsyncCore.ManagedWrapper;
 using WinGuiV5.Model;
 using WinGuiV5.Model.Commands;
 using WinGuiV5.Properties;
 using WinGuiV5.Services;
 using WinGuiV5.Utilities;
-using WinGuiV5.Utilities.DialogUtils;
 
 namespace WinGuiV5.ViewModel
 {

@@ -9,19 +9,17 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using System.Windows.Threading;
 using Zenlavo.AsyncApi.Messages;
-using Zenlavo.AsyncApi.Messages.Error.Types;
-using Zenlavo.AsyncApi.Messages.SelectiveSyncRules.Types;
-using Zenlavo.AsyncApi.Messages.UserspaceState.Types;
+using static Zenlavo.AsyncApi.Messages.Error.Types;
+using static Zenlavo.AsyncApi.Messages.SelectiveSyncRules.Types;
+using static Zenlavo.AsyncApi.Messages.UserspaceState.Types;
 using Zenlavo.AsyncCore.ManagedWrapper;
 using WinGuiV5.Model;
 using WinGuiV5.Model.Commands;
-using WinGuiV5.Model.Navigation;
 using WinGuiV5.Properties;
 using WinGuiV5.Services;
 using WinGuiV5.Utilities;
 using WinGuiV5.Utilities.Observables;
 using WinGuiV5.Utilities.Timed;
-using WinGuiV5.ViewModel.Base;
 using static WinGuiV5.Utilities.DispatcherExtensions;
 
 namespace WinGuiV5.ViewModel

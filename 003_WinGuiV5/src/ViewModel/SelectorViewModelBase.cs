@@ -7,13 +7,11 @@ using System.Windows.Input;
 using GalaSoft.MvvmLight.Ioc;
 using Zenlavo.AsyncApi.Messages;
 using Zenlavo.AsyncCore.ManagedWrapper;
-using WinGuiV5.Controls.Controls;
 using WinGuiV5.Model.Commands;
 using WinGuiV5.Properties;
 using WinGuiV5.Services;
 using WinGuiV5.Utilities;
 using WinGuiV5.ViewModel.CloudItemViewModels;
-using WinGuiV5.Extensions;
 
 namespace WinGuiV5.ViewModel
 {

@@ -20,6 +20,7 @@ namespace WinGuiV5.ViewModel
         [Description("Recents_LastMonthHeader")]
         LastMonth,
         [Description("Recents_OlderHeader")]
-        Older
+        Older,
+        DateUnknown
     }
 }

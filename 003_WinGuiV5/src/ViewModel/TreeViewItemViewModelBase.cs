@@ -6,7 +6,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using GalaSoft.MvvmLight.Ioc;
-using Zenlavo.AsyncApi.Common;
 using Zenlavo.AsyncApi.Messages;
 using Zenlavo.AsyncCore.ManagedWrapper;
 using WinGuiV5.MarkupExtensions;
@@ -17,9 +16,7 @@ using WinGuiV5.Utilities;
 using WinGuiV5.Utilities.AsyncApiExtensions;
 using WinGuiV5.Utilities.CollectionExtensions;
 using WinGuiV5.Utilities.Observables;
-using WinGuiV5.Utilities.ObservablesServices;
-using WinGuiV5.WinApi;
-using WinGuiV5.Views;
+using static WinGuiV5.WinApi;
 
 namespace WinGuiV5.ViewModel
 {

@@ -14,7 +14,6 @@ using System.Windows.Media;
 using GalaSoft.MvvmLight.Ioc;
 
 using Zenlavo.AsyncApi.Messages;
-using Zenlavo.AsyncApi.Messages.Errors;
 using Zenlavo.AsyncCore.ManagedWrapper;
 
 using WinGuiV5.Converters;
@@ -131,7 +130,7 @@ namespace WinGuiV5.ViewModel
 				collectionView.GroupDescriptions?.Add(new PropertyGroupDescription(nameof(ActivityBaseViewModel.TimeFrameValue), new LocalizedEnumConverter()));
 
 				collectionView.SortDescriptions.Clear();
-				collectionView.SortDescriptions.Add(new SortDescription(nameof(ActivityBaseViewModel.Timestamp), ListSortDirection.Descending));
+				collectionView.SortDescriptions.Add(new SortDescription(nameof(ActivityOccurenceViewModel.Timestamp), ListSortDirection.Descending));
 
 				return collectionView;
 			}

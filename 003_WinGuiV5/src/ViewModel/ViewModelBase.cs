@@ -1,54 +1,103 @@
+using System;
 using System.Linq.Expressions;
 using System.Windows;
 using System.Windows.Media.Animation;
 using System.Windows.Threading;
-using WrapTresors;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Messaging;
-using Hardcodet.Wpf.TaskbarNotification;
 using Microsoft.Win32;
-using Microsoft.Practices.ServiceLocation;
 using System.ComponentModel;
-using WinGuiV5.Commands;
+using System.Runtime.CompilerServices;
+using System.Threading.Tasks;
+using System.Collections.Generic;
+using WinGuiV5.Services;
 using WinGuiV5.Model;
-using WinGuiV5.View;
-using Zenlavo.AsyncApi;
-using System.Windows.Controls;
-using Zenlavo.AsyncCore;
-using Zenlavo.AsyncCore.ManagedWrapper;
-using System.Windows.Shell;
-using WinGui.Utilities.ApiWrappers;
-using WinGui.Utilities.Tables;
-using Newtonsoft.Json;
-using WorkingWithFiles;
-using System.Windows.Controls.Primitives;
-using WGL = WinGui.Utilities.Localization.WinGuiLocalization;
 using WinGuiV5.Utilities;
-using MessageBox = WinGuiV5.View.MessageBox;
-using Utils = WinGui.Utilities.Utils;
-using Zenlavo.AsyncCore.ManagedWrapper.Log;
-using WinGui.Utilities;
-using WinGui.Utilities.WGServices;
-using WinGuiV5.ViewModel.Events;
-using WinGui.ViewModel.Filtering.FilteringBehaviors;
-using WinGui.ViewModel.Filtering.Base;
-using WinGuiV5.View.Edx;
+using System.Windows.Controls;
+using System.Windows.Shell;
+using Newtonsoft.Json;
+using System.Windows.Controls.Primitives;
 using System.Collections.Concurrent;
-using WinGuiV5.Base.Loadables;
-using WPFFolderBrowser;
-using WinGuiV5.Model.Comparers;
-using WinGui.Utilities.Comparers;
-using WinGuiV5.ViewModel.ContactsView.PendingRequestsSubview;
-using WinGui.ViewModel;
 using System.IO;
-using Path = WorkingWithFiles.Path;
-using WinGuiV5.View.EncryptedLinks;
 using System.Reflection.Emit;
-using WinGuiV5.View.Spash;
-using System.Runtime.Remoting.Channels;
 
 namespace WinGuiV5.ViewModel
 {
+    /// <summary>
+    /// Base of the view models: MvvmLight's ViewModelBase (Set, MessengerInstance, Cleanup) plus
+    /// NotifyPropertyChanged by name or by expression, SetField, the navigation hooks and the
+    /// accessibility texts the dialog host reads.
+    /// </summary>
+    public abstract class ViewModelBase : GalaSoft.MvvmLight.ViewModelBase, IPublicNotifyPropertyChanged, INavigable
+    {
+        public static Task CompletedTask => Task.CompletedTask;
+
+        public void NotifyPropertyChanged([CallerMemberName] string propertyName = null)
+        {
+            RaisePropertyChanged(propertyName);
+        }
+
+        public void NotifyPropertyChanged(Expression<Func<object>> property)
+        {
+            RaisePropertyChanged(ExpressionUtilities.PropertyToString(property));
+        }
+
+        protected bool SetField<T>(ref T field, T value, [CallerMemberName] string propertyName = null)
+        {
+            if (EqualityComparer<T>.Default.Equals(field, value))
+                return false;
+
+            field = value;
+            NotifyPropertyChanged(propertyName);
+            return true;
+        }
+
+        #region Accessibility
+
+        public virtual string AccessibilityName => null;
+
+        public virtual string AccessibilityHelpText => null;
+
+        /// <summary>
+        /// Full when a help text is given, Minimal when only a name is given, else None.
+        /// </summary>
+        public virtual AccessibilitySupportLevel AccessiblitySupportLevel =>
+            !string.IsNullOrEmpty(AccessibilityHelpText) ? AccessibilitySupportLevel.Full
+            : !string.IsNullOrEmpty(AccessibilityName) ? AccessibilitySupportLevel.Minimal
+            : AccessibilitySupportLevel.None;
+
+        #endregion
+
+        #region Navigation
+
+        public virtual string PageName { get; set; }
+
+        public virtual bool AllowGoBack()
+        {
+            return true;
+        }
+
+        public virtual void OnNavigatedTo(object parameter)
+        {
+        }
+
+        public virtual Task OnNavigatedToAsync(object parameter)
+        {
+            return CompletedTask;
+        }
+
+        public virtual void OnNavigatedFrom(object parameter)
+        {
+        }
+
+        public virtual Task OnNavigatedFromAsync(object parameter)
+        {
+            return CompletedTask;
+        }
+
+        #endregion
+    }
+
     /// <summary>
     /// Lets other objects raise PropertyChanged. The name must match the property exactly, while
     /// WPF treats a null or empty name as a change to all properties.

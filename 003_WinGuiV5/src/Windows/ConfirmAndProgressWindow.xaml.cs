@@ -4,13 +4,9 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media.Animation;
-using Zenlavo.Windows.Services;
-using Zenlavo.Windows.ViewModel;
-using WinGuiV5.Messages;
 using WinGuiV5.ViewModel;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
-using WinGuiV5.Util;
 
 namespace WinGuiV5.Windows
 {

@@ -4,11 +4,9 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Shapes;
 using WinGuiV5.ViewModel;
-using Zenlavo.ZeroGFileSystem;
 using WinGuiV5.Controls;
 using Path = Zenlavo.ZeroGFileSystem.Path;
 using System.IO;
-using Zenlavo.IOC;
 using Microsoft.Win32;
 
 namespace WinGuiV5.Windows

@@ -9,7 +9,6 @@ using System.Linq;
 using System.Windows.Media;
 using System.Windows.Threading;
 using WinGuiV5.Properties;
-using WinGuiV5.Optional;
 using WinGuiV5.View;
 using WinGuiV5.Windows.Parts;
 using WinGuiV5.Controls;

@@ -4,9 +4,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using Zenlavo.Windows.Services;
-using Zenlavo.Windows.ViewModel;
-using WinGuiV5.Messages;
 using WinGuiV5.ViewModel;
 
 namespace WinGuiV5.Windows

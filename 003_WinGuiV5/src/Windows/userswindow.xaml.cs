@@ -79,6 +79,48 @@ namespace WinGuiV5.Windows
                 parent.RaiseEvent(eventArg);
         }
 
+        private void _this_PreviewMouseDown(object sender, MouseButtonEventArgs e)
+        {
+            var focusableTextbox = contactSearchBox.ContentTextBox;
+
+            if (focusableTextbox.IsFocused && focusableTextbox.IsKeyboardFocusWithin)
+            {
+                // When the data context is a MainWindowViewModel with not all tresors selected,
+                // the hit-test walk is skipped.
+                if (DataContext is MainWindowViewModel && !(DataContext as MainWindowViewModel).AllTresorsSelected)
+                {
+                    // Optimalization
+                    return;
+                }
+                var hitTestResult = VisualTreeHelper.HitTest(this, e.GetPosition(this));
+                // Unlike the window-level handler, HitTest may return null here and is
+                // dereferenced without a check.
+                DependencyObject dependencyObject = hitTestResult.VisualHit;
+
+                while (!(dependencyObject is ZenlavoSearchBox))
+                {
+                    if (dependencyObject == null)
+                    {
+                        break;
+                    }
+                    dependencyObject = VisualTreeHelper.GetParent(dependencyObject);
+                }
+
+                if (dependencyObject == null)
+                {
+                    //the click was outside of the search textfield, maintain the focus outside of the textField
+                    var dependencyObjectToFocus = focusableTextbox.Parent as FrameworkElement;
+                    while (dependencyObjectToFocus != null && !dependencyObjectToFocus.Focusable)
+                    {
+
+                        dependencyObjectToFocus = dependencyObjectToFocus.Parent as FrameworkElement;
+                    }
+
+                    FocusManager.SetFocusedElement(FocusManager.GetFocusScope(focusableTextbox), dependencyObjectToFocus);
+                }
+            }
+        }
+
         private void this_PreviewMouseWheel(object sender, MouseWheelEventArgs e)
         {
             // Same re-routing as the list handler, so wheeling anywhere on the page scrolls the

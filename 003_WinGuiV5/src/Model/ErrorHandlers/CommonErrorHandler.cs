@@ -3,14 +3,14 @@ using System.Threading.Tasks;
 using WinGuiV5.Exceptions;
 using WinGuiV5.Utilities;
 using WinGuiV5.ViewModel;
-using Zenlavo.AsyncApi.Messages.Error.Types;
+using static Zenlavo.AsyncApi.Messages.Error.Types;
 using Zenlavo.AsyncCore.ManagedWrapper;
 using WinGuiV5.Services;
 using WinGuiV5.Model.ErrorHandlers;
 using Error = Zenlavo.AsyncApi.Messages.Error;
 using WinGuiV5.Properties;
 using GalaSoft.MvvmLight.Ioc;
-using Zenlavo.AsyncApi.Messages.Log.Types;
+using static Zenlavo.AsyncApi.Messages.Log.Types;
 using SmartFormat;
 
 namespace WinGuiV5.Model.ErrorHandlers

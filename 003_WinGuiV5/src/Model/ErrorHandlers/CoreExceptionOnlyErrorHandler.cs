@@ -1,5 +1,6 @@
 using System;
-using Zenlavo.AsyncApi.Messages.Log.Types;
+using System.Threading.Tasks;
+using static Zenlavo.AsyncApi.Messages.Log.Types;
 using Zenlavo.AsyncCore.ManagedWrapper;
 using WinGuiV5.Exceptions;
 
@@ -11,7 +12,11 @@ namespace WinGuiV5.Model.ErrorHandlers
         {
             // Only GuiException and CoreException reach the user as a dialog; everything else is
             // logged and returns early, skipping the second log below.
-            if (ex is GuiException || ex is CoreException)
+            if (ex is CoreException ce)
+            {
+                HandleCoreExceptionAsync(ce);
+            }
+            else if (ex is GuiException)
             {
                 ShowGenericErrorDialogForException(ex);
             }
@@ -23,6 +28,15 @@ namespace WinGuiV5.Model.ErrorHandlers
             }
 
             App.Current.Logger.LogAsync("Unhandled exception:", ex, Severity.Error);
+        }
+
+        /// <summary>
+        /// Shows the dialog for a core exception; handlers with their own message override it.
+        /// </summary>
+        protected virtual Task HandleCoreExceptionAsync(CoreException ce)
+        {
+            ShowGenericErrorDialogForException(ce);
+            return Task.CompletedTask;
         }
 
         public static void ShowUnexpectedError()

@@ -1,6 +1,6 @@
 using System;
 using GalaSoft.MvvmLight.Ioc;
-using Zenlavo.AsyncApi.Messages.Log.Types;
+using static Zenlavo.AsyncApi.Messages.Log.Types;
 using WinGuiV5.Model.ErrorHandlers;
 
 namespace WinGuiV5.Model.ErrorHandlers

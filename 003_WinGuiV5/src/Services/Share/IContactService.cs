@@ -5,10 +5,7 @@ namespace WinGuiV5.Services.Share
     using System.Threading.Tasks;
     using Zenlavo.AsyncApi.Messages;
     using Zenlavo.AsyncCore.ManagedWrapper;
-    using WinGuiV5.Cache;
-    using WinGuiV5.ControlHelpers;
     using WinGuiV5.Enums;
-    using WinGuiV5.View.LiveLink;
     using WinGuiV5.ViewModel;
 
     /// <summary>

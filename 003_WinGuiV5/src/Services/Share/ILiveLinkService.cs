@@ -8,17 +8,9 @@ namespace WinGuiV5.Services.Share
     using Zenlavo.AsyncApi;
     using Zenlavo.AsyncApi.Messages;
     using Zenlavo.AsyncCore.ManagedWrapper;
-    using WinGuiV5.Cache;
-    using WinGuiV5.ControlHelpers;
-    using WinGuiV5.Diagnostics;
     using WinGuiV5.Enums;
     using WinGuiV5.Model;
-    using WinGuiV5.ZenlavoModel.ApiWrappers;
-    using WinGuiV5.UIHelpers;
     using WinGuiV5.Utilities;
-    using WinGuiV5.View.LiveLink;
-    using WinGuiV5.View.SharedByMe.MembershipRequestNotification;
-    using WinGuiV5.View.TresorShare.Obsolete;
     using WinGuiV5.ViewModel;
     using WinGuiV5.ViewModel.Share;
     using WinGuiV5.ViewModel.Share.Refactor.Params;

@@ -1,8 +1,8 @@
 using System;
 using System.Threading.Tasks;
-using Zenlavo.AsyncApi.Messages.Error.Types;
-using Zenlavo.AsyncApi.Messages.UserspaceState.Types;
-using Zenlavo.AsyncApi.Messages.Log.Types;
+using static Zenlavo.AsyncApi.Messages.Error.Types;
+using static Zenlavo.AsyncApi.Messages.UserspaceState.Types;
+using static Zenlavo.AsyncApi.Messages.Log.Types;
 using Zenlavo.AsyncCore.ManagedWrapper;
 using WinGuiV5.Properties;
 

@@ -1,11 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using WinGuiV5.FileBrowserOperations.Controllers.Access;
-using WinGuiV5.FileBrowserOperations.Controllers.Base;
-using WinGuiV5.FileBrowserOperations.Controllers.Download;
-using WinGuiV5.FileBrowserOperations.Models.Restore;
-using WinGuiV5.FileBrowserOperations.Utilities.Concurrency.ExclusiveLockManager;
 using WinGuiV5.Model.ErrorHandlers;
 using WinGuiV5.Utilities;
 using WinGuiV5.ViewModel;

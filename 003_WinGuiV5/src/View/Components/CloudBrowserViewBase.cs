@@ -15,8 +15,6 @@ using WinGuiV5.Model.ErrorHandlers;
 using WinGuiV5.Services;
 using WinGuiV5.Services.Drive;
 using WinGuiV5.ZenlavoModel;
-using WinGuiV5.ZenlavoModel.Recording;
-using WinGuiV5.ZenlavoModel.Utils;
 using WinGuiV5.Utilities;
 using WinGuiV5.Utilities.PathUtilities;
 using WinGuiV5.View.ContextMenuFactory;

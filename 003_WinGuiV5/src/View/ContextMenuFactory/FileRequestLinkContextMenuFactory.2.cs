@@ -4,7 +4,6 @@ using System.Windows.Controls.Primitives;
 using WinGuiV5.Properties;
 using WinGuiV5.Utilities;
 using WinGuiV5.ViewModel.FileRequestLink;
-using WinGuiV5.ViewModel.Message;
 
 namespace WinGuiV5.View.ContextMenuFactory
 {

@@ -7,10 +7,8 @@ using System.Windows.Controls;
 using Zenlavo.AsyncApi.Messages;
 using Zenlavo.AsyncCore.ManagedWrapper;
 using WinGuiV5.Controls;
-using WinGuiV5.Managers;
 using WinGuiV5.Services;
 using WinGuiV5.Services.Drive;
-using WinGuiV5.Services.Localization;
 using WinGuiV5.Utilities;
 using WinGuiV5.ViewModel.CloudItemViewModels;
 

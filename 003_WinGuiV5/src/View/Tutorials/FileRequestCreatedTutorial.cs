@@ -14,7 +14,6 @@ using WinGuiV5.Services;
 using WinGuiV5.ZenlavoModel;
 using WinGuiV5.Utilities;
 using WinGuiV5.Windows.Components;
-using WinGuiV5.Windows.Terms;
 
 namespace WinGuiV5.View.Tutorials
 {

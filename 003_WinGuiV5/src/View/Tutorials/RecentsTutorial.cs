@@ -11,7 +11,6 @@ using WinGuiV5.Styles;
 using WinGuiV5.ZenlavoModel;
 using WinGuiV5.Utilities;
 using WinGuiV5.Windows.Components;
-using WinGuiV5.Windows.Files;
 
 namespace WinGuiV5.View.Tutorials
 {

@@ -2,11 +2,9 @@ using System.Windows;
 using System.Windows.Controls;
 using Zenlavo.AsyncApi.Messages;
 using Zenlavo.AsyncCore.ManagedWrapper;
-using WinGuiV5.Drive;
 using WinGuiV5.Model;
 using WinGuiV5.ZenlavoModel;
 using WinGuiV5.Utilities;
-using WinGuiV5.Utilities.Collections;
 
 using StateLiveLink = Zenlavo.AsyncApi.Messages.LiveLinkState;
 

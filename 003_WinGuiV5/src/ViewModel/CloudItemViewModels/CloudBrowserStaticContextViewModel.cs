@@ -1,12 +1,12 @@
-using Zenlavo.AsyncApi.Messages.Error.Types;
-using Zenlavo.AsyncApi.Messages.GlobalState.Types;
-using Zenlavo.AsyncApi.Messages.TresorMemberState.Types;
+using static Zenlavo.AsyncApi.Messages.Error.Types;
+using static Zenlavo.AsyncApi.Messages.GlobalState.Types;
+using static Zenlavo.AsyncApi.Messages.TresorMemberState.Types;
 using WinGuiV5.Services;
 using WinGuiV5.ZenlavoModel;
 using WinGuiV5.Utilities;
 using WinGuiV5.Utilities.AsyncApiExtensions;
 
-using Zenlavo.AsyncApi.Messages.TresorState.Types;
+using static Zenlavo.AsyncApi.Messages.TresorState.Types;
 using Zenlavo.AsyncCore.ManagedWrapper;
 using GalaSoft.MvvmLight.Ioc;
 

@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using GalaSoft.MvvmLight.Ioc;
 using SmartFormat;
 using Zenlavo.AsyncCore.ManagedWrapper;
-using WinGuiV5.Messenger.Messages;
 using WinGuiV5.MessengerMessages;
 using WinGuiV5.Model.Commands;
 using WinGuiV5.Model.ErrorHandlers;

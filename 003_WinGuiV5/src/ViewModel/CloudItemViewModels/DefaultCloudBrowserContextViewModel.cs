@@ -2,7 +2,7 @@ using System.ComponentModel;
 using Zenlavo.AsyncCore.ManagedWrapper;
 using Zenlavo.AsyncApi.Messages;
 using static Zenlavo.AsyncApi.Messages.TresorMemberState.Types;
-using Zenlavo.AsyncApi.Messages.Error.Types;
+using static Zenlavo.AsyncApi.Messages.Error.Types;
 using WinGuiV5.ZenlavoModel;
 
 namespace WinGuiV5.ViewModel.CloudItemViewModels

@@ -10,7 +10,7 @@ using WinGuiV5.Model.ShareModels;
 using WinGuiV5.Properties;
 using WinGuiV5.Services;
 using WinGuiV5.Utilities;
-using WinGuiV5.Utilities.CSharpExtensions.EnumExtensions;
+using static WinGuiV5.Utilities.CSharpExtensions.EnumExtensions;
 using static System.Net.WebUtility;
 using static System.Uri;
 using static System.String;

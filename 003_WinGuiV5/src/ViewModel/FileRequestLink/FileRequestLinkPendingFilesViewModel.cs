@@ -13,8 +13,6 @@ using GalaSoft.MvvmLight.Ioc;
 using GalaSoft.MvvmLight.Messaging;
 using Zenlavo.AsyncApi.Messages;
 using Zenlavo.AsyncCore.ManagedWrapper;
-using WinGuiV5.Annotations;
-using WinGuiV5.Customization;
 using WinGuiV5.Metrics.FileRequest;
 using WinGuiV5.Model;
 using WinGuiV5.Model.Commands;
@@ -23,7 +21,6 @@ using WinGuiV5.Model.FileRequestLink;
 using WinGuiV5.Properties;
 using WinGuiV5.Services;
 using WinGuiV5.Utilities;
-using WinGuiV5.ViewModel.Files;
 
 namespace WinGuiV5.ViewModel.FileRequestLink
 {

@@ -6,7 +6,7 @@ using System.Windows.Input;
 using GalaSoft.MvvmLight.Ioc;
 using SmartFormat;
 using Zenlavo.AsyncApi.Messages;
-using Zenlavo.AsyncApi.Messages.DownloadFileRequestLinkFiles.Types;
+using static Zenlavo.AsyncApi.Messages.DownloadFileRequestLinkFiles.Types;
 using Zenlavo.AsyncCore.ManagedWrapper;
 using WinGuiV5.Converters;
 using WinGuiV5.Model.Commands;

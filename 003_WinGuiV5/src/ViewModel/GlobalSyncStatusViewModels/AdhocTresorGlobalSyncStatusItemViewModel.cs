@@ -9,7 +9,6 @@ using Zenlavo.AsyncCore.ManagedWrapper;
 using Zenlavo.AsyncCore.ManagedWrapper.Console;
 using WinGuiV5.MarkupExtensions;
 using WinGuiV5.Model.Commands;
-using WinGuiV5.Model.Core;
 using WinGuiV5.Properties;
 using WinGuiV5.Utilities;
 

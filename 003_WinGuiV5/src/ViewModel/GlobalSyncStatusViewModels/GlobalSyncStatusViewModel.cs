@@ -11,7 +11,6 @@ using System.Windows.Media;
 using System.Windows.Threading;
 using Zenlavo.AsyncApi.Messages;
 using Zenlavo.AsyncCore.ManagedWrapper;
-using Zenlavo.AsyncWrapperHelpers;
 using WinGuiV5.MarkupExtensions;
 using WinGuiV5.Model;
 using WinGuiV5.Properties;

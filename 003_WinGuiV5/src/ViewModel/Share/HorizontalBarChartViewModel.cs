@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using WinGuiV5.Model.ListViewWrapper;
 
 namespace WinGuiV5.ViewModel.Share
 {

@@ -13,7 +13,6 @@ using WinGuiV5.Services;
 using WinGuiV5.Services.Share;
 using WinGuiV5.Utilities;
 using WinGuiV5.Utilities.Observables;
-using WinGuiV5.ViewModel.Navigation;
 using WinGuiV5.ViewModel.Share.Refactor.Params;
 
 namespace WinGuiV5.ViewModel.Share

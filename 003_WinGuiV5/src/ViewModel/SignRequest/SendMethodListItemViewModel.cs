@@ -1,6 +1,5 @@
 using System.Windows.Input;
 using System.Windows.Media;
-using WinGuiV5.Model.ListViewWrapper;
 
 namespace WinGuiV5.ViewModel.SignRequest
 {

@@ -11,6 +11,7 @@ using WinGuiV5.Utilities.AsyncApiExtensions;
 using WinGuiV5.Utilities.CollectionExtensions;
 using WinGuiV5.Windows.PdfAnnotation;
 using PdfAnnotation = WinGuiV5.Windows.PdfAnnotation;
+using User = Zenlavo.AsyncApi.Messages.User;
 
 namespace WinGuiV5.ViewModel.SignRequest
 {

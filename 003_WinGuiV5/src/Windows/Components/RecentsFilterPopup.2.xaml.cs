@@ -1,7 +1,7 @@
 using System; using System.Collections.Generic; using System.Linq; using System.Text; using System.Threading.Tasks; using System.Windows; using System.Windows.Controls; using System.Windows.Data; using System.Windows.Documents; using System.Windows.Input; using System.Windows.Media; using System.Windows.Media.Imaging; using System.Windows.Navigation; using System.Windows.Shapes; using WinGuiV5.Utilities; using System.Windows.Media.Animation;
 using WinGuiV5.ViewModel;
 using Zenlavo.AsyncCore.ManagedWrapper;
-using Garrimex.Asyncapi.Messages;
+using Zenlavo.AsyncApi.Messages;
 
 namespace WinGuiV5.Windows.Components
 {

@@ -1,7 +1,6 @@
 namespace WinGuiV5.Windows.Parts
 {
     using System.Windows.Controls;
-    using WinGuiV5.ViewModel.FileRequest;
 
     /// <summary>
     /// Interaction logic for SingleFileRequestItem.xaml

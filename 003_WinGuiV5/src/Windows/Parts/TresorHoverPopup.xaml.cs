@@ -2,12 +2,8 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using WinGuiV5.Controls;
-using WinGuiV5.Controls.Utilities;
-using WinGuiV5.Events;
-using WinGuiV5.Models;
 using WinGuiV5.ViewModel;
 using Stateless;
-using Zenlavo.AsyncNativeCore.ManagedWrapper;
 using System.Windows.Interop;
 
 

@@ -11,6 +11,7 @@ using GalaSoft.MvvmLight.Ioc;
 using WinGuiV5.Services;
 using WinGuiV5.ViewModel;
 using WinGuiV5.ViewModel.SignRequest;
+using User = Zenlavo.AsyncApi.Messages.User;
 
 #endregion
 

@@ -1,13 +1,10 @@
 namespace WinGuiV5.Windows.SelectedContents
 {
     using System.Windows.Controls;
-    using WinGuiV5.Models;
     using WinGuiV5.ViewModel;
     using WinGuiV5.View;
     using WinGuiV5.Model;
-    using WinGuiV5.Models.SearchParams;
     using GalaSoft.MvvmLight.Ioc;
-    using WinGuiV5.Models.Constants;
 
     /// <summary>
     /// Skeleton for selected folder / tresor

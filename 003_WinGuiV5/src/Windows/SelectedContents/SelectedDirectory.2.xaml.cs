@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Windows.Input;
 using WinGuiV5.Controls;
 using WinGuiV5.Properties;
-using WinGuiV5.UserActionFsm;
 using WinGuiV5.Utilities;
 using WinGuiV5.ViewModel;
 using Application = System.Windows.Application;

@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using WinGuiV5.UserActionFsm;
 using WinGuiV5.Utilities;
 using WinGuiV5.ViewModel;
 using ContextMenu = System.Windows.Controls.ContextMenu;

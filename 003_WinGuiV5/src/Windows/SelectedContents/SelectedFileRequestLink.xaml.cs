@@ -5,20 +5,13 @@ namespace WinGuiV5.Windows.SelectedContents
     using System.Windows.Controls;
     using System.Windows.Input;
     using GalaSoft.MvvmLight.Ioc;
-    using Models;
-    using Resources;
-    using Util;
     using ViewModel.FileRequestLink;
     using WinGuiV5.View.ContextMenuFactory;
     using WinGuiV5.Utilities;
     using ViewModel;
-    using ViewModel.Shared;
     using Utilities;
-    using Model.Utils;
-    using Models.Enums;
     using Model;
     using Model.ErrorHandlers;
-    using Resources.Locale.TextResources;
 
     /// <summary>
     /// Selected Tresor item panel

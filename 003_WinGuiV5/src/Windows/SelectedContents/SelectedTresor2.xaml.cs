@@ -4,11 +4,8 @@ namespace WinGuiV5.Windows.SelectedContents
     using System.Windows.Controls;
     using GalaSoft.MvvmLight.Ioc;
     using WinGuiV5.Model.ErrorHandlers;
-    using WinGuiV5.Util;
     using WinGuiV5.View.ContextMenuFactory;
-    using WinGuiV5.ViewModel.Tresor;
     using WinGuiV5.Utilities;
-    using CommonModel;
 
     /// <summary>
     /// Selected Tresor item panel

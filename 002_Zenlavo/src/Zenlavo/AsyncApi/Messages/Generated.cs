@@ -327,6 +327,7 @@ namespace Zenlavo.AsyncApi.Messages {
         /// </summary>
         [pbr::OriginalName("Valid")] Valid = 0,
         [pbr::OriginalName("InvalidCharacter")] InvalidCharacter = 1,
+        [pbr::OriginalName("InvalidCharacters", PreferredAlias = false)] InvalidCharacters = 1,
         [pbr::OriginalName("Empty")] Empty = 2,
         [pbr::OriginalName("TooLong")] TooLong = 3,
         [pbr::OriginalName("ReservedName")] ReservedName = 4,

@@ -532,6 +532,7 @@ namespace Zenlavo.AsyncApi.Messages {
       /// </summary>
       public enum Client {
         [pbr::OriginalName("Unknown")] Unknown = 0,
+        [pbr::OriginalName("Undefined", PreferredAlias = false)] Undefined = 0,
         [pbr::OriginalName("Chrome")] Chrome = 1,
         [pbr::OriginalName("Firefox")] Firefox = 2,
         [pbr::OriginalName("Safari")] Safari = 3,

@@ -57,9 +57,9 @@ namespace Zenlavo.AsyncApi.Messages {
 
     /// <summary>Field number for the "Error" field.</summary>
     public const int ErrorFieldNumber = 2;
-    private global::Zenlavo.AsyncApi.Error error_;
+    private global::Zenlavo.AsyncApi.Messages.Error error_;
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-    public global::Zenlavo.AsyncApi.Error Error {
+    public global::Zenlavo.AsyncApi.Messages.Error Error {
       get { return error_; }
       set {
         error_ = value;
@@ -165,7 +165,7 @@ namespace Zenlavo.AsyncApi.Messages {
       }
       if (other.error_ != null) {
         if (error_ == null) {
-          error_ = new global::Zenlavo.AsyncApi.Error();
+          error_ = new global::Zenlavo.AsyncApi.Messages.Error();
         }
         Error.MergeFrom(other.Error);
       }
@@ -197,7 +197,7 @@ namespace Zenlavo.AsyncApi.Messages {
           }
           case 18: {
             if (error_ == null) {
-              error_ = new global::Zenlavo.AsyncApi.Error();
+              error_ = new global::Zenlavo.AsyncApi.Messages.Error();
             }
             input.ReadMessage(Error);
             break;

@@ -1558,19 +1558,25 @@ namespace Zenlavo.AsyncApi.Messages {
         /// The zero value is also the proto3 default, so an unset or missing Type reads as Invalid.
         /// </summary>
         [pbr::OriginalName("Invalid")] Invalid = 0,
+        [pbr::OriginalName("Undefined", PreferredAlias = false)] Undefined = 0,
         [pbr::OriginalName("InitLiveLinkFromLocalTransfer")] InitLiveLinkFromLocalTransfer = 1,
         [pbr::OriginalName("DownloadLiveLinkTransfer")] DownloadLiveLinkTransfer = 2,
         [pbr::OriginalName("DownloadToSyncPathTransfer")] DownloadToSyncPathTransfer = 3,
         [pbr::OriginalName("DownloadFileTransfer")] DownloadFileTransfer = 4,
         [pbr::OriginalName("DownloadItemsTransfer")] DownloadItemsTransfer = 5,
         [pbr::OriginalName("UploadTransfer")] UploadTransfer = 6,
+        [pbr::OriginalName("Upload", PreferredAlias = false)] Upload = 6,
         [pbr::OriginalName("DeletePermanentlyTransfer")] DeletePermanentlyTransfer = 7,
         [pbr::OriginalName("MoveToTrashTransfer")] MoveToTrashTransfer = 8,
         [pbr::OriginalName("MoveFromTrashTransfer")] MoveFromTrashTransfer = 9,
         [pbr::OriginalName("EmptyTrashTransfer")] EmptyTrashTransfer = 10,
+        [pbr::OriginalName("Emptytrash", PreferredAlias = false)] Emptytrash = 10,
+        [pbr::OriginalName("EmptyTrash", PreferredAlias = false)] EmptyTrash = 10,
         [pbr::OriginalName("MoveTransfer")] MoveTransfer = 11,
+        [pbr::OriginalName("Move", PreferredAlias = false)] Move = 11,
         [pbr::OriginalName("SyncTransfer")] SyncTransfer = 12,
         [pbr::OriginalName("CopyTransfer")] CopyTransfer = 13,
+        [pbr::OriginalName("Copy", PreferredAlias = false)] Copy = 13,
         /// <summary>
         /// The member name is spelled exactly as the schema spells it, and the OriginalName string
         /// must keep matching the schema for JSON and reflection.
@@ -1582,8 +1588,11 @@ namespace Zenlavo.AsyncApi.Messages {
         [pbr::OriginalName("AcceptFileRequestLinkFilesTransfer")] AcceptFileRequestLinkFilesTransfer = 18,
         [pbr::OriginalName("MoveBetweenTresorsTransfer")] MoveBetweenTresorsTransfer = 19,
         [pbr::OriginalName("DecodeEncryptedEmailTransfer")] DecodeEncryptedEmailTransfer = 20,
+        [pbr::OriginalName("DecodeEncryptedEmail", PreferredAlias = false)] DecodeEncryptedEmail = 20,
         [pbr::OriginalName("DecodeEncryptedEmailReplyTransfer")] DecodeEncryptedEmailReplyTransfer = 21,
+        [pbr::OriginalName("DecodeEncryptedEmailReply", PreferredAlias = false)] DecodeEncryptedEmailReply = 21,
         [pbr::OriginalName("DecodeEncryptedEmailFromLinkTransfer")] DecodeEncryptedEmailFromLinkTransfer = 22,
+        [pbr::OriginalName("DecodeEncryptedEmailFromLink", PreferredAlias = false)] DecodeEncryptedEmailFromLink = 22,
         [pbr::OriginalName("RemoveEncryptedEmailTransfer")] RemoveEncryptedEmailTransfer = 23,
         [pbr::OriginalName("CreateEncryptedEmailReplyTransfer")] CreateEncryptedEmailReplyTransfer = 24,
         [pbr::OriginalName("DownloadLiveLinkSignaturesTransfer")] DownloadLiveLinkSignaturesTransfer = 25,

@@ -71,9 +71,9 @@ namespace Zenlavo.AsyncApi.Messages {
 
     /// <summary>Field number for the "User" field.</summary>
     public const int UserFieldNumber = 2;
-    private global::Zenlavo.AsyncApi.User user_;
+    private global::Zenlavo.AsyncApi.Messages.User user_;
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-    public global::Zenlavo.AsyncApi.User User {
+    public global::Zenlavo.AsyncApi.Messages.User User {
       get { return user_; }
       set {
         user_ = value;
@@ -96,9 +96,9 @@ namespace Zenlavo.AsyncApi.Messages {
 
     /// <summary>Field number for the "Inviter" field.</summary>
     public const int InviterFieldNumber = 4;
-    private global::Zenlavo.AsyncApi.User inviter_;
+    private global::Zenlavo.AsyncApi.Messages.User inviter_;
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-    public global::Zenlavo.AsyncApi.User Inviter {
+    public global::Zenlavo.AsyncApi.Messages.User Inviter {
       get { return inviter_; }
       set {
         inviter_ = value;
@@ -406,7 +406,7 @@ namespace Zenlavo.AsyncApi.Messages {
       }
       if (other.user_ != null) {
         if (user_ == null) {
-          user_ = new global::Zenlavo.AsyncApi.User();
+          user_ = new global::Zenlavo.AsyncApi.Messages.User();
         }
         User.MergeFrom(other.User);
       }
@@ -415,7 +415,7 @@ namespace Zenlavo.AsyncApi.Messages {
       }
       if (other.inviter_ != null) {
         if (inviter_ == null) {
-          inviter_ = new global::Zenlavo.AsyncApi.User();
+          inviter_ = new global::Zenlavo.AsyncApi.Messages.User();
         }
         Inviter.MergeFrom(other.Inviter);
       }
@@ -467,7 +467,7 @@ namespace Zenlavo.AsyncApi.Messages {
           }
           case 18: {
             if (user_ == null) {
-              user_ = new global::Zenlavo.AsyncApi.User();
+              user_ = new global::Zenlavo.AsyncApi.Messages.User();
             }
             input.ReadMessage(User);
             break;
@@ -478,7 +478,7 @@ namespace Zenlavo.AsyncApi.Messages {
           }
           case 34: {
             if (inviter_ == null) {
-              inviter_ = new global::Zenlavo.AsyncApi.User();
+              inviter_ = new global::Zenlavo.AsyncApi.Messages.User();
             }
             input.ReadMessage(Inviter);
             break;
@@ -550,6 +550,9 @@ namespace Zenlavo.AsyncApi.Messages {
       /// </summary>
       public enum Permission {
         [pbr::OriginalName("No")] No = 0,
+        [pbr::OriginalName("Unknown", PreferredAlias = false)] Unknown = 0,
+        [pbr::OriginalName("None", PreferredAlias = false)] None = 0,
+        [pbr::OriginalName("Inactive", PreferredAlias = false)] Inactive = 0,
         [pbr::OriginalName("Reader")] Reader = 1,
         [pbr::OriginalName("Writer")] Writer = 2,
         [pbr::OriginalName("Manager")] Manager = 3,

@@ -847,7 +847,7 @@ namespace Zenlavo.AsyncApi.Messages {
         /// The repeated field is readonly and created up front, so Step is never null. The copy
         /// constructor replaces it with a clone.
         /// </summary>
-        private readonly pb::RepeatedField<global::Zenlavo.AsyncApi.Messages.UserspaceState.Types.GamificationCampaign.Types.Step> step_ = new pb::RepeatedField<global::Zenlavo.AsyncApi.Messages.UserspaceState.Types.GamificationCampaign.Types.Step>();
+        private readonly RepeatedField<global::Zenlavo.AsyncApi.Messages.UserspaceState.Types.GamificationCampaign.Types.Step> step_ = new RepeatedField<global::Zenlavo.AsyncApi.Messages.UserspaceState.Types.GamificationCampaign.Types.Step>();
 
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         public static pb::MessageParser<global::Zenlavo.AsyncApi.Messages.UserspaceState.Types.GamificationCampaign> Parser { get { return _parser; } }

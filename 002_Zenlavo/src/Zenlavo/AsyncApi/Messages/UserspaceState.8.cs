@@ -71,6 +71,8 @@ namespace Zenlavo.AsyncApi.Messages
 			/// </summary>
 			public enum SharingPolicy {
 				[pbr::OriginalName("NoRestriction")] NoRestriction = 0,
+				[pbr::OriginalName("Disabled", PreferredAlias = false)] Disabled = 0,
+				[pbr::OriginalName("SpPermitted", PreferredAlias = false)] SpPermitted = 0,
 				[pbr::OriginalName("DomainOnly")] DomainOnly = 1,
 				[pbr::OriginalName("NoShare")] NoShare = 2,
 				[pbr::OriginalName("AllowedUsersOnly")] AllowedUsersOnly = 3,
@@ -78,6 +80,8 @@ namespace Zenlavo.AsyncApi.Messages
 
 			public enum SubscriptionType {
 				[pbr::OriginalName("Free")] Free = 0,
+				[pbr::OriginalName("BillingLegacy", PreferredAlias = false)] BillingLegacy = 0,
+				[pbr::OriginalName("TypeUnknown", PreferredAlias = false)] TypeUnknown = 0,
 				[pbr::OriginalName("Pro")] Pro = 1,
 				[pbr::OriginalName("Business")] Business = 2,
 				[pbr::OriginalName("Enterprise")] Enterprise = 3,
@@ -88,6 +92,7 @@ namespace Zenlavo.AsyncApi.Messages
 
 			public enum DesktopOutlookPluginInstallMode {
 				[pbr::OriginalName("Automatic")] Automatic = 0,
+				[pbr::OriginalName("Unapproved", PreferredAlias = false)] Unapproved = 0,
 				[pbr::OriginalName("Forced")] Forced = 1,
 				[pbr::OriginalName("Disabled")] Disabled = 2,
 			}
@@ -97,10 +102,13 @@ namespace Zenlavo.AsyncApi.Messages
 			/// </summary>
 			public enum State {
 				[pbr::OriginalName("NotLoggedIn")] NotLoggedIn = 0,
+				[pbr::OriginalName("Error", PreferredAlias = false)] Error = 0,
+				[pbr::OriginalName("UninitializedState", PreferredAlias = false)] UninitializedState = 0,
 				[pbr::OriginalName("AuthenticatingWithSso")] AuthenticatingWithSso = 1,
 				[pbr::OriginalName("LoggingIn")] LoggingIn = 2,
 				[pbr::OriginalName("WaitingForEmailVerification")] WaitingForEmailVerification = 3,
 				[pbr::OriginalName("LoggedIn")] LoggedIn = 4,
+				[pbr::OriginalName("Loggedin", PreferredAlias = false)] Loggedin = 4,
 				[pbr::OriginalName("LoggingOut")] LoggingOut = 5,
 			}
 
@@ -110,6 +118,8 @@ namespace Zenlavo.AsyncApi.Messages
 				/// from newer servers still parse as raw enum values.
 				/// </summary>
 				[pbr::OriginalName("Normal")] Normal = 0,
+				[pbr::OriginalName("None", PreferredAlias = false)] None = 0,
+				[pbr::OriginalName("RsOk", PreferredAlias = false)] RsOk = 0,
 				[pbr::OriginalName("ClientIpAddressIsBlocked")] ClientIpAddressIsBlocked = 1,
 				[pbr::OriginalName("ClientLocationIsBlocked")] ClientLocationIsBlocked = 2,
 				[pbr::OriginalName("ClientPlatformIsForbidden")] ClientPlatformIsForbidden = 3,
@@ -117,6 +127,7 @@ namespace Zenlavo.AsyncApi.Messages
 				[pbr::OriginalName("UserIsDisabled")] UserIsDisabled = 5,
 				[pbr::OriginalName("ReloginWithPasswordIsRequired")] ReloginWithPasswordIsRequired = 6,
 				[pbr::OriginalName("MustSetupTwoFactor")] MustSetupTwoFactor = 7,
+				[pbr::OriginalName("MustsetupTwofactor", PreferredAlias = false)] MustsetupTwofactor = 7,
 				[pbr::OriginalName("ServiceIsUnavailable")] ServiceIsUnavailable = 8,
 				[pbr::OriginalName("DeviceExpired")] DeviceExpired = 9,
 				[pbr::OriginalName("DeviceUnlinked")] DeviceUnlinked = 10,
@@ -130,6 +141,8 @@ namespace Zenlavo.AsyncApi.Messages
 				/// No is 0 and is the value of an unset domain status.
 				/// </summary>
 				[pbr::OriginalName("No")] No = 0,
+				[pbr::OriginalName("Ok", PreferredAlias = false)] Ok = 0,
+				[pbr::OriginalName("DsOk", PreferredAlias = false)] DsOk = 0,
 				[pbr::OriginalName("Accepted")] Accepted = 1,
 				[pbr::OriginalName("Removed")] Removed = 2,
 				[pbr::OriginalName("Canceled")] Canceled = 3,
@@ -141,6 +154,8 @@ namespace Zenlavo.AsyncApi.Messages
 
 			public enum SsoAction {
 				[pbr::OriginalName("NoAction")] NoAction = 0,
+				[pbr::OriginalName("Default", PreferredAlias = false)] Default = 0,
+				[pbr::OriginalName("None", PreferredAlias = false)] None = 0,
 				[pbr::OriginalName("Activate")] Activate = 1,
 				[pbr::OriginalName("Deactivate")] Deactivate = 2,
 			}

@@ -2948,6 +2948,7 @@ namespace Zenlavo.AsyncApi.Messages {
 
       public enum PrefetchType {
         [pbr::OriginalName("DirectoriesOnly")] DirectoriesOnly = 0,
+        [pbr::OriginalName("Manual", PreferredAlias = false)] Manual = 0,
         [pbr::OriginalName("NoPrefetch")] NoPrefetch = 1,
         [pbr::OriginalName("DirectoriesAndFiles")] DirectoriesAndFiles = 2,
         /// <summary>

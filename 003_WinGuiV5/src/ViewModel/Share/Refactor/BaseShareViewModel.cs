@@ -10,7 +10,7 @@ using Zenlavo.AsyncCore.ManagedWrapper;
 using WinGuiV5.Converters;
 using WinGuiV5.Exceptions;
 using WinGuiV5.Metrics;
-using WinGuiV5.Metrics.LiveLink.LiveLinkMetrics.Types;
+using static WinGuiV5.Metrics.LiveLink.LiveLinkMetrics.Types;
 using WinGuiV5.Model.Commands;
 using WinGuiV5.Model.ErrorHandlers;
 using WinGuiV5.Properties;
@@ -21,10 +21,8 @@ using WinGuiV5.Utilities.AsyncApiExtensions;
 using WinGuiV5.Utilities.CSharpExtensions;
 using WinGuiV5.Utilities.CollectionExtensions;
 using WinGuiV5.Utilities.PathUtilities;
-using WinGuiV5.ViewModel.Share.GlobalOwnership;
 using WinGuiV5.ViewModel.Share.Refactor.Params;
 using WinGuiV5.ViewModel.Share.Subfolder;
-using WinGuiV5.ViewModel.TresorMenu;
 using static WinGuiV5.ExtensionMethods;
 
 #endregion

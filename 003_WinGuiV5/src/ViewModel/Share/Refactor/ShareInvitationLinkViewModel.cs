@@ -7,7 +7,6 @@ using GalaSoft.MvvmLight.Ioc;
 using SmartFormat;
 using Zenlavo.AsyncApi.Messages;
 using Zenlavo.AsyncCore.ManagedWrapper;
-using WinGuiV5.Messenger;
 using WinGuiV5.Model;
 using WinGuiV5.Model.Commands;
 using WinGuiV5.Model.ShareModels;

@@ -7,7 +7,6 @@ using WinGuiV5.Model;
 using WinGuiV5.Model.ErrorHandlers;
 using WinGuiV5.Services.Share;
 using WinGuiV5.Utilities;
-using WinGuiV5.ViewModel.Share.LinkManagement.EditLink;
 using WinGuiV5.ViewModel.Share.Refactor.LiveLink;
 using WinGuiV5.ViewModel.Share.Refactor.Params;
 using WinGuiV5.ViewModel.Share.Subfolder;
@@ -306,7 +305,7 @@ namespace WinGuiV5.ViewModel.Share.Refactor
             // its failures go to CommonErrorHandler.
             TaskUtilities.FireAndForgetQuietAsync(ErrorHandlerUtils.HandleExceptionsAsync(async () =>
             {
-                await CurrentViewModel.NavigatedToAsync(parameter);
+                await CurrentViewModel.OnNavigatedToAsync(parameter);
             }, new CommonErrorHandler()));
         }
 
@@ -318,7 +317,7 @@ namespace WinGuiV5.ViewModel.Share.Refactor
         {
             // Runs before the next state's entry disposes this view model. Not attached to
             // LiveLinkCreated or LiveLinkSettings, so leaving those skips this call.
-            await CurrentViewModel.NavigatedFromAsync(null);
+            await CurrentViewModel.OnNavigatedFromAsync(null);
         }
 
         public override void Dispose()

@@ -173,20 +173,27 @@ namespace Zenlavo.AsyncApi.Messages {
       public enum SpecialTresorType {
 
         [pbr::OriginalName("NotSpecial")] NotSpecial = 0,
+        [pbr::OriginalName("Unset", PreferredAlias = false)] Unset = 0,
+        [pbr::OriginalName("None", PreferredAlias = false)] None = 0,
+        [pbr::OriginalName("Invalid", PreferredAlias = false)] Invalid = 0,
 
         [pbr::OriginalName("CameraUpload")] CameraUpload = 1,
+        [pbr::OriginalName("CameraUploads", PreferredAlias = false)] CameraUploads = 1,
 
         [pbr::OriginalName("EncryptedLinks")] EncryptedLinks = 2,
 
         [pbr::OriginalName("Default")] Default = 3,
 
         [pbr::OriginalName("OtherUpload")] OtherUpload = 4,
+        [pbr::OriginalName("OtherUploads", PreferredAlias = false)] OtherUploads = 4,
 
         [pbr::OriginalName("Root")] Root = 5,
 
         [pbr::OriginalName("EncryptedEmails")] EncryptedEmails = 6,
+        [pbr::OriginalName("Encryptedemail", PreferredAlias = false)] Encryptedemail = 6,
 
         [pbr::OriginalName("TemporaryUploads")] TemporaryUploads = 7,
+        [pbr::OriginalName("Temporaryuploads", PreferredAlias = false)] Temporaryuploads = 7,
 
         [pbr::OriginalName("EdxRoot")] EdxRoot = 8,
 

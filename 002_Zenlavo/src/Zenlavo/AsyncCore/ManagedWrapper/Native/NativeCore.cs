@@ -1,6 +1,7 @@
 using System;
+using System.IO;
 using System.Runtime.InteropServices;
-using Garrimex.Asyncapi.Messages;
+using Zenlavo.AsyncApi.Messages;
 
 namespace Zenlavo.AsyncCore.ManagedWrapper.Native
 {
@@ -26,10 +27,28 @@ namespace Zenlavo.AsyncCore.ManagedWrapper.Native
 
     /// <summary>
     /// All methods can throw <c>NativeCoreException</c>.
+    /// The wrapper reaches the engine through <see cref="Current"/> (the <see cref="INativeCore"/>
+    /// that Init creates); the static methods stay for callers that use them directly.
     /// </summary>
-    internal static class NativeCore
+    internal sealed class NativeCore : INativeCore
     {
         private const string ZENLAVO_CORE_DLL_NAME = "Zenlavo.dll";
+
+        /// <summary>
+        /// The engine after a successful Init, null before it and after Destroy.
+        /// </summary>
+        public static INativeCore Current { get; private set; }
+
+        /// <summary>
+        /// When set, Init loads Zenlavo.dll from this folder instead of the one next to the
+        /// assemblies (on Windows, where a library loaded by path serves later DllImports by name).
+        /// </summary>
+        public static string AlternativeCoreDllLocation { get; set; }
+
+        public bool Disposed { get; private set; }
+
+        [DllImport("kernel32.dll", CharSet = CharSet.Unicode, SetLastError = true)]
+        private static extern IntPtr LoadLibrary(string path);
 
         #region native functions
 
@@ -69,6 +88,11 @@ namespace Zenlavo.AsyncCore.ManagedWrapper.Native
         {
             try
             {
+                if (!string.IsNullOrEmpty(AlternativeCoreDllLocation) && Environment.OSVersion.Platform == PlatformID.Win32NT &&
+                    LoadLibrary(Path.Combine(AlternativeCoreDllLocation, ZENLAVO_CORE_DLL_NAME)) == IntPtr.Zero)
+                {
+                    throw new NativeCoreException($"Cannot load {ZENLAVO_CORE_DLL_NAME} from {AlternativeCoreDllLocation}", new System.ComponentModel.Win32Exception());
+                }
                 using (var nativeBuffer = Helpers.ToNativeBuffer(config))
                 {
                     var result = Init(nativeBuffer);
@@ -77,6 +101,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper.Native
                         throw new NativeCoreInitFailedException(result);
                     }
                 }
+                Current = new NativeCore();
             }
             catch (NativeCoreException)
             {
@@ -263,11 +288,33 @@ namespace Zenlavo.AsyncCore.ManagedWrapper.Native
             try
             {
                 DestroyInternal();
+                if (Current is NativeCore current)
+                {
+                    current.Disposed = true;
+                }
+                Current = null;
             }
             catch (Exception e)
             {
                 throw new NativeCoreException("Unexpected exception during call zenlavo_destroy()", e);
             }
         }
+
+        Subscriber INativeCore.CreateSubscriber() => CreateSubscriber();
+
+        void INativeCore.RemoveSubscriber(Subscriber subscriber) => RemoveSubscriber(subscriber);
+
+        TopicId INativeCore.Subscribe(Subscriber subscriber, Topic topic) => Subscribe(subscriber, topic);
+
+        void INativeCore.Unsubscribe(Subscriber subscriber, TopicId topicId) => Unsubscribe(subscriber, topicId);
+
+        MessageResult INativeCore.GetMessage(Subscriber subscriber, long timeoutInMsec) => GetMessage(subscriber, timeoutInMsec);
+
+        /// <summary>
+        /// zenlavo_send_message has no subscriber argument; replies reach every subscriber.
+        /// </summary>
+        void INativeCore.SendMessage(Subscriber subscriber, Topic topic, Google.Protobuf.IMessage message) => SendMessage(topic, message);
+
+        void INativeCore.Destroy() => Destroy();
     }
 }

@@ -15,7 +15,7 @@ using WinGuiV5.Exceptions;
 using WinGuiV5.MarkupExtensions;
 using WinGuiV5.Metrics.LiveLink;
 using WinGuiV5.Metrics.LiveLink.Enums;
-using WinGuiV5.Metrics.LiveLink.LiveLinkMetrics.Types;
+using static WinGuiV5.Metrics.LiveLink.LiveLinkMetrics.Types;
 using WinGuiV5.Model;
 using WinGuiV5.Model.Commands;
 using WinGuiV5.Model.ShareModels;

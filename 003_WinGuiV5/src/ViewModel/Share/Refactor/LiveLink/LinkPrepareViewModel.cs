@@ -15,9 +15,7 @@ using WinGuiV5.Metrics.LiveLink;
 using WinGuiV5.Services;
 using WinGuiV5.Services.Share;
 using WinGuiV5.Utilities;
-using WinGuiV5.Utilities.AbstractWindow;
 using WinGuiV5.Utilities.AsyncApiExtensions;
-using WinGuiV5.ViewModel.Share.Refactor.LiveLink.Elements;
 using WinGuiV5.ViewModel.Share.Refactor.Params;
 using UOResources = WinGuiV5.Properties.Resources;
 

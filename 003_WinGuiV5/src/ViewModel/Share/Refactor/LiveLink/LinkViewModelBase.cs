@@ -2,13 +2,11 @@ using System;
 using GalaSoft.MvvmLight.Ioc;
 using Zenlavo.AsyncApi.Messages;
 using Zenlavo.AsyncCore.ManagedWrapper;
-using WinGuiV5.Metrics.LiveLink.LiveLinkMetrics.Types;
+using static WinGuiV5.Metrics.LiveLink.LiveLinkMetrics.Types;
 using WinGuiV5.Model.Commands;
 using WinGuiV5.Services;
 using WinGuiV5.Utilities;
 using WinGuiV5.Utilities.AsyncApiExtensions;
-using WinGuiV5.Utilities.Localization.LocalizationManager;
-using WinGuiV5.ViewModel.Share.Refactor.LiveLink.LiveLinkDetails;
 
 namespace WinGuiV5.ViewModel.Share.Refactor.LiveLink
 {

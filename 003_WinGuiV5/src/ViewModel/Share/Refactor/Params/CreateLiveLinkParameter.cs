@@ -1,4 +1,4 @@
-using WinGuiV5.Metrics.LiveLink.LiveLinkMetrics.Types;
+using static WinGuiV5.Metrics.LiveLink.LiveLinkMetrics.Types;
 using Zenlavo.AsyncCore.ManagedWrapper;
 
 namespace WinGuiV5.ViewModel.Share.Refactor.Params

@@ -1,5 +1,5 @@
 using Zenlavo.AsyncCore.ManagedWrapper;
-using WinGuiV5.Metrics.LiveLink.LiveLinkMetrics.Types;
+using static WinGuiV5.Metrics.LiveLink.LiveLinkMetrics.Types;
 
 namespace WinGuiV5.ViewModel.Share.Refactor.Params
 {
