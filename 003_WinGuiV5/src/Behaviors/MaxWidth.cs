@@ -56,7 +56,7 @@ internal class MaxWidth : Behavior<FrameworkElement>
         }
     }
 
-    private static void OnUnloaded(object sender, RoutedEventArgs e)
+    private void OnUnloaded(object sender, RoutedEventArgs e)
     {
     }
 }

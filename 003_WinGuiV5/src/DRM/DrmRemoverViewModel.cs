@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Input;
-using Zenlavo.AsyncCore.Native;
-using WinGuiV5.Logging;
 using WinGuiV5.ViewModel;
 
 namespace WinGuiV5.DRM

@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Input;
-using Zenlavo.AsyncCore.Native;
 
 namespace WinGuiV5.DRM
 {

@@ -17,6 +17,7 @@ using Newtonsoft.Json.Linq;
 using Zenlavo.AsyncApi.Messages;
 using Zenlavo.AsyncCore.ManagedWrapper;
 using Zenlavo.AsyncCore.ManagedWrapper.Native;
+using Zenlavo.AsyncCore.ManagedWrapper.Console;
 using WinGuiV5.Enums;
 using WinGuiV5.Exceptions;
 using WinGuiV5.Model.Commands;
@@ -1832,6 +1833,17 @@ namespace WinGuiV5.DebugConsole {
                 {
                     OpenLottiePreviewCommand.Execute(null);
                     return;
+                }
+
+                // Anything else is an engine console command (send, listen ...) for ConsoleManager;
+                // as in the older console (Model/DebugModel.cs), only a result whose first range is
+                // red is echoed back, the replies themselves arrive as engine messages.
+                IConsoleResult result = ConsoleManager.Send(SendMessageText);
+                if (result.FirstOrDefault()?.FirstOrDefault()?.Color?.R > 200) {
+                    var sb = "### ConsoleError ###: " + string.Join(Environment.NewLine, result.Select(line => string.Concat(line.Select(range => range.Data))));
+                    var errorMsg = new SimpleMessageViewModel(sb, this);
+                    TouchMessages(x => x.Add(errorMsg));
+                    HandleReceiveMessage(errorMsg);
                 }
             } catch(Exception ex) {
                 var msg = new SimpleMessageViewModel("### UnexpectedError ###: " + ex.Message, this);

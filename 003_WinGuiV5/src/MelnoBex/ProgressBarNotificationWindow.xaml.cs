@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Media.Animation;
 using System.Windows.Threading;
-using CoreSystem.Collections;
 using WinGuiV5;
 
 namespace MelnoBex

@@ -1,6 +1,7 @@
 using GalaSoft.MvvmLight.Messaging;
 using Zenlavo.AsyncCore.ManagedWrapper;
 using WinGuiV5.Enums;
+using WinGuiV5.Services.Drive;
 
 namespace WinGuiV5.MessengerMessages;
 

@@ -12,7 +12,6 @@ using static Zenlavo.AsyncApi.Messages.Error.Types;
 using static Zenlavo.AsyncApi.Messages.Logout.Types;
 using Zenlavo.AsyncCore.ManagedWrapper;
 using WinGuiV5.DebugConsole;
-using WinGuiV5.Launcher;
 using WinGuiV5.Model.Commands;
 using WinGuiV5.Model.ErrorHandlers;
 using WinGuiV5.Outlook;
@@ -21,7 +20,6 @@ using WinGuiV5.Services;
 using WinGuiV5.Services.Network;
 using WinGuiV5.ZenlavoModel;
 using WinGuiV5.Utilities;
-using WinGuiV5.Utilities.Coordinator;
 using WinGuiV5.Utilities.Timed;
 using WinGuiV5.ViewModel;
 

@@ -16,7 +16,7 @@ using Time = WinGuiV5.Utilities.Timed.Time;
 
 namespace WinGuiV5.Model
 {
-    class RmsModel : ZenlavoModelBase, IRmsModel, IDisposable
+    public class RmsModel : ZenlavoModelBase, IRmsModel, IDisposable
     {
         #region Members
 
@@ -193,7 +193,7 @@ namespace WinGuiV5.Model
                 App.Current.Logger.LogError("Failed to query DRM init state because of core exception. The error code was:", ex);
                 // Only an error that came out of unmanaged code shows a dialog. Other failures are
                 // only logged, and the check ends silently.
-                if (ex is CoreException && (ex as CoreException).Error.Code == Garrimex.Asyncapi.Messages.Error.Types.ErrorCode.ExceptionFromUnmanaged)
+                if (ex is CoreException && (ex as CoreException).Error.Code == Zenlavo.AsyncApi.Messages.Error.Types.ErrorCode.ExceptionFromUnmanaged)
                 {
                     RunOnGui(() => MessageBoxShows.ShowUnknownErrorDialog(Resources.RmsModel_InitFailedNetwork, Resources.MessageBox_OK, MessageBoxIconTypes.Error, true, ""),
                              DispatcherPriority.ApplicationIdle);

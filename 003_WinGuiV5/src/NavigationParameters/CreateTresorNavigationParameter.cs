@@ -1,4 +1,3 @@
-using WinGuiV5.NavigationParameters.Base;
 using WinGuiV5.Utilities;
 
 namespace WinGuiV5.NavigationParameters

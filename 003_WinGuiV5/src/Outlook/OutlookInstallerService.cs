@@ -2,6 +2,9 @@ using System;
 using GalaSoft.MvvmLight.Ioc;
 using SmartFormat;
 using WinGuiV5.Properties;
+using WinGuiV5.Services;
+using Zenlavo.AsyncApi.Messages;
+using Zenlavo.AsyncCore.ManagedWrapper;
 using WinGuiV5.Utilities;
 using WinGuiV5.ViewModel;
 
@@ -35,6 +38,27 @@ namespace WinGuiV5.Outlook
 
         public event Action<OutlookInstallationState> OnStateChanged;
 
+        private UserspaceState.Types.DesktopOutlookPluginInstallMode _installMode;
+        private CoreBase _subscribedCore;
+
+        /// <summary>
+        /// The add-in policy of the user's organisation, from the userspace state.
+        /// </summary>
+        public UserspaceState.Types.DesktopOutlookPluginInstallMode InstallMode
+        {
+            get => _installMode;
+            private set
+            {
+                if (_installMode != value)
+                {
+                    _installMode = value;
+                    OnInstallModeChanged?.Invoke(_installMode);
+                }
+            }
+        }
+
+        public event Action<UserspaceState.Types.DesktopOutlookPluginInstallMode> OnInstallModeChanged;
+
         public OutlookInstallerService()
         {
         }
@@ -58,9 +82,25 @@ namespace WinGuiV5.Outlook
 
             // Clears any message left from an earlier install attempt.
             InstallMessage = "";
+
+            // Follows the install policy from the userspace state from now on.
+            var coreService = SimpleIoc.Default.GetInstance<ICoreService>();
+            if (coreService.Core != null && _subscribedCore != coreService.Core)
+            {
+                _subscribedCore = coreService.Core;
+                _subscribedCore.UserspaceStateEvent += (core, arg) => InstallMode = arg.Proto.DesktopOutlookPluginInstallMode;
+            }
+
+            if (coreService.Cache?.UserspaceState != null)
+            {
+                InstallMode = coreService.Cache.UserspaceState.DesktopOutlookPluginInstallMode;
+            }
         }
 
-        public void Install()
+        /// <summary>
+        /// True when the installer succeeded.
+        /// </summary>
+        public bool Install()
         {
             State = OutlookInstallationState.Installing;
             try
@@ -91,6 +131,7 @@ namespace WinGuiV5.Outlook
                 // Runs after both success and failure, but is skipped if an exception is thrown
                 // earlier.
                 OutlookHelpers.AddOrRemoveFormRegionsKeysIfNeeded();
+                return installResult == 0;
             }
             catch (Exception)
             {
@@ -98,6 +139,7 @@ namespace WinGuiV5.Outlook
                 InstallMessage = Resources.Outlook_FailedToStartInstaller;
                 State = OutlookInstallationState.InstallationFailed;
                 ToastManager.Instance.ShowToastNotification(InstallMessage, MessageBoxIconTypes.Error);
+                return false;
             }
         }
 

@@ -1,11 +1,8 @@
 using System;
 using Zenlavo.AsyncApi;
 using Zenlavo.AsyncApi.Messages;
-using Zenlavo.AsyncApi.RestApi;
 using Zenlavo.AsyncCore.ManagedWrapper;
 using WinGuiV5.Model;
-using WinGuiV5.RestApi;
-using WinGuiV5.RestApi.Logic;
 using WinGuiV5.Utilities;
 
 namespace WinGuiV5.Services

@@ -26,7 +26,7 @@ namespace WinGuiV5.Services
     /// Navigation, file actions and the selection memory of the online file browser, per tresor and
     /// folder.
     /// </summary>
-    interface ICloudBrowserService
+    public interface ICloudBrowserService
     {
         Task OpenCloudBrowserAsync(TresorId tresorId, string relPath = "", bool? isTrash = null, string highlightItem = "", bool withCreateLink = false, bool highlightItemIsTrashed = false, List<string> fileNamesToHighlight = null, MetricsSource source = MetricsSource.Unknown);
         Task OpenFileAsync(string relPath, TresorId tresorId, bool isInTrash);

@@ -7,7 +7,7 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Automation;
 using System.Windows.Threading;
-using Zenlavo.AsyncApi.Messages.UserspaceState;
+using Zenlavo.AsyncApi.Messages;
 using WinGuiV5.DebugConsole;
 using WinGuiV5.Enums;
 using WinGuiV5.Model.ErrorHandlers;

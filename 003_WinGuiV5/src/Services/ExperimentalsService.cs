@@ -3,7 +3,6 @@ using System.Linq;
 using WinGuiV5.Model;
 using Zenlavo.AsyncApi.Messages;
 using Google.Protobuf.Collections;
-using Zenlavo.AsyncApi.Messages.Account;
 
 namespace WinGuiV5.Services
 {

@@ -438,7 +438,7 @@ namespace WinGuiV5.Services
         private async Task ViewPendingFilesInnerAsync(MetricsSource metricsSource, Id fileRequestId, string sessionId = null, bool acceptAll = false, bool downloadAll = false)
         {
             var viewModel = SimpleIoc.Default.GetNewInstance<FileRequestLinkPendingFilesViewModel>();
-            viewModel.State = acceptAll || downloadAll ? FileRequestLinkPendingFilesState.TakingAction : FileRequestLinkPendingFilesState.Normal;
+            viewModel.State = acceptAll || downloadAll ? FileRequestLinkPendingFilesState.InProgress : FileRequestLinkPendingFilesState.PendingFiles;
 
             FileRequestPendingFilesModelParameters par = new FileRequestPendingFilesModelParameters
             {

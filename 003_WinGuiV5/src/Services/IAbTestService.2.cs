@@ -1,8 +1,5 @@
 using System;
 using Zenlavo.AsyncCore.ManagedWrapper;
-using WinGuiV5.AppSetting;
-using WinGuiV5.LogEventSender;
-using WinGuiV5.Providers;
 
 namespace WinGuiV5.Services
 {

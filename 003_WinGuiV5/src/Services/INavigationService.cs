@@ -2,6 +2,7 @@ using System;
 using System.Threading.Tasks;
 using System.Windows.Controls;
 using Zenlavo.AsyncApi.Messages;
+using Zenlavo.AsyncCore.ManagedWrapper;
 using WinGuiV5.Model;
 using WinGuiV5.ZenlavoModel;
 using WinGuiV5.Utilities;

@@ -302,6 +302,68 @@ namespace WinGuiV5.Services
             await LoginInnerAsync(LoginType.Password, email, password);
         }
 
+        /// <summary>
+        /// Signs up with the register page's email and names. IsLogin false makes the next Main
+        /// navigation (from the userspace state) a registration with verification.
+        /// </summary>
+        public async Task RegisterAsync(SecureString password)
+        {
+            if (!(_navigationService.CurrentPageViewModel is RegisterViewModel registerVm))
+            {
+                return;
+            }
+
+            IsLogin = false;
+            Email = registerVm.Email;
+            _password = password;
+            _isRegistrationInfoPrefilled = !string.IsNullOrEmpty(registerVm.Email) || password != null;
+
+            try
+            {
+                registerVm.WrongEmailFormatError = !(await CoreBase.ValidateEmailAsync(Email)).Result.IsValid_;
+            }
+            catch (CoreException)
+            {
+                registerVm.WrongEmailFormatError = true;
+            }
+
+            if (registerVm.WrongEmailFormatError)
+            {
+                ToastManager.Instance.ShowToastNotification(Resources.Login_WrongEmailFormat, MessageBoxIconTypes.Error);
+                return;
+            }
+
+            LoginResult res = null;
+            Error.Types.ErrorCode error;
+            try
+            {
+                res = await _coreService.Core.LoginAsync(LoginType.Password,
+                                                         Email,
+                                                         password?.ToStringFromSecureString(),
+                                                         rememberMe: true,
+                                                         shouldRegister: true,
+                                                         firstName: registerVm.FirstName,
+                                                         lastName: registerVm.LastName);
+                error = Error.Types.ErrorCode.Ok;
+            }
+            catch (CoreException e)
+            {
+                error = e.Error.Code;
+            }
+            catch (Exception)
+            {
+                error = Error.Types.ErrorCode.Unknown;
+            }
+
+            if (ExtensionMethods.IsError(error))
+            {
+                await HandleLoginErrorAsync(null, error, res);
+                return;
+            }
+
+            SaveAutologin();
+        }
+
         private async Task LoginWithSsoAsync(string ssoResponse, CancellationTokenSource cts)
         {
             // Uses the Email stored by the last check or login, because the SSO response carries

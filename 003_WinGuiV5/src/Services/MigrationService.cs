@@ -13,13 +13,11 @@ using WinGuiV5.ZenlavoModel;
 using WinGuiV5.Utilities;
 using WinGuiV5.Utilities.AsyncApiExtensions;
 using WinGuiV5.Utilities.CollectionExtensions;
-using WinGuiV5.Utilities.IoC;
 using WinGuiV5.Utilities.PathUtilities;
 using WinGuiV5.ViewModel;
 using WinGuiV5.ViewModel.BoxcryptorMigration;
-using WinGUI.WPF;
 using WinGuiV5.ViewModel.Share.Refactor;
-using TresorId = Zenlavo.AsyncApi.Messages.TresorId;
+using TresorId = Zenlavo.AsyncCore.ManagedWrapper.TresorId;
 
 
 namespace WinGuiV5.Services

@@ -449,7 +449,7 @@ namespace WinGuiV5.Services
         /// A failure getting the link shows an error toast and is logged. The metric below is
         /// logged in either case.
         /// </summary>
-        public async Task OpenInEngageAsync(object metricsSource, Zenlavo.AsyncApi.Messages.TresorId id, Zenlavo.AsyncApi.Messages.CreateDataRoomDeepLink.Types.DeepLinkTarget target, string relPath)
+        public async Task OpenInEngageAsync(object metricsSource, Zenlavo.AsyncCore.ManagedWrapper.TresorId id, Zenlavo.AsyncApi.Messages.CreateDataRoomDeepLink.Types.DeepLinkTarget target, string relPath)
         {
             try
             {

@@ -37,7 +37,7 @@ namespace WinGuiV5.Services
       _mainService = mainService;
       _dialogService = dialogService;
 
-      RmsModel = new RmsModel();
+      RmsModel = new RmsModel(_userService.UserSpecificObjects);
       RmsModel.RmsStateChanged += RmsModel_RmsStateChanged;
     }
 

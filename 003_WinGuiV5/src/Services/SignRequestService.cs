@@ -18,7 +18,6 @@ using SourceCreate = WinGuiV5.ViewModel.SignRequest.SourceCreate;
 using SourceNavigation = WinGuiV5.ViewModel.SignRequest.SourceNavigation;
 using TresorId = Zenlavo.AsyncCore.ManagedWrapper.TresorId;
 using WinGuiV5.ViewModel.Share.Refactor;
-using WinGUI.WPF;
 
 
 namespace WinGuiV5.Services

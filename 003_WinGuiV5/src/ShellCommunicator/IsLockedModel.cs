@@ -1,6 +1,5 @@
 using System;
 using Newtonsoft.Json;
-using WinGuiV5.Controller.Sharing.EncryptedLink;
 
 namespace WinGuiV5.ShellCommunicator
 {

@@ -1,7 +1,5 @@
 using Newtonsoft.Json;
 using Zenlavo.AsyncCore.ManagedWrapper;
-using WinGuiV5.Controller.Sharing.EncryptedLink;
-using WinGuiV5.Security;
 
 namespace WinGuiV5.ShellCommunicator
 {

@@ -8,7 +8,6 @@ namespace WinGuiV5.ThirdParty
     using System.Windows.Documents;
     using System.Windows.Markup;
     using System.Windows.Media;
-    using HtmlToXamlDemo;
     using WinGuiV5.Services;
     using WinGuiV5.Utilities;
 

@@ -4,7 +4,7 @@ namespace WinGuiV5.Updater
 
     using ZenlavoModel;
 
-    using Garrimex.Asyncapi.Messages;
+    using Zenlavo.AsyncApi.Messages;
 
     using Zenlavo.AsyncCore.ManagedWrapper;
 

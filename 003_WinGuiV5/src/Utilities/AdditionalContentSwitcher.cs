@@ -3,7 +3,6 @@ using System.Windows.Controls;
 using GalaSoft.MvvmLight.Messaging;
 using Zenlavo.AsyncCore.ManagedWrapper;
 using WinGuiV5.Model.ErrorHandlers;
-using WinGuiV5.Model.TypedIds;
 using WinGuiV5.MessengerMessages;
 using WinGuiV5.ZenlavoModel;
 using WinGuiV5.ViewModel;

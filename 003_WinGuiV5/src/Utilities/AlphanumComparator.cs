@@ -19,7 +19,7 @@ namespace WinGuiV5.Utilities
             this.selectorType = selectorType;
         }
 
-        public override int Compare(object x, object y)
+        public int Compare(object x, object y)
         {
             // Items that are not T compare as equal, so they keep no defined order relative to
             // others.
@@ -45,7 +45,7 @@ namespace WinGuiV5.Utilities
             if (s1 == null) return 0;
             if (s2 == null) return 0;
 
-            result = base.Compare(s1, s2) * sortDirectionVal;
+            result = AlphanumComparatorFast.Compare(s1, s2) * sortDirectionVal;
 
             return result;
         }

@@ -11,7 +11,6 @@ using System.Windows;
 using GalaSoft.MvvmLight.Ioc;
 using Microsoft.Win32;
 using WinGuiV5.Controls;
-using WinGuiV5.Markup.Converters;
 using WinGuiV5.Model;
 using WinGuiV5.MarkupExtensions;
 using WinGuiV5.Properties;

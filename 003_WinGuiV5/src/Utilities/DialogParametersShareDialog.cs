@@ -2,7 +2,6 @@ using System.Windows.Automation;
 using GalaSoft.MvvmLight.Ioc;
 using WinGuiV5.Services;
 using WinGuiV5.Utilities.AsyncApiExtensions;
-using WinGuiV5.Views;
 
 namespace WinGuiV5.Utilities
 {

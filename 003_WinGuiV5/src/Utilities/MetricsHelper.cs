@@ -4,7 +4,7 @@ using System.Linq;
 
 namespace WinGuiV5.Utilities
 {
-    class MetricsHelper
+    public class MetricsHelper
     {
         /// <summary>
         /// Per-flow property bags collected until SendMetrics posts and removes them; one bag per

@@ -3,7 +3,6 @@ using System.IO;
 using System.Reflection;
 using System.Resources;
 using System.Threading.Tasks;
-using WinGuiV5.Model.Log;
 using System.Windows;
 using System.Windows.Media;
 

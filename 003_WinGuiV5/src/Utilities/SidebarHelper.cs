@@ -2,7 +2,6 @@ using GalaSoft.MvvmLight.Ioc;
 using WinGuiV5.Services;
 using WinGuiV5.ZenlavoModel;
 using WinGuiV5.Utilities.AsyncApiExtensions;
-using static WinGuiV5.Model.Constants.Commands;
 
 namespace WinGuiV5.Utilities
 {

@@ -5,8 +5,6 @@ using System.Threading.Tasks;
 using static Zenlavo.AsyncApi.Messages.Log.Types;
 
 using WinGuiV5.Model.ErrorHandlers;
-using WinGuiV5.Model.RestfulApi;
-using WinGuiV5.Model.ZenlavoCoreExceptions;
 
 namespace WinGuiV5.Utilities
 {

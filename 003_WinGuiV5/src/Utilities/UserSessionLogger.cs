@@ -5,7 +5,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using Zenlavo.AsyncCore.ManagedWrapper;
 using WinGuiV5.Utilities.Timed;
-using WinGuiV5.ViewModels.NewViews;
 
 namespace WinGuiV5.Utilities
 {

@@ -11,7 +11,6 @@ using WinGuiV5.Model.ErrorHandlers;
 using WinGuiV5.Properties;
 using WinGuiV5.ZenlavoModel;
 using WinGuiV5.View;
-using WinGuiV5.ViewTypes;
 using WinGuiV5.ThirdParty;
 using Zenlavo.AsyncCore.ManagedWrapper;
 using WinGuiV5.Services;

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Zenlavo.AsyncApi.Messages;
 using Zenlavo.AsyncCore.ManagedWrapper;
 using WinGuiV5.Data.FormattableText;
@@ -62,7 +63,7 @@ namespace WinGuiV5.ViewModel
             }
         }
 
-        public virtual ActivityWallIconTypes FileOverlay => ActivityWallIconTypes.None;
+        public virtual ActivityWallIconTypes FileOverlay { get; protected set; }
 
         public virtual void UpdateGroup(ProtoWrapper<ActivityGroup> group)
         {
@@ -71,7 +72,10 @@ namespace WinGuiV5.ViewModel
             NotifyPropertyChanged(nameof(GroupData));
         }
 
-        protected abstract IEnumerable<TextElement> GetTextElements();
+        /// <summary>
+        /// The row text, in pieces; a row without one has no pieces.
+        /// </summary>
+        protected virtual IEnumerable<TextElement> GetTextElements() => Enumerable.Empty<TextElement>();
 
         /// <summary>
         /// The year is shown only for a date outside the current year, as in the file version list.

@@ -2,10 +2,6 @@ using System.Windows;
 using System.Windows.Threading;
 using Zenlavo.AsyncApi.Messages;
 using Zenlavo.AsyncCore.ManagedWrapper;
-using WorkingWithFiles;
-using MessageBox = WinGuiV5.View.MessageBox;
-using Path = WorkingWithFiles.Path;
-using WinGui.Utilities.Localization;
 using WinGuiV5.Utilities;
 
 namespace WinGuiV5.ViewModel

@@ -11,7 +11,7 @@ using static Zenlavo.AsyncApi.Messages.LiveLinkState.Types;
 using Zenlavo.AsyncCore.ManagedWrapper;
 using WinGuiV5.Controls;
 using WinGuiV5.Metrics;
-using WinGuiV5.Metrics.Operations.Types;
+using static WinGuiV5.Metrics.Operations.Types;
 using WinGuiV5.Model;
 using WinGuiV5.Properties;
 using WinGuiV5.Services;

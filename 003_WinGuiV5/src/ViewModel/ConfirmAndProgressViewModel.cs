@@ -15,7 +15,6 @@ using WinGuiV5.Controls;
 using WinGuiV5.Metrics;
 using WinGuiV5.Model;
 using WinGuiV5.Model.Commands;
-using WinGuiV5.Model.Log;
 using WinGuiV5.Properties;
 using WinGuiV5.Services;
 using WinGuiV5.Utilities;

@@ -23,7 +23,7 @@ using WinGuiV5.Utilities.CollectionExtensions;
 using WinGuiV5.Utilities.PathUtilities;
 using WinGuiV5.ViewModel.CloudItemViewModels;
 using WinGuiV5.ViewModel.Share.Refactor;
-using ILogger = WinGuiV5.Utilities.ILogger;
+using ILogger = WinGuiV5.Model.ILogger;
 using TresorId = Zenlavo.AsyncCore.ManagedWrapper.TresorId;
 
 namespace WinGuiV5.ViewModel

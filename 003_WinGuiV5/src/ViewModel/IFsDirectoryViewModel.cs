@@ -1,6 +1,5 @@
 using System.Threading.Tasks;
 using System.Windows.Input;
-using Path = WorkingWithFiles.Path;
 
 namespace WinGuiV5.ViewModel
 {

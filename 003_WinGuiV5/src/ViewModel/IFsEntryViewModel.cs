@@ -1,8 +1,5 @@
 using System.Windows;
 using Zenlavo.AsyncCore.ManagedWrapper;
-using WorkingWithFiles;
-using WinGuiV5.Commands;
-using Path = WorkingWithFiles.Path;
 
 namespace WinGuiV5.ViewModel
 {

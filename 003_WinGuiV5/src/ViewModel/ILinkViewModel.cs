@@ -33,5 +33,7 @@ namespace WinGuiV5.ViewModel
         Id Id { get; }
 
         LinkTypes LinkType { get; }
+        string FileName { get; }
+        LinkGroupTypes GroupType { get; }
     }
 }

@@ -1,6 +1,4 @@
 using System.Runtime.CompilerServices;
-using Microsoft.Practices.ServiceLocation;
-using WinGuiV5.Commands;
 using WinGuiV5.ViewModel;
 
 namespace WinGuiV5.ViewModel

@@ -9,7 +9,6 @@ using WinGuiV5.Model.Commands;
 using WinGuiV5.Model.ShareModels;
 using WinGuiV5.Utilities;
 using WinGuiV5.Utilities.CSharpExtensions;
-using WinGuiV5.Views;
 
 namespace WinGuiV5.ViewModel
 {

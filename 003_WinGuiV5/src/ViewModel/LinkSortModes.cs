@@ -10,6 +10,7 @@ namespace WinGuiV5.ViewModel
         /// Name is 0, so it is the sort mode an uninitialised field gets.
         /// </summary>
         Name,
+        TresorName,
         Creation,
         Expiry,
         Creator,

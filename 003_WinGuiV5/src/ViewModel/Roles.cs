@@ -1,5 +1,4 @@
 using System.ComponentModel;
-using WGL = WinGui.Utilities.Localization.WinGuiLocalization;
 using Zenlavo.AsyncApi.Messages;
 
 namespace WinGuiV5.ViewModel

@@ -1,10 +1,7 @@
 using System.Threading.Tasks;
-using WinGuiV5.Messages;
 using WinGuiV5.Model.Commands;
 using WinGuiV5.Properties;
 using WinGuiV5.Services;
-using WinGuiV5.Utilities.AdvancedErrorModel;
-using WinGuiV5.Views;
 using GalaSoft.MvvmLight.Command;
 
 namespace WinGuiV5.ViewModel

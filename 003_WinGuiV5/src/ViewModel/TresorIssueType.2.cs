@@ -8,6 +8,8 @@ namespace WinGuiV5.ViewModel
         NoError,
         Generic,
         Network,
-        PathLost
+        PathLost,
+        AttentionNeeded,
+        NoIssue = NoError
     }
 }

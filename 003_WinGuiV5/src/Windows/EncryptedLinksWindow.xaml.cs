@@ -26,13 +26,12 @@ using WinGuiV5.Services.Share;
 using WinGuiV5.Styles;
 using WinGuiV5.ZenlavoModel;
 using WinGuiV5.Utilities;
-using WinGuiV5.Utilities.Addons;
 using WinGuiV5.Utilities.AsyncApiExtensions;
 using WinGuiV5.Utilities.Observables;
 using WinGuiV5.View;
 using WinGuiV5.ViewModel;
-using WinGuiV5.ViewModel.LinksTreeSubitems;
 using ErrorCode = Zenlavo.AsyncApi.Messages.Error.Types.ErrorCode;
+using ViewBase = WinGuiV5.View.ViewBase;
 
 namespace WinGuiV5.Windows
 {

@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using WinGuiV5.Controls;
 using WinGuiV5.ViewModel;
-using WinGuiV5.ViewModel.Domain;
 using Google.Protobuf.Collections;
 using Zenlavo.AsyncApi.Messages;
 using WinGuiV5.Utilities;

@@ -13,7 +13,8 @@ namespace WinGuiV5.Windows
         No,
         OK,
         Exit,
-        Cancel
+        Cancel,
+        Ok = OK
     }
 
 }

@@ -87,7 +87,7 @@ namespace WinGuiV5.Windows
 			if (folderBoxSet)
 				return;
 
-			var folderBox = sender as Controls.WatermarkTextBox;
+			var folderBox = sender as Controls.DarkWatermarkTextBox;
 			if (folderBox == null)
 				return;
 

@@ -2,7 +2,6 @@
 using System.Collections.Generic;
 using WinGuiV5.Utilities;
 using WinGuiV5.ViewModel.CloudItemViewModels;
-using WinGuiV5.Localization;
 using GalaSoft.MvvmLight;
 using System.ComponentModel;
 using System.IO;

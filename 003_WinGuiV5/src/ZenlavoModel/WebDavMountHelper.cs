@@ -4,7 +4,6 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using System.Text;
 using Microsoft.Win32;
-using WinGuiV5.ZenlavoModel.Helpers;
 using WinGuiV5.Utilities;
 using WinGuiV5.WebDAV;
 

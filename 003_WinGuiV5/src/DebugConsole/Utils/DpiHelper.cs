@@ -1,6 +1,5 @@
 using System;
 using System.Diagnostics;
-using Zenlavo.DesktopClient;
 
 namespace WinGuiV5.DebugConsole.Utils
 {

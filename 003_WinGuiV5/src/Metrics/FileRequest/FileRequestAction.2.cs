@@ -20,7 +20,7 @@ namespace WinGuiV5.Metrics.FileRequest
 
         public MetricProperty<int> PendingFiles { get; }
 
-        public FileRequestAction(MetricsSource source, ActionType action, bool isAll, int? count = null)
+        public FileRequestAction(MetricsSource source, ActionType action, bool downloadAll, int? count = null)
             : base(ExtendedMetricsType.FileRequestAction)
         {
             Action = new MetricProperty<ActionType>("action")
@@ -32,7 +32,7 @@ namespace WinGuiV5.Metrics.FileRequest
 
             IsAll = new MetricProperty<string>("is_all")
             {
-                Value = isAll.ToMetricsBool()
+                Value = downloadAll.ToMetricsBool()
             };
 
             PendingFiles = new MetricProperty<int>("pending_files");
@@ -43,7 +43,7 @@ namespace WinGuiV5.Metrics.FileRequest
             }
         }
 
-        protected override List<IMetricProperty> GetProperties()
+        public override List<IMetricProperty> GetProperties()
         {
             return new List<IMetricProperty> { Action, Source, IsAll, PendingFiles };
         }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using WinGuiV5.Utilities;
 
 namespace WinGuiV5.Metrics.FileRequest
 {

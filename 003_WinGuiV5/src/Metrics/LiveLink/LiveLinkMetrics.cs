@@ -3,7 +3,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using Zenlavo.AsyncApi.Messages;
 using Zenlavo.AsyncCore.ManagedWrapper;
-using WinGuiV5.Core.Extensions;
 using WinGuiV5.Services;
 using WinGuiV5.Utilities;
 using WinGuiV5.Utilities.AsyncApiExtensions;

@@ -3,7 +3,6 @@ namespace WinGuiV5.Services.Communication
     using System.Threading.Tasks;
     using WinGuiV5.NamedPipe;
     using WinGuiV5.Utilities;
-    using WinGuiV5.Utilities.Logger;
 
     /// <summary>
     /// Shell extension service interface.

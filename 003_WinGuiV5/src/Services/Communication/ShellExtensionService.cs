@@ -542,7 +542,7 @@ namespace WinGuiV5.Services.Communication
                 WebDavUiHandler.IsAvailableOnDrivePath(path);
 
                 // Existence is verified here, unlike when the menu is listed.
-                var pathResolveResult = _fsPathResolver.ResolvePath(path, shouldVerifyExistence: true);
+                var pathResolveResult = _fsPathResolver.ResolvePath(path);
 
                 var tresorId = pathResolveResult?.Item1 ?? default;
                 var relativePath = pathResolveResult?.Item2;
@@ -871,7 +871,7 @@ namespace WinGuiV5.Services.Communication
             }
             else
             {
-                var resolveResult = _fsPathResolver.ResolvePath(fsPath, shouldVerifyExistence: true);
+                var resolveResult = _fsPathResolver.ResolvePath(fsPath);
                 if (resolveResult == null)
                 {
                     return;

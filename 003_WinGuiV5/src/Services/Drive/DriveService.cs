@@ -18,7 +18,6 @@ using WinGuiV5.MessengerMessages;
 using WinGuiV5.Model;
 using WinGuiV5.Model.ErrorHandlers;
 using WinGuiV5.Properties;
-using WinGuiV5.ServiceModels;
 using WinGuiV5.ZenlavoModel;
 using WinGuiV5.Utilities;
 using WinGuiV5.Utilities.CollectionExtensions;

@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using WinGuiV5.Enums;
 using WinGuiV5.Model.ErrorHandlers;
-using WinGuiV5.ZenlavoModel.ZenlavoWebDavServer;
+using static WinGuiV5.ZenlavoModel.ZenlavoWebDavServer;
 using WinGuiV5.Utilities;
 using WinGuiV5.WebDAV.WebDAV;
 using MelnoBex;

@@ -4,10 +4,8 @@ namespace WinGuiV5.Services.Drive
     using System.Threading.Tasks;
     using Zenlavo.AsyncCore.ManagedWrapper;
 
-    using WinGuiV5.Diagnostics;
     using WinGuiV5.Enums;
     using WinGuiV5.Utilities;
-    using WinGuiV5.Utilities.Extensions;
     using WinGuiV5.ViewModel;
     using Zenlavo.AsyncApi.Messages;
     using System.Collections.Generic;
@@ -17,11 +15,7 @@ namespace WinGuiV5.Services.Drive
     using System.Windows;
     using System.Windows.Controls;
     using Zenlavo.AsyncApi;
-    using WinGuiV5.Cache;
-    using WinGuiV5.Common;
-    using WinGuiV5.ZenlavoModel.ApiWrappers;
     using WinGuiV5.Windows;
-    using ExceptionHandler = WinGuiV5.Utilities.ExceptionHandler;
 
     /// <summary>
     /// Interface for DriveService.

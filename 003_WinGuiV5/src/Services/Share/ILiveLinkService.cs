@@ -15,7 +15,6 @@ namespace WinGuiV5.Services.Share
     using WinGuiV5.ViewModel.Share;
     using WinGuiV5.ViewModel.Share.Refactor.Params;
 
-    using static WinGuiV5.Utilities.SearchHelper.Searchables;
 
     /// <summary>
     /// LiveLink service interface.

@@ -86,8 +86,8 @@ namespace WinGuiV5.Services.Share {
             }
 
             linksViewModel.SelectItem(linkId);
-            // Only Modify is blocked for expired links; the access log still opens for them.
-            if (link.Proto.IsExpired() && type == ZenlavoPathService.LiveLinkPathType.Modify) {
+            // Only Settings (modify) is blocked for expired links; the access log still opens for them.
+            if (link.Proto.IsExpired() && type == ZenlavoPathService.LiveLinkPathType.Settings) {
                 // Runs on the GUI thread at ApplicationIdle priority, so the warning appears only
                 // after pending dispatcher work, such as the tab switch and selection above, has
                 // been processed.
@@ -105,7 +105,7 @@ namespace WinGuiV5.Services.Share {
 
             // Any other path type only selects the link.
             switch (type) {
-            case ZenlavoPathService.LiveLinkPathType.Modify:
+            case ZenlavoPathService.LiveLinkPathType.Settings:
                 await ModifyLiveLinkAsync(linkId);
                 break;
             case ZenlavoPathService.LiveLinkPathType.AccessLog:

@@ -7,7 +7,6 @@ using Zenlavo.AsyncApi.Messages;
 using Zenlavo.AsyncCore.ManagedWrapper;
 using WinGuiV5;
 using WinGuiV5.Model.ErrorHandlers;
-using WinGuiV5.Services.AutomaticErrorHandling;
 using WinGuiV5.ZenlavoModel;
 
 namespace WinGuiV5.Utilities.AsyncApiExtensions
@@ -162,7 +161,7 @@ namespace WinGuiV5.Utilities.AsyncApiExtensions
         {
             // The key is the enum member's name, so renaming a member orphans values already
             // stored under the old name.
-            return core.SetUserVariableAsync(name.ToString(), value.ToByteStringUtf8());
+            return core.SetUserVariableAsync(name.ToString(), ByteString.CopyFromUtf8(value));
         }
 
         public static Task<Zenlavo.AsyncApi.Messages.SetUserVariableResult> SetUserVariableAsync(this CoreBase core, UserDataValues name, bool value)

@@ -78,6 +78,28 @@ namespace WinGuiV5.Utilities.AsyncApiExtensions
         }
 
         /// <summary>
+        /// One node whose message lists the frames (async state machines under their declaring
+        /// method's name); null when the trace has no frames.
+        /// </summary>
+        public static ErrorCause ToErrorCause(this StackTrace stackTrace)
+        {
+            var frames = stackTrace.GetFrames();
+            if (frames == null || frames.Length == 0)
+            {
+                return null;
+            }
+
+            var lines = frames.Select(frame =>
+            {
+                var method = frame.GetMethod();
+                method = method.GetRealMethodFromAsyncMethod() ?? method;
+                var line = method?.DeclaringType?.FullName + "." + method?.Name + "()";
+                return frame.GetFileName() == null ? line : line + " in " + Path.GetFileName(frame.GetFileName()) + ":" + frame.GetFileLineNumber();
+            });
+            return new ErrorCause { Message = string.Join(Environment.NewLine, lines) };
+        }
+
+        /// <summary>
         /// For a compiler-generated async state machine MoveNext, this finds the declaring method
         /// whose AsyncStateMachineAttribute points at that type. It returns null when there is no
         /// enclosing type or no such method.

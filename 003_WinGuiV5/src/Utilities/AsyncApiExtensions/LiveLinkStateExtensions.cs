@@ -5,7 +5,6 @@ using GalaSoft.MvvmLight.Ioc;
 using Google.Protobuf;
 using Zenlavo.AsyncApi.Messages;
 using Zenlavo.AsyncCore.ManagedWrapper;
-using WinGuiV5.CustomControls;
 using WinGuiV5.Enums;
 using WinGuiV5.Services;
 using WinGuiV5.Utilities.CollectionExtensions;
@@ -333,13 +332,13 @@ namespace WinGuiV5.Utilities.AsyncApiExtensions
                 return false;
             }
 
-            if (us.LiveLinkSharingPolicy == UserspaceState.Types.SharingPolicy.OnlySubscription
+            if (us.LiveLinkSharingPolicy == UserspaceState.Types.SharingPolicy.DomainOnly
                 && @this.EmailWhitelist?.SubscriptionAccess != true)
             {
                 return true;
             }
 
-            if (us.LiveLinkSharingPolicy == UserspaceState.Types.SharingPolicy.OnlyWhitelist
+            if (us.LiveLinkSharingPolicy == UserspaceState.Types.SharingPolicy.AllowedUsersOnly
                 && await @this.IsAtLeastOneUserNotAllowedOrNoAllowedAsync())
             {
                 return true;

@@ -266,28 +266,26 @@ namespace WinGuiV5.Utilities.AsyncApiExtensions
                 case State.Loaded:
                     if (tresorState.IsOtherUploads())
                     {
-                        return nameof(MainWindow.IconSet.otheruploads);
+                        return "otheruploads";
                     }
 
                     if (tresorState.IsCameraUpload())
                     {
-                        return nameof(MainWindow.IconSet.camerauploads);
+                        return "camerauploads";
                     }
                     return SubfolderUtil.GetFolderImageTagAndShareText(tresorState.GetTresorId(), tresorState, "").Item1;
                 case State.Loading:
                     return "folder-loading";
-                case State.AccessDenied:
-                case State.DirectoryNotFound:
-                case State.Vanished:
-                case State.UserNotFound:
-                case State.TeamAtMaxCapacity:
-                case State.CannotJoinTeam:
+                case State.KickedOut:
+                case State.Deleted:
+                case State.Broken:
+                case State.Disabled:
                     return "folder-accessdenied";
-                case State.PendingInvite:
-                case State.InvitationEmailSent:
-                case State.InvitationFailed:
-                case State.InvitationAccepted:
-                    return tresorState.IsDataRoom ? "folder-engage" : nameof(MainWindow.IconSet.invite);
+                case State.Invited:
+                case State.InvitationRevoked:
+                case State.InvitationExpired:
+                case State.AcceptingInvitation:
+                    return tresorState.IsDataRoom ? "folder-engage" : "invite";
                 default:
                     throw new ArgumentOutOfRangeException();
             }

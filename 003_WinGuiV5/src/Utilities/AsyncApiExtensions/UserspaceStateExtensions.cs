@@ -25,7 +25,7 @@ namespace WinGuiV5.Utilities.AsyncApiExtensions
             // not Basic here. Null gives false.
             return state is
             {
-                SubscriptionType: UserspaceState.Types.SubscriptionType.Basic, CanSyncTresors: Error.Types.ErrorCode.Success
+                SubscriptionType: UserspaceState.Types.SubscriptionType.Free, CanSyncTresors: Error.Types.ErrorCode.Success
             };
         }
 
@@ -33,7 +33,7 @@ namespace WinGuiV5.Utilities.AsyncApiExtensions
         public static bool IsBusiness(this UserspaceState state)
         {
             // Both business plan types count; null gives false.
-            return state is { SubscriptionType: UserspaceState.Types.SubscriptionType.Prembusiness } or { SubscriptionType: UserspaceState.Types.SubscriptionType.Business };
+            return state is { SubscriptionType: UserspaceState.Types.SubscriptionType.Enterprise } or { SubscriptionType: UserspaceState.Types.SubscriptionType.Business };
         }
 
         /// <summary>
@@ -64,7 +64,7 @@ namespace WinGuiV5.Utilities.AsyncApiExtensions
                 // earlier encrypted email.
                 hasEverSentEncryptedEmail =
                     iCoreService.Cache.Tresors.Any(entry => entry.Value.Proto.SpecialTresorType ==
-                                                            TresorState.Types.SpecialTresorType.EncryptedEmailArchive);
+                                                            TresorState.Types.SpecialTresorType.EncryptedEmails);
             }
 
             uint GetMaximumDownloadExpirationTimeOrDefault()
@@ -128,7 +128,7 @@ namespace WinGuiV5.Utilities.AsyncApiExtensions
                 CanCreateMinimal = us.AvailableLiveLinkTrackingState.Contains(LiveLinkState.Types.TrackingState.Minimal),
                 DomainName = us.DomainName,
                 OutlookPluginConvertAttachments = us.OutlookPluginConvertAttachments,
-                IsInDomain = us.DomainStatus == UserspaceState.Types.DomainStatus.Assigned,
+                IsInDomain = us.DomainStatus == UserspaceState.Types.DomainStatus.Accepted,
                 DomainIsAdmin = us.DomainIsAdmin,
                 HasDownloadProtectionFeature = us.HasDownloadProtectionFeatureFlag(),
                 DefaultDownloadProtectionState = us.DefaultLiveLinkDownloadProtectionState,
@@ -147,7 +147,7 @@ namespace WinGuiV5.Utilities.AsyncApiExtensions
                 IsEmailEncryptionOnboardingAvailable = isEmailEncryptionOnboardingAvailable,
                 CanModifyPageviewTracking = us.CanModifyLiveLinkPageviewTracking,
                 DefaultPageviewTracking = us.DefaultLiveLinkPageviewTracking,
-                IsSharingPolicyAllowedUsersOnly = us.LiveLinkSharingPolicy == UserspaceState.Types.SharingPolicy.AllowedUsers,
+                IsSharingPolicyAllowedUsersOnly = us.LiveLinkSharingPolicy == UserspaceState.Types.SharingPolicy.AllowedUsersOnly,
                 IsSharingPolicyDomainOnly = us.LiveLinkSharingPolicy == UserspaceState.Types.SharingPolicy.DomainOnly,
                 CustomBrandingColorHex = us.CustomBranding?.ColorHex ?? "",
                 CustomBrandingBlobUrl = us.CustomBranding?.BlobUrl ?? "",
@@ -207,7 +207,7 @@ namespace WinGuiV5.Utilities.AsyncApiExtensions
             {
                 UserspaceState.Types.EmailDlpSettings.Types.EmailDlpAction.Encrypt => UserInfo
                     .EmailDataLossPreventionAction.Encrypt,
-                UserspaceState.Types.EmailDlpSettings.Types.EmailDlpAction.ConvertAttachment => UserInfo
+                UserspaceState.Types.EmailDlpSettings.Types.EmailDlpAction.ReplaceAttachmentsWithLinks => UserInfo
                     .EmailDataLossPreventionAction.ReplaceAttachmentsWithLinks,
                 _ => UserInfo.EmailDataLossPreventionAction.DoNothing
             };
@@ -273,7 +273,7 @@ namespace WinGuiV5.Utilities.AsyncApiExtensions
 
         public static bool IsInDomain(this UserspaceState uss)
         {
-            return uss.DomainStatus == UserspaceState.Types.DomainStatus.Assigned;
+            return uss.DomainStatus == UserspaceState.Types.DomainStatus.Accepted;
         }
 
         /// <summary>
@@ -291,12 +291,12 @@ namespace WinGuiV5.Utilities.AsyncApiExtensions
 
         public static bool CanCreateLiveLinks(this UserspaceState uss)
         {
-            return uss.LiveLinkSharingPolicy != UserspaceState.Types.SharingPolicy.Disabled;
+            return uss.LiveLinkSharingPolicy != UserspaceState.Types.SharingPolicy.NoShare;
         }
 
         public static bool CanShareTresors(this UserspaceState uss)
         {
-            return uss.TresorSharingPolicy != UserspaceState.Types.SharingPolicy.Disabled;
+            return uss.TresorSharingPolicy != UserspaceState.Types.SharingPolicy.NoShare;
         }
 
         /// <summary>
@@ -312,7 +312,7 @@ namespace WinGuiV5.Utilities.AsyncApiExtensions
         /// </summary>
         public static bool HasTresorShareRestriction(this UserspaceState uss)
         {
-            return uss.TresorSharingPolicy != UserspaceState.Types.SharingPolicy.Unspecified;
+            return uss.TresorSharingPolicy != UserspaceState.Types.SharingPolicy.NoRestriction;
         }
 
         /// <summary>

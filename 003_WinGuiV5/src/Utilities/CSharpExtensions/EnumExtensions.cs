@@ -24,5 +24,12 @@ namespace WinGuiV5.Utilities.CSharpExtensions
                 return source.ToString();
             }
         }
+
+        /// <summary>
+        /// The resource text whose key is the member's Description (the enum name when there is
+        /// no such resource), as LocalizedEnumConverter shows it.
+        /// </summary>
+        public static string ToLocalizedString(this System.Enum source) =>
+            Properties.Resources.ResourceManager.GetString(source.GetDescription()) ?? source.ToString();
     }
 }

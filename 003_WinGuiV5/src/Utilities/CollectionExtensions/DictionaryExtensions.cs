@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using WinGuiV5.Utilities.LoggingExtensions;
 
 namespace WinGuiV5.Utilities.CollectionExtensions
 {

@@ -1,4 +1,3 @@
-using WinGuiV5.ViewModels;
 
 namespace WinGuiV5.Utilities.Timed
 {

@@ -1,5 +1,4 @@
 using System;
-using WinGuiV5.ViewModels;
 
 namespace WinGuiV5.Utilities.Timed
 {

@@ -4,7 +4,7 @@ namespace WinGuiV5.Utilities.WpfExtensions
 {
     internal static class GridViewColumnHeaderExtensions
     {
-        public static void HandleColumnResize(GridViewColumnHeader columnHeader, System.Windows.SizeChangedEventArgs e)
+        public static void HandleColumnResize(this GridViewColumnHeader columnHeader, System.Windows.SizeChangedEventArgs e)
         {
             // Keeps the column one unit inside its min and max widths, and marks the event handled
             // so the resize stops there.

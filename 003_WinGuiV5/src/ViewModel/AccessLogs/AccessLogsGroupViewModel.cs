@@ -167,7 +167,7 @@ namespace WinGuiV5.ViewModel.AccessLogs
                 var viewModel = Utilities.IocExtensions.GetNewInstance<AccessLogsItemViewModel>(SimpleIoc.Default);
                 // Each child is passed the TrackingState already set by the base call, not the raw
                 // state argument.
-                viewModel.Initialize(logItem.Value, TrackingState, liveLinkState);
+                viewModel.Initialize(logItem.Value, TrackingState, liveLinkState, liveLinkState.IsDirectory);
                 Items.Add(viewModel);
             }
 

@@ -11,7 +11,6 @@ using WinGuiV5.MessengerMessages;
 using WinGuiV5.Model.Commands;
 using WinGuiV5.Properties;
 using WinGuiV5.Services;
-using WinGuiV5.ThirdParty.IconReader;
 using WinGuiV5.Utilities;
 using WinGuiV5.Utilities.AsyncApiExtensions;
 using WinGuiV5.Utilities.CollectionExtensions;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using WinGuiV5.ViewModel.Share.Refactor;
 using System.Windows.Media;
 using SmartFormat;
 using Zenlavo.AsyncApi.Messages;

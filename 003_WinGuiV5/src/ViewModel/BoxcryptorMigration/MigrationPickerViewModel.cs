@@ -11,7 +11,6 @@ using WinGuiV5.Services;
 using WinGuiV5.Utilities;
 using WinGuiV5.Utilities.CollectionExtensions;
 using WinGuiV5.Utilities.Observables;
-using WinGuiV5.Windows.BoxcryptorMigration;
 
 namespace WinGuiV5.ViewModel.BoxcryptorMigration
 {

@@ -10,9 +10,9 @@ namespace WinGuiV5.ViewModel.CloudItemViewModels
     {
         CloudBrowserDynamicContextViewModel PrepareDynamicContextViewModel( TresorId tresorId, string relPath, bool isTrash );
 
-        void DestroyDynamicContextViewModel( TresorId tresorId, string relPath, bool isTrash );
+        void DestroyDynamicContextViewModel( TresorId? tresorId, string relPath, bool isTrash );
 
-        CloudBrowserDynamicContextViewModel TryGetContext( TresorId tresorId, string relPath, bool isTrash );
+        CloudBrowserDynamicContextViewModel TryGetContext( TresorId? tresorId, string relPath, bool isTrash );
 
         void DestroyDynamicContextViewModels();
     }

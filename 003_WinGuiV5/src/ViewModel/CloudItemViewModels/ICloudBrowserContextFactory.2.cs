@@ -8,6 +8,6 @@ namespace WinGuiV5.ViewModel.CloudItemViewModels
     /// </summary>
     public interface ICloudBrowserContextFactory
     {
-        ICloudBrowserContextViewModel CreateContextViewModel(TresorId tresorId, string relPath, bool isTrash);
+        ICloudBrowserContextViewModel CreateContextViewModel(TresorId? tresorId, string relPath, bool isTrash);
     }
 }

@@ -1,5 +1,5 @@
 using System.ComponentModel;
-using IssueType = WinGuiV5.Enums.TresorIssueType;
+using IssueType = WinGuiV5.ViewModel.TresorIssueType;
 using Zenlavo.AsyncApi.Messages;
 using Zenlavo.AsyncCore.ManagedWrapper;
 

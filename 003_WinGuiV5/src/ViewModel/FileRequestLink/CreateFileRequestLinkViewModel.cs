@@ -129,6 +129,7 @@ namespace WinGuiV5.ViewModel.FileRequestLink
 
         private readonly IDialogService _dialogService;
         private readonly ICoreService _coreService;
+        private readonly ITresorService _tresorService;
 
         private string _url;
         private Id _linkId;
@@ -141,14 +142,15 @@ namespace WinGuiV5.ViewModel.FileRequestLink
 
         private FileRequestCreated _metric = new FileRequestCreated("30");
 
-        public CreateFileRequestLinkViewModel(IDialogService dialogService, ICoreService coreService)
+        public CreateFileRequestLinkViewModel(IDialogService dialogService, ICoreService coreService, ITresorService tresorService)
         {
             _dialogService = dialogService;
             _coreService = coreService;
+            _tresorService = tresorService;
 
             // The picker's second callback returns to the settings step without changing the
             // destination.
-            DestinationPickerViewModel = new FileRequestLinkDestinationPickerViewModel(coreService,
+            DestinationPickerViewModel = new FileRequestLinkDestinationPickerViewModel(coreService, _tresorService,
                 ChangeDestination, () => State = CreateFileRequestLinkState.SettingUp);
 
             EmailLinkCommand = new DelegateCommand(EmailLink);

@@ -8,7 +8,6 @@ namespace WinGuiV5.ViewModel.NotificationFramework
 
     using WinGuiV5.Model.Commands;
     using WinGuiV5.Utilities;
-    using WinGuiV5.ViewModel.Database;
 
     /// <summary>
     /// Root view model for the active notification: holds the optional ribbon, whether a dialog is

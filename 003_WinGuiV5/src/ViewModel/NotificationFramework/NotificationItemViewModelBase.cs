@@ -7,13 +7,10 @@ namespace WinGuiV5.ViewModel.NotificationFramework
     using Zenlavo.AsyncApi.Messages;
 
     using WinGuiV5.Controls;
-    using WinGuiV5.Controls.Viewers;
-    using WinGuiV5.Localization;
     using WinGuiV5.MarkupExtensions;
     using WinGuiV5.Model.Commands;
     using WinGuiV5.ThirdParty;
     using WinGuiV5.Utilities;
-    using WinGuiV5.ViewModel.Database;
 
     /// <summary>
     /// Shared state for a notification shown as a banner or dialog: caption, message, optional

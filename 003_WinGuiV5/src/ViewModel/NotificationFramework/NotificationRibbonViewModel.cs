@@ -8,7 +8,6 @@ namespace WinGuiV5.ViewModel.NotificationFramework
     using WinGuiV5.Model.Commands;
     using WinGuiV5.ThirdParty;
     using WinGuiV5.Utilities;
-    using WinGuiV5.ViewModel.Database;
 
     /// <summary>
     /// Banner form of a notification, built from the Bar part of the active notification state.

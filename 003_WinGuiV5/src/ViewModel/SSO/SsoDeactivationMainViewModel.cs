@@ -4,7 +4,6 @@ using GalaSoft.MvvmLight.Ioc;
 using System;
 using Zenlavo.AsyncApi.Messages;
 using WinGuiV5.Properties;
-using WinGuiV5.ViewModel.SSO.SSODeactivation;
 using static Zenlavo.AsyncApi.Messages.Error.Types;
 
 namespace WinGuiV5.ViewModel.SSO

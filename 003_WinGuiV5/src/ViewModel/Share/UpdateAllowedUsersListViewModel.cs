@@ -6,7 +6,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using Zenlavo.AsyncApi.Messages;
-using WinGuiV5.Controls.TokenizedAutocompleteTextBox;
+using static WinGuiV5.Controls.TokenizedAutocompleteTextBox;
 using WinGuiV5.Enums;
 using WinGuiV5.Model.Commands;
 using WinGuiV5.Services;

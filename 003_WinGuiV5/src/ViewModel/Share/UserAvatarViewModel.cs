@@ -3,6 +3,7 @@ using System.Linq;
 using System.Windows.Media;
 
 using Zenlavo.AsyncApi.Messages;
+using Color = System.Windows.Media.Color;
 
 namespace WinGuiV5.ViewModel.Share
 {

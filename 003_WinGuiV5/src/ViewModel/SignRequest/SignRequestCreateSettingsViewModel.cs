@@ -23,7 +23,7 @@ using WinGuiV5.Utilities;
 using WinGuiV5.Utilities.Observables;
 using WinGuiV5.Utilities.PathUtilities;
 using WinGuiV5.View.Tutorials;
-using WinGuiV5.View.Tutorials.SignRequestTutorial.Types;
+using static WinGuiV5.View.Tutorials.SignRequestTutorial.Types;
 using WinGuiV5.ViewModel.Share;
 using WinGuiV5.ViewModel.Share.Refactor;
 
@@ -568,7 +568,7 @@ namespace WinGuiV5.ViewModel.SignRequest
 
                 if (!validFileSize)
                 {
-                    _signRequestCreateMetrics.Error = Measure.Events.Error.FileSizeLimitReached;
+                    _signRequestCreateMetrics.Error = Error.FileSizeLimitReached;
                     _host.Cancel();
                 }
             });
@@ -603,7 +603,7 @@ namespace WinGuiV5.ViewModel.SignRequest
 
                 if (!isAllowedFileSize)
                 {
-                    _signRequestCreateMetrics.Error = Measure.Events.Error.FileSizeLimitReached;
+                    _signRequestCreateMetrics.Error = Error.FileSizeLimitReached;
                     _host.Cancel();
                 }
             }));
@@ -627,7 +627,7 @@ namespace WinGuiV5.ViewModel.SignRequest
                 var isEncrypted = SignRequestCreationMetrics.ErrorMessagesForPasswordProtectedPdf.Any(a =>
                     e.Message.ToLower().Contains(a));
 
-                _signRequestCreateMetrics.Error = isEncrypted ? Measure.Events.Error.PDFisEncrypted : Measure.Events.Error.InvalidPdf;
+                _signRequestCreateMetrics.Error = isEncrypted ? Error.PDFisEncrypted : Error.PDFisInvalid;
 
                 await DispatcherExtensions.RunOnGuiAsync(() => _dialogService.ShowMessageErrorAsync(
                         Resources.CreateSignRequest_InvalidPDF_Title,
@@ -679,11 +679,11 @@ namespace WinGuiV5.ViewModel.SignRequest
             switch (normalizeError.Code)
             {
                 case ErrorCode.NormalizeDocumentSigningEncryptedFileError:
-                    _signRequestCreateMetrics.Error = Measure.Events.Error.PDFisEncrypted;
+                    _signRequestCreateMetrics.Error = Error.PDFisEncrypted;
                     errorMessage = Resources.CreateSignRequest_EncryptedPDF_Message;
                     break;
                 case ErrorCode.NormalizeDocumentSigningDrmRestrictedFileError:
-                    _signRequestCreateMetrics.Error = Measure.Events.Error.PDFisSigned;
+                    _signRequestCreateMetrics.Error = Error.PDFisSigned;
                     errorMessage = Resources.CreateSignRequest_SignedPDF_Message;
                     break;
                 // Any other normalize error is kept and the PdfSharp check decides, so only

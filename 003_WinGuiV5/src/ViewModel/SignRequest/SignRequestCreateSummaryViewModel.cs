@@ -11,7 +11,6 @@ using WinGuiV5.Utilities.AsyncApiExtensions;
 using WinGuiV5.Utilities.CollectionExtensions;
 using WinGuiV5.Windows.PdfAnnotation;
 using PdfAnnotation = WinGuiV5.Windows.PdfAnnotation;
-using User = Zenlavo.AsyncApi.Messages.User;
 
 namespace WinGuiV5.ViewModel.SignRequest
 {
@@ -222,7 +221,7 @@ namespace WinGuiV5.ViewModel.SignRequest
                 var append = false;
                 typeof(PdfAnnotation.Type).GetEnumValues().Cast<PdfAnnotation.Type>().ForEach(type =>
                 {
-                    if (type == PdfAnnotation.Type.Undefined)
+                    if (type == PdfAnnotation.Type.NoType)
                     {
                         return;
                     }

@@ -386,7 +386,7 @@ public class SignRequestCreateViewModel : DialogViewModel, ISignRequestCreateHos
                 case ApiError.Types.ErrorCode.InvalidPdfError:
                     {
                         bool isInvalidPdfFormat = errorCode == ApiError.Types.ErrorCode.InvalidPdfError;
-                        _signRequestCreateMetrics.Error = isInvalidPdfFormat ? Error.InvalidPdfError : Error.None;
+                        _signRequestCreateMetrics.Error = isInvalidPdfFormat ? Error.PDFisInvalid : Error.NoError;
                         await _dialogService.ShowMessageErrorAsync(Resources.CreateSignRequest_InvalidPDF_Title, Resources.MessageBox_Close, isInvalidPdfFormat ? Resources.CreateSignRequest_SignedPDF_Message : Resources.CreateSignRequest_InvalidPDFNew_Message);
                         Cancel();
                         break;

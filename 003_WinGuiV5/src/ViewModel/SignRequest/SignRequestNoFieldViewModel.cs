@@ -4,7 +4,6 @@ using System.Windows.Input;
 using WinGuiV5.Model.Commands;
 using WinGuiV5.Windows.PdfAnnotation;
 using Linq = System.Linq.Enumerable;
-using User = Zenlavo.AsyncApi.Messages.User;
 
 namespace WinGuiV5.ViewModel.SignRequest
 {

@@ -14,7 +14,6 @@ using WinGuiV5.Services;
 using WinGuiV5.Utilities;
 using WinGuiV5.ViewModel.EmailLink;
 using WinGuiV5.ViewModel.Share;
-using DateTimeExtension = WinGuiV5.MarkupExtensions.DateTimeExtension;
 
 namespace WinGuiV5.ViewModel.SignRequest
 {

@@ -20,7 +20,6 @@ using Zenlavo.AsyncCore.ManagedWrapper;
 using WinGuiV5.Behaviors;
 using WinGuiV5.Enums;
 using WinGuiV5.Exceptions;
-using WinGuiV5.Extensions;
 using WinGuiV5.Model.Commands;
 using WinGuiV5.Model.EmailLink;
 using WinGuiV5.Properties;

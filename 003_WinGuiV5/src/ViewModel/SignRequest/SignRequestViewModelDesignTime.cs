@@ -12,7 +12,6 @@ using WinGuiV5.Utilities;
 using WinGuiV5.Utilities.Observables;
 using WinGuiV5.ViewModel.MainWindow;
 using WinGuiV5.ViewModel.SignRequest;
-using DateTimeExtension = WinGuiV5.MarkupExtensions.DateTimeExtension;
 using Path = System.IO.Path;
 
 namespace WinGuiV5.ViewModel.SignRequest

@@ -1,8 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using GalaSoft.MvvmLight.Ioc;
-using Hardcodet.Wpf.TaskbarNotification.Interop;
-using WinGuiV5.Messages.EmailLink;
 using WinGuiV5.ViewModel.EmailLink;
 
 namespace WinGuiV5.Windows.EmailLink

@@ -6,8 +6,6 @@ namespace WinGuiV5.Windows.FileRequestLink
     using GalaSoft.MvvmLight.Ioc;
     using WinGuiV5.ViewModel.FileRequestLink;
     using WinGuiV5.Model.ErrorHandlers;
-    using WinGuiV5.Models;
-    using WinGuiV5.Util;
     using WinGuiV5.Utilities;
 
     /// <summary>

@@ -6,7 +6,6 @@ using WinGuiV5.Utilities;
 using WinGuiV5.Utilities.WpfExtensions;
 using WinGuiV5.Services;
 using WinGuiV5.View.ContextMenuFactory;
-using WinGuiV5.View.CustomContextMenus;
 using WinGuiV5.ViewModel.FileRequestLink;
 
 namespace WinGuiV5.Windows.FileRequestLink

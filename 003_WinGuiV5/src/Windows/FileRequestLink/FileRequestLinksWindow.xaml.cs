@@ -5,6 +5,7 @@ using WinGuiV5.Controls;
 using WinGuiV5.Model.FileRequestLink;
 using WinGuiV5.View;
 using WinGuiV5.ViewModel.FileRequestLink;
+using ViewBase = WinGuiV5.View.ViewBase;
 
 namespace WinGuiV5.Windows.FileRequestLink
 {

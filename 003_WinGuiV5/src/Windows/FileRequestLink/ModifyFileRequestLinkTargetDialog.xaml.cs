@@ -1,7 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using Zenlavo.ClientContract;
-using WinGuiV5.CloudFile;
 using WinGuiV5.ViewModel.FileRequestLink;
 using GalaSoft.MvvmLight.Command;
 

@@ -10,6 +10,10 @@ namespace WinGuiV5.Windows.PdfAnnotation
     /// </summary>
     public class ElementInit : ElementPlaceholder
     {
+        public ElementInit(Type type) : base(type: type)
+        {
+        }
+
         private double _heightInit;
         private double _widthInit;
         private bool _isHovered;

@@ -11,7 +11,6 @@ using System.Windows.Media.Animation;
 using System.Windows.Shapes;
 using WinGuiV5.Utilities;
 using WinGuiV5.ViewModel.SignRequest;
-using User = Zenlavo.AsyncApi.Messages.User;
 
 namespace WinGuiV5.Windows.PdfAnnotation
 {

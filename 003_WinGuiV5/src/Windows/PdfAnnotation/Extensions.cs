@@ -8,6 +8,7 @@ using System.Windows.Media.Animation;
 using WinGuiV5.Properties;
 using Zenlavo.AsyncApi.Messages;
 using Point = System.Windows.Point;
+using Color = System.Windows.Media.Color;
 
 namespace WinGuiV5.Windows.PdfAnnotation;
 
@@ -183,5 +184,20 @@ internal static class Extensions
             case Type.Initials: return Resources.CreateSignRequest_Type_Initials;
             default: return "";
         }
+    }
+
+    /// <summary>
+    /// Left edge of the window in device-independent units; a maximized window reports its real
+    /// screen position rather than its restored Left.
+    /// </summary>
+    public static double GetWindowLeft(this Window window) => window.WindowState == WindowState.Maximized ? window.GetScreenOrigin().X : window.Left;
+
+    public static double GetWindowTop(this Window window) => window.WindowState == WindowState.Maximized ? window.GetScreenOrigin().Y : window.Top;
+
+    private static Point GetScreenOrigin(this Window window)
+    {
+        var origin = window.PointToScreen(new Point(0, 0));
+        var source = PresentationSource.FromVisual(window);
+        return source?.CompositionTarget != null ? source.CompositionTarget.TransformFromDevice.Transform(origin) : origin;
     }
 }

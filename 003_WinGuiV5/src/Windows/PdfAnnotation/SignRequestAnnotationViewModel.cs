@@ -12,7 +12,6 @@ using WinGuiV5.Utilities.CollectionExtensions;
 using WinGuiV5.ViewModel;
 using WinGuiV5.ViewModel.SignRequest;
 using Type = WinGuiV5.Windows.PdfAnnotation.Type;
-using User = Zenlavo.AsyncApi.Messages.User;
 
 namespace WinGuiV5.Windows.PdfAnnotation;
 

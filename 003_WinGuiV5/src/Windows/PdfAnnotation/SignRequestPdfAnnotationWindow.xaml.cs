@@ -11,7 +11,6 @@ using GalaSoft.MvvmLight.Ioc;
 using WinGuiV5.Services;
 using WinGuiV5.ViewModel;
 using WinGuiV5.ViewModel.SignRequest;
-using User = Zenlavo.AsyncApi.Messages.User;
 
 #endregion
 
@@ -211,7 +210,7 @@ namespace WinGuiV5.Windows.PdfAnnotation
             _overlayTempNewElement
                 = new ElementPlaceholder(0, 0, 0, 0, 1, new Color(), null, elementToShow.Type,
                     elementToShow.IsQualified);
-            _overlayTempNewElement.AnimateFill();
+            _overlayTempNewElement.AnimateFill(true);
             _overlayTempNewElement.UpdateSize(elementToShow, ZoomFactor);
             _dialogOverlayNewElement.PreviewMouseMove += OnNewElementDialogOverlayMouseMove;
             // Loaded is subscribed before Show so the first positioning is not missed.
@@ -894,7 +893,7 @@ namespace WinGuiV5.Windows.PdfAnnotation
             _overlayTempDraggingElement = new ElementPlaceholder(0, 0, 0, 0, 1, new Color(),
                 null, _hoveredElement.Type, _hoveredElement.IsQualified);
             _overlayTempDraggingElement.UpdatePositionAndSize(_hoveredElement);
-            _overlayTempDraggingElement.AnimateFill();
+            _overlayTempDraggingElement.AnimateFill(true);
             _dialogOverlayElements.CanvasOverlayElements.Children.Add(_overlayTempDraggingElement.ElementToRender);
         }
 
@@ -983,6 +982,58 @@ namespace WinGuiV5.Windows.PdfAnnotation
             else
             {
                 Drag();
+            }
+        }
+
+        /// <summary>
+        /// Moves or resizes the dragged copy of the hovered field by the mouse movement since the
+        /// last call: the body moves it, an edge or corner resizes it from that side. The unzoomed
+        /// height does not go below the field type's MinHeight.
+        /// </summary>
+        private void Drag()
+        {
+            if (_overlayTempDraggingElement == null)
+            {
+                return;
+            }
+
+            var mousePoint = _dialogOverlayElements.CanvasOverlayElements.GetMousePosition();
+            var deltaX = mousePoint.X - _lastMousePoint.X;
+            var deltaY = mousePoint.Y - _lastMousePoint.Y;
+            _lastMousePoint = mousePoint;
+
+            var element = _overlayTempDraggingElement;
+            var zoom = element.ZoomFactor;
+            var left = _mouseHitType == HitType.Tl || _mouseHitType == HitType.Bl || _mouseHitType == HitType.L;
+            var right = _mouseHitType == HitType.Tr || _mouseHitType == HitType.Br || _mouseHitType == HitType.R;
+            var top = _mouseHitType == HitType.Tl || _mouseHitType == HitType.Tr || _mouseHitType == HitType.T;
+            var bottom = _mouseHitType == HitType.Bl || _mouseHitType == HitType.Br || _mouseHitType == HitType.B;
+
+            if (_mouseHitType == HitType.Body)
+            {
+                element.X += deltaX;
+                element.Y += deltaY;
+                return;
+            }
+
+            if (left && element.OriginalWidth - deltaX / zoom > 0)
+            {
+                element.X += deltaX;
+                element.OriginalWidth -= deltaX / zoom;
+            }
+            else if (right && element.OriginalWidth + deltaX / zoom > 0)
+            {
+                element.OriginalWidth += deltaX / zoom;
+            }
+
+            if (top && element.OriginalHeight - deltaY / zoom >= element.MinHeight)
+            {
+                element.Y += deltaY;
+                element.OriginalHeight -= deltaY / zoom;
+            }
+            else if (bottom && element.OriginalHeight + deltaY / zoom >= element.MinHeight)
+            {
+                element.OriginalHeight += deltaY / zoom;
             }
         }
 

@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using Zenlavo.Windows.Services;
 using WinGuiV5.Controls;
 using WinGuiV5.View;
 using WinGuiV5.ViewModel;

@@ -1,7 +1,6 @@
 using GalaSoft.MvvmLight.Messaging;
 using System.Windows;
 using System.Windows.Controls;
-using Zenlavo.Windows.Services;
 
 namespace WinGuiV5.Windows.SSO
 {

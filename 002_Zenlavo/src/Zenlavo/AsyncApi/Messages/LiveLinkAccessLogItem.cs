@@ -518,11 +518,13 @@ namespace Zenlavo.AsyncApi.Messages {
       /// </summary>
       public enum Event {
         [pbr::OriginalName("Open")] Open = 0,
+        [pbr::OriginalName("Opened", PreferredAlias = false)] Opened = 0,
         [pbr::OriginalName("FailedOpen")] FailedOpen = 1,
         [pbr::OriginalName("FailedLinkOpenNotAllowedEmail")] FailedLinkOpenNotAllowedEmail = 2,
         [pbr::OriginalName("FailedLinkOpenNotSubscriptionMember")] FailedLinkOpenNotSubscriptionMember = 3,
         [pbr::OriginalName("View")] View = 4,
         [pbr::OriginalName("Download")] Download = 5,
+        [pbr::OriginalName("Downloaded", PreferredAlias = false)] Downloaded = 5,
         [pbr::OriginalName("SaveToTresor")] SaveToTresor = 6,
         [pbr::OriginalName("SignDocument")] SignDocument = 7,
       }
@@ -532,6 +534,7 @@ namespace Zenlavo.AsyncApi.Messages {
       /// </summary>
       public enum Client {
         [pbr::OriginalName("Unknown")] Unknown = 0,
+        [pbr::OriginalName("UnknownClient", PreferredAlias = false)] UnknownClient = 0,
         [pbr::OriginalName("Undefined", PreferredAlias = false)] Undefined = 0,
         [pbr::OriginalName("Chrome")] Chrome = 1,
         [pbr::OriginalName("Firefox")] Firefox = 2,

@@ -428,6 +428,7 @@ namespace Zenlavo.AsyncApi.Messages {
       public enum FlattenFormFieldsResult {
         [pbr::OriginalName("NoChange")] NoChange = 0,
         [pbr::OriginalName("FlattenedAll")] FlattenedAll = 1,
+        [pbr::OriginalName("Flattened", PreferredAlias = false)] Flattened = 1,
         [pbr::OriginalName("RemovedSomeWithoutAppearance")] RemovedSomeWithoutAppearance = 2,
       }
 

@@ -540,8 +540,11 @@ namespace Zenlavo.AsyncApi.Messages {
       /// </summary>
       public enum State {
         [pbr::OriginalName("Invited")] Invited = 0,
+        [pbr::OriginalName("Waiting", PreferredAlias = false)] Waiting = 0,
+        [pbr::OriginalName("InvitationSent", PreferredAlias = false)] InvitationSent = 0,
         [pbr::OriginalName("InvitationExpired")] InvitationExpired = 1,
         [pbr::OriginalName("Member")] Member = 2,
+        [pbr::OriginalName("Accepted", PreferredAlias = false)] Accepted = 2,
       }
 
       /// <summary>
@@ -554,8 +557,11 @@ namespace Zenlavo.AsyncApi.Messages {
         [pbr::OriginalName("None", PreferredAlias = false)] None = 0,
         [pbr::OriginalName("Inactive", PreferredAlias = false)] Inactive = 0,
         [pbr::OriginalName("Reader")] Reader = 1,
+        [pbr::OriginalName("Viewer", PreferredAlias = false)] Viewer = 1,
         [pbr::OriginalName("Writer")] Writer = 2,
+        [pbr::OriginalName("Editor", PreferredAlias = false)] Editor = 2,
         [pbr::OriginalName("Manager")] Manager = 3,
+        [pbr::OriginalName("Admin", PreferredAlias = false)] Admin = 3,
         [pbr::OriginalName("Owner")] Owner = 4,
       }
 

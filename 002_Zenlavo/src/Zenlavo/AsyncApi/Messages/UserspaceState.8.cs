@@ -94,7 +94,11 @@ namespace Zenlavo.AsyncApi.Messages
 				[pbr::OriginalName("Automatic")] Automatic = 0,
 				[pbr::OriginalName("Unapproved", PreferredAlias = false)] Unapproved = 0,
 				[pbr::OriginalName("Forced")] Forced = 1,
+				[pbr::OriginalName("DesktopOutlookPluginInstallModeEnforced", PreferredAlias = false)] DesktopOutlookPluginInstallModeEnforced = 1,
+				[pbr::OriginalName("Forceinstall", PreferredAlias = false)] Forceinstall = 1,
 				[pbr::OriginalName("Disabled")] Disabled = 2,
+				[pbr::OriginalName("DesktopOutlookPluginInstallModeDisabled", PreferredAlias = false)] DesktopOutlookPluginInstallModeDisabled = 2,
+				[pbr::OriginalName("Explicitdisable", PreferredAlias = false)] Explicitdisable = 2,
 			}
 
 			/// <summary>

@@ -9,7 +9,6 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Input;
 using System.Windows.Threading;
-using Async;
 using Google.Protobuf.Collections;
 using SmartFormat;
 using Stateless.Reflection;
@@ -30,7 +29,6 @@ using WinGuiV5.Utilities.Observables;
 using WinGuiV5.Utilities.PathUtilities;
 using WinGuiV5.ViewModel.Share.Refactor.Params;
 using WinGuiV5.ZenlavoModel;
-using WinGuiV5.ZenlavoModel.Extensions;
 
 namespace WinGuiV5.ViewModel.Share.Refactor;
 

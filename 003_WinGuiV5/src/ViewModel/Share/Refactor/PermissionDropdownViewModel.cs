@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Input;
-using Zenlavo.AsyncApi.Messages.Share;
 using WinGuiV5.Model;
 using WinGuiV5.Model.Commands;
 
@@ -51,7 +50,7 @@ namespace WinGuiV5.ViewModel.Share.Refactor
 
         public bool IsReaderEnabled
         {
-            get => _availableRoles.Any(a => a.Role == Roles.Reader && a.IsAvailable);
+            get => _availableRoles.Any(a => a.Role == Roles.Viewer && a.IsAvailable);
         }
     }
 }

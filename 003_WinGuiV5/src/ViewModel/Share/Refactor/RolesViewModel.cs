@@ -1,5 +1,4 @@
 using System.Windows;
-using Zenlavo.AsyncApi.Messages.Share;
 using Zenlavo.AsyncCore.ManagedWrapper;
 using WinGuiV5.Model;
 using WinGuiV5.Model.Commands;

@@ -127,7 +127,7 @@ namespace WinGuiV5.ViewModel.Share.Refactor
                                                       UTMsource.App);
                         new EngageMetrics.Types.CloudBrowser_OpenEngageMembersModalInWeb
                                     {
-                                        Variant = this.IsMemberListVisible ? WinGuiV5.Metrics.Engage.EngageMetrics.Types.Variant.Members : EngageMetrics.Types.Variant.Share,
+                                        Variant = this.IsMemberListVisible ? WinGuiV5.Metrics.Engage.EngageMetrics.Types.Variant.Members : EngageMetrics.Types.Variant.Invite,
                                         ContainerId = this.TresorState.ContainerId
                                     }
                                    .Log();
@@ -146,7 +146,7 @@ namespace WinGuiV5.ViewModel.Share.Refactor
                 new EngageMetrics.Types.CloudBrowser_EngageMembersModal
                             {
                                 ContainerId = this.TresorState.ContainerId,
-                                Variant = this.IsMemberListVisible ? WinGuiV5.Metrics.Engage.EngageMetrics.Types.Variant.Members : EngageMetrics.Types.Variant.Share
+                                Variant = this.IsMemberListVisible ? WinGuiV5.Metrics.Engage.EngageMetrics.Types.Variant.Members : EngageMetrics.Types.Variant.Invite
                             }
                            .Log();
             }

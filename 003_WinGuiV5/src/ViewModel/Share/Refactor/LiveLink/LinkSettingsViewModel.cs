@@ -1893,7 +1893,7 @@ namespace WinGuiV5.ViewModel.Share.Refactor.LiveLink
 
             // Verification is locked by whitelisting, by default-on policy, or when IsWritable is
             // true.
-            IsLinkEmailVerificationNotModifiable = WhiteListType != WhiteListingType.NoWhitelisting || isLinkEmailVerificationEnabledByDefault || IsWritable;
+            IsLinkEmailVerificationNotModifiable = WhiteListType != WhiteListType.Anyone || isLinkEmailVerificationEnabledByDefault || IsWritable;
         }
 
         private void LoadWatermarkSettings(ProtoWrapper<LiveLinkState> state)
@@ -1934,7 +1934,7 @@ namespace WinGuiV5.ViewModel.Share.Refactor.LiveLink
 
             // Access logs are forced on when policy does not allow turning tracking off.
             var isLinkAccessLogEnabledByDefault = !us.AvailableLiveLinkTrackingState.Contains(TrackingState.Disabled);
-            IsAccessLogsNotModifiable = WhiteListType != WhiteListingType.NoWhitelisting || IsWritable || isLinkAccessLogEnabledByDefault;
+            IsAccessLogsNotModifiable = WhiteListType != WhiteListType.Anyone || IsWritable || isLinkAccessLogEnabledByDefault;
 
             // In the create flow, default-on policy also checks the box. Access logs count as on
             // when the link uses either logging or verification.
@@ -2376,7 +2376,7 @@ namespace WinGuiV5.ViewModel.Share.Refactor.LiveLink
                 // server's own whitelist is passed back.
                 var whiteListSettingsToBeSaved = IsWhiteListEnabled && IsWhiteListAvailable && whiteListWasFixed ? whiteListSettingsToBeEdited : whiteListSettingsOnServer;
 
-                var isForcedBecauseOfWhitelist = WhiteListType != WhiteListingType.NoWhitelisting && whiteListWasFixed;
+                var isForcedBecauseOfWhitelist = WhiteListType != WhiteListType.Anyone && whiteListWasFixed;
                 // When a whitelist was repaired on a whitelisted link, e-mail verification is sent
                 // regardless of the checkboxes.
                 if (isForcedBecauseOfWhitelist)
