@@ -121,7 +121,7 @@ namespace WinGuiV5.Model
                     var fsPathResolverService = SimpleIoc.Default.GetInstance<IFsPathResolverService>();
                     // A null resolution becomes the default TresorId, which means the item is not
                     // in a synced folder.
-                    syncedCheckResult = fsPathResolverService.ResolvePath(paths[0], presumeAbsolutePath: false) is { } syncedCheckTuple ? syncedCheckTuple.ToValueTuple() : (default(TresorId), "");
+                    syncedCheckResult = fsPathResolverService.ResolvePath(paths[0]) is { } syncedCheckTuple ? syncedCheckTuple.ToValueTuple() : (default(TresorId), "");
 
                     // If the item's path resolution resulted with a valid tresor, it means the item resides in a synced folder
                     // thus we need to show a warning, since we won't create a link for the item alone.
@@ -187,8 +187,8 @@ namespace WinGuiV5.Model
             CurrentUser.LocalLinkCreationFinishedSuccessfully += CurrentUser_LocalLinkCreationFinishedSuccessfully;
 
             // Fire-and-forget: failures here are swallowed rather than thrown into Initialize.
-            _ = UpdateLinksListAsync().FireAndForgetQuietAsync();
-            _ = Core.GetGlobalStateAsync().FireAndForgetQuietAsync();
+            UpdateLinksListAsync().FireAndForgetQuietAsync();
+            Core.GetGlobalStateAsync().FireAndForgetQuietAsync();
         }
 
         private void Core_GlobalStateEvent(Zenlavo.AsyncApi.Messages.GlobalState arg)
@@ -208,7 +208,7 @@ namespace WinGuiV5.Model
 
         public void Reinit(IModelInputParameters parameters)
         {
-            _ = ReInitAsync().FireAndForgetQuietAsync();
+            ReInitAsync().FireAndForgetQuietAsync();
         }
 
         private bool _isActive;
@@ -255,7 +255,7 @@ namespace WinGuiV5.Model
 
         private void TheCore_LiveLinkRemovedEvent(CoreBase core, ProtoWrapper<Empty> arg)
         {
-            _ = HandleLiveLinkRemovedEventAsync(arg).FireAndForgetQuietAsync();
+            HandleLiveLinkRemovedEventAsync(arg).FireAndForgetQuietAsync();
         }
 
         async Task HandleLiveLinkStateEventAsync(ProtoWrapper<LiveLinkState> link)
@@ -278,7 +278,7 @@ namespace WinGuiV5.Model
 
         private void TheCore_LiveLinkStateEvent(CoreBase core, ProtoWrapper<LiveLinkState> link)
         {
-            _ = HandleLiveLinkStateEventAsync(link).FireAndForgetQuietAsync();
+            HandleLiveLinkStateEventAsync(link).FireAndForgetQuietAsync();
         }
 
         async Task AddLinksAsync(List<LinkViewModel> links)

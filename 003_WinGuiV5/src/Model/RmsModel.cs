@@ -6,7 +6,6 @@ using System.Threading.Tasks;
 using System.Windows.Threading;
 using Zenlavo.AsyncCore.ManagedWrapper;
 using WinGuiV5.DRM;
-using WinGuiV5.DRM.Helpers;
 using WinGuiV5.Properties;
 using WinGuiV5.ZenlavoModel;
 using WinGuiV5.Utilities;

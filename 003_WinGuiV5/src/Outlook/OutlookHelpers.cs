@@ -1080,6 +1080,14 @@ namespace WinGuiV5.Outlook
         /// </summary>
         public static List<string> GetOfficeVersions()
         {
+            return GetOfficeVersionFlags().GetResult();
+        }
+
+        /// <summary>
+        /// The flags GetOfficeVersions names; DRM's OfficeHelper reads them directly.
+        /// </summary>
+        public static OfficeVersions GetOfficeVersionFlags()
+        {
             var result = new OfficeVersions();
 
             // Legacy
@@ -1206,7 +1214,7 @@ namespace WinGuiV5.Outlook
                 result.Office2016X64 = false;
             }
 
-            return result.GetResult();
+            return result;
         }
 
         /// <summary>

@@ -9,6 +9,8 @@ namespace WinGuiV5.Outlook
         InstalledButInactive,
         InstalledButDisabled,
         InstalledButNotAdded,
-        NotInstalled
+        NotInstalled,
+        HKLMSetError,
+        LoadBehaviourError
     }
 }

@@ -222,7 +222,7 @@ namespace WinGuiV5.Windows
 
             if (e.Key == Key.F && (Keyboard.Modifiers & ModifierKeys.Control) != 0)
             {
-                SearchBox.Expand();
+                contactSearchBox.Expand();
                 return;
             }
 

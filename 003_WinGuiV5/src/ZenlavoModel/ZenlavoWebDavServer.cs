@@ -15,6 +15,7 @@ using WinGuiV5.WebDAV.HttpServer;
 using WinGuiV5.WebDAV.WebDAV;
 using System.Text;
 using Severity = Zenlavo.AsyncApi.Messages.Log.Types.Severity;
+using static MelnoBex.ProgressBarNotificationWindow;
 
 namespace WinGuiV5.ZenlavoModel
 {

@@ -811,7 +811,6 @@ public class LiveLinkMetrics
                 return Enums.SpecialTresorType.TemporaryUploads;
             case TresorState.Types.SpecialTresorType.EdxRoot:
                 return Enums.SpecialTresorType.EdxRoot;
-            case TresorState.Types.SpecialTresorType.Unset:
             default:
                 return Enums.SpecialTresorType.Unset;
         }

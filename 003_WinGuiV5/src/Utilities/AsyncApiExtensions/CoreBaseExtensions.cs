@@ -300,7 +300,7 @@ namespace WinGuiV5.Utilities.AsyncApiExtensions
             return await Task.Run(async () => await @this.CallAsync());
         }
 
-        public static async Task<(TResultInner, Error)> CallAsync<TResult, TResultInner>(this Task<TResult> @this)
+        public static async Task<(TResultInner result, Error error)> CallAsync<TResult, TResultInner>(this Task<TResult> @this)
             where TResultInner : class
         {
             TResultInner result = null;
@@ -336,7 +336,7 @@ namespace WinGuiV5.Utilities.AsyncApiExtensions
             return (result, resultError);
         }
 
-        public static async Task<(TResultInner, Error)> CallBackgroundAsync<TResult, TResultInner>(this Task<TResult> @this)
+        public static async Task<(TResultInner result, Error error)> CallBackgroundAsync<TResult, TResultInner>(this Task<TResult> @this)
             where TResultInner : class
         {
             return await Task.Run(async () => await @this.CallAsync<TResult, TResultInner>());

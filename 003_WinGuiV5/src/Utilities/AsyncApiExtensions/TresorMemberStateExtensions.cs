@@ -19,6 +19,11 @@ namespace WinGuiV5.Utilities.AsyncApiExtensions
 
         public static string Email(this TresorMemberState @this) => @this.User?.Email;
 
+        /// <summary>
+        /// First and last name, else the email (UserExtensions.GetDisplayName).
+        /// </summary>
+        public static string Name(this TresorMemberState @this) => @this.User.GetDisplayName();
+
         public static bool IsBelongToThisRelPath(this TresorMemberState @this, string relPath) =>
             string.Equals(Normalize(@this.RelPath), Normalize(relPath), StringComparison.InvariantCultureIgnoreCase);
 

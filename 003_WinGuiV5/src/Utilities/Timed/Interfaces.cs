@@ -51,6 +51,10 @@ namespace WinGuiV5.Utilities.Timed
         // Summary:
         //     SOCKS5H
         Socks5h = 5,
+        //
+        // Summary:
+        //     The system's web proxy (found by autodetection); the core has no such type.
+        WebProxy = 6,
     }
 
     //

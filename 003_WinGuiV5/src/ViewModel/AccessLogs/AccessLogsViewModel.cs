@@ -10,6 +10,7 @@ using SmartFormat;
 using Zenlavo.AsyncApi.Messages;
 using Zenlavo.AsyncCore.ManagedWrapper;
 using WinGuiV5.Model;
+using WinGuiV5.Model.Commands;
 using WinGuiV5.Model.ErrorHandlers;
 using WinGuiV5.Services;
 using WinGuiV5.Utilities;

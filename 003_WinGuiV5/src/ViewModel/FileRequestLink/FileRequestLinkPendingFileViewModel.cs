@@ -70,7 +70,7 @@ namespace WinGuiV5.ViewModel.FileRequestLink
         /// <summary>
         /// Raw byte count for sorting, since the formatted Size string would sort as text.
         /// </summary>
-        public ulong SizeSort => InnerItem.Size;
+        public ulong SizeSort => (ulong)InnerItem.Size;
 
         public ICommand DownloadCommand
         {

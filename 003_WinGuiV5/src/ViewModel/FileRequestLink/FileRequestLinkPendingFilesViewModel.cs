@@ -21,6 +21,7 @@ using WinGuiV5.Model.FileRequestLink;
 using WinGuiV5.Properties;
 using WinGuiV5.Services;
 using WinGuiV5.Utilities;
+using SmartFormat;
 
 namespace WinGuiV5.ViewModel.FileRequestLink
 {
@@ -48,8 +49,8 @@ namespace WinGuiV5.ViewModel.FileRequestLink
             {
                 if (Equals(innerViewModel, value)) return;
                 innerViewModel = value;
-                this.NotifyPropertyChanged(m => m.Title);
-                this.NotifyPropertyChanged(m => m.InnerViewModel);
+                this.NotifyPropertyChanged(() => Title);
+                this.NotifyPropertyChanged(() => InnerViewModel);
             }
         }
 
@@ -68,7 +69,7 @@ namespace WinGuiV5.ViewModel.FileRequestLink
             {
                 if (hasUnverifiedUploader == value) return;
                 hasUnverifiedUploader = value;
-                this.NotifyPropertyChanged(m => m.HasUnverifiedUploader);
+                this.NotifyPropertyChanged(() => HasUnverifiedUploader);
             }
         }
 
@@ -85,7 +86,7 @@ namespace WinGuiV5.ViewModel.FileRequestLink
             {
                 if (isAllSelectedChecked == value) return;
                 isAllSelectedChecked = value;
-                this.NotifyPropertyChanged(m => m.IsAllSelectedChecked);
+                this.NotifyPropertyChanged(() => IsAllSelectedChecked);
             }
         }
 
@@ -98,7 +99,7 @@ namespace WinGuiV5.ViewModel.FileRequestLink
             {
                 if (isAtLeastOneSelected == value) return;
                 isAtLeastOneSelected = value;
-                this.NotifyPropertyChanged(m => m.IsAtLeastOneSelected);
+                this.NotifyPropertyChanged(() => IsAtLeastOneSelected);
             }
         }
 
@@ -112,7 +113,7 @@ namespace WinGuiV5.ViewModel.FileRequestLink
             {
                 if (sortingBy == value) return;
                 sortingBy = value;
-                this.NotifyPropertyChanged(m => m.SortingBy);
+                this.NotifyPropertyChanged(() => SortingBy);
             }
         }
 
@@ -125,7 +126,7 @@ namespace WinGuiV5.ViewModel.FileRequestLink
             {
                 if (sortDirection == value) return;
                 sortDirection = value;
-                this.NotifyPropertyChanged(m => m.SortDirection);
+                this.NotifyPropertyChanged(() => SortDirection);
             }
         }
 
@@ -138,7 +139,7 @@ namespace WinGuiV5.ViewModel.FileRequestLink
             {
                 if (metricsSource == value) return;
                 metricsSource = value;
-                this.NotifyPropertyChanged(m => m.MetricsSource);
+                this.NotifyPropertyChanged(() => MetricsSource);
             }
         }
 
@@ -151,7 +152,7 @@ namespace WinGuiV5.ViewModel.FileRequestLink
             {
                 if (didTakeAction == value) return;
                 didTakeAction = value;
-                this.NotifyPropertyChanged(m => m.DidTakeAction);
+                this.NotifyPropertyChanged(() => DidTakeAction);
             }
         }
 
@@ -166,7 +167,7 @@ namespace WinGuiV5.ViewModel.FileRequestLink
             {
                 if (state == value) return;
                 state = value;
-                this.NotifyPropertyChanged(m => m.State);
+                this.NotifyPropertyChanged(() => State);
             }
         }
 
@@ -186,7 +187,7 @@ namespace WinGuiV5.ViewModel.FileRequestLink
             {
                 if (Equals(acceptSuccessViewModel, value)) return;
                 acceptSuccessViewModel = value;
-                this.NotifyPropertyChanged(m => m.AcceptSuccessViewModel);
+                this.NotifyPropertyChanged(() => AcceptSuccessViewModel);
             }
         }
 
@@ -199,7 +200,7 @@ namespace WinGuiV5.ViewModel.FileRequestLink
             {
                 if (string.Equals(progressTitle, value, StringComparison.Ordinal)) return;
                 progressTitle = value;
-                this.NotifyPropertyChanged(m => m.ProgressTitle);
+                this.NotifyPropertyChanged(() => ProgressTitle);
             }
         }
 
@@ -212,7 +213,7 @@ namespace WinGuiV5.ViewModel.FileRequestLink
             {
                 if (string.Equals(sessionId, value, StringComparison.Ordinal)) return;
                 sessionId = value;
-                this.NotifyPropertyChanged(m => m.SessionId);
+                this.NotifyPropertyChanged(() => SessionId);
             }
         }
 
@@ -230,7 +231,7 @@ namespace WinGuiV5.ViewModel.FileRequestLink
             {
                 if (Equals(errorViewModel, value)) return;
                 errorViewModel = value;
-                this.NotifyPropertyChanged(m => m.ErrorViewModel);
+                this.NotifyPropertyChanged(() => ErrorViewModel);
             }
         }
 
@@ -987,7 +988,7 @@ namespace WinGuiV5.ViewModel.FileRequestLink
         {
             ErrorHandlerUtils.HandleExceptions(
                 () => { InnerViewModel.UpdateState(arg.Proto); },
-                null
+                handler: null
             );
         }
 
@@ -1014,7 +1015,7 @@ namespace WinGuiV5.ViewModel.FileRequestLink
                     // could both pass the check before either one is added.
                     DispatcherExtensions.RunOnGui(() => { AddFile(CreateFileViewModel(arg)); });
                 },
-                null
+                handler: null
             );
         }
 
@@ -1041,7 +1042,7 @@ namespace WinGuiV5.ViewModel.FileRequestLink
                         }
                     );
                 },
-                null
+                handler: null
             );
         }
 
@@ -1062,7 +1063,7 @@ namespace WinGuiV5.ViewModel.FileRequestLink
 
                     CloseDialog();
                 },
-                null
+                handler: null
             );
         }
     }

@@ -364,7 +364,7 @@ namespace WinGuiV5.ViewModel.FileRequestLink
             // The metric gets the expiration value from before Initialize, so it can record
             // whether the user changed it.
             metric.Expiration = new ModifiableMetricProperty<string>("expiration", "modified_expiration", ExpirationViewModel.GetExpirationMetricValue());
-            ExpirationViewModel.Initialize(fileRequest.Proto.IsExpirationDateSet, currentExpirationInDays, minimumDays: 1, maximumDays: maximumExpirationInDays, canModifyToggle: userspaceState.CanModifyFileRequestLinkExpirationTimeToggle, canModifyDays: userspaceState.CanModifyFileRequestLinkExpirationTimeDays, expirationMetricProperty: metric.Expiration);
+            ExpirationViewModel.Initialize(fileRequest.Proto.IsExpirationDateSet, currentExpirationInDays, minimumValue: 1, maximumValue: maximumExpirationInDays, isToggleEnabled: userspaceState.CanModifyFileRequestLinkExpirationTimeToggle, isInputEnabled: userspaceState.CanModifyFileRequestLinkExpirationTimeDays, metric: metric.Expiration);
 
             ActionCommand = new AsyncDelegateCommand(async arg => {
                 // IsBusy stays true for the whole awaited action, so the header and button show

@@ -179,7 +179,7 @@ namespace WinGuiV5.ViewModel.FileRequestLink
 
                     Metric.Result.Value = "success";
 
-                    ToastManager.Instance.ShowToastNotification("File request modified successfully", Model.MessageBoxIconTypes.Success);
+                    ToastManager.Instance.ShowToastNotification("File request modified successfully", MessageBoxIconTypes.Success);
                 }
                 catch (Exception ex)
                 {

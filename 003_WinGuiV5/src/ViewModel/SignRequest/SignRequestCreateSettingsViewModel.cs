@@ -20,6 +20,8 @@ using WinGuiV5.Properties;
 using WinGuiV5.Services;
 using WinGuiV5.Services.Share;
 using WinGuiV5.Utilities;
+using WinGuiV5.Utilities.AsyncApiExtensions;
+using WinGuiV5.Utilities.CollectionExtensions;
 using WinGuiV5.Utilities.Observables;
 using WinGuiV5.Utilities.PathUtilities;
 using WinGuiV5.View.Tutorials;
@@ -125,7 +127,7 @@ namespace WinGuiV5.ViewModel.SignRequest
             }
         }
 
-        public Error NormalizeError
+        public Zenlavo.AsyncApi.Messages.Error NormalizeError
         {
             get => _normalizeError;
             private set
@@ -464,7 +466,7 @@ namespace WinGuiV5.ViewModel.SignRequest
         private TresorId _tresorId;
         private string _normalizedTempPath;
         private NormalizeDocumentSigningFileResultInner _normalizeResult;
-        private Error _normalizeError;
+        private Zenlavo.AsyncApi.Messages.Error _normalizeError;
 
         private string _tempPathDirectory;
         private string _tempPath;

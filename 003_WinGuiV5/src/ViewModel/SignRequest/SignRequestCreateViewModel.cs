@@ -25,6 +25,7 @@ using WinGuiV5.ViewModel.Share.Refactor;
 using WinGuiV5.Windows.PdfAnnotation;
 using ApiError = Zenlavo.AsyncApi.Messages.Error;
 using Type = WinGuiV5.Windows.PdfAnnotation.Type;
+using User = WinGuiV5.Windows.PdfAnnotation.User;
 
 namespace WinGuiV5.ViewModel.SignRequest;
 
@@ -702,7 +703,7 @@ public class SignRequestCreateViewModel : DialogViewModel, ISignRequestCreateHos
             if (response == true)
             {
                 annotationsViewModel.PlaceholderElements.RemoveAll(item => item.Type is Type.Initials or Type.Sign);
-                annotationsViewModel.ClearPreviousSizes(Type.Initials, Type.Sign);
+                annotationsViewModel.ClearPreviousSizes(new[] { Type.Initials, Type.Sign });
             }
             else
             {
@@ -751,12 +752,12 @@ public class SignRequestCreateViewModel : DialogViewModel, ISignRequestCreateHos
         {
             CurrentViewModel = SimpleIoc.Default.GetInstance<SignRequestCreateSummaryViewModel>().Also(model => model.Init(
                 fileName: settingsViewModel.FileName,
-                expireDays: settingsViewModel.IsExpirationDateSet ? settingsViewModel.ExpireDaysInt : 0,
-                expireDate: settingsViewModel.IsExpirationDateSet ? settingsViewModel.ExpireDateString : "",
+                expirationDays: settingsViewModel.IsExpirationDateSet ? settingsViewModel.ExpireDaysInt : 0,
+                expirationDateString: settingsViewModel.IsExpirationDateSet ? settingsViewModel.ExpireDateString : "",
                 destination: settingsViewModel.DestinationString,
                 users: users,
-                annotations: elements,
-                isQualified: settingsViewModel.IsQualifiedTypeSelected)
+                elements: elements,
+                isQualifiedTypeSelected: settingsViewModel.IsQualifiedTypeSelected)
             );
         }
     }
@@ -814,7 +815,7 @@ public class SignRequestCreateViewModel : DialogViewModel, ISignRequestCreateHos
             _signRequestCreateMetrics.FileSelectionCancelled();
         }
         
-        SignRequestCreateSettingsViewModel settingsViewModel = SimpleIoc.Default.GetInstance<SignRequestCreateSettingsViewModel>(createIfMissing: false, throwOnError: true);
+        SignRequestCreateSettingsViewModel settingsViewModel = SimpleIoc.Default.GetInstance<SignRequestCreateSettingsViewModel>(onlyIfExists: true);
         // An existing settings step gets the selection even when it was cancelled. A new settings
         // step is created only on success. Otherwise the flow goes back to the welcome step, or
         // closes if there is none.
@@ -829,7 +830,7 @@ public class SignRequestCreateViewModel : DialogViewModel, ISignRequestCreateHos
         }
         else
         {
-            SignRequestCreateWelcomeViewModel welcomeViewModel = SimpleIoc.Default.GetInstance<SignRequestCreateWelcomeViewModel>(createIfMissing: false, throwOnError: true);
+            SignRequestCreateWelcomeViewModel welcomeViewModel = SimpleIoc.Default.GetInstance<SignRequestCreateWelcomeViewModel>(onlyIfExists: true);
             if (welcomeViewModel != null)
             {
                 CurrentViewModel = welcomeViewModel;
@@ -843,7 +844,7 @@ public class SignRequestCreateViewModel : DialogViewModel, ISignRequestCreateHos
 
     public void OnDestinationFolderSelected(TresorId tresorId, string relPathCloudDestination)
     {
-        SignRequestCreateSettingsViewModel settingsViewModel = SimpleIoc.Default.GetInstance<SignRequestCreateSettingsViewModel>(createIfMissing: false, throwOnError: true);
+        SignRequestCreateSettingsViewModel settingsViewModel = SimpleIoc.Default.GetInstance<SignRequestCreateSettingsViewModel>(onlyIfExists: true);
         if (settingsViewModel != null)
         {
             CurrentViewModel = settingsViewModel;
@@ -857,7 +858,7 @@ public class SignRequestCreateViewModel : DialogViewModel, ISignRequestCreateHos
         }
         else
         {
-            SignRequestCreateWelcomeViewModel welcomeViewModel = SimpleIoc.Default.GetInstance<SignRequestCreateWelcomeViewModel>(createIfMissing: false, throwOnError: true);
+            SignRequestCreateWelcomeViewModel welcomeViewModel = SimpleIoc.Default.GetInstance<SignRequestCreateWelcomeViewModel>(onlyIfExists: true);
             if (welcomeViewModel != null)
             {
                 CurrentViewModel = welcomeViewModel;
@@ -882,7 +883,7 @@ public class SignRequestCreateViewModel : DialogViewModel, ISignRequestCreateHos
 
         try
         {
-            SignRequestCreateSettingsViewModel? settingsViewModel = SimpleIoc.Default.GetInstance<SignRequestCreateSettingsViewModel>(createIfMissing: false, throwOnError: true);
+            SignRequestCreateSettingsViewModel? settingsViewModel = SimpleIoc.Default.GetInstance<SignRequestCreateSettingsViewModel>(onlyIfExists: true);
             var isTempPathExist = settingsViewModel?.TempPathDirectory?.IsNotNullOrEmpty() == true;
             if (isTempPathExist)
             {

@@ -27,6 +27,7 @@ using WinGuiV5.Services;
 using WinGuiV5.Services.Share;
 using WinGuiV5.ZenlavoModel;
 using WinGuiV5.Utilities;
+using WinGuiV5.Utilities.AsyncApiExtensions;
 using WinGuiV5.Utilities.CollectionExtensions;
 using WinGuiV5.Utilities.PathUtilities;
 using WinGuiV5.View.Components;

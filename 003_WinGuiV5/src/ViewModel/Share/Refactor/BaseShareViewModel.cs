@@ -536,14 +536,14 @@ namespace WinGuiV5.ViewModel.Share.Refactor
         private void CoreOnLiveLinkStateEvent(CoreBase core, ProtoWrapper<LiveLinkState> arg)
         {
             ErrorHandlerUtils.HandleExceptions(
-                () => { UpdateLiveLinkState(arg.Id, arg); }, null);
+                () => { UpdateLiveLinkState(arg.Id, arg); }, handler: null);
         }
 
         private void CoreOnLiveLinkRemovedEvent(CoreBase core, ProtoWrapper<Empty> arg)
         {
             // Removal events carry no state, so passing no wrapper marks the call as a removal.
             ErrorHandlerUtils.HandleExceptions(
-                () => { UpdateLiveLinkState(arg.Id); }, null);
+                () => { UpdateLiveLinkState(arg.Id); }, handler: null);
         }
 
         private void UpdateTresorState(ProtoWrapper<TresorState> tresorStateWrapper)

@@ -578,7 +578,7 @@ public class InviteUsersViewModel : ClosableViewModel
 		        var allUsersNum = numOfSuccessfullyInvitedMembers + lazyUsersNum;
 		        _host.Error(new CustomErrorParams(Smart.Format(Resources.SharingPolicy_InvitationFailed_Title, lazyUsersNum, allUsersNum),
 			        lazyUsersNum == 1 ? Resources.SharingPolicy_InvitationFailed_Desc_Singular : Resources.SharingPolicy_InvitationFailed_Desc_Plural,
-			        emailsInvited: lazyUsersEmail.Select(EmailSelector).ToList()));
+			        emailList: lazyUsersEmail.Select(EmailSelector).ToList()));
 	        }
 	        
 	        // Create link for failed to invited (not share restriction)

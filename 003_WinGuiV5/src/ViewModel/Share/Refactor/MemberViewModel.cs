@@ -6,6 +6,7 @@ namespace WinGuiV5.ViewModel.Share.Refactor
     using System.Linq;
     using System.Threading.Tasks;
     using System.Windows.Input;
+    using SmartFormat;
     using Zenlavo.AsyncApi.Messages;
     using Zenlavo.AsyncCore.ManagedWrapper;
     using WinGuiV5.Model.Commands;

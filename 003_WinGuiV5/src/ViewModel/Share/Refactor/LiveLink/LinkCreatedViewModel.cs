@@ -755,21 +755,21 @@ public class LinkCreatedViewModel : LinkSettingsViewModelBase, ISendLinkInEmailV
         {
             throw new GuiException(
                 Properties.Resources.EncryptedLinkErrorMessage_GeneralTitle,
-                logMessage: "Navigation parameter type mismatch");
+                developerComment: "Navigation parameter type mismatch");
         }
 
         if (!_coreService.Cache.LiveLinks.TryGetValue(LinkId, out var linkState))
         {
             throw new GuiException(
                 Properties.Resources.EncryptedLinkErrorMessage_GeneralTitle,
-                logMessage: "Link not found in cache");
+                developerComment: "Link not found in cache");
         }
 
         if (!_coreService.Cache.Tresors.TryGetValue(linkState.TresorId, out var tresorState))
         {
             throw new GuiException(
                 Properties.Resources.EncryptedLinkErrorMessage_GeneralTitle,
-                logMessage: "Tresor not found in cache");
+                developerComment: "Tresor not found in cache");
         }
 
         await LoadLiveLinkStateAsync(linkState, _coreService.Cache.UserspaceState, tresorState);
@@ -1033,7 +1033,7 @@ public class LinkCreatedViewModel : LinkSettingsViewModelBase, ISendLinkInEmailV
         {
             throw new GuiException(
                 Properties.Resources.EncryptedLinkErrorMessage_GeneralTitle,
-                logMessage: "Link not found in cache");
+                developerComment: "Link not found in cache");
         }
 
         if (MustSetPasswordToModifyLink())
@@ -1077,7 +1077,7 @@ public class LinkCreatedViewModel : LinkSettingsViewModelBase, ISendLinkInEmailV
         {
             throw new GuiException(
                 Properties.Resources.LL_ModifyLinkFailedHeader,
-                logMessage: "Link not found in cache");
+                developerComment: "Link not found in cache");
         }
 
         var userSpaceState = _coreService.Cache.UserspaceState;

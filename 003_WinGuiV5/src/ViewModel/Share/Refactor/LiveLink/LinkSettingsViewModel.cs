@@ -2399,7 +2399,7 @@ namespace WinGuiV5.ViewModel.Share.Refactor.LiveLink
                     // IdIfModified identifies the link for both the modify request and the state
                     // read that follows.
                     var res = await _coreService.Core.ModifyLiveLinkAsync(
-                        IdIfModified,
+                        IdIfModified.Value,
                         TresorId,
                         isOpenLimitSet,
                         (uint)(isOpenLimitSet ? openCount : 0),
@@ -2420,7 +2420,7 @@ namespace WinGuiV5.ViewModel.Share.Refactor.LiveLink
 
                     // The state is read right after the modify call so that, on success, its URL
                     // can be copied to the clipboard.
-                    var liveLinkStateModified = await _coreService.Core.GetLiveLinkStateAsync(IdIfModified, TresorId);
+                    var liveLinkStateModified = await _coreService.Core.GetLiveLinkStateAsync(IdIfModified.Value, TresorId);
 
                     if (res.Error.IsError())
                     {

@@ -150,10 +150,10 @@ namespace WinGuiV5.ViewModel.Share.Refactor.LiveLink
                         header,
                         text ?? string.Empty,
                         okText: isBusiness ? null : Properties.Resources.MessageBox_Upgrade,
-                        showOkButton: !isBusiness,
+                        isOkVisible: !isBusiness,
                         cancelText: Properties.Resources.MessageBox_Cancel,
-                        showCancelButton: true,
-                        closeAction: null,
+                        isCancelVisible: true,
+                        closeCommand: null,
                         okCommand: new AsyncDelegateCommand(async _ =>
                         {
                             await CommonUtils.NavigateToUpgradeSiteAsync(UpgradeMetricsType.UpgradeMetrics_FileSizeLimit);

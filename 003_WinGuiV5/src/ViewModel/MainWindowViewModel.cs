@@ -1,0 +1,211 @@
+using System.IO;
+using System.Linq;
+using System.Windows.Controls;
+using System.Windows.Input;
+using GalaSoft.MvvmLight.Ioc;
+using Zenlavo.AsyncApi.Messages;
+using WinGuiV5.Model.Commands;
+using WinGuiV5.Services;
+using WinGuiV5.Utilities;
+using WinGuiV5.ViewModel.GlobalSyncStatusViewModels;
+
+namespace WinGuiV5.ViewModel
+{
+    /// <summary>
+    /// View model of the main window (MainModel makes it): the selected tab, the selected content
+    /// panel, the sync and network state of the status bar and the portal commands of the
+    /// navigation bar. Setting one of the *Selected flags to true opens that tab.
+    /// </summary>
+    public class MainWindowViewModel : VMBase, IMainWindowViewModel
+    {
+        private string _selectedTab;
+        private bool _networkError;
+        private bool _logoutInProgress;
+        private bool _syncInProgress;
+        private bool _adhocSyncInProgress;
+        private bool _isServerInReadOnlyMode;
+        private bool _isMasteringZenlavoDismissVisible;
+        private bool _showAllUsersFrls;
+        private ISelectedContentOperator _selectedContentOperator;
+        private UserControl _selectedContentOperations;
+        private GlobalSyncStatusViewModel _globalSyncStatus;
+        private GlobalState _lastGlobalState;
+        private UserspaceState _lastUserspaceState;
+
+        public MainWindowViewModel()
+        {
+            AccountPortalCommand = new AsyncDelegateCommand(_ => SimpleIoc.Default.GetInstance<ILoginService>().NavigateToAccountPortalAsync(GetAccountPortalUrl.Types.Subpage.Main));
+            AdminPortalCommand = new AsyncDelegateCommand(_ => SimpleIoc.Default.GetInstance<ILoginService>().NavigateToAccountPortalAsync(GetAccountPortalUrl.Types.Subpage.Management));
+            InitEdrCommand = new AsyncDelegateCommand(_ => SimpleIoc.Default.GetInstance<INavigationService>().NavigateAsync(Pages.Edx, null));
+            HandleDroppedFilesCommand = new AsyncDelegateCommand(async arg =>
+            {
+                // Each dropped folder becomes a tresor; dropped files are not tresors and are skipped.
+                var tresorService = SimpleIoc.Default.GetInstance<ITresorService>();
+                foreach (var folder in (arg as string[] ?? new string[0]).Where(Directory.Exists))
+                {
+                    await tresorService.CreateTresorAsync(MetricsSource.DragAndDrop, folder);
+                }
+            });
+        }
+
+        public ICommand AccountPortalCommand { get; }
+
+        public ICommand AdminPortalCommand { get; }
+
+        public ICommand InitEdrCommand { get; }
+
+        public ICommand HandleDroppedFilesCommand { get; }
+
+        public string SelectedTab
+        {
+            get => _selectedTab;
+            set
+            {
+                if (!SetField(ref _selectedTab, value)) return;
+                NotifyPropertyChanged(nameof(AllTresorsSelected));
+                NotifyPropertyChanged(nameof(EncryptedLinksSelected));
+                NotifyPropertyChanged(nameof(FileRequestLinksSelected));
+                NotifyPropertyChanged(nameof(SignRequestSelected));
+            }
+        }
+
+        public bool AllTresorsSelected
+        {
+            get => _selectedTab == Pages.Tresors;
+            set => SelectTab(Pages.Tresors, value);
+        }
+
+        public bool EncryptedLinksSelected
+        {
+            get => _selectedTab == Pages.Links;
+            set => SelectTab(Pages.Links, value);
+        }
+
+        public bool FileRequestLinksSelected
+        {
+            get => _selectedTab == Pages.FileRequestLinks;
+            set => SelectTab(Pages.FileRequestLinks, value);
+        }
+
+        public bool SignRequestSelected
+        {
+            get => _selectedTab == Pages.SignRequests;
+            set => SelectTab(Pages.SignRequests, value);
+        }
+
+        public ISelectedContentOperator SelectedContentOperator
+        {
+            get => _selectedContentOperator;
+            set => SetField(ref _selectedContentOperator, value);
+        }
+
+        public UserControl SelectedContentOperations
+        {
+            get => _selectedContentOperations;
+            set => SetField(ref _selectedContentOperations, value);
+        }
+
+        public GlobalSyncStatusViewModel GlobalSyncStatus
+        {
+            get => _globalSyncStatus;
+            set => SetField(ref _globalSyncStatus, value);
+        }
+
+        public bool NetworkError
+        {
+            get => _networkError;
+            set => SetField(ref _networkError, value);
+        }
+
+        public bool LogoutInProgress
+        {
+            get => _logoutInProgress;
+            set => SetField(ref _logoutInProgress, value);
+        }
+
+        public bool SyncInProgress
+        {
+            get => _syncInProgress;
+            set => SetField(ref _syncInProgress, value);
+        }
+
+        public bool AdhocSyncInProgress
+        {
+            get => _adhocSyncInProgress;
+            set => SetField(ref _adhocSyncInProgress, value);
+        }
+
+        public bool IsMasteringZenlavoDismissVisible
+        {
+            get => _isMasteringZenlavoDismissVisible;
+            set => SetField(ref _isMasteringZenlavoDismissVisible, value);
+        }
+
+        public bool ShowAllUsersFrls
+        {
+            get => _showAllUsersFrls;
+            private set => SetField(ref _showAllUsersFrls, value);
+        }
+
+        /// <summary>Debug-console switches that force the read-only server mode on.</summary>
+        public bool IsForceGlobalServerInReadOnlyMode { get; set; }
+
+        public bool IsForceUserServerInReadOnlyMode { get; set; }
+
+        public bool IsServerInReadOnlyMode
+        {
+            get => _isServerInReadOnlyMode;
+            private set => SetField(ref _isServerInReadOnlyMode, value);
+        }
+
+        public bool IsSyncEnabled => SimpleIoc.Default.GetInstance<IMainService>().MainModel?.SyncEnabled ?? true;
+
+        public UserspaceState UserState => SimpleIoc.Default.GetInstance<ICoreService>().Cache?.UserspaceState;
+
+        public UserspaceState.Types.SubscriptionType Subscription => UserState?.SubscriptionType ?? default;
+
+        public void ClearAllSelection()
+        {
+            SelectedTab = null;
+        }
+
+        public void UpdateStatusBar()
+        {
+            NotifyPropertyChanged(nameof(IsSyncEnabled));
+            NotifyPropertyChanged(nameof(SyncInProgress));
+            NotifyPropertyChanged(nameof(AdhocSyncInProgress));
+            NotifyPropertyChanged(nameof(NetworkError));
+            SimpleIoc.Default.GetInstance<IMainService>().MainModel?.RaiseSyncStateChanged();
+        }
+
+        /// <summary>
+        /// Re-reads every binding, e.g. after the language changed.
+        /// </summary>
+        public void UpdateEverything()
+        {
+            RaisePropertyChanged(string.Empty);
+        }
+
+        public void UpdateShowAllUsersFrls(bool showAllUsers)
+        {
+            ShowAllUsersFrls = showAllUsers;
+        }
+
+        /// <summary>
+        /// Null states keep the last ones received; the debug-console switches force the mode on.
+        /// </summary>
+        public void UpdateServerInReadOnlyMode(GlobalState globalState, UserspaceState userspaceState)
+        {
+            _lastGlobalState = globalState ?? _lastGlobalState;
+            _lastUserspaceState = userspaceState ?? _lastUserspaceState;
+            IsServerInReadOnlyMode = IsForceGlobalServerInReadOnlyMode || IsForceUserServerInReadOnlyMode
+                                     || _lastGlobalState?.ServerInReadOnlyMode == true || _lastUserspaceState?.ServerInReadOnlyMode == true;
+        }
+
+        private void SelectTab(string pageKey, bool selected)
+        {
+            if (!selected || _selectedTab == pageKey) return;
+            SimpleIoc.Default.GetInstance<INavigationService>().NavigateAsync(pageKey, null).FireAndForgetQuietAsync();
+        }
+    }
+}
