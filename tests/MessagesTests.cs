@@ -45,5 +45,28 @@ namespace Zenlavo.Tests
             Assert.Equal(Topic.Types.Type.GetGlobalVariableResult, Topic.Types.Type.GetGlobalVariable + 1);
             Assert.Equal((int)Topic.Types.Type.GetGlobalState + 2, (int)Topic.Types.Type.GetGlobalStateResult);
         }
+
+        [Fact]
+        public void FieldsAddedToKeptClassesMatchTheSchemaOnTheWire()
+        {
+            // The kept classes write their tags by hand; each added field must use the schema's number
+            // and not disturb the fields beside it.
+            var info = new RelPathInfo { CreationDate = 3, IsLocallyInvalid = true, FileLockId = 9 };
+            Assert.Equal(RelPathInfo.Descriptor.FindFieldByName("isLocallyInvalid").FieldNumber, RelPathInfo.IsLocallyInvalidFieldNumber);
+            Assert.Equal(info, RelPathInfo.Parser.ParseFrom(info.ToByteArray()));
+            Assert.Equal(info.CalculateSize(), info.ToByteArray().Length);
+
+            var child = new DirectoryChild { IsTrash = true, IsLocallyInvalid = true, FileId = "f" };
+            Assert.Equal(child, DirectoryChild.Parser.ParseJson(child.ToString()));
+            Assert.Equal(child, DirectoryChild.Parser.ParseFrom(child.ToByteArray()));
+
+            var tresor = new TresorState { OriginalName = "o", IsDrm = true, IsFullyIndexedWithFilePrefetch = true };
+            Assert.Equal(tresor, TresorState.Parser.ParseFrom(tresor.ToByteArray()));
+            Assert.Equal(tresor.CalculateSize(), tresor.ToByteArray().Length);
+
+            var config = new ZenlavoConfig { ShowUnresolvableLinks = true, ShowDataRoomsOnlyToOwnersAndManagers = true };
+            Assert.Equal(config, ZenlavoConfig.Parser.ParseFrom(config.ToByteArray()));
+            Assert.Contains("\"showDataRoomsOnlyToOwnersAndManagers\": true", config.ToString());
+        }
     }
 }

@@ -935,7 +935,7 @@ namespace WinGuiV5
                     }
                     catch (Exception ex)
                     {
-                        Model.Logger.LogInfo("in GoToRegisterScreenAsync, failed to FocusToPassword: " + ex.Message);
+                        await Logger.LogAsync("in GoToRegisterScreenAsync, failed to FocusToPassword: " + ex.Message);
                     }
                 }
                 if (data.FirstName != null)

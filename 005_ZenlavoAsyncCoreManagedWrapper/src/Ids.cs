@@ -61,6 +61,13 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
 
         public static implicit operator ulong(TresorId id) => id.Value;
 
+        /// <summary>
+        /// Compares the values, as the ulong comparison did, so that a TresorId also compares with what converts to one (e.g. a ProtoWrapper).
+        /// </summary>
+        public static bool operator ==(TresorId left, TresorId right) => left.Value == right.Value;
+
+        public static bool operator !=(TresorId left, TresorId right) => left.Value != right.Value;
+
         public bool Equals(TresorId other) => _value == other._value;
 
         public override bool Equals(object obj) => obj is TresorId other && Equals(other);
@@ -92,6 +99,11 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
         public static implicit operator Id(ulong? value) => value.HasValue ? new Id(value.Value) : default;
 
         public static implicit operator ulong(Id id) => id.Value;
+
+        /// <summary>
+        /// The id a GroupId message carries (e.g. the transfer group of an upload); no value for a null message.
+        /// </summary>
+        public static implicit operator Id(global::Zenlavo.AsyncApi.Messages.GroupId groupId) => groupId?.GroupId_;
 
         public bool Equals(Id other) => _value == other._value;
 

@@ -37,5 +37,10 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
         }
 
         public override string ToString() => MessageResult.ToString();
+
+        /// <summary>
+        /// The tresor of the Topic; no value for a null wrapper.
+        /// </summary>
+        public static implicit operator TresorId(ProtoWrapper<T> wrapper) => wrapper?.TresorId ?? default;
     }
 }

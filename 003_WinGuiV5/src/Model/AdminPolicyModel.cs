@@ -12,6 +12,14 @@ using Logout = Zenlavo.AsyncApi.Messages.Logout;
 
 namespace WinGuiV5.Model
 {
+    class AdminPolicyModelInputParameters : EmptyModelInputParameters
+    {
+        public UserspaceState.Types.RestrictionState ConflictType { get; set; }
+        public String Email { get; set; }
+
+        public bool IsLoggedOut { get; set; }
+    }
+
     /// <summary>
     /// Screen for an admin policy conflict. It subscribes to core userspace events in Initialize
     /// and unsubscribes only in Dispose.

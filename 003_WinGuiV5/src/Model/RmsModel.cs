@@ -6,6 +6,8 @@ using System.Threading.Tasks;
 using System.Windows.Threading;
 using Zenlavo.AsyncCore.ManagedWrapper;
 using WinGuiV5.DRM;
+using WinGuiV5.DRM.Entities;
+using WinGuiV5.DRM.Helpers;
 using WinGuiV5.Properties;
 using WinGuiV5.ZenlavoModel;
 using WinGuiV5.Utilities;
@@ -215,7 +217,7 @@ namespace WinGuiV5.Model
             // Setup still goes ahead; the flag only changes the consent text and the state shown.
             noOffice = (!officeVersions.Office2010X64 && !officeVersions.Office2010X86 && !officeVersions.Office2013X64 && !officeVersions.Office2013X86 && !officeVersions.Office2016X86 && !officeVersions.Office2016X64);
 
-            await RunOnGuiAsyncTask(async () =>
+            await RunTaskOnGuiAsync(async () =>
             {
                 // Set before the forced and busy checks, so IsDrmInitializationNeeded reports true
                 // even when this pass does no setup.

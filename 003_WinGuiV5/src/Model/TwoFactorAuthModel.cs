@@ -12,6 +12,7 @@ using WinGuiV5.Model.Commands;
 using WinGuiV5.Services;
 using WinGuiV5.Utilities;
 using WinGuiV5.ViewModel;
+using WinGuiV5.Utilities.AsyncApiExtensions;
 using WinGuiV5.Utilities;
 
 using static Zenlavo.AsyncApi.Messages.Error.Types;

@@ -54,6 +54,13 @@ namespace WinGuiV5.Model
         private Func<bool, Logout.Types.Mode, Task>? logout;
 
 
+        // Run the given DispatcherOperation on the GUI's thread
+        public void RunOnGui(Action guiTask, DispatcherPriority prio = DispatcherPriority.ApplicationIdle)
+        {
+            // When there is no dispatcher, the action is dropped without running.
+            App.Current.Dispatcher?.BeginInvoke(guiTask, prio);
+        }
+
         /// <summary>
         /// Blocks the caller until the action has run on the dispatcher thread. Exceptions are
         /// logged, not rethrown; with no dispatcher nothing runs.

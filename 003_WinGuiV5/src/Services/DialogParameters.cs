@@ -118,6 +118,11 @@ namespace WinGuiV5.Services
         public bool CanClose { get; set; } = true;
 
         /// <summary>
+        /// Shows the OK button grayed (DialogWindow.IsOkGray).
+        /// </summary>
+        public bool IsOkGray { get; set; }
+
+        /// <summary>
         /// Swaps the positions of the OK and Cancel buttons.
         /// </summary>
         public bool AreButtonsSwapped { get; set; }

@@ -37,6 +37,8 @@ namespace WinGuiV5.Services
 
         ICreatableModel GetPageModel(string pageKey);
 
+        T GetElementFromPage<T>(string pageKey, string elementName) where T : class;
+
         event EventHandler<string> NavigationCompleted;
 
         /// <summary>

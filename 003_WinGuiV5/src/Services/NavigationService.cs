@@ -13,6 +13,7 @@ using WinGuiV5.Utilities;
 using WinGuiV5.Utilities.AsyncApiExtensions;
 using WinGuiV5.View;
 using WinGuiV5.ViewModel;
+using ViewBase = WinGuiV5.View.ViewBase;
 
 namespace WinGuiV5.Services
 {
@@ -395,6 +396,16 @@ namespace WinGuiV5.Services
         {
             Type pageType = Pages.PageKeys[pageKey];
             return _navigationStack.FirstOrDefault(x => x.GetType() == pageType)?.Model;
+        }
+
+        /// <summary>
+        /// The element of that name in the page of that key on the navigation stack; null when the
+        /// page is not on the stack or has no such element.
+        /// </summary>
+        public T GetElementFromPage<T>(string pageKey, string elementName) where T : class
+        {
+            Type pageType = Pages.PageKeys[pageKey];
+            return _navigationStack.FirstOrDefault(x => x.GetType() == pageType)?.FindName(elementName) as T;
         }
 
         private void SelectTabOnMainWindow(string pageKey)

@@ -12,6 +12,7 @@ namespace WinGuiV5.Services
         public const string Main = "Main";
         public const string Login = "Login";
         public const string Register = "Register";
+        public const string Registration = Register;
         public const string Verification = "Verification";
         public const string AdminPolicyConflict = "AdminPolicyConflict";
         public const string TwoFactorAuth = "TwoFactorAuth";

@@ -11,6 +11,7 @@ using WinGuiV5.Model;
 using WinGuiV5.Model.ErrorHandlers;
 using WinGuiV5.Properties;
 using WinGuiV5.Utilities;
+using WinGuiV5.Utilities.AsyncApiExtensions;
 using WinGuiV5.Windows;
 using static Zenlavo.AsyncApi.Messages.GlobalState.Types;
 using IDialogService = WinGuiV5.Services.IDialogService;

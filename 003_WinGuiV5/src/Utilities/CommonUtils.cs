@@ -35,6 +35,7 @@ using static Zenlavo.AsyncApi.Messages.Thumbnail.Types;
 using static Zenlavo.AsyncApi.Messages.UserspaceState.Types;
 using Zenlavo.AsyncCore.ManagedWrapper;
 using WPFFolderBrowser;
+using DriveType = System.IO.DriveType;
 
 namespace WinGuiV5.Utilities
 {

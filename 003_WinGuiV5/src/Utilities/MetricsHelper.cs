@@ -228,7 +228,7 @@ namespace WinGuiV5.Utilities
             }
         }
 
-        internal string SourceToString(MetricsSource source)
+        internal static string SourceToString(MetricsSource source)
         {
             string result = "";
 

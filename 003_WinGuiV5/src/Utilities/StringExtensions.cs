@@ -6,6 +6,19 @@ namespace WinGuiV5.Utilities
     public static class StringExtensions
     {
         /// <summary>
+        /// Pads with leading zeroes to at least <paramref name="length"/> characters, e.g. "7" -> "07".
+        /// </summary>
+        public static string ZeroesUp(this string source, int length)
+        {
+            return source.PadLeft(length, '0');
+        }
+
+        public static string ZeroesUp(this int number, int length)
+        {
+            return number.ToString().ZeroesUp(length);
+        }
+
+        /// <summary>
         /// The search resumes after the inserted text, so newValue is never searched again, e.g.
         /// replacing "a" with "aa" does not loop forever. An empty oldValue would loop forever.
         /// </summary>

@@ -493,7 +493,7 @@ namespace WinGuiV5.ViewModel
 		{
 			Context = SimpleIoc.Default.GetInstance<ICloudBrowserContextDynamicFactory>().PrepareDynamicContextViewModel(TresorId, RelPath, IsTrashed);
 			// Many flags here read Context, so any Context change re-raises every property.
-			Context.PropertyChanged += (sender, args) => { RaiseAllPropertiesChanged(); };
+			Context.PropertyChanged += (sender, args) => { NotifyPropertyChanged(string.Empty); };
 		}
 
 		private void InitCommands()
@@ -516,7 +516,7 @@ namespace WinGuiV5.ViewModel
 				var dialogService = SimpleIoc.Default.GetInstance<IDialogService>();
 				if (!IsSyncedLocally)
 				{
-					await dialogService.ShowMessageAsync(Properties.Resources.CloudBrowser_SelectiveSyncIgnoredFolderOpenError, icon: MessageBoxIconTypes.Error, buttons: Properties.Resources.MessageBox_OK);
+					await dialogService.ShowMessageAsync(Properties.Resources.CloudBrowser_SelectiveSyncIgnoredFolderOpenError, iconType: MessageBoxIconTypes.Error, okText: Properties.Resources.MessageBox_OK);
 					return;
 				}
 
@@ -539,7 +539,7 @@ namespace WinGuiV5.ViewModel
 				}
 				else if (!Directory.Exists(fullPath))
 				{
-					await dialogService.ShowMessageAsync(Properties.Resources.CloudBrowser_OpenNonExistentFolder, icon: MessageBoxIconTypes.Error, buttons: Properties.Resources.MessageBox_OK);
+					await dialogService.ShowMessageAsync(Properties.Resources.CloudBrowser_OpenNonExistentFolder, iconType: MessageBoxIconTypes.Error, okText: Properties.Resources.MessageBox_OK);
 					return;
 				}
 
@@ -652,7 +652,7 @@ namespace WinGuiV5.ViewModel
 			{
 				var navigationService = SimpleIoc.Default.GetInstance<INavigationService>();
 
-				await navigationService.OpenInEngageAsync(source, (Zenlavo.AsyncApi.Messages.TresorId)TresorId, CreateDataRoomDeepLink.Types.DeepLinkTarget.Selection, RelPath);
+				await navigationService.OpenInEngageAsync(source, TresorId, CreateDataRoomDeepLink.Types.DeepLinkTarget.Selection, RelPath);
 			});
 		}
 
@@ -689,7 +689,7 @@ namespace WinGuiV5.ViewModel
 			var doItemsExist = itemPaths.All(x => Directory.Exists(x) || File.Exists(x));
 			if (!doItemsExist)
 			{
-				await SimpleIoc.Default.GetInstance<IDialogService>().ShowMessageAsync(Properties.Resources.EncryptedLinkErrorMessage_EarlyCheck_Nonexistent, icon: MessageBoxIconTypes.Error, buttons: Properties.Resources.MessageBox_OK);
+				await SimpleIoc.Default.GetInstance<IDialogService>().ShowMessageAsync(Properties.Resources.EncryptedLinkErrorMessage_EarlyCheck_Nonexistent, iconType: MessageBoxIconTypes.Error, okText: Properties.Resources.MessageBox_OK);
 				return;
 			}
 

@@ -31,6 +31,7 @@ using WinGuiV5.ViewModel.CloudItemViewModels;
 using WinGuiV5.ViewModel.Share.Refactor;
 using WinGuiV5.ViewModel.SignRequest;
 using WinGuiV5.Utilities.AsyncApiExtensions;
+using Error = Zenlavo.AsyncApi.Messages.Error;
 
 namespace WinGuiV5.ViewModel
 {
@@ -1736,8 +1737,8 @@ namespace WinGuiV5.ViewModel
                 // one containing "details", and anything else or a non-MetricsSource argument
                 // becomes Unknown.
                 SourceNavigation sourceNav = param is MetricsSource action
-                    ? action.ToString().ToLower().Contains(SourceNavigation.Context.ToString().ToLower()) ? SourceNavigation.Context :
-                      action.ToString().ToLower().Contains(SourceNavigation.Details.ToString().ToLower()) ? SourceNavigation.Details : SourceNavigation.Unknown
+                    ? action.ToString().ToLower().Contains("context") ? SourceNavigation.CloudbrowserContextMenu :
+                      action.ToString().ToLower().Contains("details") ? SourceNavigation.CloudbrowserDetailsPanel : SourceNavigation.Unknown
                     : SourceNavigation.Unknown;
 
                 var signRequestService = SimpleIoc.Default.GetInstance<ISignRequestService>();
@@ -1805,12 +1806,12 @@ namespace WinGuiV5.ViewModel
             CreateEsignLinkCommand = new AsyncDelegateCommand(async param =>
             {
                 SourceCreate sourceCreate = param is MetricsSource action
-                    ? action.ToString().ToLower().Contains(SourceCreate.Context.ToString().ToLower()) ? SourceCreate.Context :
-                      action.ToString().ToLower().Contains(SourceCreate.Details.ToString().ToLower()) ? SourceCreate.Details : SourceCreate.Unknown
+                    ? action.ToString().ToLower().Contains("context") ? SourceCreate.CloudbrowserContextMenu :
+                      action.ToString().ToLower().Contains("details") ? SourceCreate.CloudbrowserDetailsPanel : SourceCreate.Unknown
                     : SourceCreate.Unknown;
 
                 await SimpleIoc.Default.GetInstance<ISignRequestService>()
-                                       .ShowCreateDialogAsync(TresorId, relPath: RelPath, itemName: "", sourceCreate: sourceCreate);
+                                       .ShowCreateDialogAsync(TresorId, relPathCloudSource: RelPath, source: sourceCreate);
             });
 
             SeeVersionsCommand =
@@ -2015,7 +2016,7 @@ namespace WinGuiV5.ViewModel
 
                 TresorState tresor = GetTresor();
                 var (relPathInfo, error) =
-                    await CoreService.Core.GetRelPathInfoAsync(TresorId, RelPath).CallAsync();
+                    await CoreService.Core.GetRelPathInfoAsync(TresorId, RelPath).CallAsync<GetRelPathInfoResult, RelPathInfo>();
 
                 if (relPathInfo == null || error.IsError())
                 {
@@ -2251,7 +2252,7 @@ namespace WinGuiV5.ViewModel
                                 {
                                     if (err.Code == Error.Types.ErrorCode.FileNameIsInUse)
                                     {
-                                        await DispatcherExtensions.RunOnGuiAsync<bool>(async () =>
+                                        await DispatcherExtensions.RunOnGuiAsync<bool?>(async () =>
                                             await MessageBoxShows.ShowUnknownErrorDialogAsync(
                                                Smart.Format(Resources.RenameErrorHeader, new { from, to }),
                                                Resources.MessageBox_OK, MessageBoxIconTypes.Error, err.Code,
@@ -2262,7 +2263,7 @@ namespace WinGuiV5.ViewModel
                                     }
                                     else if (err.Code == Error.Types.ErrorCode.NameCasingConflicts)
                                     {
-                                        await DispatcherExtensions.RunOnGuiAsync<bool>(async () =>
+                                        await DispatcherExtensions.RunOnGuiAsync<bool?>(async () =>
                                            await MessageBoxShows.ShowUnknownErrorDialogAsync(
                                                Smart.Format(Resources.RenameErrorHeader, new { from, to }),
                                                Resources.MessageBox_OK, MessageBoxIconTypes.Error, err.Code,

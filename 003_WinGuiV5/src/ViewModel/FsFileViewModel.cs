@@ -331,7 +331,7 @@ namespace WinGuiV5.ViewModel
             {
                 if (arg is MetricsSource source)
                 {
-                    await lockService.HandleLockDialogAsync(TresorId, RelPath, source);
+                    await lockService.HandleLockDialogAsync(TresorId, RelPath, source, false);
                 }
             });
             
@@ -367,6 +367,31 @@ namespace WinGuiV5.ViewModel
             LoadThumbnailCommand = new AsyncDelegateCommand(
                 async arg => { await Task.Run(async () => await LoadThumbnailAsync()); },
                 errorHandler: new LoggingErrorHandler());
+        }
+
+        /// <summary>
+        /// Loads the core's thumbnail into BigFileImage, as the recents loader does; a missing
+        /// thumbnail is logged and leaves the icon in place.
+        /// </summary>
+        public async Task LoadThumbnailAsync()
+        {
+            try
+            {
+                var x = await CoreService.Core.GetThumbnailAsync(TresorId, RelPath, IsTrashed);
+                if (x?.Result?.Thumbnail_ == null)
+                {
+                    await App.Current.Logger.LogErrorAsync("GetThumbnailAsync return null as thumbnail!");
+                    return;
+                }
+
+                BigFileImage = CommonUtils.GetImageFromByteArray(x.Result.Thumbnail_.ToByteArray(),
+                    x.Result.Orientation, x.Result.OriginalWidth, x.Result.OriginalHeight);
+                HasLoadedValidThumbnail = true;
+            }
+            catch (Exception ex)
+            {
+                await App.Current.Logger.LogErrorAsync("Error while loading file thumbnail!", ex);
+            }
         }
 
         public static ImageSource TryGetSmallImageOrDefault(string nameOrRelPath, bool isDir)

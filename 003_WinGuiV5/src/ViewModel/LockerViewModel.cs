@@ -75,5 +75,7 @@ namespace WinGuiV5.ViewModel
         public SolidColorBrush AvatarColor => new SolidColorBrush(CommonUtils.GetColorFromEmail(this.Email));
 
         public string AvatarText => CommonUtils.GetLettersFromNameAndEmail(this.FirstName, this.LastName, this.Email);
+
+        public SolidColorBrush AvatarTextColor => new SolidColorBrush(Colors.White);
     }
 }

@@ -16,7 +16,7 @@ namespace WinGuiV5.ViewModel
     /// panel, the sync and network state of the status bar and the portal commands of the
     /// navigation bar. Setting one of the *Selected flags to true opens that tab.
     /// </summary>
-    public class MainWindowViewModel : VMBase, IMainWindowViewModel
+    public class MainWindowViewModel : ViewModelBase, IMainWindowViewModel
     {
         private string _selectedTab;
         private bool _networkError;

@@ -1,9 +1,7 @@
 using GalaSoft.MvvmLight.Messaging;
 using GalaSoft.MvvmLight.Threading;
 using Zenlavo.AsyncApi.Messages;
-using WinGuiV5.Messages;
 using WinGuiV5.Model.Commands;
-using WinGuiV5.Model.Communication;
 using WinGuiV5.Properties;
 using WinGuiV5.Services;
 using WinGuiV5.Utilities;

@@ -11,6 +11,7 @@ namespace WinGuiV5.ViewModel
         None,
         Orange,
         Gray,
-        Green
+        Green,
+        Red
     }
 }

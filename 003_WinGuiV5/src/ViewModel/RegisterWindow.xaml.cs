@@ -5,7 +5,6 @@ using System.Reactive.Concurrency;
 using System.Reactive.Linq;
 using System.Runtime.CompilerServices;
 using System.Runtime.ExceptionServices;
-using WinGuiV5.LanguageHandling;
 using WinGuiV5.Model;
 using WinGuiV5.Services;
 using WinGuiV5.Utilities;

@@ -55,7 +55,7 @@ public sealed class TresorsPage2ViewModel : ViewModelBase, IDisposable
     private readonly INavigationService _navigationService;
     private readonly GlobalData _globalData;
     
-    private readonly HashSet<Zenlavo.AsyncApi.Messages.TresorId> _invitationTresorIds = new();
+    private readonly HashSet<TresorId> _invitationTresorIds = new();
 
     private readonly Task _thumbnailLoadingTask;
     private readonly Queue<FsFileViewModel> _thumbnailsQueue = new();
@@ -2808,7 +2808,7 @@ public sealed class TresorsPage2ViewModel : ViewModelBase, IDisposable
         {
             // Waiting ids are remembered so the later Loaded event can be recognised as an
             // accepted invitation.
-            _invitationTresorIds.Add((Zenlavo.AsyncApi.Messages.TresorId)tresorId);
+            _invitationTresorIds.Add(tresorId);
             return;
         }
 
@@ -2823,7 +2823,7 @@ public sealed class TresorsPage2ViewModel : ViewModelBase, IDisposable
         // A tresor seen in the Waiting state and now Loaded was just accepted from an invitation.
         // If it sits under a parent path, its container is opened with the tresor's name
         // highlighted instead of showing the info dialog.
-        if (_invitationTresorIds.Remove((Zenlavo.AsyncApi.Messages.TresorId)tresorId)) 
+        if (_invitationTresorIds.Remove(tresorId)) 
         {
             if (!string.IsNullOrEmpty(parentPath))
             {

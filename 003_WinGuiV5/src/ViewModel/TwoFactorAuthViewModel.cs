@@ -6,7 +6,6 @@ using System.Windows.Input;
 using GalaSoft.MvvmLight.Ioc;
 using WinGuiV5.Model;
 using WinGuiV5.Model.Commands;
-using WinGuiV5.Model.ToastQueue.ToastInfo;
 using WinGuiV5.Properties;
 using WinGuiV5.Utilities;
 

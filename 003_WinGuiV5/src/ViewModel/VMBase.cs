@@ -8,7 +8,7 @@ namespace WinGuiV5.ViewModel
     /// Base for navigable pages. By default, going back and closing are allowed and the navigation
     /// hooks do nothing.
     /// </summary>
-    public class VMBase : ViewModelBase, INavigable
+    public class VMBase : GalaSoft.MvvmLight.ViewModelBase, INavigable
     {
         private bool _IsBusy;
 

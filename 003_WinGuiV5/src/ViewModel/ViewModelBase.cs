@@ -25,12 +25,20 @@ namespace WinGuiV5.ViewModel
 {
     /// <summary>
     /// Base of the view models: MvvmLight's ViewModelBase (Set, MessengerInstance, Cleanup) plus
-    /// NotifyPropertyChanged by name or by expression, SetField, the navigation hooks and the
+    /// NotifyPropertyChanged by name or by expression, SetField, the navigation hooks (VMBase) and the
     /// accessibility texts the dialog host reads.
     /// </summary>
-    public abstract class ViewModelBase : GalaSoft.MvvmLight.ViewModelBase, IPublicNotifyPropertyChanged, INavigable
+    public abstract class ViewModelBase : VMBase, IPublicNotifyPropertyChanged
     {
         public static Task CompletedTask => Task.CompletedTask;
+
+        private static int _lastVmId;
+
+        /// <summary>
+        /// Unique per view model instance (1, 2, ...), so a caller can close the dialog of exactly
+        /// this view model (IDialogService.CloseLastDialog vmId).
+        /// </summary>
+        public uint VmId { get; } = (uint)System.Threading.Interlocked.Increment(ref _lastVmId);
 
         public void NotifyPropertyChanged([CallerMemberName] string propertyName = null)
         {
@@ -65,35 +73,6 @@ namespace WinGuiV5.ViewModel
             !string.IsNullOrEmpty(AccessibilityHelpText) ? AccessibilitySupportLevel.Full
             : !string.IsNullOrEmpty(AccessibilityName) ? AccessibilitySupportLevel.Minimal
             : AccessibilitySupportLevel.None;
-
-        #endregion
-
-        #region Navigation
-
-        public virtual string PageName { get; set; }
-
-        public virtual bool AllowGoBack()
-        {
-            return true;
-        }
-
-        public virtual void OnNavigatedTo(object parameter)
-        {
-        }
-
-        public virtual Task OnNavigatedToAsync(object parameter)
-        {
-            return CompletedTask;
-        }
-
-        public virtual void OnNavigatedFrom(object parameter)
-        {
-        }
-
-        public virtual Task OnNavigatedFromAsync(object parameter)
-        {
-            return CompletedTask;
-        }
 
         #endregion
     }

@@ -14,6 +14,7 @@ using WinGuiV5.Properties;
 using WinGuiV5.Utilities;
 using WinGuiV5.View;
 using WinGuiV5.ViewModel;
+using ViewBase = WinGuiV5.View.ViewBase;
 using Error = Zenlavo.AsyncApi.Messages.Error;
 
 #endregion
@@ -354,7 +355,7 @@ namespace WinGuiV5.Windows
                 }
 
                 regVm.IsPasswordOk = false;
-                regVm.PasswordHintTextStrengh = Resources.Registration_PasswordValidation_IllegalChars;
+                regVm.PasswordHintTextStrengh = Properties.Resources.Registration_PasswordValidation_IllegalChars;
                 regVm.PasswordHintForeground = PasswordBoxStateColors.None;
                 return;
             }
@@ -396,7 +397,7 @@ namespace WinGuiV5.Windows
                     }
                     else
                     {
-                        beforeWeakMsg = Resources.Registration_PasswordValidation_Weak;
+                        beforeWeakMsg = Properties.Resources.Registration_PasswordValidation_Weak;
                         regVm.PasswordHintForeground = PasswordBoxStateColors.Orange;
                     }
 
@@ -454,31 +455,31 @@ namespace WinGuiV5.Windows
                         switch (mainPenaltyPattern)
                         {
                             case Zenlavo.AsyncApi.Messages.PasswordStrength.Types.PasswordPattern.Dictionary:
-                                regVm.PasswordHintTextStrengh = Resources.Registration_PasswordValidation_Dictionary;
+                                regVm.PasswordHintTextStrengh = Properties.Resources.Registration_PasswordValidation_Dictionary;
                                 break;
                             case Zenlavo.AsyncApi.Messages.PasswordStrength.Types.PasswordPattern.Leet:
-                                regVm.PasswordHintTextStrengh = Resources.Registration_PasswordValidation_Leet;
+                                regVm.PasswordHintTextStrengh = Properties.Resources.Registration_PasswordValidation_Leet;
                                 break;
                             case Zenlavo.AsyncApi.Messages.PasswordStrength.Types.PasswordPattern.Spatial:
-                                regVm.PasswordHintTextStrengh = Resources.Registration_PasswordValidation_Spatial;
+                                regVm.PasswordHintTextStrengh = Properties.Resources.Registration_PasswordValidation_Spatial;
                                 break;
                             case Zenlavo.AsyncApi.Messages.PasswordStrength.Types.PasswordPattern.Repeat:
-                                regVm.PasswordHintTextStrengh = Resources.Registration_PasswordValidation_Repeat;
+                                regVm.PasswordHintTextStrengh = Properties.Resources.Registration_PasswordValidation_Repeat;
                                 break;
                             case Zenlavo.AsyncApi.Messages.PasswordStrength.Types.PasswordPattern.Sequence:
-                                regVm.PasswordHintTextStrengh = Resources.Registration_PasswordValidation_Sequence;
+                                regVm.PasswordHintTextStrengh = Properties.Resources.Registration_PasswordValidation_Sequence;
                                 break;
                             case Zenlavo.AsyncApi.Messages.PasswordStrength.Types.PasswordPattern.Digits:
-                                regVm.PasswordHintTextStrengh = Resources.Registration_PasswordValidation_Digits;
+                                regVm.PasswordHintTextStrengh = Properties.Resources.Registration_PasswordValidation_Digits;
                                 break;
                             case Zenlavo.AsyncApi.Messages.PasswordStrength.Types.PasswordPattern.Year:
-                                regVm.PasswordHintTextStrengh = Resources.Registration_PasswordValidation_Year;
+                                regVm.PasswordHintTextStrengh = Properties.Resources.Registration_PasswordValidation_Year;
                                 break;
                             case Zenlavo.AsyncApi.Messages.PasswordStrength.Types.PasswordPattern.Date:
-                                regVm.PasswordHintTextStrengh = Resources.Registration_PasswordValidation_Date;
+                                regVm.PasswordHintTextStrengh = Properties.Resources.Registration_PasswordValidation_Date;
                                 break;
                             case Zenlavo.AsyncApi.Messages.PasswordStrength.Types.PasswordPattern.Bruteforce:
-                                regVm.PasswordHintTextStrengh = Resources.Registration_PasswordValidation_Bruteforce;
+                                regVm.PasswordHintTextStrengh = Properties.Resources.Registration_PasswordValidation_Bruteforce;
                                 break;
                         }
                     }
@@ -510,22 +511,22 @@ namespace WinGuiV5.Windows
                     {
                         case Zenlavo.AsyncApi.Messages.PasswordStrength.Types.Strength.VeryWeak:
                         case Zenlavo.AsyncApi.Messages.PasswordStrength.Types.Strength.Weak:
-                            regVm.PasswordHintTextStrengh = Resources.Registration_PasswordValidation_Weak;
+                            regVm.PasswordHintTextStrengh = Properties.Resources.Registration_PasswordValidation_Weak;
                             regVm.PasswordHintForeground = PasswordBoxStateColors.Orange;
                             regVm.PasswordStateColor = PasswordBoxStateColors.Orange;
                             break;
                         case Zenlavo.AsyncApi.Messages.PasswordStrength.Types.Strength.Sufficient:
-                            regVm.PasswordHintTextStrengh = Resources.Registration_PasswordValidation_Weak;
+                            regVm.PasswordHintTextStrengh = Properties.Resources.Registration_PasswordValidation_Weak;
                             regVm.PasswordHintForeground = PasswordBoxStateColors.Orange;
                             regVm.PasswordStateColor = PasswordBoxStateColors.Orange;
                             break;
                         case Zenlavo.AsyncApi.Messages.PasswordStrength.Types.Strength.Reasonable:
-                            regVm.PasswordHintTextStrengh = Resources.Registration_PasswordValidation_Good;
+                            regVm.PasswordHintTextStrengh = Properties.Resources.Registration_PasswordValidation_Good;
                             regVm.PasswordHintForeground = PasswordBoxStateColors.Gray;
                             regVm.PasswordStateColor = PasswordBoxStateColors.Gray;
                             break;
                         case Zenlavo.AsyncApi.Messages.PasswordStrength.Types.Strength.Strong:
-                            regVm.PasswordHintTextStrengh = Resources.Registration_PasswordValidation_Strong;
+                            regVm.PasswordHintTextStrengh = Properties.Resources.Registration_PasswordValidation_Strong;
                             regVm.PasswordHintForeground = PasswordBoxStateColors.Green;
                             regVm.PasswordStateColor = PasswordBoxStateColors.Green;
                             break;
@@ -822,8 +823,8 @@ namespace WinGuiV5.Windows
                 if (emailTextBox.TextBox.Text == "")
                 {
                     App.Current.Logger.LogAsync("Empty email, error");
-                    MessageBoxShows.ShowUnknownErrorDialog(Resources.Registration_Error_EmailNotSet,
-                        Resources.MessageBox_OK,
+                    MessageBoxShows.ShowUnknownErrorDialog(Properties.Resources.Registration_Error_EmailNotSet,
+                        Properties.Resources.MessageBox_OK,
                         MessageBoxIconTypes.Error);
                     return;
                 }
@@ -831,8 +832,8 @@ namespace WinGuiV5.Windows
                 if (firstName.TextBox.Text == "" || lastName.TextBox.Text == "")
                 {
                     App.Current.Logger.LogAsync("Empty user names, error");
-                    MessageBoxShows.ShowUnknownErrorDialog(Resources.Registration_Error_MissingFirstOrLastName,
-                        Resources.MessageBox_OK,
+                    MessageBoxShows.ShowUnknownErrorDialog(Properties.Resources.Registration_Error_MissingFirstOrLastName,
+                        Properties.Resources.MessageBox_OK,
                         MessageBoxIconTypes.Error);
                     return;
                 }
@@ -848,8 +849,8 @@ namespace WinGuiV5.Windows
                 else
                 {
                     App.Current.Logger.LogAsync("Passwords mismatch, error");
-                    MessageBoxShows.ShowUnknownErrorDialog(Resources.Registration_Error_PasswordsDiffer,
-                        Resources.MessageBox_OK,
+                    MessageBoxShows.ShowUnknownErrorDialog(Properties.Resources.Registration_Error_PasswordsDiffer,
+                        Properties.Resources.MessageBox_OK,
                         MessageBoxIconTypes.Error);
                 }
             }

@@ -7,6 +7,7 @@ using WinGuiV5.Model;
 using WinGuiV5.Utilities;
 using WinGuiV5.View;
 using WinGuiV5.ViewModel;
+using ViewBase = WinGuiV5.View.ViewBase;
 
 namespace WinGuiV5.Windows
 {

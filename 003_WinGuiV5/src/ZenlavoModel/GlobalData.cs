@@ -51,6 +51,36 @@ namespace WinGuiV5.ZenlavoModel
             }
         }
 
+        private bool drmHotfixFaked;
+
+        public bool DrmHotfixFaked
+        {
+            get { return drmHotfixFaked; }
+            set
+            {
+                if (drmHotfixFaked == value)
+                    return;
+
+                drmHotfixFaked = value;
+                RaisePropertyChanged("DrmHotfixFaked");
+            }
+        }
+
+        private bool drmWasEverInited;
+
+        public bool DrmWasEverInited
+        {
+            get { return drmWasEverInited; }
+            set
+            {
+                if (drmWasEverInited == value)
+                    return;
+
+                drmWasEverInited = value;
+                RaisePropertyChanged("DrmWasEverInited");
+            }
+        }
+
         private bool sendAnonymousLogsEnabled;
         public bool SendAnonymousLogsEnabled
         {

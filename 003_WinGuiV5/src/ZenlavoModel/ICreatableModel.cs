@@ -1,3 +1,4 @@
+using System;
 using WinGuiV5.Model;
 
 namespace WinGuiV5.ZenlavoModel
@@ -6,7 +7,7 @@ namespace WinGuiV5.ZenlavoModel
     /// A model that ModelCreator, ViewBase and the navigation create for a window or page:
     /// initialised once with its input parameters, then asked for its view model.
     /// </summary>
-    public interface ICreatableModel
+    public interface ICreatableModel : IDisposable
     {
         bool IsInitialized { get; set; }
 

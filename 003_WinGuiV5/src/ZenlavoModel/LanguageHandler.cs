@@ -66,6 +66,7 @@ namespace WinGuiV5.ZenlavoModel
             Thread.CurrentThread.CurrentUICulture = culture;
             CultureInfo.DefaultThreadCurrentUICulture = culture;
             Properties.Resources.Culture = culture;
+            LocalizedStrings.Current.InvokePropertyChanged();
         }
     }
 }

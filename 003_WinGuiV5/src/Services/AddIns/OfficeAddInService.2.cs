@@ -6,6 +6,7 @@ using Microsoft.Win32;
 using Newtonsoft.Json;
 using Zenlavo.AsyncApi.Messages;
 using WinGuiV5.NamedPipe;
+using WinGuiV5.Model;
 using WinGuiV5.Properties;
 using WinGuiV5.ShellCommunicator;
 using WinGuiV5.Updater;

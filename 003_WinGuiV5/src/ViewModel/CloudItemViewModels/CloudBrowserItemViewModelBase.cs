@@ -54,7 +54,7 @@ namespace WinGuiV5.ViewModel.CloudItemViewModels
         public bool IsDropHovered
         {
             get => _isDropHovered;
-            set => this.SetPropertyValue(ref _isDropHovered, value);
+            set => SetField(ref _isDropHovered, value);
         }
 
         public virtual bool CanBeSelected => true;
@@ -71,7 +71,7 @@ namespace WinGuiV5.ViewModel.CloudItemViewModels
 
                 if (CanBeSelected)
                 {
-                    this.SetPropertyValue(ref _isSelected, value);
+                    SetField(ref _isSelected, value);
                 }
                 else
                 {
@@ -93,7 +93,7 @@ namespace WinGuiV5.ViewModel.CloudItemViewModels
         public ICommand OpenDetailsMoreContextMenuCommand
         {
             get => _openDetailsMoreContextMenuCommand;
-            set => this.SetPropertyValue(ref _openDetailsMoreContextMenuCommand, value);
+            set => SetField(ref _openDetailsMoreContextMenuCommand, value);
         }
 
         public abstract SelectedContentType GetContentType();

@@ -738,7 +738,7 @@ namespace WinGuiV5.ViewModel.CloudItemViewModels
             IsDataRoom = tresor.IsDataRoom;
             // Stored in its non-UNC form.
             SyncPath = ExtensionMethods.SyncPathNonUnc(tresor);
-            IsSynced = Utilities.ExtensionMethods.SyncIsOn(tresor);
+            IsSynced = tresor.SyncIsOn();
             Permission = tresor.Permission;
 
             // Tresorproto properties

@@ -53,6 +53,12 @@ public sealed class RelPathInfo : pb::IMessage<RelPathInfo>
       [pbr::OriginalName("MovingTo")] MovingTo = 8,
       [pbr::OriginalName("Temporary")] Temporary = 9,
       [pbr::OriginalName("AcceptingTo")] AcceptingTo = 10,
+      [pbr::OriginalName("Exists")] Exists = 11,
+      [pbr::OriginalName("NotExists")] NotExists = 12,
+      [pbr::OriginalName("PathDoesNotExist")] PathDoesNotExist = 13,
+      [pbr::OriginalName("Placeholder")] Placeholder = 14,
+      [pbr::OriginalName("StatusProcessed")] StatusProcessed = 15,
+      [pbr::OriginalName("Success")] Success = 16,
     }
 
     /// <summary>
@@ -65,6 +71,8 @@ public sealed class RelPathInfo : pb::IMessage<RelPathInfo>
       [pbr::OriginalName("No")] No = 0,
       [pbr::OriginalName("Yes")] Yes = 1,
       [pbr::OriginalName("Unknown")] Unknown = 2,
+      [pbr::OriginalName("HasThumbnailNo", PreferredAlias = false)] HasThumbnailNo = 0,
+      [pbr::OriginalName("NoThumbnail", PreferredAlias = false)] NoThumbnail = 0,
     }
 
   }
@@ -237,6 +245,17 @@ public sealed class RelPathInfo : pb::IMessage<RelPathInfo>
     }
   }
 
+  /// <summary>Field number for the "IsLocallyInvalid" field.</summary>
+  public const int IsLocallyInvalidFieldNumber = 14;
+  private bool isLocallyInvalid_;
+  [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+  public bool IsLocallyInvalid {
+    get { return isLocallyInvalid_; }
+    set {
+      isLocallyInvalid_ = value;
+    }
+  }
+
   /// <summary>Field number for the "FileLockId" field.</summary>
   public const int FileLockIdFieldNumber = 15;
   private ulong fileLockId_;
@@ -404,6 +423,7 @@ public sealed class RelPathInfo : pb::IMessage<RelPathInfo>
     liveLinkId_ = other.liveLinkId_;
     suspendedDocumentSigningLinkId_ = other.suspendedDocumentSigningLinkId_;
     creationDate_ = other.creationDate_;
+    isLocallyInvalid_ = other.isLocallyInvalid_;
     fileLockId_ = other.fileLockId_;
     fileRequestLinkId_ = other.fileRequestLinkId_.Clone();
     totalPendingFileRequestFileCount_ = other.totalPendingFileRequestFileCount_;
@@ -451,6 +471,7 @@ public sealed class RelPathInfo : pb::IMessage<RelPathInfo>
     if (LiveLinkId != other.LiveLinkId) return false;
     if (SuspendedDocumentSigningLinkId != other.SuspendedDocumentSigningLinkId) return false;
     if (CreationDate != other.CreationDate) return false;
+    if (IsLocallyInvalid != other.IsLocallyInvalid) return false;
     if (FileLockId != other.FileLockId) return false;
     if(!fileRequestLinkId_.Equals(other.fileRequestLinkId_)) return false;
     if (TotalPendingFileRequestFileCount != other.TotalPendingFileRequestFileCount) return false;
@@ -485,6 +506,7 @@ public sealed class RelPathInfo : pb::IMessage<RelPathInfo>
     if (LiveLinkId != 0UL) hash ^= LiveLinkId.GetHashCode();
     if (SuspendedDocumentSigningLinkId != 0UL) hash ^= SuspendedDocumentSigningLinkId.GetHashCode();
     if (CreationDate != 0L) hash ^= CreationDate.GetHashCode();
+    if (IsLocallyInvalid != false) hash ^= IsLocallyInvalid.GetHashCode();
     if (FileLockId != 0UL) hash ^= FileLockId.GetHashCode();
     // The list's hash is mixed in unconditionally. An empty list still contributes its own hash
     // value.
@@ -566,9 +588,12 @@ public sealed class RelPathInfo : pb::IMessage<RelPathInfo>
       output.WriteRawTag(104);
       output.WriteInt64(CreationDate);
     }
+    if (IsLocallyInvalid != false) {
+      output.WriteRawTag(112);
+      output.WriteBool(IsLocallyInvalid);
+    }
     if (FileLockId != 0UL) {
-      // Tag 120 is 15 << 3 with wire type 0. Field number 14 is not used by this message, so the
-      // tags jump from 104 to 120.
+      // Tag 120 is 15 << 3 with wire type 0.
       output.WriteRawTag(120);
       output.WriteUInt64(FileLockId);
     }
@@ -654,6 +679,9 @@ public sealed class RelPathInfo : pb::IMessage<RelPathInfo>
     if (CreationDate != 0L) {
       size += 1 + pb::CodedOutputStream.ComputeInt64Size(CreationDate);
     }
+    if (IsLocallyInvalid != false) {
+      size += 1 + 1;
+    }
     if (FileLockId != 0UL) {
       size += 1 + pb::CodedOutputStream.ComputeUInt64Size(FileLockId);
     }
@@ -735,6 +763,9 @@ public sealed class RelPathInfo : pb::IMessage<RelPathInfo>
     }
     if (other.CreationDate != 0L) {
       CreationDate = other.CreationDate;
+    }
+    if (other.IsLocallyInvalid != false) {
+      IsLocallyInvalid = other.IsLocallyInvalid;
     }
     if (other.FileLockId != 0UL) {
       FileLockId = other.FileLockId;
@@ -832,6 +863,10 @@ public sealed class RelPathInfo : pb::IMessage<RelPathInfo>
         }
         case 104: {
           CreationDate = input.ReadInt64();
+          break;
+        }
+        case 112: {
+          IsLocallyInvalid = input.ReadBool();
           break;
         }
         case 120: {

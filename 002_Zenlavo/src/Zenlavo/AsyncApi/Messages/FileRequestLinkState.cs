@@ -80,6 +80,7 @@ public sealed class FileRequestLinkState : pb::IMessage<FileRequestLinkState> {
       [pbr::OriginalName("Active")] Active = 0,
       [pbr::OriginalName("Revoked")] Revoked = 1,
       [pbr::OriginalName("Expired")] Expired = 2,
+      [pbr::OriginalName("Enabled", PreferredAlias = false)] Enabled = 0,
     }
 
   }

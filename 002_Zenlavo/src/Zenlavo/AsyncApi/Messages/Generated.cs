@@ -334,6 +334,7 @@ namespace Zenlavo.AsyncApi.Messages {
         [pbr::OriginalName("Unexpected")] Unexpected = 5,
         [pbr::OriginalName("_ThisEnumIsNonExhaustiveUseDefaultClause_DetailedHighlightedString_Validity")]
         ThisEnumIsNonExhaustiveUseDefaultClauseDetailedHighlightedStringValidity = 6,
+        [pbr::OriginalName("UnexpectedItem", PreferredAlias = false)] UnexpectedItem = 5,
       }
       
     }

@@ -970,6 +970,10 @@ namespace Zenlavo.AsyncApi.Messages {
         [pbr::OriginalName("Good")] Good = 0,
         [pbr::OriginalName("Degraded")] Degraded = 1,
         [pbr::OriginalName("Lost")] Lost = 2,
+        [pbr::OriginalName("Offline", PreferredAlias = false)] Offline = 2,
+        [pbr::OriginalName("ServerUnreachableSincePaused")] ServerUnreachableSincePaused = 3,
+        [pbr::OriginalName("TimedOut")] TimedOut = 4,
+        [pbr::OriginalName("NtConnected")] NtConnected = 5,
       }
 
       /// <summary>
@@ -986,6 +990,7 @@ namespace Zenlavo.AsyncApi.Messages {
         [pbr::OriginalName("SSLError")] Sslerror = 7,
         [pbr::OriginalName("UnknownError")] UnknownError = 8,
         [pbr::OriginalName("_ThisEnumIsNonExhaustiveUseDefaultClause_GlobalState_NetworkError")] ThisEnumIsNonExhaustiveUseDefaultClauseGlobalStateNetworkError = 9,
+        [pbr::OriginalName("None", PreferredAlias = false)] None = 0,
       }
 
       public enum RefreshRate {
@@ -997,6 +1002,7 @@ namespace Zenlavo.AsyncApi.Messages {
         /// </summary>
         [pbr::OriginalName("TestFrequent")] TestFrequent = 20000,
         [pbr::OriginalName("_ThisEnumIsNonExhaustiveUseDefaultClause_GlobalState_RefreshRate")] ThisEnumIsNonExhaustiveUseDefaultClauseGlobalStateRefreshRate = 20001,
+        [pbr::OriginalName("Auto")] Auto = 20002,
       }
 
       public sealed class Language : pb::IMessage<Language> {

@@ -527,6 +527,24 @@ namespace Zenlavo.AsyncApi.Messages {
         [pbr::OriginalName("Downloaded", PreferredAlias = false)] Downloaded = 5,
         [pbr::OriginalName("SaveToTresor")] SaveToTresor = 6,
         [pbr::OriginalName("SignDocument")] SignDocument = 7,
+        [pbr::OriginalName("BadPassword")] BadPassword = 8,
+        [pbr::OriginalName("Deleted")] Deleted = 9,
+        [pbr::OriginalName("DownloadFile", PreferredAlias = false)] DownloadFile = 5,
+        [pbr::OriginalName("FailAutoConfirmedEmail")] FailAutoConfirmedEmail = 10,
+        [pbr::OriginalName("FailAutoWhitelistNew")] FailAutoWhitelistNew = 11,
+        [pbr::OriginalName("Moved")] Moved = 12,
+        [pbr::OriginalName("OpenFailPassword")] OpenFailPassword = 13,
+        [pbr::OriginalName("OpenFailUserNotInteractive")] OpenFailUserNotInteractive = 14,
+        [pbr::OriginalName("OpenFailVerification")] OpenFailVerification = 15,
+        [pbr::OriginalName("OpenFailed", PreferredAlias = false)] OpenFailed = 1,
+        [pbr::OriginalName("OpenFailedDeletedShare")] OpenFailedDeletedShare = 16,
+        [pbr::OriginalName("OpenFailedExpiredLink")] OpenFailedExpiredLink = 17,
+        [pbr::OriginalName("OpenFile", PreferredAlias = false)] OpenFile = 0,
+        [pbr::OriginalName("Renamed")] Renamed = 18,
+        [pbr::OriginalName("SaveToTresorFile", PreferredAlias = false)] SaveToTresorFile = 6,
+        [pbr::OriginalName("SignRequestFinalized")] SignRequestFinalized = 19,
+        [pbr::OriginalName("Event_Unknown")] Unknown = 20,
+        [pbr::OriginalName("Uploaded")] Uploaded = 21,
       }
 
       /// <summary>
@@ -545,6 +563,7 @@ namespace Zenlavo.AsyncApi.Messages {
         [pbr::OriginalName("Zenlavo")] Zenlavo = 7,
         [pbr::OriginalName("Other")] Other = 8,
         [pbr::OriginalName("_ThisEnumIsNonExhaustiveUseDefaultClause_LiveLinkAccessLogItem_Client")] ThisEnumIsNonExhaustiveUseDefaultClauseLiveLinkAccessLogItemClient = 9,
+        [pbr::OriginalName("Empty", PreferredAlias = false)] Empty = 0,
       }
 
       /// <summary>

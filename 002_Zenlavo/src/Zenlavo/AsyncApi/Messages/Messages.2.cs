@@ -476,6 +476,7 @@ namespace Zenlavo.AsyncApi.Messages {
       name_ = other.name_;
       isDirectory_ = other.isDirectory_;
       isTrash_ = other.isTrash_;
+      isLocallyInvalid_ = other.isLocallyInvalid_;
       fileId_ = other.fileId_;
       _unknownFields = pb::UnknownFieldSet.Clone(other._unknownFields);
     }
@@ -520,6 +521,17 @@ namespace Zenlavo.AsyncApi.Messages {
       }
     }
 
+    /// <summary>Field number for the "isLocallyInvalid" field.</summary>
+    public const int IsLocallyInvalidFieldNumber = 4;
+    private bool isLocallyInvalid_;
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+    public bool IsLocallyInvalid {
+      get { return isLocallyInvalid_; }
+      set {
+        isLocallyInvalid_ = value;
+      }
+    }
+
     /// <summary>Field number for the "fileId" field.</summary>
     public const int FileIdFieldNumber = 5;
     private string fileId_ = "";
@@ -548,6 +560,7 @@ namespace Zenlavo.AsyncApi.Messages {
       if (Name != other.Name) return false;
       if (IsDirectory != other.IsDirectory) return false;
       if (IsTrash != other.IsTrash) return false;
+      if (IsLocallyInvalid != other.IsLocallyInvalid) return false;
       if (FileId != other.FileId) return false;
       return Equals(_unknownFields, other._unknownFields);
     }
@@ -560,6 +573,7 @@ namespace Zenlavo.AsyncApi.Messages {
       if (Name.Length != 0) hash ^= Name.GetHashCode();
       if (IsDirectory != false) hash ^= IsDirectory.GetHashCode();
       if (IsTrash != false) hash ^= IsTrash.GetHashCode();
+      if (IsLocallyInvalid != false) hash ^= IsLocallyInvalid.GetHashCode();
       if (FileId.Length != 0) hash ^= FileId.GetHashCode();
       if (_unknownFields != null) {
         hash ^= _unknownFields.GetHashCode();
@@ -591,6 +605,10 @@ namespace Zenlavo.AsyncApi.Messages {
         output.WriteRawTag(24);
         output.WriteBool(IsTrash);
       }
+      if (IsLocallyInvalid != false) {
+        output.WriteRawTag(32);
+        output.WriteBool(IsLocallyInvalid);
+      }
       if (FileId.Length != 0) {
         // Tag 42 encodes field 5 as length-delimited, matching FileIdFieldNumber. The tag must
         // change together with the field number, or readers will route the value to unknown
@@ -619,6 +637,9 @@ namespace Zenlavo.AsyncApi.Messages {
       if (IsTrash != false) {
         size += 1 + 1;
       }
+      if (IsLocallyInvalid != false) {
+        size += 1 + 1;
+      }
       if (FileId.Length != 0) {
         size += 1 + pb::CodedOutputStream.ComputeStringSize(FileId);
       }
@@ -644,6 +665,9 @@ namespace Zenlavo.AsyncApi.Messages {
       }
       if (other.IsTrash != false) {
         IsTrash = other.IsTrash;
+      }
+      if (other.IsLocallyInvalid != false) {
+        IsLocallyInvalid = other.IsLocallyInvalid;
       }
       if (other.FileId.Length != 0) {
         FileId = other.FileId;
@@ -671,9 +695,11 @@ namespace Zenlavo.AsyncApi.Messages {
             IsTrash = input.ReadBool();
             break;
           }
-          // Tag 42 is field 5 with wire type 2 (5 << 3 | 2). No field 4 is defined here, so a
-          // field 4 from any sender falls to the default branch and is kept as an unknown field
-          // rather than lost.
+          case 32: {
+            IsLocallyInvalid = input.ReadBool();
+            break;
+          }
+          // Tag 42 is field 5 with wire type 2 (5 << 3 | 2).
           case 42: {
             FileId = input.ReadString();
             break;

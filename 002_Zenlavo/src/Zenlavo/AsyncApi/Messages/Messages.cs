@@ -266,6 +266,10 @@ namespace Zenlavo.AsyncApi.Messages {
         [global::Google.Protobuf.Reflection.OriginalName("Warning")] Warning = 2,
         [global::Google.Protobuf.Reflection.OriginalName("Error")] Error = 3,
         [global::Google.Protobuf.Reflection.OriginalName("Critical")] Critical = 4,
+        [global::Google.Protobuf.Reflection.OriginalName("Exception")] Exception = 5,
+        [global::Google.Protobuf.Reflection.OriginalName("Information", PreferredAlias = false)] Information = 1,
+        [global::Google.Protobuf.Reflection.OriginalName("Notice")] Notice = 6,
+        [global::Google.Protobuf.Reflection.OriginalName("Verbose", PreferredAlias = false)] Verbose = 0,
       }
     }
   }

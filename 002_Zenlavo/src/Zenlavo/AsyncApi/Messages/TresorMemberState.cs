@@ -545,6 +545,7 @@ namespace Zenlavo.AsyncApi.Messages {
         [pbr::OriginalName("InvitationExpired")] InvitationExpired = 1,
         [pbr::OriginalName("Member")] Member = 2,
         [pbr::OriginalName("Accepted", PreferredAlias = false)] Accepted = 2,
+        [pbr::OriginalName("Confirmed", PreferredAlias = false)] Confirmed = 2,
       }
 
       /// <summary>
@@ -563,6 +564,10 @@ namespace Zenlavo.AsyncApi.Messages {
         [pbr::OriginalName("Manager")] Manager = 3,
         [pbr::OriginalName("Admin", PreferredAlias = false)] Admin = 3,
         [pbr::OriginalName("Owner")] Owner = 4,
+        [pbr::OriginalName("Administrator", PreferredAlias = false)] Administrator = 3,
+        [pbr::OriginalName("Manage", PreferredAlias = false)] Manage = 3,
+        [pbr::OriginalName("Previewer")] Previewer = 5,
+        [pbr::OriginalName("User")] User = 6,
       }
 
     }

@@ -76,6 +76,32 @@ namespace Zenlavo.AsyncApi.Messages
 				[pbr::OriginalName("DomainOnly")] DomainOnly = 1,
 				[pbr::OriginalName("NoShare")] NoShare = 2,
 				[pbr::OriginalName("AllowedUsersOnly")] AllowedUsersOnly = 3,
+				[pbr::OriginalName("AllZenlavoUsers")] AllZenlavoUsers = 4,
+				[pbr::OriginalName("AllowAll", PreferredAlias = false)] AllowAll = 0,
+				[pbr::OriginalName("Any")] Any = 5,
+				[pbr::OriginalName("Blocked", PreferredAlias = false)] Blocked = 2,
+				[pbr::OriginalName("CurrentTeamPlusTrusted")] CurrentTeamPlusTrusted = 6,
+				[pbr::OriginalName("SharingPolicy_Default")] Default = 7,
+				[pbr::OriginalName("DomainAndAllowedDomainsOnly")] DomainAndAllowedDomainsOnly = 8,
+				[pbr::OriginalName("DomainWhitelist")] DomainWhitelist = 9,
+				[pbr::OriginalName("Domainlimited", PreferredAlias = false)] Domainlimited = 1,
+				[pbr::OriginalName("EmailOnly")] EmailOnly = 10,
+				[pbr::OriginalName("Enforced")] Enforced = 11,
+				[pbr::OriginalName("SharingPolicy_None", PreferredAlias = false)] None = 0,
+				[pbr::OriginalName("NotBlocked")] NotBlocked = 12,
+				[pbr::OriginalName("OrgDomainOnlyAndAllowlistedDomains")] OrgDomainOnlyAndAllowlistedDomains = 13,
+				[pbr::OriginalName("Plan")] Plan = 14,
+				[pbr::OriginalName("ReferrerOrEmail")] ReferrerOrEmail = 15,
+				[pbr::OriginalName("RestrictExternalsharingToAllowedUsers", PreferredAlias = false)] RestrictExternalsharingToAllowedUsers = 3,
+				[pbr::OriginalName("RestrictExternalsharingToZenlavoMembersOnly")] RestrictExternalsharingToZenlavoMembersOnly = 16,
+				[pbr::OriginalName("Restricted")] Restricted = 17,
+				[pbr::OriginalName("TeamOnly", PreferredAlias = false)] TeamOnly = 1,
+				[pbr::OriginalName("Unlimited", PreferredAlias = false)] Unlimited = 0,
+				[pbr::OriginalName("Verified")] Verified = 18,
+				[pbr::OriginalName("Whitelist", PreferredAlias = false)] Whitelist = 3,
+				[pbr::OriginalName("WhitelistRequired")] WhitelistRequired = 19,
+				[pbr::OriginalName("WhitelistToMembersOnly")] WhitelistToMembersOnly = 20,
+				[pbr::OriginalName("WhitelistedDomains")] WhitelistedDomains = 21,
 			}
 
 			public enum SubscriptionType {
@@ -88,6 +114,19 @@ namespace Zenlavo.AsyncApi.Messages
 				[pbr::OriginalName("StandaloneEsignIndividual")] StandaloneEsignIndividual = 4,
 				[pbr::OriginalName("StandaloneEsignBusiness")] StandaloneEsignBusiness = 5,
 				[pbr::OriginalName("StandaloneEsignEnterprise")] StandaloneEsignEnterprise = 6,
+				[pbr::OriginalName("Admin")] Admin = 7,
+				[pbr::OriginalName("Basic", PreferredAlias = false)] Basic = 0,
+				[pbr::OriginalName("BusinessPlan", PreferredAlias = false)] BusinessPlan = 2,
+				[pbr::OriginalName("Consumer", PreferredAlias = false)] Consumer = 0,
+				[pbr::OriginalName("Individual")] Individual = 8,
+				[pbr::OriginalName("Lite")] Lite = 9,
+				[pbr::OriginalName("Personal")] Personal = 10,
+				[pbr::OriginalName("Premium", PreferredAlias = false)] Premium = 1,
+				[pbr::OriginalName("ProBusiness")] ProBusiness = 11,
+				[pbr::OriginalName("ProPlan", PreferredAlias = false)] ProPlan = 1,
+				[pbr::OriginalName("Standard")] Standard = 12,
+				[pbr::OriginalName("WithSubscription")] WithSubscription = 13,
+				[pbr::OriginalName("ZenlavoBusiness", PreferredAlias = false)] ZenlavoBusiness = 2,
 			}
 
 			public enum DesktopOutlookPluginInstallMode {
@@ -114,6 +153,15 @@ namespace Zenlavo.AsyncApi.Messages
 				[pbr::OriginalName("LoggedIn")] LoggedIn = 4,
 				[pbr::OriginalName("Loggedin", PreferredAlias = false)] Loggedin = 4,
 				[pbr::OriginalName("LoggingOut")] LoggingOut = 5,
+				[pbr::OriginalName("Identity")] Identity = 6,
+				[pbr::OriginalName("Idle")] Idle = 7,
+				[pbr::OriginalName("Initialized")] Initialized = 8,
+				[pbr::OriginalName("Login", PreferredAlias = false)] Login = 2,
+				[pbr::OriginalName("ResetPassword")] ResetPassword = 9,
+				[pbr::OriginalName("Running")] Running = 10,
+				[pbr::OriginalName("UserspaceReady", PreferredAlias = false)] UserspaceReady = 4,
+				[pbr::OriginalName("VerificationNeeded", PreferredAlias = false)] VerificationNeeded = 3,
+				[pbr::OriginalName("Waiting")] Waiting = 11,
 			}
 
 			public enum RestrictionState {
@@ -138,6 +186,19 @@ namespace Zenlavo.AsyncApi.Messages
 				[pbr::OriginalName("DeviceUnlinkedWithRemoteWipe")] DeviceUnlinkedWithRemoteWipe = 11,
 				[pbr::OriginalName("DatabaseCorrupt")] DatabaseCorrupt = 12,
 				[pbr::OriginalName("UserIsBlocked")] UserIsBlocked = 13,
+				[pbr::OriginalName("RestrictionState_Active")] Active = 14,
+				[pbr::OriginalName("AdminAccountUserspaceLockRestrictedI")] AdminAccountUserspaceLockRestrictedI = 15,
+				[pbr::OriginalName("AdminAccountUserspaceLockRestrictedII")] AdminAccountUserspaceLockRestrictedII = 16,
+				[pbr::OriginalName("AdminMustSetupTwoFactor")] AdminMustSetupTwoFactor = 17,
+				[pbr::OriginalName("BrokenDatabase", PreferredAlias = false)] BrokenDatabase = 12,
+				[pbr::OriginalName("CurrentVersionTooOld")] CurrentVersionTooOld = 18,
+				[pbr::OriginalName("JcsDbStorageIsCorrupt")] JcsDbStorageIsCorrupt = 19,
+				[pbr::OriginalName("MustGenerateTwoFactorBackupCodes")] MustGenerateTwoFactorBackupCodes = 20,
+				[pbr::OriginalName("RestrictionState_NoRestriction", PreferredAlias = false)] NoRestriction = 0,
+				[pbr::OriginalName("PolicyConflictDeviceLimit")] PolicyConflictDeviceLimit = 21,
+				[pbr::OriginalName("PolicyConflictDeviceVersion")] PolicyConflictDeviceVersion = 22,
+				[pbr::OriginalName("PolicyConflictNewDevice")] PolicyConflictNewDevice = 23,
+				[pbr::OriginalName("PolicyConflictRemoved")] PolicyConflictRemoved = 24,
 			}
 
 			public enum DomainStatus {
@@ -154,6 +215,12 @@ namespace Zenlavo.AsyncApi.Messages
 				[pbr::OriginalName("Expired")] Expired = 5,
 				[pbr::OriginalName("Pending")] Pending = 6,
 				[pbr::OriginalName("Deleted")] Deleted = 7,
+				[pbr::OriginalName("Active", PreferredAlias = false)] Active = 1,
+				[pbr::OriginalName("Assigned")] Assigned = 8,
+				[pbr::OriginalName("DomainStatus_Business")] Business = 9,
+				[pbr::OriginalName("InDomain", PreferredAlias = false)] InDomain = 1,
+				[pbr::OriginalName("OrgOrAdmin")] OrgOrAdmin = 10,
+				[pbr::OriginalName("Valid")] Valid = 11,
 			}
 
 			public enum SsoAction {

@@ -1115,6 +1115,7 @@ namespace Zenlavo.AsyncApi.Messages {
         [pbr::OriginalName("RefreshingLinkInfo")] RefreshingLinkInfo = 3,
         [pbr::OriginalName("Opening")] Opening = 4,
         [pbr::OriginalName("Downloading")] Downloading = 5,
+        [pbr::OriginalName("Ready", PreferredAlias = false)] Ready = 2,
       }
 
       /// <summary>

@@ -125,6 +125,7 @@ namespace Zenlavo.AsyncApi.Messages {
       cryptoKeyPregenDelay_ = other.cryptoKeyPregenDelay_;
       showDataRooms_ = other.showDataRooms_;
       showUnresolvableLinks_ = other.showUnresolvableLinks_;
+      showDataRoomsOnlyToOwnersAndManagers_ = other.showDataRoomsOnlyToOwnersAndManagers_;
       enableNetworkDebugging_ = other.enableNetworkDebugging_;
       cleanupWorkingDirectories_ = other.cleanupWorkingDirectories_;
       dumpSqliteKeys_ = other.dumpSqliteKeys_;
@@ -1071,6 +1072,17 @@ namespace Zenlavo.AsyncApi.Messages {
       }
     }
 
+    /// <summary>Field number for the "ShowDataRoomsOnlyToOwnersAndManagers" field.</summary>
+    public const int ShowDataRoomsOnlyToOwnersAndManagersFieldNumber = 94;
+    private bool showDataRoomsOnlyToOwnersAndManagers_;
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    public bool ShowDataRoomsOnlyToOwnersAndManagers {
+      get { return showDataRoomsOnlyToOwnersAndManagers_; }
+      set {
+        showDataRoomsOnlyToOwnersAndManagers_ = value;
+      }
+    }
+
     /// <summary>Field number for the "EnableNetworkDebugging" field.</summary>
     public const int EnableNetworkDebuggingFieldNumber = 20000;
     /// <summary>
@@ -1342,6 +1354,7 @@ namespace Zenlavo.AsyncApi.Messages {
       if (CryptoKeyPregenDelay != other.CryptoKeyPregenDelay) return false;
       if (ShowDataRooms != other.ShowDataRooms) return false;
       if (ShowUnresolvableLinks != other.ShowUnresolvableLinks) return false;
+      if (ShowDataRoomsOnlyToOwnersAndManagers != other.ShowDataRoomsOnlyToOwnersAndManagers) return false;
       if (EnableNetworkDebugging != other.EnableNetworkDebugging) return false;
       if (CleanupWorkingDirectories != other.CleanupWorkingDirectories) return false;
       if (DumpSqliteKeys != other.DumpSqliteKeys) return false;
@@ -1452,6 +1465,7 @@ namespace Zenlavo.AsyncApi.Messages {
       if (CryptoKeyPregenDelay != 0) hash ^= CryptoKeyPregenDelay.GetHashCode();
       if (ShowDataRooms != false) hash ^= ShowDataRooms.GetHashCode();
       if (ShowUnresolvableLinks != false) hash ^= ShowUnresolvableLinks.GetHashCode();
+      if (ShowDataRoomsOnlyToOwnersAndManagers != false) hash ^= ShowDataRoomsOnlyToOwnersAndManagers.GetHashCode();
       if (EnableNetworkDebugging != false) hash ^= EnableNetworkDebugging.GetHashCode();
       if (CleanupWorkingDirectories != false) hash ^= CleanupWorkingDirectories.GetHashCode();
       if (DumpSqliteKeys != false) hash ^= DumpSqliteKeys.GetHashCode();
@@ -1808,6 +1822,10 @@ namespace Zenlavo.AsyncApi.Messages {
         output.WriteRawTag(232, 5);
         output.WriteBool(ShowUnresolvableLinks);
       }
+      if (ShowDataRoomsOnlyToOwnersAndManagers != false) {
+        output.WriteRawTag(240, 5);
+        output.WriteBool(ShowDataRoomsOnlyToOwnersAndManagers);
+      }
       if (EnableNetworkDebugging != false) {
         // Field 20000 with wire type 0 gives tag 160000. As a varint that is 0x27100, split into
         // 7-bit groups 0, 98, 9, with the continuation bit set on the first two, so the bytes are
@@ -2131,6 +2149,9 @@ namespace Zenlavo.AsyncApi.Messages {
       if (ShowUnresolvableLinks != false) {
         size += 2 + 1;
       }
+      if (ShowDataRoomsOnlyToOwnersAndManagers != false) {
+        size += 2 + 1;
+      }
       if (EnableNetworkDebugging != false) {
         // Three tag bytes for field numbers of 20000 and above, plus one byte for the bool.
         size += 3 + 1;
@@ -2446,6 +2467,9 @@ namespace Zenlavo.AsyncApi.Messages {
       }
       if (other.ShowUnresolvableLinks != false) {
         ShowUnresolvableLinks = other.ShowUnresolvableLinks;
+      }
+      if (other.ShowDataRoomsOnlyToOwnersAndManagers != false) {
+        ShowDataRoomsOnlyToOwnersAndManagers = other.ShowDataRoomsOnlyToOwnersAndManagers;
       }
       if (other.EnableNetworkDebugging != false) {
         EnableNetworkDebugging = other.EnableNetworkDebugging;
@@ -2859,6 +2883,10 @@ namespace Zenlavo.AsyncApi.Messages {
             ShowUnresolvableLinks = input.ReadBool();
             break;
           }
+          case 752: {
+            ShowDataRoomsOnlyToOwnersAndManagers = input.ReadBool();
+            break;
+          }
           // This is the decoded form of the three bytes 128, 226, 9 that WriteTo emits: 20000 * 8
           // + 0 = 160000. Test-style switches with numbers from 20000 up share this three-byte tag
           // range.
@@ -2955,6 +2983,7 @@ namespace Zenlavo.AsyncApi.Messages {
         /// The same rule applies here: a switch on PrefetchType needs a default branch.
         /// </summary>
         [pbr::OriginalName("_ThisEnumIsNonExhaustiveUseDefaultClause_ZenlavoConfig_PrefetchType")] ThisEnumIsNonExhaustiveUseDefaultClauseZenlavoConfigPrefetchType = 3,
+        [pbr::OriginalName("TresorAndTopLevelLocalItems")] TresorAndTopLevelLocalItems = 4,
       }
 
       public enum ConnectionType {

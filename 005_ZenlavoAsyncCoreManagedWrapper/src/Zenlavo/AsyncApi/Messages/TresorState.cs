@@ -108,6 +108,7 @@ namespace Zenlavo.AsyncApi.Messages {
       canCreateEsignRequest_ = other.canCreateEsignRequest_;
       transferredFromEmail_ = other.transferredFromEmail_;
       originalName_ = other.originalName_;
+      isDrm_ = other.isDrm_;
       isFullyIndexedWithFilePrefetch_ = other.isFullyIndexedWithFilePrefetch_;
       hasFullHierarchy_ = other.hasFullHierarchy_;
       parentPath_ = other.parentPath_;
@@ -164,6 +165,54 @@ namespace Zenlavo.AsyncApi.Messages {
         [pbr::OriginalName("Broken")] Broken = 10,
 
         [pbr::OriginalName("Disabled")] Disabled = 11,
+        [pbr::OriginalName("Accepting", PreferredAlias = false)] Accepting = 8,
+        [pbr::OriginalName("Active")] Active = 12,
+        [pbr::OriginalName("Approved")] Approved = 13,
+        [pbr::OriginalName("Available")] Available = 14,
+        [pbr::OriginalName("Cached")] Cached = 15,
+        [pbr::OriginalName("Cancelled")] Cancelled = 16,
+        [pbr::OriginalName("Declined")] Declined = 17,
+        [pbr::OriginalName("DeniedArchivedRolledover")] DeniedArchivedRolledover = 18,
+        [pbr::OriginalName("DeniedDeviceNotAvailable")] DeniedDeviceNotAvailable = 19,
+        [pbr::OriginalName("DeniedDrowned")] DeniedDrowned = 20,
+        [pbr::OriginalName("DeniedLegal")] DeniedLegal = 21,
+        [pbr::OriginalName("DeniedOther")] DeniedOther = 22,
+        [pbr::OriginalName("DeniedVacation")] DeniedVacation = 23,
+        [pbr::OriginalName("Error", PreferredAlias = false)] Error = 10,
+        [pbr::OriginalName("Expired", PreferredAlias = false)] Expired = 6,
+        [pbr::OriginalName("Fired")] Fired = 24,
+        [pbr::OriginalName("ForApprovalInvitation")] ForApprovalInvitation = 25,
+        [pbr::OriginalName("Invitation", PreferredAlias = false)] Invitation = 4,
+        [pbr::OriginalName("InvitationDeclined")] InvitationDeclined = 26,
+        [pbr::OriginalName("InvitationOpenedShareLink")] InvitationOpenedShareLink = 27,
+        [pbr::OriginalName("InvitationReceived", PreferredAlias = false)] InvitationReceived = 4,
+        [pbr::OriginalName("InvitationReceivedAutoDecline")] InvitationReceivedAutoDecline = 28,
+        [pbr::OriginalName("InvitationReceivedInSync")] InvitationReceivedInSync = 29,
+        [pbr::OriginalName("InvitedDeviceNotAvailable")] InvitedDeviceNotAvailable = 30,
+        [pbr::OriginalName("InvitedDrowned")] InvitedDrowned = 31,
+        [pbr::OriginalName("InvitedLegal")] InvitedLegal = 32,
+        [pbr::OriginalName("InvitedVacation")] InvitedVacation = 33,
+        [pbr::OriginalName("KeyAccessError")] KeyAccessError = 34,
+        [pbr::OriginalName("Left")] Left = 35,
+        [pbr::OriginalName("MemberLimitExceeded")] MemberLimitExceeded = 36,
+        [pbr::OriginalName("MemberPending")] MemberPending = 37,
+        [pbr::OriginalName("Mounted")] Mounted = 38,
+        [pbr::OriginalName("State_None", PreferredAlias = false)] None = 0,
+        [pbr::OriginalName("Normal", PreferredAlias = false)] Normal = 1,
+        [pbr::OriginalName("NotAMember")] NotAMember = 39,
+        [pbr::OriginalName("Ok")] Ok = 40,
+        [pbr::OriginalName("State_Open")] Open = 41,
+        [pbr::OriginalName("Pending")] Pending = 42,
+        [pbr::OriginalName("QuotaLimitExceeded")] QuotaLimitExceeded = 43,
+        [pbr::OriginalName("Ready")] Ready = 44,
+        [pbr::OriginalName("Rejected")] Rejected = 45,
+        [pbr::OriginalName("Removed")] Removed = 46,
+        [pbr::OriginalName("Revoked", PreferredAlias = false)] Revoked = 5,
+        [pbr::OriginalName("SyncLimitExceeded")] SyncLimitExceeded = 47,
+        [pbr::OriginalName("UnverifiedInviter")] UnverifiedInviter = 48,
+        [pbr::OriginalName("UnverifiedPotentialInviter")] UnverifiedPotentialInviter = 49,
+        [pbr::OriginalName("UserRemoved")] UserRemoved = 50,
+        [pbr::OriginalName("Waiting")] Waiting = 51,
       }
 
       /// <summary>
@@ -201,6 +250,42 @@ namespace Zenlavo.AsyncApi.Messages {
         /// Never assign this value as a real tresor type; it only marks the enum as open-ended.
         /// </summary>
         [pbr::OriginalName("_ThisEnumIsNonExhaustiveUseDefaultClause_TresorState_SpecialTresorType")] ThisEnumIsNonExhaustiveUseDefaultClauseTresorStateSpecialTresorType = 9,
+        [pbr::OriginalName("Aml")] Aml = 10,
+        [pbr::OriginalName("AmlPersonal")] AmlPersonal = 11,
+        [pbr::OriginalName("Application")] Application = 12,
+        [pbr::OriginalName("Archived")] Archived = 13,
+        [pbr::OriginalName("Attachment")] Attachment = 14,
+        [pbr::OriginalName("ClassicBackup")] ClassicBackup = 15,
+        [pbr::OriginalName("CloudBrowserExternal")] CloudBrowserExternal = 16,
+        [pbr::OriginalName("CloudOnlyFile")] CloudOnlyFile = 17,
+        [pbr::OriginalName("Custom")] Custom = 18,
+        [pbr::OriginalName("DecodedEemailBundles")] DecodedEemailBundles = 19,
+        [pbr::OriginalName("DeletionRuleRoot")] DeletionRuleRoot = 20,
+        [pbr::OriginalName("EmailEncryption")] EmailEncryption = 21,
+        [pbr::OriginalName("EncryptedemailTresors", PreferredAlias = false)] EncryptedemailTresors = 6,
+        [pbr::OriginalName("ExternalLiveLink")] ExternalLiveLink = 22,
+        [pbr::OriginalName("Favorite")] Favorite = 23,
+        [pbr::OriginalName("FileRequestOnly")] FileRequestOnly = 24,
+        [pbr::OriginalName("Invoice")] Invoice = 25,
+        [pbr::OriginalName("MainUserMachineBackups")] MainUserMachineBackups = 26,
+        [pbr::OriginalName("New")] New = 27,
+        [pbr::OriginalName("OtherUsers")] OtherUsers = 28,
+        [pbr::OriginalName("Personal")] Personal = 29,
+        [pbr::OriginalName("Private")] Private = 30,
+        [pbr::OriginalName("Room")] Room = 31,
+        [pbr::OriginalName("RootTresor", PreferredAlias = false)] RootTresor = 5,
+        [pbr::OriginalName("SharedIn")] SharedIn = 32,
+        [pbr::OriginalName("Sharedwithme")] Sharedwithme = 33,
+        [pbr::OriginalName("Simplesharedwithme")] Simplesharedwithme = 34,
+        [pbr::OriginalName("SpecialChunkUpload")] SpecialChunkUpload = 35,
+        [pbr::OriginalName("SpecialNone", PreferredAlias = false)] SpecialNone = 0,
+        [pbr::OriginalName("SubfolderParent")] SubfolderParent = 36,
+        [pbr::OriginalName("Subtresor")] Subtresor = 37,
+        [pbr::OriginalName("Syncopen")] Syncopen = 38,
+        [pbr::OriginalName("Temp")] Temp = 39,
+        [pbr::OriginalName("TemporaryDropBox")] TemporaryDropBox = 40,
+        [pbr::OriginalName("TemporaryUploadTresor", PreferredAlias = false)] TemporaryUploadTresor = 7,
+        [pbr::OriginalName("TresorPublic")] TresorPublic = 41,
       }
 
       public enum ActivityState {
@@ -212,6 +297,10 @@ namespace Zenlavo.AsyncApi.Messages {
         [pbr::OriginalName("AllLoaded")] AllLoaded = 2,
 
         [pbr::OriginalName("LimitReached")] LimitReached = 3,
+        [pbr::OriginalName("Continuedataexpansioncausehistoryislimited", PreferredAlias = false)] Continuedataexpansioncausehistoryislimited = 3,
+        [pbr::OriginalName("Continuedataexpansionnormalcase")] Continuedataexpansionnormalcase = 4,
+        [pbr::OriginalName("Finishedgettinginitialdata", PreferredAlias = false)] Finishedgettinginitialdata = 2,
+        [pbr::OriginalName("Gettinginitialdata", PreferredAlias = false)] Gettinginitialdata = 1,
       }
 
       /// <summary>
@@ -252,6 +341,9 @@ namespace Zenlavo.AsyncApi.Messages {
         [pbr::OriginalName("Indexing")] Indexing = 1,
 
         [pbr::OriginalName("Syncing")] Syncing = 2,
+        [pbr::OriginalName("ChangeNotification")] ChangeNotification = 3,
+        [pbr::OriginalName("Checking")] Checking = 4,
+        [pbr::OriginalName("Collectingfiles")] Collectingfiles = 5,
       }
 
       /// <summary>
@@ -1513,6 +1605,18 @@ namespace Zenlavo.AsyncApi.Messages {
       }
     }
 
+    /// <summary>Field number for the "isDrm" field.</summary>
+    public const int IsDrmFieldNumber = 56;
+    private bool isDrm_;
+
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    public bool IsDrm {
+      get { return isDrm_; }
+      set {
+        isDrm_ = value;
+      }
+    }
+
     /// <summary>Field number for the "isFullyIndexedWithFilePrefetch" field.</summary>
     public const int IsFullyIndexedWithFilePrefetchFieldNumber = 100;
     /// <summary>
@@ -1796,6 +1900,7 @@ namespace Zenlavo.AsyncApi.Messages {
       if (CanCreateEsignRequest != other.CanCreateEsignRequest) return false;
       if (TransferredFromEmail != other.TransferredFromEmail) return false;
       if (OriginalName != other.OriginalName) return false;
+      if (IsDrm != other.IsDrm) return false;
       if (IsFullyIndexedWithFilePrefetch != other.IsFullyIndexedWithFilePrefetch) return false;
       if (HasFullHierarchy != other.HasFullHierarchy) return false;
       if (ParentPath != other.ParentPath) return false;
@@ -1876,6 +1981,7 @@ namespace Zenlavo.AsyncApi.Messages {
       if (CanCreateEsignRequest != false) hash ^= CanCreateEsignRequest.GetHashCode();
       if (TransferredFromEmail.Length != 0) hash ^= TransferredFromEmail.GetHashCode();
       if (OriginalName.Length != 0) hash ^= OriginalName.GetHashCode();
+      if (IsDrm != false) hash ^= IsDrm.GetHashCode();
       if (IsFullyIndexedWithFilePrefetch != false) hash ^= IsFullyIndexedWithFilePrefetch.GetHashCode();
       if (HasFullHierarchy != false) hash ^= HasFullHierarchy.GetHashCode();
       if (ParentPath.Length != 0) hash ^= ParentPath.GetHashCode();
@@ -2134,6 +2240,10 @@ namespace Zenlavo.AsyncApi.Messages {
         output.WriteRawTag(186, 3);
         output.WriteString(OriginalName);
       }
+      if (IsDrm != false) {
+        output.WriteRawTag(192, 3);
+        output.WriteBool(IsDrm);
+      }
       if (IsFullyIndexedWithFilePrefetch != false) {
         // 100 * 8 = 800 is encoded as 160, 6 (800 & 127 = 32 with the continuation bit set gives
         // 160, and 800 >> 7 = 6).
@@ -2372,6 +2482,9 @@ namespace Zenlavo.AsyncApi.Messages {
       if (OriginalName.Length != 0) {
         size += 2 + pb::CodedOutputStream.ComputeStringSize(OriginalName);
       }
+      if (IsDrm != false) {
+        size += 2 + 1;
+      }
       if (IsFullyIndexedWithFilePrefetch != false) {
         size += 2 + 1;
       }
@@ -2600,6 +2713,9 @@ namespace Zenlavo.AsyncApi.Messages {
       }
       if (other.OriginalName.Length != 0) {
         OriginalName = other.OriginalName;
+      }
+      if (other.IsDrm != false) {
+        IsDrm = other.IsDrm;
       }
       if (other.IsFullyIndexedWithFilePrefetch != false) {
         IsFullyIndexedWithFilePrefetch = other.IsFullyIndexedWithFilePrefetch;
@@ -2894,6 +3010,10 @@ namespace Zenlavo.AsyncApi.Messages {
           }
           case 442: {
             OriginalName = input.ReadString();
+            break;
+          }
+          case 448: {
+            IsDrm = input.ReadBool();
             break;
           }
           // 800 is field 100 with wire type 0 (100 * 8).
