@@ -1,0 +1,14 @@
+namespace WinGuiV5.WebDAV.WebDAV
+{
+    /// <summary>
+    /// A NoOpFilter for the desktop.ini files Explorer writes into folders: their writes are
+    /// accepted and dropped.
+    /// </summary>
+    public class DesktopIniNoOpFilter : NoOpFilter
+    {
+        public DesktopIniNoOpFilter(IWebDavFileSystem inner)
+            : base(inner, @"(^|/)desktop\.ini$")
+        {
+        }
+    }
+}
