@@ -47,9 +47,10 @@ namespace Communication
 
     /// <summary>
     /// The link settings chosen in the add-in. The password travels as plain text inside the JSON
-    /// string.
+    /// string. Create and Modify are siblings, not one derived from the other, so OutlookService
+    /// can switch on both.
     /// </summary>
-    public class CreateEncryptedLinkRequest : MessageRequestBase
+    public abstract class EncryptedLinkSettingsRequest : MessageRequestBase
     {
         public List<string> FsPaths { get; set; }
         public uint ExpirationDays { get; set; }
@@ -66,6 +67,10 @@ namespace Communication
         public string StaticText { get; set; }
         public List<string> WhiteListAllowedUsersList { get; set; }
         public bool WhiteSubscriptionAccess { get; set; }
+    }
+
+    public class CreateEncryptedLinkRequest : EncryptedLinkSettingsRequest
+    {
     }
 
     public class CreateEncryptedLinkResponse : LinkMessageResponse
@@ -77,23 +82,8 @@ namespace Communication
     /// <summary>
     /// Same settings as CreateEncryptedLinkRequest, for a link already created.
     /// </summary>
-    public class ModifyEncryptedLinkRequest : MessageRequestBase
+    public class ModifyEncryptedLinkRequest : EncryptedLinkSettingsRequest
     {
-        public List<string> FsPaths { get; set; }
-        public uint ExpirationDays { get; set; }
-        public uint DownloadLimit { get; set; }
-        public string Password { get; set; }
-        public bool IsDetailedTracking { get; set; }
-        public bool IsVerifiedTracking { get; set; }
-        public bool IsPageviewTrackingEnabled { get; set; }
-        public bool IsDownloadProtection { get; set; }
-        public bool IsEmailNotification { get; set; }
-        public bool HasWatermark { get; set; }
-        public bool HasDynamicField { get; set; }
-        public bool HasStaticText { get; set; }
-        public string StaticText { get; set; }
-        public List<string> WhiteListAllowedUsersList { get; set; }
-        public bool WhiteSubscriptionAccess { get; set; }
     }
 
     public class ModifyEncryptedLinkResponse : LinkMessageResponse
