@@ -229,7 +229,7 @@ namespace WinGuiV5
 
             SimpleIoc.Default.Register<GenericWhatsNewViewModel>();
             SimpleIoc.Default.Register<VerificationViewModel>();
-            SimpleIoc.Default.Register<CreateTresorViewModel>();
+            SimpleIoc.Default.Register<ViewModel.CreateTresorViewModel>();
             SimpleIoc.Default.Register<CreateFileRequestLinkViewModel>();
             SimpleIoc.Default.Register<EmailLinkViewModel>();
             SimpleIoc.Default.Register<ModifyFileRequestLinkViewModel>();
@@ -288,9 +288,8 @@ namespace WinGuiV5
             SimpleIoc.Default.Register<IDebugViewModel, DebugViewModel>();
             SimpleIoc.Default.Register<VisibleSubfolderHierarchyInfoViewModel>();
             SimpleIoc.Default.Register<PromoteReviewersForFileRequestViewModel>();
-            SimpleIoc.Default.Register<ShareViewModel>();
             SimpleIoc.Default.Register<ViewModelFactory>();
-            SimpleIoc.Default.Register<MemberViewModel>();
+            SimpleIoc.Default.Register<ViewModel.Share.Refactor.MemberViewModel>();
             SimpleIoc.Default.Register<SignRequestViewModel>();
             SimpleIoc.Default.Register<SignRequestCreateViewModel>();
             SimpleIoc.Default.Register<SignRequestCreateSettingsViewModel>();
@@ -453,16 +452,15 @@ namespace WinGuiV5
                 // primary screen only. The OS string has the form "Microsoft Windows NT
                 // 10.0.19045.0 64bit".
                 await CoreBase.UpdateMetricsInfoAsync(
-                    dotnetVersion: dotnet,
-                    resolution: new Zenlavo.AsyncApi.Messages.MetricsInfo.Types.Resolution
+                    deviceScreenResolution: new Zenlavo.AsyncApi.Messages.MetricsInfo.Types.Resolution
                     {
                         Horizontal = (uint)Screen.PrimaryScreen.Bounds.Width,
                         Vertical = (uint)Screen.PrimaryScreen.Bounds.Height
                     },
-                    manufacturer: null,
-                    osString: string.Format(@"{0} {1}", Environment.OSVersion?.ToString(), Environment.Is64BitOperatingSystem ? "64bit" : "32bit"),
-                    language: language,
-                    languageCode: languageCode,
+                    deviceModel: null,
+                    osVersion: string.Format(@"{0} {1}", Environment.OSVersion?.ToString(), Environment.Is64BitOperatingSystem ? "64bit" : "32bit"),
+                    osLanguage: language,
+                    osLocale: languageCode,
                     officeVersions: OutlookHelpers.GetOfficeVersions());
             }
             catch (Exception)
@@ -664,7 +662,7 @@ namespace WinGuiV5
                                 loginVM.FocusToPassword?.Invoke();
                             }
                         }
-                        else if (data.ScreenStartInfo == ScreenStart.Login)
+                        else if (data.ScreenStartInfo == StartScreen.Login)
                         {
                             loginVM.Email = data.Email;
                             loginVM.FocusToPassword?.Invoke();
@@ -707,6 +705,12 @@ namespace WinGuiV5
                 InitializeUi();
                 await InitializeWithUiAsync(firstStart);
             }, System.Windows.Threading.DispatcherPriority.ApplicationIdle);
+
+            // The pipe server answers the Outlook / Office add-ins and the shell extension (and a
+            // second instance's NamedPipeClient); ShellCommunicator dispatches its requests.
+            var pipeServer = new NamedPipeServer(Utils.GetPipename());
+            pipeServer.Start();
+            Global.RestartShellCommunicator(pipeServer);
 
             ContextEnvironment.HandleShellExtensions();
         }

@@ -33,6 +33,22 @@ namespace WinGuiV5
 {
     internal static class ExtensionMethods
     {
+        /// <summary>
+        /// Subscribes handler to the CLR event eventName of obj and removes it again after its
+        /// first call.
+        /// </summary>
+        public static void ListenOnce(this object obj, string eventName, EventHandler handler)
+        {
+            var eventInfo = obj.GetType().GetEvent(eventName);
+            EventHandler once = null;
+            once = (sender, args) =>
+            {
+                eventInfo.RemoveEventHandler(obj, once);
+                handler(sender, args);
+            };
+            eventInfo.AddEventHandler(obj, once);
+        }
+
         public static void RaisePropertyChangedEvent(this PropertyChangedEventHandler notify, string propertyName, object sender)
         {
             // A null handler means no subscribers, and the event is skipped.
@@ -235,8 +251,8 @@ namespace WinGuiV5
 
         public static bool IsTrue(this ModalDialogResult res)
         {
-            // Both the True and Ok dialog results count as acceptance.
-            return res == ModalDialogResult.True || res == ModalDialogResult.Ok;
+            // Both the Yes and Ok dialog results count as acceptance.
+            return res == ModalDialogResult.Yes || res == ModalDialogResult.Ok;
         }
 
         public static bool IsError(this Error.Types.ErrorCode error)

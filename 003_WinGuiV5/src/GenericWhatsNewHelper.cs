@@ -7,6 +7,7 @@ using System.IO;
 using System.Reflection;
 
 using WinGuiV5.Properties;
+using WinGuiV5.Utilities;
 
 namespace WinGuiV5
 {

@@ -103,6 +103,18 @@ namespace Hardcodet.Wpf.TaskbarNotification
             notifyIcon.ShowBalloonTip(10000, title, message, icon);
         }
 
+        /// <summary>
+        /// Closes the balloon tip that is showing. WinForms has no call for it, so the icon is taken
+        /// out of the tray and put back, which closes its balloon.
+        /// </summary>
+        public void HideBalloonTip()
+        {
+            if (IsDisposed || !notifyIcon.Visible)
+                return;
+            notifyIcon.Visible = false;
+            notifyIcon.Visible = true;
+        }
+
         public void Dispose()
         {
             if (IsDisposed)

@@ -4,7 +4,7 @@ using WinGuiV5.View;
 
 namespace WinGuiV5.Controls
 {
-    public partial class AddonCard : ViewBase
+    public partial class AddonCard : WinGuiV5.View.ViewBase
     {
         /// <summary>
         /// Empty view; InitializeComponent loads the markup that declares it.

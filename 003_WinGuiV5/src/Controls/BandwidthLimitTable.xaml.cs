@@ -469,6 +469,20 @@ namespace WinGuiV5.Controls
             return T;
         }
 
+        /// <summary>
+        /// Loads the core's hourly intervals into the grid: the counterpart of the conversion in
+        /// IntegratedSettingsModel (row = day number shifted back by the week-start offset).
+        /// </summary>
+        public void LoadIntervals(IEnumerable<Zenlavo.AsyncApi.Messages.BandwidthSettings.Types.LimitedInterval> intervals)
+        {
+            uint offset = DateTimeFormatter.IsSundayFirstWeek() ? 6u : 0u;
+            foreach (var interval in intervals)
+            {
+                T[(interval.DayOfWeek + 7 - offset) % 7, interval.HourOfDay] = interval.IsLimited ? 1 : 0;
+            }
+            PaintAsync().FireAndForgetQuietAsync();
+        }
+
         #endregion
 
         private bool isRageMode()

@@ -123,7 +123,7 @@ namespace WinGuiV5.Controls
 		}
 	}
 
-	class ParamTextBlockHelpers
+	static class ParamTextBlockHelpers
     {
 		/// <summary>
 		/// Takes one piece whose tags wrap the whole string, e.g. "[b][i]x[/i][/b]"; each pass
@@ -333,7 +333,7 @@ namespace WinGuiV5.Controls
 			}
 		}
 
-		public static string SurroundIndexedParameterWithZenlavoBlue(string line, int index, bool extendWithOneWord = false)
+		public static string SurroundIndexedParameterWithZenlavoBlue(this string line, int index, bool extendWithOneWord = false)
         {
 			// Relies on a brush resource keyed "ZenlavoBlue" in application resources.
 			return SurroundIndexedParameterWith(line, index, "[c=ZenlavoBlue]", "[/c]", extendWithOneWord);
@@ -410,12 +410,12 @@ namespace WinGuiV5.Controls
 		}
 
 
-		public static string SurroundOnlyParameterWithZenlavoBlue(string line)
+		public static string SurroundOnlyParameterWithZenlavoBlue(this string line)
         {
 			return SurroundOnlyParameterWith(line, "[c=ZenlavoBlue]", "[/c]");
 		}
 
-		public static string SurroundOnlyParameterWithBold(string line)
+		public static string SurroundOnlyParameterWithBold(this string line)
 		{
 			return SurroundOnlyParameterWith(line,"[b]", "[/b]");
 		}
@@ -430,7 +430,7 @@ namespace WinGuiV5.Controls
 			return "[b]" + line + "[/b]";
 		}
 
-		public static String SurroundWithBlue(string line)
+		public static String SurroundWithBlue(this string line)
 		{
 			return "[c=ZenlavoBlue]" + line + "[/c]";
 		}

@@ -138,7 +138,7 @@ namespace WinGuiV5.Controls
                     // Passes null when the selected item is not a ClassicTreeItemViewModel.
                     contextViewModel.SelectedItemCommand?.Execute(treeView.SelectedItem as ClassicTreeItemViewModel);
                 },
-                errorHandler: null);
+                handler: null);
         }
 
         private void TresorTreeView_Expanded(object sender, RoutedEventArgs e)
@@ -160,7 +160,7 @@ namespace WinGuiV5.Controls
 
                     contextViewModel.ExpandItemCommand?.Execute(treeViewItem.DataContext as ClassicTreeItemViewModel);
                 },
-                errorHandler: null);
+                handler: null);
         }
 
         private void TresorTreeView_MouseDoubleClick(object sender, MouseButtonEventArgs e)
@@ -181,7 +181,7 @@ namespace WinGuiV5.Controls
                     }
                     contextViewModel.DoubleClickItemCommand?.Execute(treeViewItem.DataContext as ClassicTreeItemViewModel);
                 },
-                errorHandler: null);
+                handler: null);
         }
     }
 }

@@ -10,6 +10,11 @@ namespace WinGuiV5.Converters
     {
         public bool IsLowercase { get; set; }
 
+        /// <summary>
+        /// When the Description key has no resource text, the key itself is shown instead of the enum name.
+        /// </summary>
+        public bool IsReturningDescriptionIfNoTranslationIsAvailable { get; set; }
+
         String GetEnumDescription(Enum enumObj)
         {
             // Reads only the first custom attribute on the enum field; an undefined numeric value
@@ -25,10 +30,12 @@ namespace WinGuiV5.Converters
                 try
                 {
                     // The Description text is a resource key and is looked up in the current UI
-                    // culture; a missing key is logged and the enum name is used instead.
+                    // culture; a missing key is logged and the enum name (or, if so set, the key) is used instead.
                     string result = Properties.Resources.ResourceManager.GetString(attrDes.Description);
                     if (result == null)
                         App.Current.Logger.Log("An enum value is not localized. Enum: " + enumObj + " Description: " + attrDes.Description);
+                    if (result == null && IsReturningDescriptionIfNoTranslationIsAvailable)
+                        result = attrDes.Description;
                     
                     return IsLowercase ? (result == null ? enumObj.ToString().ToLower() : result.ToLower()) : (result ?? enumObj.ToString());
                 }

@@ -1766,13 +1766,13 @@ namespace WinGuiV5.DebugConsole {
                     // The name comes from the lowercased text, so the new folder name is always
                     // lower case.
                     var tresorName = cmd.Replace("createv2", string.Empty).Trim();
-                    await _coreService.Core.CreateTresorAsync(tresorName, storageLocationId: null, shouldBeUpgradable: false);
+                    await _coreService.Core.CreateTresorAsync(tresorName, dataCenterId: null, isV3: false);
                     return;
                 }
 
                 if (cmd.StartsWith("createdataroom")) {
                     var tresorName = cmd.Replace("createdataroom", string.Empty).Trim();
-                    await _coreService.Core.CreateTresorAsync(tresorName, storageLocationId: null, shouldBeUpgradable: true, isSecureDataRoom: true);
+                    await _coreService.Core.CreateTresorAsync(tresorName, dataCenterId: null, isV3: true, isDataRoom: true);
                     return;
                 }
 

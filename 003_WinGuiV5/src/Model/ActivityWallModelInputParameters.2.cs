@@ -11,7 +11,6 @@ namespace WinGuiV5.Model
         /// Called with a relative path and a flag.
         /// </summary>
         public Action<String, Boolean> NavToRelPath;
-        public FileOpener FileOpener;
     }
 
 }

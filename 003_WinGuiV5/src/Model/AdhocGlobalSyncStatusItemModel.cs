@@ -8,6 +8,7 @@ using System.Windows.Threading;
 using Zenlavo.AsyncApi.Messages;
 using Zenlavo.AsyncCore.ManagedWrapper;
 using WinGuiV5.Utilities;
+using WinGuiV5.Utilities.PathUtilities;
 using WinGuiV5.ViewModel.GlobalSyncStatusViewModels;
 
 namespace WinGuiV5.Model
@@ -50,7 +51,7 @@ namespace WinGuiV5.Model
             {
                 case TransferGroupState.Types.Type.Download:
                     DownloadFile download = transferGroup.Proto.DownloadFileQuery;
-                    parentFolderName = download.TargetPath.GetContainingDirectoryName().GetFileName();
+                    parentFolderName = MyPath.GetContainingDirectoryName(download.TargetPath).GetFileName();
 
                     nameIfOneItem = download.RelPath.GetFileName();
                     relPathIfOneItem = download.RelPath;

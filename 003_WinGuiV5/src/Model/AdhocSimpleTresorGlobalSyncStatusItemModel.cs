@@ -5,6 +5,7 @@ using System.Windows.Threading;
 using Zenlavo.AsyncApi.Messages;
 using Zenlavo.AsyncCore.ManagedWrapper;
 using WinGuiV5.Utilities;
+using WinGuiV5.Utilities.PathUtilities;
 using WinGuiV5.ViewModel.GlobalSyncStatusViewModels;
 
 namespace WinGuiV5.Model
@@ -43,7 +44,7 @@ namespace WinGuiV5.Model
                     throw new InvalidOperationException("Simple adhoc model is no good for download/upload");
 
                 case TransferGroupState.Types.Type.Remove:
-                    RemoveFile removeQuery = transferGroup.Proto.RemoveQuery;
+                    RemoveChildren removeQuery = transferGroup.Proto.RemoveQuery;
 
                     parentName = removeQuery.DirPath.GetFileName();
                     totalCount = removeQuery.Child.Count();
@@ -52,7 +53,7 @@ namespace WinGuiV5.Model
                     break;
 
                 case TransferGroupState.Types.Type.Restore:
-                    RestoreFile restoreQuery = transferGroup.Proto.RestoreQuery;
+                    RestoreChildren restoreQuery = transferGroup.Proto.RestoreQuery;
 
                     parentName = restoreQuery.DirPath.GetFileName();
                     totalCount = restoreQuery.Child.Count();
@@ -66,7 +67,7 @@ namespace WinGuiV5.Model
                     break;
 
                 case TransferGroupState.Types.Type.Delete:
-                    DeleteItems deleteQuery = transferGroup.Proto.DeleteQuery;
+                    DeleteChildren deleteQuery = transferGroup.Proto.DeleteQuery;
 
                     parentName = "";
                     totalCount = deleteQuery.Child.Count();

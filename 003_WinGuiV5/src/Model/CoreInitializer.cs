@@ -53,7 +53,7 @@ namespace WinGuiV5.Model
                     {
                         string key = roleAndKeyPair.Split(':').Last();
 
-                        Config.HostNameOverride.Add(new()
+                        Config.HostNameOverride.Add(new ZenlavoConfig.Types.HostNameEntry()
                         {
                             ServerRole = role,
                             OcpApimSubscriptionKey = key
@@ -208,7 +208,7 @@ namespace WinGuiV5.Model
             try
             {
                 // Registration is started first and awaited only after the test user is validated.
-                var registerTask = Core.Master.RegisterAsync("test+frl@testmail.example", "TEST_PASSWORD_PLACEHOLDER", "Test", "User", enableTestUser: true);
+                var registerTask = Core.Master.LoginAsync(Login.Types.LoginType.Password, "test+frl@testmail.example", "TEST_PASSWORD_PLACEHOLDER", shouldRegister: true, firstName: "Test", lastName: "User");
                 await Core.Master.ValidateTestUserAsync();
                 await registerTask;
                 await Core.Master.ChangeTestUserSubscriptionAsync(UserspaceState.Types.SubscriptionType.Business);
@@ -236,7 +236,7 @@ namespace WinGuiV5.Model
             }
             try
             {
-                var registerTask = Core.Master.RegisterAsync("test+dplink01+emailme@testmail.example", "TEST_PASSWORD_PLACEHOLDER", "A", "A", enableTestUser: true);
+                var registerTask = Core.Master.LoginAsync(Login.Types.LoginType.Password, "test+dplink01+emailme@testmail.example", "TEST_PASSWORD_PLACEHOLDER", shouldRegister: true, firstName: "A", lastName: "A");
                 await Core.Master.ValidateTestUserAsync();
                 await registerTask;
                 await Core.Master.ChangeTestUserSubscriptionAsync(UserspaceState.Types.SubscriptionType.Business);

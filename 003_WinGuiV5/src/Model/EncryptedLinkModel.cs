@@ -14,6 +14,8 @@ using TypeCode = Zenlavo.AsyncApi.Messages.TresorState.Types.SpecialTresorType;
 using System.IO;
 using WinGuiV5.Model.ErrorHandlers;
 using WinGuiV5.Services.Share;
+using WinGuiV5.Utilities.AsyncApiExtensions;
+using WinGuiV5.View.Tutorials;
 using System.Windows.Threading;
 using WinGuiV5.ZenlavoModel;
 

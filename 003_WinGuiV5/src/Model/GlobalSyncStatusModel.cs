@@ -102,7 +102,7 @@ namespace WinGuiV5.Model
         {
             try
             {
-                await RunOnGuiAsync(() => TransferGroupError.Dismiss(vm));
+                await TheCore.RemoveTransferGroupAsync(vm.TransferGroupId);
             }
             catch
             {

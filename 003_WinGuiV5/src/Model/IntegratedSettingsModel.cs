@@ -17,6 +17,7 @@ using WinGuiV5.Model.ErrorHandlers;
 using WinGuiV5.Outlook;
 using WinGuiV5.Properties;
 using WinGuiV5.Services;
+using WinGuiV5.WebDAV;
 using WinGuiV5.Services.Network;
 using WinGuiV5.ZenlavoModel;
 using WinGuiV5.Utilities;
@@ -75,7 +76,7 @@ namespace WinGuiV5.Model
                         // error returned by the core yields a failure code.
                         try
                         {
-                            var res = await ZenlavoModelBase.TheCore.SetLanguageAsync(CurrentUser.Global.LanguageHandler.ToServerString(lang));
+                            var res = await CoreBase.SetLanguageAsync(CurrentUser.Global.LanguageHandler.ToServerString(lang));
                             if (res.Error.IsError())
                             {
                                 await App.Current.Logger.LogAsync("Failed to set language, reason: " + res.Error.Code.ToString());
@@ -261,7 +262,7 @@ namespace WinGuiV5.Model
                 {
                     try
                     {
-                        await App.Current.Global.UpdateChecker.UpdateAsync(true);
+                        await App.Current.Global.UpdateChecker.Update();
                     }
                     catch(Exception e)
                     {
@@ -507,7 +508,7 @@ namespace WinGuiV5.Model
             // values.
             if (App.Current == null || App.Current.Global == null) return;
 
-            var currentProxy = SimpleIoc.Default.GetInstance<IProxyDetectionService>().GetProxyFromSavedSettings(forceEasyMode: false);
+            var currentProxy = SimpleIoc.Default.GetInstance<IProxyDetectionService>().GetProxyFromSavedSettings();
 
 
             // The proxy radio choice is taken from saved settings only on the first call after

@@ -72,6 +72,9 @@ namespace WinGuiV5.Model
 
             CoreBase.GlobalStateEvent += Core_GlobalStateEvent;
             SimpleIoc.Default.GetInstance<IMainService>().Initialize(this);
+            // Started once Main opens after login: the drive (CBFS / WebDAV) and the what's-new / promotion check.
+            SimpleIoc.Default.GetInstance<Services.Drive.IDriveService>().InitializeAsync().FireAndForgetQuietAsync();
+            SimpleIoc.Default.GetInstance<Services.WhatsNew.IWhatsNewService>().ShowWhatsNewIfNeededAsync().FireAndForgetQuietAsync();
             CoreBase.GetGlobalStateAsync().FireAndForgetQuietAsync();
         }
 

@@ -46,8 +46,8 @@ namespace WinGuiV5.Model
             _dialogService = SimpleIoc.Default.GetInstance<IDialogService>();
             TheNotification = proto;
 
-            NotificationId = proto.NotificationId;
-            NotificationVersion = proto.Version;
+            NotificationId = proto.NotificationId.ToString();
+            NotificationVersion = ulong.TryParse(proto.Version, out var version) ? version : 0;
             NotificationState = proto.State;
             NotificationVm = new NotificationFrameworkViewModel(proto);
 

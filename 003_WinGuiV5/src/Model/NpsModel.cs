@@ -13,6 +13,8 @@ namespace WinGuiV5.Model
     {
         public NpsViewModel NpsVM { get; } = new NpsViewModel();
 
+        public bool IsInitialized { get; set; }
+
         private UserSpecificObjects CurrentUser { get; set; }
 
         /// <summary>

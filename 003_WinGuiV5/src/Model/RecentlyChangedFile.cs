@@ -143,7 +143,7 @@ namespace WinGuiV5.Model
             {
                 // The lookup uses only Name, so the icon depends on the file extension. On failure
                 // Icon keeps its previous value.
-                Icon = IconReader.GetLargeFileIcon(Name, IconReader.IconSize.Small);
+                Icon = IconReader.GetLargeFileIcon(Name, IconReader.IconSize.Small, false);
             }
             catch (Exception exception)
             {

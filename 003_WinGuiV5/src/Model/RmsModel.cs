@@ -750,7 +750,7 @@ namespace WinGuiV5.Model
             try
             {
                 var result = await TheCore.GetDrmCredentialsAsync();
-                return new DrmUserCredentials(result.Result.Email.ToSecureString(), result.Result.Password.ToSecureString());
+                return new DrmUserCredentials(result.Result.Email.Email_.ToSecureString(), result.Result.Password.Password_.ToSecureString());
             }
             catch (CoreException e)
             {

@@ -221,7 +221,7 @@ namespace WinGuiV5.Model
                 catch (Exception ex)
                 {
                     await App.Current.Logger.LogErrorAsync(
-                        "failed to resend verification code", innerException: ex);
+                        "failed to resend verification code", ex);
 
                     ToastManager.Instance.ShowToastNotification(Properties.Resources.Login_FatalError, MessageBoxIconTypes.Error);
                     await GoToLoginWindowAsync(Credentials.UserEmail).ConfigureAwait(false);
@@ -486,9 +486,9 @@ namespace WinGuiV5.Model
                     Login.Types.LoginType.Default, // Log in on a real account.
                     Credentials.UserEmail,
                     Credentials.Password.ToStringFromSecureString(),
-                    twoFactorOption: type,
-                    twoFactorVerificationCode: code.ToStringFromSecureString(),
-                    debugRememberTwoFactorOption: TwoFactorAuthVm.RememberMeOnThisComputer
+                    twoFactorType: type,
+                    twoFactorResponse: code.ToStringFromSecureString(),
+                    rememberMe: TwoFactorAuthVm.RememberMeOnThisComputer
                 ).ConfigureAwait(false);
                 // A response without an Error counts as a successful login.
                 error = r.Error?.Code ?? ErrorCode.NoError;
@@ -546,7 +546,7 @@ namespace WinGuiV5.Model
                             Properties.Resources.TwoFactor_LoginFailedAfterTwoFactorBecauseOfDeviceLimit,
                             Properties.Resources.MessageBox_VisitAccount,
                             Properties.Resources.MessageBox_Cancel,
-                            type: MessageBoxIconTypes.Warning
+                            icon: MessageBoxIconTypes.Warning
                         ).ConfigureAwait(false)
                     )
                     {
@@ -649,7 +649,7 @@ namespace WinGuiV5.Model
         private async Task GoToLoginWindowAsync(string fillEmail)
         {
             // Close window using DialogService
-            DialogService.CloseAllDialogs(closeWindowToo: true);
+            DialogService.CloseAllDialogs();
 
             // Do logout to avoid an unfinished two factor login process
             try

@@ -163,7 +163,7 @@ namespace WinGuiV5.Outlook
             {
                 { "state", state.ToString() }
             });
-            await await DispatcherExtensions.RunOnGuiAsync(() =>
+            await DispatcherExtensions.RunOnGuiAsync(() =>
                 SimpleIoc.Default.GetInstance<IDialogService>().ShowDialogAsync(new AddinAvailabilityViewModel(state == AddinState.Disabled)));
         }
     }

@@ -730,14 +730,14 @@ namespace WinGuiV5.Outlook
                 {
                     if (userspace.HasMarketplaceTab())
                     {
-                        SimpleIoc.Default.GetInstance<INavigationService>().NavigateAsync(NavigationService.PageNameMarketplace).FireAndForgetQuietAsync();
+                        SimpleIoc.Default.GetInstance<INavigationService>().NavigateAsync(Pages.Marketplace).FireAndForgetQuietAsync();
                     }
                     else
                     {
                         SimpleIoc.Default.GetInstance<INavigationService>().OpenSettingsAsync(MetricsSource.SystemMenu).FireAndForgetQuietAsync();
                     }
 
-                }, timeout: -1);
+                }, millisecondsDelay: -1);
             }
         }
 
@@ -842,7 +842,7 @@ namespace WinGuiV5.Outlook
                 // since a sleep also follows the tenth failure.
                 for (int i = 0; i < 10; i++)
                 {
-                    verified = UpdateHelpers.VerifyUpdate(installerFile, checkIfTrusted: false);
+                    verified = UpdateHelpers.VerifyUpdate(installerFile) == UpdateVerificationResult.NoError;
                     if (verified) break;
                     Thread.Sleep(3000);
                 }

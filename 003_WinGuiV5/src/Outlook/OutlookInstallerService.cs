@@ -130,7 +130,7 @@ namespace WinGuiV5.Outlook
                 }
                 // Runs after both success and failure, but is skipped if an exception is thrown
                 // earlier.
-                OutlookHelpers.AddOrRemoveFormRegionsKeysIfNeeded();
+                OutlookHelpers.AddOrRemoveFormRegionsKeysIfNeeded(SimpleIoc.Default.GetInstance<ICoreService>().Cache.UserspaceState);
                 return installResult == 0;
             }
             catch (Exception)

@@ -3,6 +3,11 @@ namespace WinGuiV5.Properties;
 public partial class Resources
 {
 	/// <summary>
+	/// Whether the simple (A/B test) view is on; set by AbTestService.
+	/// </summary>
+	public static bool IsSimpleView { get; set; }
+
+	/// <summary>
 	/// Each read performs a fresh ResourceManager lookup, so this class caches no text and a change
 	/// to resourceCulture shows on the next read. When resourceCulture is null, GetString uses the
 	/// current UI culture. A missing entry falls back through parent cultures to the neutral

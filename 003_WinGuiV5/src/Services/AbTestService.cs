@@ -98,7 +98,8 @@ namespace WinGuiV5.Services
             _isAbTestSimpleUi = newValue;
             Properties.Resources.IsSimpleView = newValue;
             App.Current.Global.GlobalSpecificData.IsSimpleView = newValue;
-            Pages.PageKeys[Pages.Tresors] = newValue ? typeof(TresorsView2) : typeof(TresorsView);
+            // The classic TresorsView page is not built, so both views use the TresorsView2 page.
+            Pages.PageKeys[Pages.Tresors] = typeof(TresorsView2);
             IsAbTestSimpleUiChanged?.Invoke(newValue);
             LocalizedStrings.Current.InvokePropertyChanged();
         }

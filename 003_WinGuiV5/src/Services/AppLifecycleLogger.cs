@@ -58,7 +58,7 @@ namespace WinGuiV5.Services
                     // Active from Closed logs AppStart. Active from Background logs
                     // EnterForeground.
                     _logger.LogMetricAlways(_state == WindowState.Closed
-                        ? ExtendedMetricsType.DesktopAppLifecycle_AppStart
+                        ? ExtendedMetricsType.DesktopAppLifecycle_Start
                         : ExtendedMetricsType.DesktopAppLifecycle_EnterForeground);
                     break;
                 case WindowState.Background:

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Threading;
 using GalaSoft.MvvmLight.Ioc;
+using SmartFormat;
 using Zenlavo.AsyncApi.Messages;
 using Zenlavo.AsyncCore.ManagedWrapper;
 using WinGuiV5.Utilities;
@@ -18,6 +19,9 @@ using WinGuiV5.Enums;
 using WinGuiV5.Properties;
 using WinGuiV5.Services.Share;
 using WinGuiV5.Utilities.CollectionExtensions;
+using static WinGuiV5.Services.Pages;
+using ErrorCode = Zenlavo.AsyncApi.Messages.Error.Types.ErrorCode;
+using SubscriptionType = Zenlavo.AsyncApi.Messages.UserspaceState.Types.SubscriptionType;
 
 
 namespace WinGuiV5.Services
@@ -122,7 +126,7 @@ namespace WinGuiV5.Services
             // Hidden tresors on the Links sub-page open in the Links tab's own browser instead of
             // through navigation. On that path the highlight, trash state and withCreateLink are
             // ignored.
-            if (_navigationService.CurrentPageKey == CorePage.Main.ToStringFast() && _navigationService.CurrentSubPageKey == MainItemType.Links.ToStringFast() && tresor.Proto.IsHidden)
+            if (_navigationService.CurrentPageKey == Pages.Main && _navigationService.CurrentSubPageKey == Pages.Links && tresor.Proto.IsHidden)
             {
                 await OpenLinksTabCloudBrowserAsync(tresorId, relPath);
                 return;
@@ -412,7 +416,7 @@ namespace WinGuiV5.Services
                 SourceDirRelPath = sourceRelPath,
                 TresorId = tresorId,
                 OperationType = ConfirmAndProgressOperationType.MoveToTrashOrPermanentDelete,
-                IsRestricted = core.Cache.UserspaceState.CanDeletePermanently == ErrorCode.UserAlreadyAdmin,
+                IsRestricted = core.Cache.UserspaceState.CanDeletePermanently == ErrorCode.PermanentDeletionPolicyRestriction,
                 MetricsSource = source
             };
 
@@ -439,8 +443,8 @@ namespace WinGuiV5.Services
             // user picks upgrade.
             if (userspaceState.SubscriptionType == SubscriptionType.Free)
             {
-                var result = await _dialogService.ShowPremiumFeatureAsync(userspaceState.SubscriptionType, PremiumTopicType.Restore);
-                if (result.upgrade)
+                var result = await _dialogService.ShowPremiumFeatureAsync(userspaceState.SubscriptionType, PremiumTopicType.Restore, false);
+                if (result.Item1)
                 {
                     await CommonUtils.NavigateToUpgradeSiteAsync(App.Current.Global, UpgradeMetricsType.UpgradeMetrics_Restore);
                 }
@@ -479,8 +483,8 @@ namespace WinGuiV5.Services
             {
                 if (items.Any(x => x.IsTrashed))
                 {
-                    var result = await _dialogService.ShowPremiumFeatureAsync(userspaceState.SubscriptionType, PremiumTopicType.DownloadTrashed);
-                    if (result.upgrade)
+                    var result = await _dialogService.ShowPremiumFeatureAsync(userspaceState.SubscriptionType, PremiumTopicType.DownloadTrashed, false);
+                    if (result.Item1)
                     {
                         await CommonUtils.NavigateToUpgradeSiteAsync(App.Current.Global, UpgradeMetricsType.UpgradeMetrics_DownloadTrashed);
                     }
@@ -511,7 +515,7 @@ namespace WinGuiV5.Services
             var core = SimpleIoc.Default.GetInstance<ICoreService>();
             // With this policy value, permanent deletion is refused with an alert and a metric,
             // and the dialog is never shown.
-            if (core.Cache.UserspaceState.CanDeletePermanently == ErrorCode.UserAlreadyAdmin)
+            if (core.Cache.UserspaceState.CanDeletePermanently == ErrorCode.PermanentDeletionPolicyRestriction)
             {
                 UserSessionLogger.Instance.LogMetricAlways(ExtendedMetricsType.PermanentDeletionPolicy_AlertShown, new Dictionary<string, string>
                 {
@@ -577,11 +581,11 @@ namespace WinGuiV5.Services
             try
             {
                 await _coreService.Core.CreateDirectoryAsync(tresorId, newPath);
-                ToastManager.Instance.ShowToastNotification(Resources.Toast_FolderCreated.Smart(newName), MessageBoxIconTypes.Success);
+                ToastManager.Instance.ShowToastNotification(Resources.Toast_FolderCreated.FormatSmart(newName), MessageBoxIconTypes.Success);
             }
             catch (Exception e)
             {
-                ToastManager.Instance.ShowToastNotification(Resources.CloudBrowser_FolderCreationFailed.Smart(newName), MessageBoxIconTypes.Error);
+                ToastManager.Instance.ShowToastNotification(Resources.CloudBrowser_FolderCreationFailed.FormatSmart(newName), MessageBoxIconTypes.Error);
                 await App.Current.Logger.LogErrorAsync("Create folder error", e);
             }
         }

@@ -143,6 +143,11 @@ namespace WinGuiV5.Services
         public bool NoContentAroundMargin { get; set; }
 
         /// <summary>
+        /// A dialog without window chrome (DialogWindow reads it; the marketplace card sets it).
+        /// </summary>
+        public bool IsBorderless { get; set; }
+
+        /// <summary>
         /// True if the second button is used to navigate away from the Dialog, default false. Only for specail DiaogBoxes
         /// that needs to check this
         /// </summary>
@@ -168,5 +173,15 @@ namespace WinGuiV5.Services
         /// Bottom offset only for special dialogs. If null, the StartIcon will be centered
         /// </summary>
         public int? BottomOffset { get; set; }
+
+        /// <summary>
+        /// False hides the dialog's button row (DialogWindow.AreButtonsVisible).
+        /// </summary>
+        public bool AreButtonsVisible { get; set; } = true;
+
+        /// <summary>
+        /// The transparent, rounded, shadowed dialog frame of DialogWindow.
+        /// </summary>
+        public bool NewDesign { get; set; }
     }
 }

@@ -163,7 +163,7 @@ namespace WinGuiV5.Services
                 _windowService.ShowAndActivate();
                 await _dialogService.ShowMessageAsync(Properties.Resources.FeatureLink_UnhandledFeatureError,
                     null, null, null, ErrorCode.Unknown,  false, false, null, null,
-                    MessageBoxIconTypes.Warning, minWidth: 550);
+                    MessageBoxIconTypes.Warning, maxWidth: 550);
             }, DispatcherPriority.ApplicationIdle));
         }
 	}

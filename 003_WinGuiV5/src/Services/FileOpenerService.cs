@@ -85,7 +85,7 @@ namespace WinGuiV5.Services
             userSessionLogger.LogMetricAlways(ExtendedMetricsType.OpenFile, new Dictionary<string, string>
             {
                 { "mode", mode },
-                { "is_getting_started_pdf", ifsFile.RelPath.IsGettingStartedPdf().ToMetricsBool() },
+                { "is_getting_started_pdf", FileNameUtils.IsGettingStartedPdf(ifsFile.RelPath).ToMetricsBool() },
                 { "is_newly_registered_user", currentUser.IsFreshRegistration.ToMetricsBool() }
             });
         }
@@ -129,9 +129,9 @@ namespace WinGuiV5.Services
             // open below still runs with the adjusted path.
             if (FsPathUtils.FixPathIfTooLong(ref fsPath))
             {
-                await SimpleIoc.Default.GetInstance<IDialogService>().ShowMessageAsync(Resources.NewTresor_PathTooLong, Resources.CloudBrowser_FilePathPossiblyTooLongDescription, Resources.MessageBox_OK, icon: MessageBoxIconTypes.Warning, window: 550);
+                await SimpleIoc.Default.GetInstance<IDialogService>().ShowMessageAsync(Resources.NewTresor_PathTooLong, Resources.CloudBrowser_FilePathPossiblyTooLongDescription, Resources.MessageBox_OK, iconType: MessageBoxIconTypes.Warning, maxWidth: 550);
             }
-            else if (!File.Exists(fsPath) && await MessageBoxShows.ShowSomeQuestionDialogAsync(Resources.CloudBrowser_FileNotFoundInCloud_DownloadInstead))
+            else if (!File.Exists(fsPath) && await MessageBoxShows.ShowSomeQuestionDialogAsync(Resources.CloudBrowser_FileNotFoundInCloud_DownloadInstead, Resources.MessageBox_OK, Resources.MessageBox_Cancel))
             {
                 await SimpleIoc.Default.GetInstance<ICloudBrowserService>().DownloadFileAsync(tresorId, fileVm);
                 return;
@@ -221,7 +221,7 @@ namespace WinGuiV5.Services
                         isDirectory ? Resources.CloudBrowser_DirectoryPathPossiblyTooLongDescription :
                         Resources.CloudBrowser_FilePathPossiblyTooLongDescription,
                         Resources.MessageBox_OK,
-                        icon: MessageBoxIconTypes.Warning, window: 550);
+                        iconType: MessageBoxIconTypes.Warning, maxWidth: 550);
                 }
             }
 
@@ -229,7 +229,7 @@ namespace WinGuiV5.Services
             // whether or not the user accepts the download offer.
             if (!isPathTooLong && !isDirectory && !File.Exists(path))
             {
-                if (await MessageBoxShows.ShowSomeQuestionDialogAsync(Resources.CloudBrowser_FileNotFoundInCloud_DownloadInstead))
+                if (await MessageBoxShows.ShowSomeQuestionDialogAsync(Resources.CloudBrowser_FileNotFoundInCloud_DownloadInstead, Resources.MessageBox_OK, Resources.MessageBox_Cancel))
                 {
                     await DownloadFileAsync(coreBase, relPath, tresor.TresorId, false);
                 }
@@ -252,7 +252,7 @@ namespace WinGuiV5.Services
                 if (ex.NativeErrorCode == 1155)
                 {
                     // no default program error code - let's choose one
-                    MessageBoxShows.ShowUnknownErrorDialog(Resources.CloudBrowser_FileOpen_NoDefaultProgram, icon: MessageBoxIconTypes.Error);
+                    MessageBoxShows.ShowUnknownErrorDialog(Resources.CloudBrowser_FileOpen_NoDefaultProgram, MessageBoxIconType: MessageBoxIconTypes.Error);
                 }
                 else if (ex.NativeErrorCode == unchecked((int)0x800401F5))
                 {
@@ -263,15 +263,15 @@ namespace WinGuiV5.Services
                     }
                     catch (Win32Exception e)
                     {
-                        MessageBoxShows.ShowUnknownErrorDialog(Resources.CloudBrowser_FileOpen_NoDefaultProgramEverywhere, icon: MessageBoxIconTypes.Error, includeAdminRequest: true);
-                        _ = App.Current.Logger.LogErrorAsync(e.Win32ExceptionToString());
+                        MessageBoxShows.ShowUnknownErrorDialog(Resources.CloudBrowser_FileOpen_NoDefaultProgramEverywhere, MessageBoxIconType: MessageBoxIconTypes.Error, showSupport: true);
+                        _ = App.Current.Logger.LogErrorAsync(CommonUtils.Win32ExceptionToString(e));
                     }
                 }
                 else if (ex.NativeErrorCode != 1223)
                 {
                     // ERROR_CANCELLED error code -> means user cancelled 'run as admin' - show message for all the other errors
-                    MessageBoxShows.ShowUnknownErrorDialog(Resources.CloudBrowser_FileOpen_UnknownError, icon: MessageBoxIconTypes.Error, includeAdminRequest: true);
-                    _ = App.Current.Logger.LogErrorAsync(ex.Win32ExceptionToString());
+                    MessageBoxShows.ShowUnknownErrorDialog(Resources.CloudBrowser_FileOpen_UnknownError, MessageBoxIconType: MessageBoxIconTypes.Error, showSupport: true);
+                    _ = App.Current.Logger.LogErrorAsync(CommonUtils.Win32ExceptionToString(ex));
                 }
             }
         }
@@ -313,7 +313,7 @@ namespace WinGuiV5.Services
 
         public async Task<Tuple<string, string>> GetDownloadFileNameAndExtensionAsync(TresorId tresorId, string relPath, bool isTrash)
         {
-            var (fileNameWithoutExtension, extension) = relPath.GetFileName().SplitFileNameAndExtension();
+            var (fileNameWithoutExtension, extension) = RelPathUtils.SplitFileNameAndExtension(relPath.GetFileName());
 
             try
             {
@@ -350,11 +350,11 @@ namespace WinGuiV5.Services
                 // generic failure text with the rel path.
                 if (er.Code == Error.Types.ErrorCode.CannotFindInCloud)
                 {
-                    await MessageBoxShows.ShowUnknownErrorDialogAsync(Resources.CloudBrowser_FileSave_CannotFindInCloud, Resources.MessageBox_OK, MessageBoxIconTypes.Error, er.Code, includeAdminRequest: true);
+                    await MessageBoxShows.ShowUnknownErrorDialogAsync(Resources.CloudBrowser_FileSave_CannotFindInCloud, Resources.MessageBox_OK, MessageBoxIconTypes.Error, er.Code, showSupport: true);
                 }
                 else
                 {
-                    await MessageBoxShows.ShowUnknownErrorDialogAsync(Smart.Format(Resources.Toast_FileDownloadFailed, relPath), Resources.MessageBox_OK, MessageBoxIconTypes.Error, er.Code, includeAdminRequest: true);
+                    await MessageBoxShows.ShowUnknownErrorDialogAsync(Smart.Format(Resources.Toast_FileDownloadFailed, relPath), Resources.MessageBox_OK, MessageBoxIconTypes.Error, er.Code, showSupport: true);
                 }
             }
 
@@ -395,7 +395,7 @@ namespace WinGuiV5.Services
                     catch (Exception e)
                     {
                         await App.Current.Logger.LogErrorAsync("Failed to download file", e);
-                        await MessageBoxShows.ShowUnknownErrorDialogAsync(Smart.Format(Resources.Toast_FileDownloadFailed, relPath), Resources.MessageBox_OK, MessageBoxIconTypes.Error, includeAdminRequest: true);
+                        await MessageBoxShows.ShowUnknownErrorDialogAsync(Smart.Format(Resources.Toast_FileDownloadFailed, relPath), Resources.MessageBox_OK, MessageBoxIconTypes.Error, true);
                     }
 
                     if (!string.IsNullOrEmpty(downloadedPath) && File.Exists(downloadedPath))

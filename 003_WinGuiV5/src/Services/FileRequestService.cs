@@ -151,7 +151,7 @@ namespace WinGuiV5.Services
             if (!CanCreateFileRequests())
             {
                 await ShowUpgradeAsync();
-                return null;
+                return default;
             }
 
             var createLinkVm = SimpleIoc.Default.GetNewInstance<CreateFileRequestLinkViewModel>();
@@ -190,7 +190,7 @@ namespace WinGuiV5.Services
             if (!CanCreateFileRequests())
             {
                 await ShowUpgradeAsync();
-                return null;
+                return default;
             }
 
             string tresorName = await _coreService.Core.GetTresorNameAsync(tresorId);
@@ -231,7 +231,7 @@ namespace WinGuiV5.Services
             if (resolvedPath == null)
             {
                 await _logger.LogErrorAsync("Could not resolve fs path to tresor id and relpath");
-                return null;
+                return default;
             }
             // Item1 is the tresor id and Item2 is the relative path inside it.
             return await CreateFileRequestAsync(metricsSource, resolvedPath.Item1, resolvedPath.Item2);
@@ -354,7 +354,7 @@ namespace WinGuiV5.Services
             FileRequestLinkState fileRequest = fileRequestWrapper.Proto;
             bool? result = await _dialogService.ShowMessageAsync(
                 title: Resources.FRL_CloseDialog_Title.FormatSmart(new { title = "\"" + fileRequest.Title + "\"" }),
-                description: Resources.FRL_CloseDialog_Desc,
+                message: Resources.FRL_CloseDialog_Desc,
                 okText: Resources.FRL_CloseRequest_BtnTitle,
                 cancelText: Resources.MessageBox_Cancel);
             // Both Cancel (false) and a dismissed dialog (null) leave the link open.
@@ -399,10 +399,10 @@ namespace WinGuiV5.Services
 
             bool? result = await _dialogService.ShowMessageAsync(
                 title: Resources.FRL_DeleteDialog_Title.FormatSmart(new { title = "\"" + fileRequest.Title + "\"" }),
-                description: fileRequest.PendingFileCount > 0 ? Resources.FRL_DeleteDialog_Desc : null,
+                message: fileRequest.PendingFileCount > 0 ? Resources.FRL_DeleteDialog_Desc : null,
                 okText: Resources.MessageBox_Delete,
                 cancelText: Resources.MessageBox_Cancel,
-                type: MessageBoxIconTypes.Error);
+                iconType: MessageBoxIconTypes.Error);
             // Both Cancel and a dismissed dialog keep the link.
             if (!(result == true))
             {

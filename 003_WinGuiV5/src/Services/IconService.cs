@@ -5,6 +5,7 @@ using WinGuiV5.MarkupExtensions;
 using WinGuiV5.ThirdParty;
 using WinGuiV5.Utilities;
 using WinGuiV5.Utilities.PathUtilities;
+using WinGuiV5.ViewModel;
 using WinGuiV5.Windows.Parts;
 
 namespace WinGuiV5.Services
@@ -15,12 +16,12 @@ namespace WinGuiV5.Services
         {
             string fileName = RelPathUtils.GetFileName(relPath);
             string extension = CommonUtils.GetTrueExtension(fileName);
-            FileType fileType = CommonUtils.ConvertToFileType(extension);
-            Uri iconUri = FiletypeIcon.GetUrlFromFileType(fileType.ToString());
+            KnownFileTypes fileType = CommonUtils.ConvertToFileType(extension);
+            var iconUri = FiletypeIcon.GetUrlFromFileType(fileType.ToString());
 
             // The bundled icon is chosen only by the extension-derived file type, never by reading
             // the file.
-            var icon = new MultiDpiExtension(iconUri.AbsoluteUri);
+            var icon = new MultiDpiExtension(iconUri);
             return icon.MyProvideValue();
         }
 

@@ -124,8 +124,7 @@ namespace WinGuiV5.Services
                                         .LoginAsync(LoginType.Sso,
                                                    Email,
                                                    domainRecoveryFingerprint: domainRecoveryFingerprint,
-                                                   rememberMe: true,
-                                                   isSsoAcceptOrsupportedClient: true);
+                                                   rememberMe: true);
             }
             catch (CoreException e)
             {
@@ -256,11 +255,10 @@ namespace WinGuiV5.Services
                 res = await _coreService.Core.LoginAsync(loginType,
                                                          Email,
                                                          password?.ToStringFromSecureString(),
-                                                         useOtt: false,
                                                          rememberMe: loginVm.RememberMeOnThisComputer,
                                                          ssoResponse: ssoResponse,
-                                                         ssoCallbackMethod: ssoCallbackMethod,
-                                                         ssoCallbackUri: ssoCallbackUrl);
+                                                         ssoLandingPageMode: ssoCallbackMethod,
+                                                         ssoLandingPageRedirectUrl: ssoCallbackUrl);
                 error = Error.Types.ErrorCode.Ok;
             }
             catch (CoreException e)
@@ -484,10 +482,9 @@ namespace WinGuiV5.Services
                 res = await _coreService.Core
                                         .LoginAsync(LoginType.Password,
                                                    email,
-                                                   useOtt: false,
                                                    ssoForceAuthentication: true,
-                                                   ssoCallbackMethod: "open",
-                                                   ssoCallbackUri: "http://localhost:8000/sso");
+                                                   ssoLandingPageMode: "open",
+                                                   ssoLandingPageRedirectUrl: "http://localhost:8000/sso");
 
                 _precheckedEmailSsoError = Error.Types.ErrorCode.Ok;
             }
@@ -638,7 +635,7 @@ namespace WinGuiV5.Services
 
             // Declining the invitation resets the session and returns to Login. Accepting
             // registers through SSO with the domain recovery fingerprint.
-            if (!string.IsNullOrEmpty(res.Result.DomainInviter?.Email))
+            if (!string.IsNullOrEmpty(res.Result.DomainInviter))
             {
                 UserSessionLogger.Instance.LogMetricAlways(ExtendedMetricsType.ExtendedMetrics_Domain_AcceptAtRegistrationShown, false);
                 var bivParams = new DialogParameters
@@ -648,14 +645,14 @@ namespace WinGuiV5.Services
 
                 var bivNav = new BusinessInvitationViewModelNavigationParameter
                 {
-                    DomainInviter = res.Result.DomainInviter,
+                    DomainInviter = new User { Email = res.Result.DomainInviter },
                     DomainName = res.Result.DomainName,
                     UrlToSeePols = "",
                     YourEmail = res.Query.Email,
                     IsUpdate = false,
                     PublicKey = res.Result.DomainRecoveryFingerprint,
                     HasPublicKey = !string.IsNullOrEmpty(res.Result.DomainRecoveryFingerprint),
-                    AdminEmail = res.Result.DomainRecoveryAdmin?.Email,
+                    AdminEmail = res.Result.DomainRecoveryAdmin,
                     IsSsoRegistration = true,
                 };
                 var found = await _dialogService.ShowDialogAsync<BusinessInvitationViewModel>(bivParams, bivNav);
@@ -1259,7 +1256,7 @@ namespace WinGuiV5.Services
             Error.Types.ErrorCode error;
             try
             {
-                res = await _coreService.Core.LoginAsync(Email, _password.ToStringFromSecureString());
+                res = await _coreService.Core.LoginAsync(LoginType.Password, Email, _password.ToStringFromSecureString());
                 error = Error.Types.ErrorCode.Ok;
             }
             catch (CoreException ex)

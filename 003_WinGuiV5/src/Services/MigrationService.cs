@@ -152,7 +152,7 @@ namespace WinGuiV5.Services
                     dialogModel.ShowImport();
                 }
 
-                await App.Current.Dispatcher.RunOnGuiAsync(() => _dialogService.ShowDialogAsync(dialogModel, new DialogParameters().Init()));
+                await DispatcherExtensions.RunOnGuiAsync(() => _dialogService.ShowDialogAsync(dialogModel, new DialogParameters().Init()));
             }
             finally
             {
@@ -160,7 +160,7 @@ namespace WinGuiV5.Services
                 MigrationDialogStateChanged?.Invoke(this, new EventArgsBool(false));
             }
         }
-        private async Task ShowFinishedDialogAsync() => await App.Current.Dispatcher.RunOnGuiAsync(() => _dialogService.ShowDialogAsync(new MigrationFinishViewModel(), new DialogParameters().Init()));
+        private async Task ShowFinishedDialogAsync() => await DispatcherExtensions.RunOnGuiAsync(() => _dialogService.ShowDialogAsync(new MigrationFinishViewModel(), new DialogParameters().Init()));
 
         public async Task ImportAsync(IEnumerable<DirectoryInfo> folders)
         {

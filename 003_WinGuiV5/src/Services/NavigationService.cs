@@ -325,12 +325,12 @@ namespace WinGuiV5.Services
         }
 
         /// <summary>
-        /// Fills the filtering type only while it is Unknown. Keys other than Engage and Tresors
-        /// leave it Unknown.
+        /// Fills the filtering type only while it is Unset. Keys other than Engage and Tresors
+        /// leave it Unset.
         /// </summary>
         private void UpdateCloudBrowserFilteringIfNeeded(string pageKey, ViewBase view)
         {
-            if (view.DataContext is TresorsPage2ViewModel model && model.CloudBrowserFilteringType == CloudBrowserFilteringType.Unknown)
+            if (view.DataContext is TresorsPage2ViewModel model && model.CloudBrowserFilteringType == CloudBrowserFilteringType.Unset)
             {
                 switch (pageKey)
                 {

@@ -50,36 +50,20 @@ namespace WinGuiV5.Services
       if (!RmsModel.IsDrmInitializedSuccessfully)
       {
         await _dialogService.ShowMessageAsync(
-          message: Resources.RemoveDrm_NotInstalled,
           title: null,
-          okButtonText: Resources.MessageBox_OK,
-          cancelButtonText: null,
-          okButtonErrorCode: default(ErrorCode),
-          showCopy: false,
-          noWatermark: false,
-          okButtonLabel: null,
-          cancelButtonLabel: null,
-          iconType: MessageBoxIconTypes.Error,
-          minWidth: null,
-          customWidth: null);
+          message: Resources.RemoveDrm_NotInstalled,
+          okText: Resources.MessageBox_OK,
+          iconType: MessageBoxIconTypes.Error);
         return;
       }
 
       if (_mainService.MainModel.MainWindowVm.NetworkError)
       {
         await _dialogService.ShowMessageAsync(
-          message: Resources.DrmRemover_NoNet,
           title: null,
-          okButtonText: Resources.MessageBox_OK,
-          cancelButtonText: null,
-          okButtonErrorCode: default(ErrorCode),
-          showCopy: false,
-          noWatermark: false,
-          okButtonLabel: null,
-          cancelButtonLabel: null,
-          iconType: MessageBoxIconTypes.Error,
-          minWidth: null,
-          customWidth: null);
+          message: Resources.DrmRemover_NoNet,
+          okText: Resources.MessageBox_OK,
+          iconType: MessageBoxIconTypes.Error);
         return;
       }
 
@@ -101,18 +85,10 @@ namespace WinGuiV5.Services
         // A dialog start failure is shown with the exception text and a copy button instead of
         // being rethrown to the caller.
         await _dialogService.ShowMessageAsync(
-          message: Smart.Format(Resources.DrmRemover_FailedToStart, ex.Message),
           title: null,
-          okButtonText: Resources.MessageBox_OK,
-          cancelButtonText: null,
-          okButtonErrorCode: default(ErrorCode),
-          showCopy: true,
-          noWatermark: false,
-          okButtonLabel: null,
-          cancelButtonLabel: null,
-          iconType: MessageBoxIconTypes.Error,
-          minWidth: null,
-          customWidth: null);
+          message: Smart.Format(Resources.DrmRemover_FailedToStart, ex.Message),
+          okText: Resources.MessageBox_OK,
+          iconType: MessageBoxIconTypes.Error);
       }
     }
 

@@ -85,7 +85,7 @@ namespace WinGuiV5.Services
                 return true;
             }
 
-            var dialogResult = await App.Current.Dispatcher.RunOnGuiAsync(()=> _dialogService.ShowMessageWarningAsync(Resources.CreateSignRequest_LargeFile_Title, Resources.MessageBox_Upgrade, Resources.CreateSignRequest_LargeFile_Message.FormatSmart(UserSpaceState.MaximumLiveLinkFileSize.FormatBytes("MB")), Resources.MessageBox_OK));
+            var dialogResult = await DispatcherExtensions.RunOnGuiAsync(()=> _dialogService.ShowMessageWarningAsync(Resources.CreateSignRequest_LargeFile_Title, Resources.MessageBox_Upgrade, Resources.CreateSignRequest_LargeFile_Message.FormatSmart(UserSpaceState.MaximumLiveLinkFileSize.FormatBytes("MB")), Resources.MessageBox_OK));
             // The Upgrade button yields true and opens the upgrades page. The method still returns
             // false, so the caller stops either way.
             if (dialogResult == true)

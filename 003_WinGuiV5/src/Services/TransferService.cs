@@ -223,9 +223,25 @@ namespace WinGuiV5.Services
             return errorTuple.GetOneError();
         }
 
+        /// <summary>
+        /// The errors of the failed transfers by their relative path; with no failed transfer, the
+        /// group's error (or NoError) under an empty path.
+        /// </summary>
         public Dictionary<string, Error> GetErrors(Tuple<TransferGroupState, List<TransferState>> errorTuple)
         {
-            return errorTuple.GetAllErrors();
+            var errors = new Dictionary<string, Error>();
+            if (errorTuple.Item2?.Any(x => x.Error.IsError()) ?? false)
+            {
+                foreach (var transfer in errorTuple.Item2.Where(x => x.Error.IsError()))
+                {
+                    errors[transfer.RelPath] = transfer.Error;
+                }
+            }
+            else
+            {
+                errors[string.Empty] = errorTuple.GetOneError();
+            }
+            return errors;
         }
     }
 }

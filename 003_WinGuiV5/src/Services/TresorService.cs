@@ -82,7 +82,7 @@ namespace WinGuiV5.Services
         {
             // Silent creation removes illegal characters from the path first because no dialog
             // lets the user correct it.
-            string safeFsPath = fsPath.RemoveIllegalCharsFromLocalFullPath();
+            string safeFsPath = CommonUtils.RemoveIllegalCharsFromLocalFullPath(fsPath);
             return await CreateTresorInnerAsync(true, isV3, safeFsPath, isCreateAndShare, source);
         }
 
@@ -115,7 +115,7 @@ namespace WinGuiV5.Services
                 // the user upgrades.
                 if (errorCode == Error.Types.ErrorCode.TresorLimitExceeded)
                 {
-                    bool? isQuestionAnsweredWithYes = await _dialogService.ShowMessageAsync(Resources.Invitation_AcceptFailed_TresorLimit, null, Resources.MessageBox_Upgrade, Resources.MessageBox_Later, messageBoxIcon: MessageBoxIconTypes.Error);
+                    bool? isQuestionAnsweredWithYes = await _dialogService.ShowMessageAsync(Resources.Invitation_AcceptFailed_TresorLimit, null, Resources.MessageBox_Upgrade, Resources.MessageBox_Later, iconType: MessageBoxIconTypes.Error);
                     if (isQuestionAnsweredWithYes == true)
                     {
                         await CommonUtils.NavigateToUpgradeSiteAsync(_userSpecificObjectsService.UserSpecificObjects.Global, UpgradeMetricsType.UpgradeMetrics_TresorLimit);
@@ -148,7 +148,7 @@ namespace WinGuiV5.Services
             // When admin policy forbids syncing, the user is told and nothing is connected.
             if (_coreService.Cache.UserspaceState.CanSyncTresors == Error.Types.ErrorCode.Policy)
             {
-                await _dialogService.ShowMessageAsync(Resources.SyncPolicy_CannotSyncHeader, Resources.SyncPolicy_CannotSyncBody, Resources.MessageBox_OK, messageBoxIcon: MessageBoxIconTypes.Error);
+                await _dialogService.ShowMessageAsync(Resources.SyncPolicy_CannotSyncHeader, Resources.SyncPolicy_CannotSyncBody, Resources.MessageBox_OK, iconType: MessageBoxIconTypes.Error);
                 return false;
             }
 
@@ -180,9 +180,9 @@ namespace WinGuiV5.Services
             {
                 bool? networkWarningAnswer = await _dialogService.ShowMessageAsync(
                     Resources.Tresor_SyncOn_NetworkWarning,
-                    confirmButtonText: Resources.Tresor_SyncOn_NetworkWarningButton,
-                    cancelButtonText: Resources.Tresor_SyncOn_NetworkWarningCancelButton,
-                    messageBoxIcon: MessageBoxIconTypes.Warning);
+                    okText: Resources.Tresor_SyncOn_NetworkWarningButton,
+                    cancelText: Resources.Tresor_SyncOn_NetworkWarningCancelButton,
+                    iconType: MessageBoxIconTypes.Warning);
 
                 // Only an explicit false cancels. A null answer continues with the network path.
                 if (networkWarningAnswer == false)
@@ -359,9 +359,9 @@ namespace WinGuiV5.Services
 
             var dialogResult = await _dialogService.ShowMessageAsync(
                 Resources.Invitation_DeclineConfirm,
-                confirmButtonText: Resources.Invitation_DeclineConfirmButton,
-                cancelButtonText: Resources.Invitation_DeclineConfirmCancel,
-                messageBoxIcon: MessageBoxIconTypes.Warning);
+                okText: Resources.Invitation_DeclineConfirmButton,
+                cancelText: Resources.Invitation_DeclineConfirmCancel,
+                iconType: MessageBoxIconTypes.Warning);
 
             if (dialogResult == false) //we care only 1 options
                 return;
@@ -402,7 +402,7 @@ namespace WinGuiV5.Services
             if (state.State == TresorState.Types.State.Expired)
             {
                 string errorMessage = Smart.Format(Resources.TresorInvitation_ExpiredErrorDescription, state.Name, state.GetInviterName() ?? Resources.TresorInvitation_ExpiredErrorDefaultInviter);
-                var result = await _dialogService.ShowMessageAsync(Resources.TresorInvitation_ExpiredErrorHeader, errorMessage, Resources.MessageBox_Remove, Resources.MessageBox_Later, messageBoxIcon: MessageBoxIconTypes.Warning);
+                var result = await _dialogService.ShowMessageAsync(Resources.TresorInvitation_ExpiredErrorHeader, errorMessage, Resources.MessageBox_Remove, Resources.MessageBox_Later, iconType: MessageBoxIconTypes.Warning);
                 if (result == true)
                 {
                     await LeaveTresorSafeAsync(tresorId);
@@ -411,7 +411,7 @@ namespace WinGuiV5.Services
             else if (state.State == TresorState.Types.State.Revoked)
             {
                 string errorMessage = Smart.Format(Resources.TresorInvitation_RevokedErrorDescription, state.Name, state.GetInviterName() ?? Resources.TresorInvitation_ExpiredErrorDefaultInviter);
-                var result = await _dialogService.ShowMessageAsync(Resources.TresorInvitation_RevokedErrorHeader, errorMessage, Resources.MessageBox_Remove, Resources.MessageBox_Later, messageBoxIcon: MessageBoxIconTypes.Warning);
+                var result = await _dialogService.ShowMessageAsync(Resources.TresorInvitation_RevokedErrorHeader, errorMessage, Resources.MessageBox_Remove, Resources.MessageBox_Later, iconType: MessageBoxIconTypes.Warning);
                 if (result == true)
                 {
                     await LeaveTresorSafeAsync(tresorId);
@@ -483,7 +483,7 @@ namespace WinGuiV5.Services
                 Smart.Format(Resources.Trash_EmptyTrashConfirm_Header, tresor.Proto.Name),
                 Smart.Format(Resources.Trash_EmptyTrashConfirm_Description, tresor.Proto.Name) + additionText,
                 Resources.Trash_EmptyTrashConfirm_ApplyButton,
-                Resources.MessageBox_Cancel, messageBoxIcon: MessageBoxIconTypes.Warning);
+                Resources.MessageBox_Cancel, iconType: MessageBoxIconTypes.Warning);
 
             if (result == false) //we care only 1 options
                 return;
@@ -551,7 +551,7 @@ namespace WinGuiV5.Services
 
         public async Task SetIsPinnedAsync(TresorId tresorId, bool isPinned)
         {
-            ExtendedMetricsType extendedMetrics = isPinned ? ExtendedMetricsType.ExtendedMetrics_Tresor_Pinned : ExtendedMetricsType.ExtendedMetrics_Tresor_Unpinned;
+            ExtendedMetricsType extendedMetrics = isPinned ? ExtendedMetricsType.ExtendedMetrics_Tresor_Pin : ExtendedMetricsType.ExtendedMetrics_Tresor_Unpin;
             UserSessionLogger.Instance.LogMetricAlways(extendedMetrics);
             if (!_coreService.Cache.Tresors.TryGetValue(tresorId, out var tresor))
                 return;
@@ -770,9 +770,9 @@ namespace WinGuiV5.Services
             bool? removeResult = await _dialogService.ShowMessageAsync(
             confirmText,
             extraInfo,
-            confirmButtonText: yesText,
-            cancelButtonText: Resources.MessageBox_Cancel,
-            messageBoxIcon: MessageBoxIconTypes.Warning);
+            okText: yesText,
+            cancelText: Resources.MessageBox_Cancel,
+            iconType: MessageBoxIconTypes.Warning);
 
             if (removeResult != true)
                 return;
@@ -851,11 +851,11 @@ namespace WinGuiV5.Services
 
             FilesInErrorType invalids = new FilesInErrorType(tresorId, KnownSyncFilesInErrorTypes.InvalidRelPath,
                 transfer.Proto.Error.Code, transfer.Proto.RelPath, transfer.Proto.IsDirectory, transfer.Id2, true, false,
-                transfer.Proto.ValidationErrors, transfer.Proto.Error.GetErrorStringWithDescription());
+                transfer.Proto.ValidationErrors, transfer.Proto.Error.Cause?.Message);
             for (int i = 1; i < invalidCharacterTransfers.Count; i++)
             {
                 ProtoWrapper<TransferState> t = invalidCharacterTransfers[i];
-                invalids.AddOccurence(t.Proto.RelPath, t.Id2, t.Proto.IsDirectory, t.Proto.ValidationErrors, t.Proto.Error.GetErrorStringWithDescription());
+                invalids.AddOccurence(t.Proto.RelPath, t.Id2, t.Proto.IsDirectory, t.Proto.ValidationErrors, t.Proto.Error.Cause?.Message);
             }
 
             var resolveInvalidVm = new ResolveInvalidNamesModelInputParameters()
@@ -957,7 +957,7 @@ namespace WinGuiV5.Services
             var metricsLogger = SimpleIoc.Default.GetInstance<UserSessionLogger>();
             metricsLogger.LogMetricAlways(ExtendedMetricsType.NewFolderStarted, new Dictionary<string, string>() { { "source", source.SourceToString() }, { "is_tresor", true.ToMetricsBool() } });
 
-            var createTresorVM = SimpleIoc.Default.GetNewInstance<CreateTresorViewModel>();
+            var createTresorVM = SimpleIoc.Default.GetNewInstance<ViewModel.CreateTresorViewModel>();
             // When policy blocks creation, the dialog is not opened and the default id is
             // returned.
             if (_coreService.Cache.UserspaceState.CanCreateTresor == Error.Types.ErrorCode.Policy)
@@ -974,7 +974,7 @@ namespace WinGuiV5.Services
                     IsCreateAndShare = isCreateAndShare,
                     IsV3 = isV3
                 });
-            metricsLogger.LogMetricAlways(ExtendedMetricsType.NewFolderCompleted, new Dictionary<string, string>()
+            metricsLogger.LogMetricAlways(ExtendedMetricsType.NewFolderFinished, new Dictionary<string, string>()
             {
                 { "is_tresor", true.ToMetricsBool()},
                 {
@@ -1230,7 +1230,7 @@ namespace WinGuiV5.Services
             }
 
             return new Tuple<NewTresorDialogResultOld, bool>(new NewTresorDialogResultOld(connectTresorVm.TheFinalFolderPath, false,
-                connectTresorVm.TresorName, resultOfNewTresorDialog == true, connectTresorVm.TresorCreationEnabled), directoryCreated);
+                connectTresorVm.TresorName, resultOfNewTresorDialog == true, connectTresorVm.TresorCreationEnabled, null), directoryCreated);
         }
 
         /// <summary>

@@ -134,7 +134,7 @@ public class ZenlavoPathService : IZenlavoPathService
             return;
         }
 
-        UserSessionLogger.Instance.LogMetricAlways(ExtendedMetricsType.ZenlavoPathUsed,
+        UserSessionLogger.Instance.LogMetricAlways(ExtendedMetricsType.ExtendedMetrics_ZenlavoPath_CopyPathClicked,
             new Dictionary<string, string>
             {
                 ["type"] = isFile ? "file" : string.IsNullOrEmpty(relPath) ? "tresor" : "folder",
@@ -281,7 +281,7 @@ public class ZenlavoPathService : IZenlavoPathService
         }
 
         var livelinkId = _coreService.Cache.LiveLinks.FirstOrDefault(x => x.Value.Proto.DatabaseId == databaseId).Key;
-        if (livelinkId == (GroupId)null)
+        if (!livelinkId.HasValue)
         {
             // On a miss the tresor list is refreshed once and the lookup retried, to pick up links
             // not yet in the cache.
@@ -289,7 +289,7 @@ public class ZenlavoPathService : IZenlavoPathService
             livelinkId = _coreService.Cache.LiveLinks.FirstOrDefault(x => x.Value.Proto.DatabaseId == databaseId).Key;
         }
 
-        if (livelinkId == (GroupId)null)
+        if (!livelinkId.HasValue)
         {
             await App.Current.Logger.LogErrorAsync("Failed to open LiveLink path, liveLinkId was not found.");
             await DispatcherExtensions.RunOnGuiAsync(() => HandleLiveLinkNotFoundErrorAsync());
@@ -370,12 +370,12 @@ public class ZenlavoPathService : IZenlavoPathService
             // If the fetched list matches the cached pending count and none of its files belongs
             // to sessionId, only a warning is shown. If this check throws, the pending files view
             // opens anyway.
-            if (frl.Proto.PendingFileCount == pendingFiles.Count &&
+            if (frl.Proto.PendingFileCount == (ulong)pendingFiles.Count &&
                 pendingFiles.All(x => !x.Proto.SessionId.Equals(sessionId, StringComparison.OrdinalIgnoreCase)))
             {
                 await _dialogService.ShowMessageAsync(Resources.FileRequest_NoPendingFiles_Description, null, null,
                     null,
-                    icon: MessageBoxIconTypes.Warning);
+                    iconType: MessageBoxIconTypes.Warning);
                 return;
             }
         }
@@ -579,25 +579,25 @@ public class ZenlavoPathService : IZenlavoPathService
     {
         _windowService.ShowAndActivate();
         await _dialogService.ShowMessageAsync(Resources.FRL_EmailNotification_ErrorTitle,
-            Resources.FRL_EmailNotification_ErrorDesc, Resources.MessageBox_OK, icon: MessageBoxIconTypes.Warning);
+            Resources.FRL_EmailNotification_ErrorDesc, Resources.MessageBox_OK, iconType: MessageBoxIconTypes.Warning);
     }
 
     private async Task HandleLiveLinkNotFoundErrorAsync()
     {
         _windowService.ShowAndActivate();
         await _dialogService.ShowMessageAsync(Resources.LL_Notification_ErrorTitle,
-            Resources.LL_Notification_ErrorDescription, Resources.MessageBox_OK, icon: MessageBoxIconTypes.Warning);
+            Resources.LL_Notification_ErrorDescription, Resources.MessageBox_OK, iconType: MessageBoxIconTypes.Warning);
     }
 
     private async Task HandleTresorNotFoundAsync(string tresorName, bool isV3)
     {
-        UserSessionLogger.Instance.LogMetricAlways(ExtendedMetricsType.ZenlavoPathFailed, new Dictionary<string, string>().Add(
+        UserSessionLogger.Instance.LogMetricAlways(ExtendedMetricsType.ExtendedMetrics_ZenlavoPath_OpenPathNoTresor, new Dictionary<string, string>().Add(
             MetricsHelper.GetGkfSchemaVersionMetricsProperty(isV3)));
         await DispatcherExtensions.RunOnGuiAsync(async () =>
         {
             _windowService.ShowAndActivate();
             await _dialogService.ShowMessageAsync(Smart.Format(Resources.ZenlavoPath_TresorNotFound, tresorName),
-                Resources.ZenlavoPath_TresorNotFoundDesc, Resources.MessageBox_OK, icon: MessageBoxIconTypes.Warning);
+                Resources.ZenlavoPath_TresorNotFoundDesc, Resources.MessageBox_OK, iconType: MessageBoxIconTypes.Warning);
         });
 
         await App.Current.Logger.LogErrorAsync("No tresor with this container id or tresor name");
@@ -607,7 +607,7 @@ public class ZenlavoPathService : IZenlavoPathService
     {
         _windowService.ShowAndActivate();
         await _dialogService.ShowMessageAsync(Resources.FRL_DestinationNotFound, null, Resources.MessageBox_OK, null,
-            default, true, icon: MessageBoxIconTypes.Warning);
+            default, true, iconType: MessageBoxIconTypes.Warning);
     }
 
     private void SendZenlavoPathMetrics(LinkTypes? linkType, bool isV3)
@@ -615,7 +615,7 @@ public class ZenlavoPathService : IZenlavoPathService
         // A null link type means nothing was opened, so no session metric is sent.
         if (linkType == null)
         {
-            UserSessionLogger.Instance.LogMetricAlways(ExtendedMetricsType.ZenlavoPathContentNotFound, new Dictionary<string, string>().Add(
+            UserSessionLogger.Instance.LogMetricAlways(ExtendedMetricsType.ExtendedMetrics_ZenlavoPath_OpenPathNotExisting, new Dictionary<string, string>().Add(
                 MetricsHelper.GetGkfSchemaVersionMetricsProperty(isV3)));
             return;
         }
@@ -637,7 +637,7 @@ public class ZenlavoPathService : IZenlavoPathService
         // Only the three known link types produce a session metric.
         if (!string.IsNullOrEmpty(type))
         {
-            UserSessionLogger.Instance.LogMetricAlways(ExtendedMetricsType.ZenlavoPathSession,
+            UserSessionLogger.Instance.LogMetricAlways(ExtendedMetricsType.ExtendedMetrics_ZenlavoPath_OpenPath,
                 new Dictionary<string, string>
                 {
                     ["type"] = type

@@ -51,8 +51,22 @@ namespace WinGuiV5.ShellCommunicator
                 SentDate = new System.DateTime(result.SentDate),
                 BodyPath = result.BodyPath,
                 Attachment = result.Attachment.Select(a => a.Convert()).ToList(),
-                MessageType = result.MessageType.Convert()
+                MessageType = result.MessageType.ToMessageType().Convert()
             };
+        }
+
+        /// <summary>
+        /// The decode result names the message and attachment types as text: the enum names,
+        /// case-insensitive; unknown text is taken as Normal.
+        /// </summary>
+        internal static CreateEncryptedEmailInner.Types.MessageType ToMessageType(this string messageType)
+        {
+            return System.Enum.TryParse(messageType, true, out CreateEncryptedEmailInner.Types.MessageType type) ? type : CreateEncryptedEmailInner.Types.MessageType.Normal;
+        }
+
+        internal static CreateEncryptedEmailInner.Types.Attachment.Types.Type ToAttachmentType(this string attachmentType)
+        {
+            return System.Enum.TryParse(attachmentType, true, out CreateEncryptedEmailInner.Types.Attachment.Types.Type type) ? type : default;
         }
 
         /// <summary>
@@ -114,7 +128,7 @@ namespace WinGuiV5.ShellCommunicator
             {
                 Path = attachment.Path,
                 DisplayName = attachment.DisplayName,
-                Type = attachment.Type.Convert(),
+                Type = attachment.Type.ToAttachmentType().Convert(),
                 Size = attachment.Size
             };
         }

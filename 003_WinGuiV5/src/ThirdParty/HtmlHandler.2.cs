@@ -29,7 +29,7 @@ p {}
             // The stylesheet is prepended so the converter sees it before the content; tag
             // whitespace is normalized first so tags like "< p >" or "</ p >" are recognized.
             html = Css + FixHtmlFormat(html);
-            string xamlString = HtmlToXamlConverter.ConvertHtmlToXaml(html, true);
+            string xamlString = HtmlToXamlDemo.HtmlToXamlConverter.ConvertHtmlToXaml(html, true);
             // Parse returns null through "as" if the root is not a FlowDocument; both helpers
             // below return early on null, and null is then returned to the caller.
             var flowDocument = XamlReader.Parse(xamlString) as FlowDocument;

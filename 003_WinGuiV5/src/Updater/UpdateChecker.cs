@@ -3,6 +3,7 @@ namespace WinGuiV5.Updater
     using System;
 
     using ZenlavoModel;
+    using WinGuiV5.Services;
 
     using Zenlavo.AsyncApi.Messages;
 
@@ -114,7 +115,7 @@ namespace WinGuiV5.Updater
                     {
                         try
                         {
-                            App.Current.Logger.LogError("Updating from " + this.global.Version + " to newer version! Starting update...:" + this.updatePath);
+                            App.Current.Logger.LogError("Updating from " + GalaSoft.MvvmLight.Ioc.SimpleIoc.Default.GetInstance<IVersionNumberService>().GetVersionNumberString() + " to newer version! Starting update...:" + this.updatePath);
                             App.Current.Dispatcher.Invoke(() =>
                             {
                                 // Settings are saved only for a visible window with real size and
@@ -144,17 +145,18 @@ namespace WinGuiV5.Updater
                         var isMain = CommonUtils.CheckIsOnMainThread();
 
                         // Stop the app, but don't kill it so settings and other files can store changes
-                        await Task.WhenAny(Task.Delay(Consts.StopClientWhenUpdating), this.global.DestroyCore(isMain));
+                        await Task.WhenAny(Task.Delay(Consts.StopClientWhenUpdating), this.global.DestroyCoreAsync());
 
                         // Start watchdog after the application is stopped
 
-                        this.startWatchdog(this.global.Version.ToString(),  this.newVersion.ToStrictstring(), this.updatePath);                        
+                        var versionNumberService = GalaSoft.MvvmLight.Ioc.SimpleIoc.Default.GetInstance<IVersionNumberService>();
+                        this.startWatchdog(versionNumberService.GetVersionNumberString(),  versionNumberService.VersionNumberToString(this.newVersion), this.updatePath);                        
 
                         // Silent install with no UI and no reboot; the path is quoted in case it
                         // contains spaces.
                         System.Diagnostics.Process.Start("\"" + this.updatePath + "\"", "/s /v\"/quiet /qn /norestart\"");                        
 
-                        this.global.ExitFromApplicationWithoutDestroy(isMain);
+                        this.global.ExitFromApplicationWithoutDestroy();
 
                         // this can stay, because at this point everything should be stopped, no deadlock should be expected
                         Environment.Exit(0);

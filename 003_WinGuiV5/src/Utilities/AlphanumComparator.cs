@@ -12,11 +12,21 @@ namespace WinGuiV5.Utilities
     {
         private readonly Func<T, string> selectorString;
         private readonly Func<T, int> selectorType;
+        private readonly Func<T, bool> selectorIsFirst;
 
         public AlphanumComparator(Func<T, string> selectorString, Func<T, int> selectorType, ListSortDirection sortDirection) : base(sortDirection)
         {
             this.selectorString = selectorString;
             this.selectorType = selectorType;
+        }
+
+        /// <summary>
+        /// Items for which selectorIsFirst is true come before all others, in either direction.
+        /// </summary>
+        public AlphanumComparator(Func<T, string> selectorString, Func<T, int> selectorType, Func<T, bool> selectorIsFirst, ListSortDirection sortDirection)
+            : this(selectorString, selectorType, sortDirection)
+        {
+            this.selectorIsFirst = selectorIsFirst;
         }
 
         public int Compare(object x, object y)
@@ -25,6 +35,12 @@ namespace WinGuiV5.Utilities
             // others.
             if (!(x is T obj1)) return 0;
             if (!(y is T obj2)) return 0;
+
+            if (selectorIsFirst != null)
+            {
+                var first = selectorIsFirst(obj2).CompareTo(selectorIsFirst(obj1));
+                if (first != 0) return first;
+            }
 
             var a = selectorType(obj1);
             var b = selectorType(obj2);

@@ -83,7 +83,7 @@ namespace WinGuiV5.Utilities
         /// Adds a trailing backslash when missing, so "C:\a" becomes "C:\a\". Null becomes "",
         /// which has no backslash.
         /// </summary>
-        public static string FixPath(string path)
+        public static string FixPath(this string path)
         {
             if (path == null)
                 return "";
@@ -91,7 +91,7 @@ namespace WinGuiV5.Utilities
                 return path.EndsWith("\\") ? path : path + "\\";
         }
 
-        public static string GetTrueExtension(string anything)
+        public static string GetTrueExtension(this string anything)
         {
             return RelPathUtils.GetExtension(anything);
         }
@@ -386,7 +386,7 @@ namespace WinGuiV5.Utilities
         /// <param name="useDecimalPlacesForGB"></param>
         /// <param name="useDecimalForAll"></param>
         /// <returns></returns>
-        public static string FormatBytes(ulong bytes, string minSuffix = "MB", bool useSmallerThan1Mb = true,
+        public static string FormatBytes(this ulong bytes, string minSuffix = "MB", bool useSmallerThan1Mb = true,
             bool useDecimalPlacesForGB = true, bool useDecimalForAll = false)
         {
             string[] suffix = { " B", " KB", " MB", " GB", " TB" };
@@ -1025,7 +1025,7 @@ namespace WinGuiV5.Utilities
 
         #region RemoveIllegalCharsFromFilename
 
-        public static string RemoveIllegalCharsFromFilename(string filename)
+        public static string RemoveIllegalCharsFromFilename(this string filename)
         {
             if (filename == null)
                 return null;
@@ -1307,7 +1307,8 @@ namespace WinGuiV5.Utilities
                     await App.Current.Logger.LogErrorAsync("Failed to validate path.", e);
                 }
 
-                switch (isOkay.Result.Result)
+                // The core names the verdict as text; an unknown name counts as an invalid path.
+                switch (Enum.TryParse(isOkay.Result.Result, true, out ValidateSyncPathResultInner.Types.SyncPathResult syncPathResult) ? syncPathResult : (ValidateSyncPathResultInner.Types.SyncPathResult)(-1))
                 {
                     //Okay = 0
                     case ValidateSyncPathResultInner.Types.SyncPathResult.Okay:
@@ -1382,7 +1383,7 @@ namespace WinGuiV5.Utilities
             return retu(true);
         }
 
-        public static string TrimHttps(string uri)
+        public static string TrimHttps(this string uri)
         {
             try
             {

@@ -188,6 +188,8 @@ namespace WinGuiV5.Utilities
 
         #endregion
 
+        public static string PasswordHintDefaultText = Resources.Consts_PaswordHintFull;
+
         /// <summary>
         /// A fraction, not a percentage: 0.998 means 99.8% progress is treated as done.
         /// </summary>

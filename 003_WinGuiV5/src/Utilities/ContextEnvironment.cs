@@ -260,6 +260,12 @@ namespace WinGuiV5.Utilities
             }
         }
 
+        /// <summary>
+        /// True on a Full HD (1920x1080) primary screen scaled to 175%.
+        /// </summary>
+        public static bool IsFullHD175Percent =>
+            GetDpiPercent() == 175 && System.Windows.Forms.Screen.PrimaryScreen.Bounds.Width == 1920 && System.Windows.Forms.Screen.PrimaryScreen.Bounds.Height == 1080;
+
         internal static int GetDpiPercent()
         {
             try

@@ -24,7 +24,7 @@ namespace WinGuiV5.Utilities
 
         private static string Shortened(string pattern) => pattern.Replace("MMMM", "MMM");
 
-        public static string ToYearMonthDayWithNumbers(DateTime dt) => dt.ToString(Format.ShortDatePattern);
+        public static string ToYearMonthDayWithNumbers(this DateTime dt) => dt.ToString(Format.ShortDatePattern);
 
         public static string ToYearMonthDayHourMinuteWithNumbers(DateTime dt) => dt.ToString(Format.ShortDatePattern + " " + Format.ShortTimePattern);
 

@@ -94,7 +94,8 @@ namespace WinGuiV5.Utilities
     internal enum SystemMetricsType
     {
         SystemMetrics_OfficeVersions,
-        SystemMetrics_Sha1Deprecation
+        SystemMetrics_Sha1Deprecation,
+        MetricsLogError
     }
 
     /// <summary>

@@ -531,6 +531,14 @@ namespace WinGuiV5.Utilities
 		/// The last member has no trailing comma, so appending a member after it needs one added
 		/// here.
 		/// </summary>
-		ExtendedMetrics_MarketplaceCardDetailsAction
+		ExtendedMetrics_MarketplaceCardDetailsAction,
+		ExtendedMetrics_DRM_TurnedOn,
+		ExtendedMetrics_DRM_TurnOnWarningCancel,
+		ExtendedMetrics_DRM_TurnOnWarningEnable,
+        ExtendedMetrics_v2_EmailLinkClicked,                                                // Send link by e-mail chosen (LiveLinkService)
+        ExtendedMetrics_v2_LLM_LinkInactivateDialogShown,                                   // Inactivate-link dialog shown
+        ExtendedMetrics_v2_LLM_LinkRevokeDialogShown,                                       // Revoke-link dialog shown
+        ShareFilePage_RevokeLink,                                                           // Revoke chosen in the links page context menu
+        ShareFilePage_PermanextlyRevokeLink                                                 // Permanently revoke chosen in the links page context menu
 	}
 }

@@ -13,6 +13,11 @@ namespace WinGuiV5.Utilities
         Dictionary<MetricsFlow, Dictionary<string, string>> savedProperties = new Dictionary<MetricsFlow, Dictionary<string, string>>();
 
         /// <summary>
+        /// Flows started with sendImmediately: their SendMetrics sends the logs right away.
+        /// </summary>
+        HashSet<MetricsFlow> sendImmediatelyFlows = new HashSet<MetricsFlow>();
+
+        /// <summary>
         /// Returns a fresh bag of every expected key with its default value; unknown metric types
         /// yield an empty bag, which makes every later UpdateProperty on that flow fail the key
         /// check.
@@ -147,7 +152,7 @@ namespace WinGuiV5.Utilities
         /// <summary>
         /// Unlike AddOrUpdateFlow, this discards any values already collected for the flow.
         /// </summary>
-        internal void AddFlow(MetricsFlow flow, ExtendedMetricsType metrics, string source = "", string type = "", string defaultaccesslog = "minimal")
+        internal void AddFlow(MetricsFlow flow, ExtendedMetricsType metrics, string source = "", string type = "", string defaultaccesslog = "minimal", bool sendImmediately = false)
         {
             try
             {
@@ -155,6 +160,7 @@ namespace WinGuiV5.Utilities
                     savedProperties.Remove(flow);
 
                 savedProperties.Add(flow, getDefaultProperties(metrics, source, type, defaultaccesslog));
+                if (sendImmediately) sendImmediatelyFlows.Add(flow); else sendImmediatelyFlows.Remove(flow);
             }
             catch(Exception e)
             {
@@ -162,9 +168,9 @@ namespace WinGuiV5.Utilities
             }
         }
 
-        internal void AddFlow(MetricsFlow flow, ExtendedMetricsType metrics, MetricsSource source, string type = "")
+        internal void AddFlow(MetricsFlow flow, ExtendedMetricsType metrics, MetricsSource source, string type = "", bool sendImmediately = false)
         {
-            AddFlow(flow, metrics, SourceToString(source), type);
+            AddFlow(flow, metrics, SourceToString(source), type, sendImmediately: sendImmediately);
         }
 
 
@@ -205,8 +211,14 @@ namespace WinGuiV5.Utilities
             UpdateProperty(flow, key, intValue.ToString());
         }
 
-        internal void SendMetrics(MetricsFlow flow, ExtendedMetricsType metrics)
+        internal void UpdateProperty(MetricsFlow flow, KeyValuePair<string, string> property)
         {
+            UpdateProperty(flow, property.Key, property.Value);
+        }
+
+        internal void SendMetrics(MetricsFlow flow, ExtendedMetricsType metrics, bool sendImmediately = false)
+        {
+            sendImmediately |= sendImmediatelyFlows.Remove(flow);
             try
             {
                 // Without collected properties the metric is still logged, just without its
@@ -214,11 +226,11 @@ namespace WinGuiV5.Utilities
                 if (!savedProperties.ContainsKey(flow))
                 {
                     App.Current.Logger.LogError("SavedProperties does not contain flow");
-                    UserSessionLogger.Instance.LogMetricAlways(metrics, false);
+                    UserSessionLogger.Instance.LogMetricAlways(metrics, sendImmediately);
                     return;
                 }
 
-                UserSessionLogger.Instance.LogMetricAlways(metrics, savedProperties[flow], false);
+                UserSessionLogger.Instance.LogMetricAlways(metrics, savedProperties[flow], sendImmediately);
                 // Removing the flow after sending means the next AddOrUpdateFlow starts from
                 // defaults again.
                 savedProperties.Remove(flow);
@@ -226,6 +238,14 @@ namespace WinGuiV5.Utilities
             {
                 App.Current.Logger.LogError("Failed to sent metrics from helper", e);
             }
+        }
+
+        /// <summary>
+        /// The "gkf_schema_version" metrics property: "3" for a V3 tresor, else "2".
+        /// </summary>
+        internal static KeyValuePair<string, string> GetGkfSchemaVersionMetricsProperty(bool isV3)
+        {
+            return new KeyValuePair<string, string>("gkf_schema_version", isV3 ? "3" : "2");
         }
 
         internal static string SourceToString(MetricsSource source)

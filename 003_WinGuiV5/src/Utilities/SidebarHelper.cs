@@ -22,7 +22,7 @@ namespace WinGuiV5.Utilities
             if (turnOn)
             {
                 osManager.CreateFavoritesLink(true);
-                ContextEnvironment.SetFavorites(true, null);
+                ContextEnvironment.SetFavorites();
             }
             else
             {

@@ -19,6 +19,14 @@ namespace WinGuiV5.Utilities
         }
 
         /// <summary>
+        /// The last path element without its extension, e.g. "a\report.pdf" -> "report".
+        /// </summary>
+        public static string GetFileNameWithoutExtension(this string path)
+        {
+            return MyPath.GetFileNameWithoutExtension(path);
+        }
+
+        /// <summary>
         /// The search resumes after the inserted text, so newValue is never searched again, e.g.
         /// replacing "a" with "aa" does not loop forever. An empty oldValue would loop forever.
         /// </summary>

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using GalaSoft.MvvmLight.Ioc;
+using SmartFormat;
 using Zenlavo.AsyncApi.Messages;
 using Zenlavo.AsyncCore.ManagedWrapper;
 using WinGuiV5.Services;

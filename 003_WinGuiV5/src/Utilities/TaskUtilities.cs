@@ -28,6 +28,22 @@ namespace WinGuiV5.Utilities
             }
         }
 
+        /// <summary>
+        /// Awaits a core call and returns the code of its Error (NoError when it has none); an error is logged with
+        /// errorMessage.
+        /// </summary>
+        public static async Task<Zenlavo.AsyncApi.Messages.Error.Types.ErrorCode> SafeCoreAsync<TResult>(Task<TResult> task, string errorMessage = null)
+        {
+            var error = await AsyncApiExtensions.CoreBaseExtensions.CallAsync(task);
+            var errorCode = error?.Code ?? Zenlavo.AsyncApi.Messages.Error.Types.ErrorCode.NoError;
+            if (errorCode.IsError())
+            {
+                await App.Current.Logger.LogErrorAsync(errorMessage ?? $"Error in {nameof(SafeCoreAsync)}", error);
+            }
+
+            return errorCode;
+        }
+
         public static async Task SafeAsync(this Task task, string exceptionMessage = null)
         {
             try

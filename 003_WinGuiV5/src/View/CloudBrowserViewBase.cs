@@ -16,7 +16,6 @@ using WinGuiV5.Utilities.PathUtilities;
 using WinGuiV5.View.ContextMenuFactory;
 using WinGuiV5.ViewModel;
 using WinGuiV5.ViewModel.CloudItemViewModels;
-using Communication.Extensions;
 using WinGuiV5.View.Components;
 using Zenlavo.AsyncCore.ManagedWrapper;
 using SmartFormat;

@@ -280,6 +280,16 @@ namespace WinGuiV5.ViewModel
         /// has a non-empty ObjectPath, and the action has single-file wording. In every other case
         /// it falls through to the counted group sentence for you or for the other user.
         /// </summary>
+        /// <summary>
+        /// True when every activity of the group came through a link (each has a LiveLinkDatabaseId).
+        /// </summary>
+        private bool IsAllEditedViaLink => GroupData.Activity.Count > 0 && GroupData.Activity.All(a => !string.IsNullOrEmpty(a.LiveLinkDatabaseId));
+
+        /// <summary>
+        /// The invited users of all activities of the group.
+        /// </summary>
+        private int AllInvitedUsersCount => GroupData.Activity.Sum(a => a.InvitationLinkInvitedUser.Count);
+
         public string GetActivityGroupDescription()
         {
             if (Count == 1)
@@ -416,7 +426,7 @@ namespace WinGuiV5.ViewModel
             // exactly one. With zero, no row is added.
             if (UnresolvedCount > 0)
             {
-                childActivities.Add(new UnresolvedActivityViewModel(UnresolvedCount, GroupData, GroupId, Host)
+                childActivities.Add(new UnresolvedActivityViewModel(UnresolvedCount, GroupData, GroupId, Host, null, true)
                 {
                     FileType = UnresolvedCount > 1
                         ? KnownFileTypes.UnresolvedActivityGroup

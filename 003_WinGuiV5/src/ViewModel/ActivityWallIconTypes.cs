@@ -12,6 +12,11 @@ namespace WinGuiV5.ViewModel
         Moved,
         Renamed,
         MovedFromTrash,
-        MovedToTrash
+        MovedToTrash,
+        FileRequest,
+        WritableLink,
+        LinkState,
+        Cross,
+        Gear
     }
 }

@@ -168,11 +168,11 @@ namespace WinGuiV5.ViewModel
                 filteredView.Filter = FilterOnSettings;
                 filteredView.GroupDescriptions.Clear();
 
-                filteredView.GroupDescriptions.Add(new PropertyGroupDescription(nameof(TimeFrameValue), new LocalizedEnumConverter()));
+                filteredView.GroupDescriptions.Add(new PropertyGroupDescription(nameof(ActivityBaseViewModel.TimeFrameValue), new LocalizedEnumConverter()));
                 filteredView.SortDescriptions.Clear();
 
                 // Newest first, by the Timestamp of each item.
-                filteredView.SortDescriptions.Add(new SortDescription(nameof(Timestamp), ListSortDirection.Descending));
+                filteredView.SortDescriptions.Add(new SortDescription(nameof(ActivityOccurenceViewModel.Timestamp), ListSortDirection.Descending));
                 return filteredView;
             }
         }
@@ -347,12 +347,12 @@ namespace WinGuiV5.ViewModel
                     catch (CoreException ex)
                     {
                         await App.Current.Logger.LogErrorAsync("Failed to export history: core exception", ex);
-                        await MessageBoxShows.ShowUnknownErrorDialogAsync(Resources.ActivityWall_FailedToExport, Resources.MessageBox_OK, icon: MessageBoxIconTypes.Error, errorCode: ex.GetErrorCodeOrNoError());
+                        await MessageBoxShows.ShowUnknownErrorDialogAsync(Resources.ActivityWall_FailedToExport, Resources.MessageBox_OK, MessageBoxIconType: MessageBoxIconTypes.Error, errorCode: ex.GetErrorCodeOrNoError());
                     }
                     catch (Exception ex)
                     {
                         await App.Current.Logger.LogErrorAsync("Failed to export history: exception", ex);
-                        await MessageBoxShows.ShowUnknownErrorDialogAsync(Resources.ActivityWall_FailedToExport, Resources.MessageBox_OK, icon: MessageBoxIconTypes.Error);
+                        await MessageBoxShows.ShowUnknownErrorDialogAsync(Resources.ActivityWall_FailedToExport, Resources.MessageBox_OK, MessageBoxIconType: MessageBoxIconTypes.Error);
                     }
                     finally
                     {
@@ -453,7 +453,7 @@ namespace WinGuiV5.ViewModel
 
         private async Task NavigateToRelPathAsync(string relPath, bool isTrash)
         {
-            await _cloudBrowserService.OpenCloudBrowserAsync(tresorId, MyPath.GetContainingDirectoryName(relPath, false), fileName: MyPath.GetFileName(relPath, false), isTrash: isTrash);
+            await _cloudBrowserService.OpenCloudBrowserAsync(tresorId, MyPath.GetContainingDirectoryName(relPath, false), highlightItem: MyPath.GetFileName(relPath, false), isTrash: isTrash);
         }
 
         private void InitMockData()
@@ -507,7 +507,7 @@ namespace WinGuiV5.ViewModel
                         // ignored.
                         throw new ArgumentOutOfRangeException();
                 }
-            }, null);
+            }, (IErrorHandler)null);
         }
 
         private async Task HandleActivityGroupRemovedEventAsync(ProtoWrapper<Empty> arg)
@@ -845,7 +845,7 @@ namespace WinGuiV5.ViewModel
             {
                 // Tresorcreated items take their time and subject from the group itself, with both
                 // permissions set to None.
-                return new DetailedPermissionActivityViewModel(CurrentUserEmail, grup, groupId)
+                return new DetailedPermissionActivityViewModel(CurrentUserEmail, grup, groupId, isGroupMemberItem)
                 {
                     FromPermission = TresorMemberState.Types.Permission.None,
                     ToPermission = TresorMemberState.Types.Permission.None,
@@ -863,7 +863,7 @@ namespace WinGuiV5.ViewModel
                 {
                     Count = (int)grup.DifferentObjectCount,
                     TimeFrameValue = RecentsViewModel.GetTimeFrame(grup.EndDate.ToDateTime()),
-                    UnresolvedCount = grup.GetInnerActivityUnresolvedCount(),
+                    UnresolvedCount = grup.Activity.Count(x => !x.IsResolved()),
                 };
             }
 

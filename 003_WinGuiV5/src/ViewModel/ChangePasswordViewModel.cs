@@ -351,7 +351,7 @@ namespace WinGuiV5.ViewModel
                                 await Task.Delay(250); // give chance to close
 
                                 await this.DialogService.ShowMessageAsync(Properties.Resources.ChangePassword_Successful, null, Properties.Resources.MessageBox_OK, null,
-                                    ErrorCode.Success, messageBoxIconType: MessageBoxIconTypes.Success, windowWidth: 550);
+                                    ErrorCode.Success, iconType: MessageBoxIconTypes.Success, maxWidth: 550);
                                 return;
                             }
                             switch (ret)
@@ -361,13 +361,13 @@ namespace WinGuiV5.ViewModel
                                 case ErrorCode.InvalidUserEmail:
                                     if (!IsRecoveryAdmin)
                                     {
-                                        await this.DialogService.ShowMessageAsync(Properties.Resources.ChangePwd_oldPwdIsInvalid, null, Properties.Resources.MessageBox_OK, null, ret.Value, windowWidth: 550, messageBoxIconType: MessageBoxIconTypes.Error);
+                                        await this.DialogService.ShowMessageAsync(Properties.Resources.ChangePwd_oldPwdIsInvalid, null, Properties.Resources.MessageBox_OK, null, ret.Value, maxWidth: 550, iconType: MessageBoxIconTypes.Error);
                                     }
                                     else
                                     {
                                         await DialogService.ShowMessageAsync(Properties.Resources.ChangePwd_oldPwdIsInvalid_Recovery, null,
                                             Properties.Resources.MessageBox_OK, null,
-                                            ret.Value, isClearPwdEnabled: true, windowWidth: 550, messageBoxIconType: MessageBoxIconTypes.Error);
+                                            ret.Value, maxWidth: 550, iconType: MessageBoxIconTypes.Error);
                                     }
                                     break;
 
@@ -377,7 +377,7 @@ namespace WinGuiV5.ViewModel
                                     DialogService.CloseLastDialog(false);
                                     await Task.Delay(250);
                                     await this.DialogService.ShowMessageAsync(Properties.Resources.ChangePassword_FailedNetwork, null, Properties.Resources.MessageBox_OK, null,
-                                        ret.Value, isClearPwdEnabled: true, windowWidth: 550, messageBoxIconType: MessageBoxIconTypes.Error);
+                                        ret.Value, maxWidth: 550, iconType: MessageBoxIconTypes.Error);
                                     break;
 
                                 // Any other code closes the dialog, shows a generic error and is
@@ -386,7 +386,7 @@ namespace WinGuiV5.ViewModel
                                     DialogService.CloseLastDialog(false);
                                     await Task.Delay(250);
                                     await this.DialogService.ShowMessageAsync(Properties.Resources.ChangePassword_UnknownError, null, Properties.Resources.MessageBox_OK, null,
-                                        ret.Value, isClearPwdEnabled: true, windowWidth: 550, messageBoxIconType: MessageBoxIconTypes.Error);
+                                        ret.Value, maxWidth: 550, iconType: MessageBoxIconTypes.Error);
                                     await App.Current.Logger.LogErrorAsync($"Failed to change password! {ret}");
                                     break;
                             }
@@ -406,7 +406,7 @@ namespace WinGuiV5.ViewModel
                             if (ret.IsError())
                             {
                                 await this.DialogService.ShowMessageAsync(Properties.Resources.ChangePassword_SendCodeFailed, null, Properties.Resources.MessageBox_OK, null,
-                                    ret, isClearPwdEnabled: true, windowWidth: 550, messageBoxIconType: MessageBoxIconTypes.Error);
+                                    ret, maxWidth: 550, iconType: MessageBoxIconTypes.Error);
                                 ChangingPassword = false;
                                 return;
                             }
@@ -437,7 +437,7 @@ namespace WinGuiV5.ViewModel
                                 // In code mode InvalidUserEmail means the recovery code was
                                 // rejected. Every other error gets the generic code-mode message.
                                 await this.DialogService.ShowMessageAsync(ret == ErrorCode.InvalidUserEmail ? Properties.Resources.PasswordChange_InvalidPasswordChangeCode : Properties.Resources.ChangePassword_UnknownErrorViaCode,
-                                    null, Properties.Resources.MessageBox_OK, null, ret, isClearPwdEnabled: true, windowWidth: 550, messageBoxIconType: MessageBoxIconTypes.Error);
+                                    null, Properties.Resources.MessageBox_OK, null, ret, maxWidth: 550, iconType: MessageBoxIconTypes.Error);
                                 ChangingPassword = false;
                                 return;
                             }

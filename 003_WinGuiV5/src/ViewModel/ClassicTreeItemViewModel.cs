@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
+using SmartFormat;
 using GalaSoft.MvvmLight.Ioc;
 using Zenlavo.AsyncApi.Messages;
 using Zenlavo.AsyncCore.ManagedWrapper;
@@ -118,9 +119,9 @@ namespace WinGuiV5.ViewModel
                         res = await SimpleIoc.Default.GetInstance<IDialogService>().ShowTresorCreateChooserAsync();
                     }
 
-                    // Cancel returns false before anything is created, though the node stays
+                    // Closing the chooser returns false before anything is created, though the node stays
                     // expanded.
-                    if (res == TresorCreateChooserDialogResult.Cancel)
+                    if (res == TresorCreateChooserDialogResult.Closed)
                         return false;
                     useNewTresorType = res == TresorCreateChooserDialogResult.NewType;
                 }
@@ -128,7 +129,7 @@ namespace WinGuiV5.ViewModel
                 if (isTresor)
                 {
                     var (tresorId, error) = await coreService.Core.CreateTresorAsync(newFolderName, null, useNewTresorType)
-                        .CallAsync<CreateTresorResult, Zenlavo.AsyncApi.Messages.TresorId>();
+                        .CallAsync();
                     // A core error returns false without showing a toast, unlike a thrown
                     // exception.
                     if(error.IsError())

@@ -368,7 +368,7 @@ namespace WinGuiV5.ViewModel
             // Runs as a permanent delete if either the operation type demands it or the user
             // ticked the checkbox.
             await DeleteOrTrashNowAsync(IsPermanentDeleteChecked || IsPermanentDelete
-                ? DeleteOrTrashResult.PermanentDelete
+                ? DeleteOrTrashResult.Delete
                 : DeleteOrTrashResult.Trash);
         }
 
@@ -407,7 +407,7 @@ namespace WinGuiV5.ViewModel
             try
             {
                 someDeleteIds = new List<Id>();
-                if (res == DeleteOrTrashResult.PermanentDelete)
+                if (res == DeleteOrTrashResult.Delete)
                 {
                     Metric.DeletePermanently = true;
                     // Trashed items are sent with true and the rest with false. Each call creates
@@ -687,7 +687,7 @@ namespace WinGuiV5.ViewModel
 
             try
             {
-                var dRes = await _transferService.WaitTransferResultSlimAsync(tresorId, transferGroupId: transferGroupId);
+                var dRes = await _transferService.WaitTransferResultSlimAsync(tresorId, groupId: transferGroupId);
                 
                 if (!dRes.IsError())
                 {
@@ -794,7 +794,7 @@ namespace WinGuiV5.ViewModel
                 {
                     theRes = await _coreService.Core.DownloadItemsAsync(tresorId, itemParentRelPath, false,
                         nonTrash.Select(x => new Zenlavo.AsyncApi.Messages.Move.Types.Item()
-                            { SourceName = x, TargetName = x }), saveToTarget: saveToTarget,
+                            { SourceName = x, TargetName = x }), targetPath: saveToTarget,
                         Zenlavo.AsyncApi.Messages.Move.Types.DirectoryCollisionHandling.Merge,
                         Zenlavo.AsyncApi.Messages.Move.Types.FileCollisionHandling.CreateConflict);
                     someDeleteIds.Add(theRes.Result);
@@ -808,7 +808,7 @@ namespace WinGuiV5.ViewModel
                 {
                     theTraRes = await _coreService.Core.DownloadItemsAsync(tresorId, itemParentRelPath, true,
                         trash.Select(x => new Zenlavo.AsyncApi.Messages.Move.Types.Item()
-                            { SourceName = x, TargetName = x }), saveToTarget: saveToTarget,
+                            { SourceName = x, TargetName = x }), targetPath: saveToTarget,
                         Zenlavo.AsyncApi.Messages.Move.Types.DirectoryCollisionHandling.Merge,
                         Zenlavo.AsyncApi.Messages.Move.Types.FileCollisionHandling.CreateConflict);
                     someDeleteIds.Add(theTraRes.Result);
@@ -920,13 +920,13 @@ namespace WinGuiV5.ViewModel
                     if (theRes != null)
                     {
                         t1 = _transferService.WaitTransferResultSlimAsync(tresorId, theRes.Result,
-                            transferAction: groupTransferAction, groupAction: groupStateAction);
+                            progressAct: groupTransferAction, groupProgressAct: groupStateAction);
                     }
 
                     if (theTraRes != null)
                     {
                         t2 = _transferService.WaitTransferResultSlimAsync(tresorId, theTraRes.Result,
-                            transferAction: groupTransferAction, groupAction: groupStateAction);
+                            progressAct: groupTransferAction, groupProgressAct: groupStateAction);
                     }
 
                     Error[] ret = null;

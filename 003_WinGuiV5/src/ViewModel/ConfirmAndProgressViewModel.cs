@@ -1003,7 +1003,7 @@ namespace WinGuiV5.ViewModel
             IsSignLinkWarning = dcmip.Items != null &&
                            (dcmip.Items.Any(a => a is FsEntryViewModel {HasAnySignLink: true}) ||
                             dcmip.Items.Any(a => a is FsDirectoryViewModel o &&
-                                                 (o.HasLinkInside(LinkUsage.Sign))));
+                                                 (o.HasLinkInside(new[] { LinkUsage.Sign }))));
 
             IsRestricted = dcmip.IsRestricted;
 

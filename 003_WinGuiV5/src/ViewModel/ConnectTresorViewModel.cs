@@ -392,6 +392,45 @@ namespace WinGuiV5.ViewModel
             }
         }
 
+        private ICommand insertInviteCommand;
+        public ICommand InsertInviteCommand
+        {
+            get => insertInviteCommand;
+            set
+            {
+                if (Equals(insertInviteCommand, value))
+                    return;
+                insertInviteCommand = value;
+                NotifyPropertyChanged(nameof(InsertInviteCommand));
+            }
+        }
+
+        private bool pCancelPressed;
+        public bool CancelPressed
+        {
+            get => pCancelPressed;
+            set
+            {
+                if (pCancelPressed == value)
+                    return;
+                pCancelPressed = value;
+                NotifyPropertyChanged(nameof(CancelPressed));
+            }
+        }
+
+        private Action pCloseTheWindow;
+        public Action CloseTheWindow
+        {
+            get => pCloseTheWindow;
+            set
+            {
+                if (Equals(pCloseTheWindow, value))
+                    return;
+                pCloseTheWindow = value;
+                NotifyPropertyChanged(nameof(CloseTheWindow));
+            }
+        }
+
         public bool IsSelectiveSyncAvailable
         {
             get { return _isSelectiveSyncAvailable; }

@@ -12,6 +12,8 @@ using WinGuiV5.Properties;
 using WinGuiV5.Services;
 using WinGuiV5.ZenlavoModel;
 using WinGuiV5.Utilities;
+using WinGuiV5.Utilities.AsyncApiExtensions;
+using WinGuiV5.ViewModel.Share.Refactor;
 using WinGuiV5.Utilities.WpfExtensions;
 using static Zenlavo.AsyncApi.Messages.Error.Types;
 using Zenlavo.AsyncApi.Messages;
@@ -932,9 +934,9 @@ namespace WinGuiV5.ViewModel
                 SetUpError(Resources.Tresor_SyncOn_NetworkWarning, Resources.Tresor_SyncOn_NetworkWarningButton, Resources.Tresor_SyncOn_NetworkWarningCancelButtonCreate, MessageBoxIconTypes.Warning,
                     async _ =>
                     {
-                        // In silent mode the state becomes Pop, otherwise Behind, before creation
+                        // In silent mode the state becomes SilentCreating, otherwise Creating, before creation
                         // goes on.
-                        State = IsSilentMode ? CreateTresorViewModelState.Pop : CreateTresorViewModelState.Behind;
+                        State = IsSilentMode ? CreateTresorViewModelState.SilentCreating : CreateTresorViewModelState.Creating;
                         await FinishCreateTresorAsync(name, path, isMounting, isRmsEnabled);
                     }, async _ =>
                     {
@@ -1366,30 +1368,8 @@ namespace WinGuiV5.ViewModel
                 }
                 else
                 {
-                    var input = new ShareMainModelInputParameters
-                    {
-                        TresorId = NewTresorId,
-                        ShareWithInvite = true,
-                        CanInviteSomeone = async (s, p) =>
-                        {
-                            try
-                            {
-                                // A null response or error counts as allowed. Only a non-Ok code
-                                // or a core exception refuses the invite.
-                                return ((await _coreService.Core.CanInviteTresorMemberAsync(NewTresorId, s, p))?.Error?.Code ?? ErrorCode.Ok) == ErrorCode.Ok;
-                            }
-                            catch (CoreException ec)
-                            {
-                                await App.Current.Logger.LogErrorAsync("Cannot invite", ec);
-
-                                return false;
-                            }
-                        },
-
-                        ComingFromNewTresorDialog = true
-                    };
-
-                    await _dialogService.ShowDialogAsync(SimpleIoc.Default.GetNewInstance<ShareViewModel>(), new DialogParametersShareDialog(_userService.UserSpecificObjects.UserspaceState), input);
+                    // The new tresor opens in the share dialog, whose invite step checks each invitee.
+                    await _dialogService.ShowDialogShare(NewTresorId);
                 }
 
             }

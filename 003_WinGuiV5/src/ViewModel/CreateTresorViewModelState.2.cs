@@ -12,6 +12,8 @@ namespace WinGuiV5.ViewModel
     {
         SilentCreating,
         Creating,
-        Error
+        Error,
+        NameChoose,
+        Adding
     }
 }

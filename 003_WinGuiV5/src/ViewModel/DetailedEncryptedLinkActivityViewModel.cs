@@ -5,7 +5,6 @@ using WinGuiV5.Controls;
 using WinGuiV5.Data.FormattableText;
 using WinGuiV5.Properties;
 using WinGuiV5.Utilities;
-using WinGuiV5.ViewModel.SharedItem;
 using System;
 using System.Reactive.Linq;
 using WinGuiV5.Data;

@@ -461,9 +461,9 @@ namespace WinGuiV5.ViewModel
 
                     return action.IsUploaderVerified
                         ? Smart.Format(
-                            Resources.ActivityWall_File_FileAccept_You_Uploader.SurroundIndexedParameterWithZenlavoBlue(), fileName, action.UploaderEmail)
+                            Resources.ActivityWall_File_FileAccept_You_Uploader.SurroundIndexedParameterWithZenlavoBlue(0), fileName, action.UploaderEmail)
                         : Smart.Format(
-                            Resources.ActivityWall_File_FileAccept_You_UnverifiedUploader.SurroundIndexedParameterWithZenlavoBlue(), fileName, action.UploaderEmail);
+                            Resources.ActivityWall_File_FileAccept_You_UnverifiedUploader.SurroundIndexedParameterWithZenlavoBlue(0), fileName, action.UploaderEmail);
 
                 default:
                     // Actions with no dedicated sentence show the bare file name, or the

@@ -4,8 +4,7 @@ using System.Linq;
 using System.Threading;
 using SmartFormat;
 using Zenlavo.AsyncApi.Messages;
-using Zenlavo.AsyncApi.Messages.TresorContents;
-using Zenlavo.AsyncApi.Messages.TresorMemberState.Types;
+using static Zenlavo.AsyncApi.Messages.TresorMemberState.Types;
 using WinGuiV5.Controls;
 using WinGuiV5.Converters;
 using WinGuiV5.Data.FormattableText;
@@ -201,7 +200,7 @@ namespace WinGuiV5.ViewModel {
                 var tu2 = targetUser.GetDisplayName();
                 // Argument 0 is the display name and argument 1 is the email, so the email is the
                 // part shown in bold.
-                return Resources.ActivityWall_EmailChange.SurroundIndexedParameterWithBold(1, false).FormatSmart(tu2, tu);
+                return ParamTextBlockHelpers.SurroundIndexedParameterWithBold(Resources.ActivityWall_EmailChange, 1, false).FormatSmart(tu2, tu);
             }
             if (this.ActivityActionType == ActivityGroup.Types.Action.AdminMemberSyncFolderTakeOver) {
                 return this.GetPermissionFolderTakeOverText();

@@ -65,11 +65,11 @@ namespace WinGuiV5.ViewModel
                 {
                     if (!CanUseCbfsDrive)
                     {
-                        DriveType = WinGuiV5.Enums.DriveType.WebDav;
+                        DriveType = Zenlavo.AsyncApi.Messages.DriveType.Types.Type.WebDav;
                     }
                     else
                     {
-                        DriveType = WinGuiV5.Enums.DriveType.Cbfs;
+                        DriveType = Zenlavo.AsyncApi.Messages.DriveType.Types.Type.Cbfs;
                     }
                 }
                 else
@@ -145,9 +145,9 @@ namespace WinGuiV5.ViewModel
         /// and Cbfs can still be installed. For example, WebDav selected and Cbfs not installed
         /// gives false.
         /// </summary>
-        public bool IsCbfsTitle => (IsCbfsInstalled && !IsDriveOn) || (DriveType == WinGuiV5.Enums.DriveType.Cbfs) || (CanInstallCbfs && DriveType == null);
+        public bool IsCbfsTitle => (IsCbfsInstalled && !IsDriveOn) || (DriveType == Zenlavo.AsyncApi.Messages.DriveType.Types.Type.Cbfs) || (CanInstallCbfs && DriveType == null);
 
-        public bool CanUpgradeToCbfs => CanInstallCbfs && DriveType == WinGuiV5.Enums.DriveType.WebDav;
+        public bool CanUpgradeToCbfs => CanInstallCbfs && DriveType == Zenlavo.AsyncApi.Messages.DriveType.Types.Type.WebDav;
 
         private bool _isWindowsRestartRequired;
         public bool IsWindowsRestartRequired
@@ -165,7 +165,7 @@ namespace WinGuiV5.ViewModel
             }
         }
         
-        public bool IsWebDavEnabled => DriveType == WinGuiV5.Enums.DriveType.WebDav;
+        public bool IsWebDavEnabled => DriveType == Zenlavo.AsyncApi.Messages.DriveType.Types.Type.WebDav;
 
         /// <summary>
         /// False while an install runs or once installed, which also disables CanUpgradeToCbfs.
@@ -194,7 +194,7 @@ namespace WinGuiV5.ViewModel
 
         private void UpgradeToCbfs(object obj)
         {
-            DriveType = WinGuiV5.Enums.DriveType.Cbfs;
+            DriveType = Zenlavo.AsyncApi.Messages.DriveType.Types.Type.Cbfs;
         }
 
         /// <summary>
@@ -203,7 +203,7 @@ namespace WinGuiV5.ViewModel
         /// </summary>
         private async Task<bool> UpdateDriveTypeAsync()
         {
-            if (DriveType == WinGuiV5.Enums.DriveType.Cbfs && !IsCbfsInstalled && !await InstallCbfsAsync())
+            if (DriveType == Zenlavo.AsyncApi.Messages.DriveType.Types.Type.Cbfs && !IsCbfsInstalled && !await InstallCbfsAsync())
             {
                 return false;
             }
@@ -277,7 +277,7 @@ namespace WinGuiV5.ViewModel
 
                     // Refreshed only while Cbfs is selected; otherwise the flag keeps its last
                     // value.
-                    if (DriveType == WinGuiV5.Enums.DriveType.Cbfs)
+                    if (DriveType == Zenlavo.AsyncApi.Messages.DriveType.Types.Type.Cbfs)
                     {
                         IsCbfsUpdateNeeded = libraryStatus.IsUpdateNeeded();
                     }
@@ -299,11 +299,11 @@ namespace WinGuiV5.ViewModel
             // value stays.
             if (!string.IsNullOrEmpty(CoreBase.GlobalState.DriveMountPath))
             {
-                _driveType = WinGuiV5.Enums.DriveType.Cbfs;
+                _driveType = Zenlavo.AsyncApi.Messages.DriveType.Types.Type.Cbfs;
             }
             else if (_driveService.IsWebDavDriveEnabled())
             {
-                _driveType = WinGuiV5.Enums.DriveType.WebDav;
+                _driveType = Zenlavo.AsyncApi.Messages.DriveType.Types.Type.WebDav;
             }
 
             NotifyPropertyChanged(nameof(DriveType));

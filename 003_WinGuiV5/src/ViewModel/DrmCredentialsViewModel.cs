@@ -6,6 +6,7 @@ using System.Windows;
 using System.Windows.Input;
 
 using WinGuiV5.Model;
+using WinGuiV5.Model.Commands;
 using WinGuiV5.ViewModel;
 
 #endregion

@@ -1,16 +1,8 @@
-using WinGui.Utilities.ApiWrappers;
-using WGL = WinGui.Utilities.Localization.WinGuiLocalization;
-using MessageBox = WinGuiV5.View.MessageBox;
-using WinGui.Utilities;
 
-using WinGuiV5.Commands;
 using Zenlavo.AsyncApi.Messages;
 using Zenlavo.AsyncCore.ManagedWrapper;
 using Zenlavo.AsyncApi;
-using Zenlavo.AsyncCore.ManagedWrapper.Log;
 using GalaSoft.MvvmLight;
-using Microsoft.Practices.ServiceLocation;
-using WinGui.Utilities.Localization;
 
 namespace WinGuiV5.ViewModel
 {

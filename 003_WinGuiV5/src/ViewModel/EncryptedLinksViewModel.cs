@@ -34,7 +34,7 @@ namespace WinGuiV5.ViewModel
         /// <summary>
         /// Which LinkId was selected, but the file list is not fully updated. If not null, when the FileListLoaded changes to true then we select this item
         /// </summary>
-        private Id _selectedIdWaitingForLoad = null;
+        private Id _selectedIdWaitingForLoad = default;
 
         public GlobalSelectedSkeleton GlobalAdditionalContent
         {
@@ -443,7 +443,7 @@ namespace WinGuiV5.ViewModel
             var toDialogInputVM = new ConfirmAndProgressModelInputParameters()
             {
                 LinkIds = ids,
-                OperationType = ids.Count == 1 ? ConfirmAndProgressOperationType.RevokeLink : ConfirmAndProgressOperationType.RevokeSelectedLinks
+                OperationType = ids.Count == 1 ? ConfirmAndProgressOperationType.RemoveLink : ConfirmAndProgressOperationType.RemoveLinks
             };
 
             await _dialogService.ShowDialogAsync(confirmationDialog,
@@ -494,7 +494,7 @@ namespace WinGuiV5.ViewModel
             var toDialogInputVM = new ConfirmAndProgressModelInputParameters()
             {
                 LinkIds = theIds,
-                OperationType = theIds.Count == 1 ? ConfirmAndProgressOperationType.DeleteLinkPermanently : ConfirmAndProgressOperationType.DeleteLinksPermanently,
+                OperationType = theIds.Count == 1 ? ConfirmAndProgressOperationType.RemoveExpiredLink : ConfirmAndProgressOperationType.RemoveExpiredLinks,
                 AllExpiredLinks = theIds.Count == countOfExpired
             };
 
@@ -622,12 +622,12 @@ namespace WinGuiV5.ViewModel
                 NotifyPropertyChanged(nameof(IsFileListLoaded));
                 NotifyPropertyChanged(nameof(IsFileListLoading));
 
-                if (_selectedIdWaitingForLoad == null || _isFileListLoading) return;
+                if (!_selectedIdWaitingForLoad.HasValue || _isFileListLoading) return;
                 // Runs only when loading has just ended and an id was queued by SelectItem(Id). If
                 // the load ended with IsFileListLoadFailed true, SelectItem queues the id again
                 // and the next line clears it, so the pending selection is dropped.
                 SelectItem(_selectedIdWaitingForLoad);
-                _selectedIdWaitingForLoad = null;
+                _selectedIdWaitingForLoad = default;
             }
         }
 
@@ -668,6 +668,23 @@ namespace WinGuiV5.ViewModel
                 if (Equals(revokeSharedFile, value)) return;
                 revokeSharedFile = value;
                 NotifyPropertyChanged(nameof(RevokeSharedFile));
+            }
+        }
+
+        /// <summary>
+        /// The links page element a link action was started from (a metrics tag set by
+        /// SelectedEncryptedLink); "details_button" until set.
+        /// </summary>
+        private string _ls = "details_button";
+
+        public string Ls
+        {
+            get => _ls;
+            set
+            {
+                if (string.Equals(_ls, value)) return;
+                _ls = value;
+                NotifyPropertyChanged(nameof(Ls));
             }
         }
 

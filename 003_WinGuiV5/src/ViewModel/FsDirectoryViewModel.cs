@@ -434,6 +434,15 @@ namespace WinGuiV5.ViewModel
 			};
 		}
 
+		/// <summary>
+		/// The directory at relPath itself (the one the browser shows). Without path info, one is made
+		/// from the path's name and the trash flag.
+		/// </summary>
+		public FsDirectoryViewModel(TresorId tresorId, string relPath, bool isTrash, RelPathInfo relPathInfo)
+			: this(tresorId, relPath.GetParentRelPathOrEmpty(), relPathInfo ?? new RelPathInfo { Name = relPath.GetFileName(), IsDirectory = true, IsTrash = isTrash })
+		{
+		}
+
 		public FsDirectoryViewModel(TresorId tresorId, string parentRelPath, RelPathInfo relPathInfo) : base(tresorId, parentRelPath, relPathInfo)
 		{
 			// Set before the lazies exist; the factories read IconText at evaluation time, not

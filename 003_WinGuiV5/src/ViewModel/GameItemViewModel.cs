@@ -132,10 +132,10 @@ namespace WinGuiV5.ViewModel
         }
 
         /// <summary>
-        /// Either condition alone is enough: an event of Self, or the item flagged as
-        /// self-clickable.
+        /// The item flagged as self-clickable opens its own popup (GamificationEvent has no Self
+        /// member).
         /// </summary>
-        public bool IsSelfPopup => this.Event == GamificationEvent.Self || this.IsSelfClickable;
+        public bool IsSelfPopup => this.IsSelfClickable;
 
         private double popupActualWidth;
 

@@ -17,5 +17,10 @@ namespace WinGuiV5.ViewModel
         /// Revokes a shared file's link.
         /// </summary>
         ICommand RevokeSharedFile { get; }
+
+        /// <summary>
+        /// The links page element a link action was started from (metrics tag).
+        /// </summary>
+        string Ls { get; set; }
     }
 }

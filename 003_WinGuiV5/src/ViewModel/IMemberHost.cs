@@ -4,6 +4,7 @@ using System.Collections.ObjectModel;
 using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using Zenlavo.AsyncCore.ManagedWrapper;
+using WinGuiV5.ViewModel.Share.Refactor;
 
 #endregion
 

@@ -36,6 +36,8 @@ namespace WinGuiV5.ViewModel
         /* macOS ext */
         Keynote = 20,
         Numbers = 21,
-        Pages = 22
+        Pages = 22,
+        UnresolvedActivityGroup = 23,
+        UnresolvedActivity = 24
     }
 }

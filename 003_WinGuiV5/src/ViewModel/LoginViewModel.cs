@@ -273,7 +273,7 @@ namespace WinGuiV5.ViewModel
             if (parameter is LoginInputParameters { ShouldFillEmail: true } loginParameters)
             {
                 Email = loginParameters.Email.IsNotNullOrEmpty() ? loginParameters.Email : App.Current.Global.GlobalSpecificData.LastLoggedInEmail;
-                if (Email.IsNotNullOrWhiteSpace())
+                if (!string.IsNullOrWhiteSpace(Email))
                 {
                     FocusToPassword?.Invoke();
                 }

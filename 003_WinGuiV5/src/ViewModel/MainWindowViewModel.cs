@@ -7,6 +7,7 @@ using Zenlavo.AsyncApi.Messages;
 using WinGuiV5.Model.Commands;
 using WinGuiV5.Services;
 using WinGuiV5.Utilities;
+using WinGuiV5.ViewModel.Gamification;
 using WinGuiV5.ViewModel.GlobalSyncStatusViewModels;
 
 namespace WinGuiV5.ViewModel
@@ -26,6 +27,8 @@ namespace WinGuiV5.ViewModel
         private bool _isServerInReadOnlyMode;
         private bool _isMasteringZenlavoDismissVisible;
         private bool _showAllUsersFrls;
+        private bool _isMasteringZenlavoVisible;
+        private MasteringZenlavoGameViewModel _masteringVm;
         private ISelectedContentOperator _selectedContentOperator;
         private UserControl _selectedContentOperations;
         private GlobalSyncStatusViewModel _globalSyncStatus;
@@ -37,6 +40,10 @@ namespace WinGuiV5.ViewModel
             AccountPortalCommand = new AsyncDelegateCommand(_ => SimpleIoc.Default.GetInstance<ILoginService>().NavigateToAccountPortalAsync(GetAccountPortalUrl.Types.Subpage.Main));
             AdminPortalCommand = new AsyncDelegateCommand(_ => SimpleIoc.Default.GetInstance<ILoginService>().NavigateToAccountPortalAsync(GetAccountPortalUrl.Types.Subpage.Management));
             InitEdrCommand = new AsyncDelegateCommand(_ => SimpleIoc.Default.GetInstance<INavigationService>().NavigateAsync(Pages.Edx, null));
+            // The navigation bar passes its MetricsSource (Sidebar) as the parameter.
+            SettingsCommand = new AsyncDelegateCommand(source => SimpleIoc.Default.GetInstance<INavigationService>().OpenSettingsAsync(source is MetricsSource metricsSource ? metricsSource : MetricsSource.Unknown));
+            // Opens the "Mastering Zenlavo" checklist (GamificationViewModel, titled MasteringZenlavo_WindowTitle).
+            MasteringZenlavoGameCommand = new AsyncDelegateCommand(_ => SimpleIoc.Default.GetInstance<IDialogService>().ShowDialogAsync<GamificationViewModel>());
             HandleDroppedFilesCommand = new AsyncDelegateCommand(async arg =>
             {
                 // Each dropped folder becomes a tresor; dropped files are not tresors and are skipped.
@@ -55,6 +62,28 @@ namespace WinGuiV5.ViewModel
         public ICommand InitEdrCommand { get; }
 
         public ICommand HandleDroppedFilesCommand { get; }
+
+        public ICommand SettingsCommand { get; }
+
+        public ICommand MasteringZenlavoGameCommand { get; }
+
+        /// <summary>
+        /// The checklist shown in the navigation bar (MasteringZenlavoGameModel fills its items and commands).
+        /// </summary>
+        public MasteringZenlavoGameViewModel MasteringVm
+        {
+            get => _masteringVm;
+            set => SetField(ref _masteringVm, value);
+        }
+
+        /// <summary>
+        /// Whether the checklist has its own navigation bar item; otherwise the settings menu offers it.
+        /// </summary>
+        public bool IsMasteringZenlavoVisible
+        {
+            get => _isMasteringZenlavoVisible;
+            set => SetField(ref _isMasteringZenlavoVisible, value);
+        }
 
         public string SelectedTab
         {

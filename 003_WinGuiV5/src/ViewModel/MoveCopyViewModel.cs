@@ -1369,7 +1369,7 @@ namespace WinGuiV5.ViewModel
                 if (IsMoveTresorIntoAnother)
                 {
                     await SimpleIoc.Default.GetInstance<ITresorService>()
-                        .RemoveTresorSilentlyAsync(_sourceTresorId, finishTouTTest: true);
+                        .RemoveTresorSilentlyAsync(_sourceTresorId);
                 }
 
                 // The metric is logged and _isFinished is set before the dialog closes.
@@ -1468,7 +1468,7 @@ namespace WinGuiV5.ViewModel
             }
             catch (CoreException x)
             {
-                if (x.Result.Topic.Type == CoreMessageTypes.CreateDirectoryWithCollisionHandlingResult
+                if (x.Result.Topic.Type == Topic.Types.Type.CreateDirectoryWithCollisionHandling
                     && x.Error.Code == ErrorCode.TresorCollision)
                 {
                     return false;
@@ -1508,7 +1508,7 @@ namespace WinGuiV5.ViewModel
                 if (IsMove)
                 {
                     var moveTuple = await _coreService.Core.MoveBetweenTresorsAsync(_sourceTresorId.Value, RelPathUtils.Combine(_sourceFolderPath, folderName),
-                                createTresorTuple.Result.TresorId_, fileCollisionHandling: fileCollisionHandling, directoryCollisionHandling: directoryCollisionHandling);
+                                createTresorTuple.Result, fileCollisionHandling: fileCollisionHandling, directoryCollisionHandling: directoryCollisionHandling);
                     _currentTranferGroudId = moveTuple.Result;
                     // The group's state is fetched right away so that later progress events can be
                     // matched to it by Id.
@@ -1517,7 +1517,7 @@ namespace WinGuiV5.ViewModel
                 else
                 {
                     var copyTuple = await _coreService.Core.CopyBetweenTresorsAsync(_sourceTresorId.Value, RelPathUtils.Combine(_sourceFolderPath, folderName),
-                                createTresorTuple.Result.TresorId_, fileCollisionHandling: fileCollisionHandling, directoryCollisionHandling: directoryCollisionHandling);
+                                createTresorTuple.Result, fileCollisionHandling: fileCollisionHandling, directoryCollisionHandling: directoryCollisionHandling);
                     _currentTranferGroudId = copyTuple.Result;
                     _ongoingTransfers.Add(await _coreService.Core.GetTransferGroupStateAsync(copyTuple.Result));
                 }
@@ -1943,7 +1943,7 @@ namespace WinGuiV5.ViewModel
             {
                 await DispatcherExtensions.RunOnGuiAsync(async () =>
                 {
-                    await _dialogService.ShowMessageAsync(errorTitle, fullErrorCode: errorsTuple.GetOneErrorCode());
+                    await _dialogService.ShowMessageAsync(errorTitle, errorCode: errorsTuple.GetOneErrorCode());
                 }, DispatcherPriority.ApplicationIdle);
             }
 
@@ -2012,7 +2012,7 @@ namespace WinGuiV5.ViewModel
                 additionalData.Add("is_duplicate", "false");
             }
 
-            var copyOrMove = IsCopy ? ExtendedMetricsType.CopyOperation : ExtendedMetricsType.MoveOperation;
+            var copyOrMove = IsCopy ? ExtendedMetricsType.ExtendedMetrics_MoveCopyRename_Copied : ExtendedMetricsType.ExtendedMetrics_MoveCopyRename_Moved;
             UserSessionLogger.Instance.LogMetricAlways(copyOrMove, additionalData);
         }
 

@@ -73,14 +73,14 @@ namespace WinGuiV5.ViewModel
                 // ManualProxySelected plays no part here.
                 return NoProxySelected ||
                     AutodetectProxySelected ||
-                    ProxyType != ProxyServerType.NoProxy &&
+                    ProxyType != ProxyServerType.None &&
                     !string.IsNullOrEmpty(ProxyHost) &&
                     ProxyPort > 0 &&
                     !SettingProxy;
             }
         }
 
-        public bool ProxyServerAddressEnabled => ProxyType != ProxyServerType.NoProxy;
+        public bool ProxyServerAddressEnabled => ProxyType != ProxyServerType.None;
 
         public bool SettingProxy
         {
@@ -214,7 +214,7 @@ namespace WinGuiV5.ViewModel
             }
         }
 
-        public bool AuthenticationDisabled => ProxyType == ProxyServerType.NoProxy || ProxyType == ProxyServerType.Socks4 || ProxyType == ProxyServerType.Socks4a;
+        public bool AuthenticationDisabled => ProxyType == ProxyServerType.None || ProxyType == ProxyServerType.Socks4 || ProxyType == ProxyServerType.Socks4a;
 
         public bool NoProxySelected
         {

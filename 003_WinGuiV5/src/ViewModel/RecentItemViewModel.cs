@@ -18,7 +18,7 @@ namespace WinGuiV5.ViewModel
     /// One file change in the recents list: the activity it comes from, the tresor it belongs to
     /// and the file details that are loaded when the item is selected.
     /// </summary>
-    public class RecentItemViewModel : ViewModelBase
+    public class RecentItemViewModel : ViewModelBase, ISelectedContentOperator
     {
         /// <summary>
         /// Placeholder item, as the designer and the first loading state show it.
@@ -107,6 +107,19 @@ namespace WinGuiV5.ViewModel
         public string RelPath => ObjectPath;
 
         public bool IsUnknown => string.IsNullOrEmpty(ObjectPath);
+
+        public bool IsDirectory => InnerActivity?.IsDirectory ?? false;
+
+        public KnownFileTypes FileType => IsDirectory ? KnownFileTypes.Directory : CommonUtils.ConvertToFileType(FileExtension);
+
+        /// <summary>
+        /// Set from the userspace state each time the file data is loaded.
+        /// </summary>
+        public bool CanCreateLiveLink { get; set; }
+
+        public bool CanDownloadFromTrash { get; set; }
+
+        public SelectedContentType GetContentType() => IsDirectory ? SelectedContentType.Directory : SelectedContentType.File;
 
         public virtual bool IsSingleItem => true;
 

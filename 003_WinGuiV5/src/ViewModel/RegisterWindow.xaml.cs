@@ -215,6 +215,12 @@ public class RegisterViewModel : PasswordValidatorViewModel
     }
 
 
+    // true when the e-mail comes from the login screen (App.GoToRegisterScreenAsync)
+    public bool IsEmailLocked { get; set; }
+
+    // co-registration info handed over by the installer
+    public string CoreRegInfo { get; set; }
+
     // Occasionally holds the length of the password
     public int PasswordLength
     {

@@ -161,7 +161,7 @@ namespace WinGuiV5.ViewModel
                               && !navigationParameter.IsSubtresor
                               && (Permission == Permission.Owner
                                   || Permission == Permission.Admin
-                                  && (!SubfolderUtil.IsV3(navigationParameter.TresorId) || !SubfolderUtil.HasAnySharedChildSubfolder(navigationParameter.TresorId)));
+                                  && (!SubfolderUtil.IsV3(navigationParameter.TresorId) || !SubfolderUtil.HasAnySharedChildSubfolder(navigationParameter.TresorId, "")));
                 
             // A data room always renames for every member even though CanSetRenameAll is false for
             // it, so the user gets no choice there.

@@ -669,7 +669,7 @@ namespace WinGuiV5.ViewModel
                         // Stored so InterruptRenameCommand can remove the transfer group that is
                         // running.
                         groupId = (Id)res.Result;
-                        var r = await _transferService.WaitTransferResultSlimAsync(tresorId, groupId, progressAction: (x) => 
+                        var r = await _transferService.WaitTransferResultSlimAsync(tresorId, groupId, groupProgressAct: (x) => 
                         {
                             FinishedItems = oldFinis + Math.Min(itm.Count, (int)x.Proto.CompletedItems);
 

@@ -2,6 +2,7 @@ using System;
 using System.Windows.Input;
 using WinGuiV5.DRM;
 using WinGuiV5.Model;
+using WinGuiV5.Model.Commands;
 using WinGuiV5.Properties;
 using WinGuiV5.Utilities;
 

@@ -18,6 +18,7 @@ using WinGuiV5.Model.Commands;
 using WinGuiV5.Properties;
 using WinGuiV5.Services;
 using WinGuiV5.Utilities;
+using WinGuiV5.Utilities.AsyncApiExtensions;
 using WinGuiV5.Utilities.Observables;
 using WinGuiV5.Utilities.Timed;
 using static WinGuiV5.Utilities.DispatcherExtensions;
@@ -412,7 +413,7 @@ namespace WinGuiV5.ViewModel
                 // The tresor name is appended unless the chosen path already ends with it,
                 // ignoring case. Example: "D:\Sync" with "Docs" becomes "D:\Sync\Docs";
                 // "D:\Sync\docs" is kept.
-                if (!path.BackFixPath(true).ToLower().EndsWith(TresorName.ToLower()))
+                if (!MyPath.BackFixPath(path, true).ToLower().EndsWith(TresorName.ToLower()))
                     path = MyPath.Combine(true, path, TresorName);
                 FolderPath = path;
             });
@@ -594,7 +595,7 @@ namespace WinGuiV5.ViewModel
             await Task.Run(async () =>
             {
                 UserSessionLogger.Instance.LogMetricAlways(ExtendedMetricsType.ExtendedMetrics_v3_SelectiveSync_TurnedOn);
-                UserSessionLogger.Instance.LogMetricAlways(syncedTresor ? ExtendedMetricsType.ExtendedMetrics_v3_SelectiveSync_disabled : ExtendedMetricsType.ExtendedMetrics_v3_SelectiveSync_Setup);
+                UserSessionLogger.Instance.LogMetricAlways(syncedTresor ? ExtendedMetricsType.ExtendedMetrics_v3_SelectiveSync_TurnedOnFromSyncOn : ExtendedMetricsType.ExtendedMetrics_v3_SelectiveSync_TurnedOnFromSyncOff);
                 if (HasConfig)
                     UserSessionLogger.Instance.LogMetricAlways(ExtendedMetricsType.ExtendedMetrics_v3_SelectiveSync_ConfigEdited);
 
@@ -615,11 +616,10 @@ namespace WinGuiV5.ViewModel
                         {
                             await _dialogService.ShowMessageAsync(
                             Resources.SelectiveSync_FailedToSetConfig,
-                            buttonText: Resources.MessageBox_OK,
+                            okText: Resources.MessageBox_OK,
                             errorCode: retSs.Error.Code,
-                            isError: true,
                             iconType: MessageBoxIconTypes.Error,
-                            dialogMaxWidth: 550);
+                            maxWidth: 550);
                         }, DispatcherPriority.ApplicationIdle);
                     }
                     else
@@ -679,11 +679,10 @@ namespace WinGuiV5.ViewModel
                     {
                         await _dialogService.ShowMessageAsync(
                             Resources.SelectiveSync_FailedToSetConfig,
-                            buttonText: Resources.MessageBox_OK,
+                            okText: Resources.MessageBox_OK,
                             errorCode: ex.GetErrorCodeOrNoError(),
-                            isError: true,
                             iconType: MessageBoxIconTypes.Error,
-                            dialogMaxWidth: 550);
+                            maxWidth: 550);
                     }, DispatcherPriority.ApplicationIdle);
                     await App.Current.Logger.LogErrorAsync("Failed to set selective sync on config select.", ex);
                     CloseDialogSucceeded();
@@ -692,7 +691,7 @@ namespace WinGuiV5.ViewModel
                 {
                     await RunOnGuiAsync(async () =>
                     {
-                        await _dialogService.ShowMessageAsync(Resources.SelectiveSync_FailedToSetConfig, buttonText: Resources.MessageBox_OK, isError: true, iconType: MessageBoxIconTypes.Error, dialogMaxWidth: 550);
+                        await _dialogService.ShowMessageAsync(Resources.SelectiveSync_FailedToSetConfig, okText: Resources.MessageBox_OK, iconType: MessageBoxIconTypes.Error, maxWidth: 550);
                     }, DispatcherPriority.ApplicationIdle);
                     await App.Current.Logger.LogErrorAsync("Failed to set selective sync on config select.", ex);
                     CloseDialogSucceeded();
@@ -767,19 +766,19 @@ namespace WinGuiV5.ViewModel
             switch (validationResult)
             {
                 case FolderTresorStates.ExistingTresor:
-                    await _dialogService.ShowMessageAsync(Resources.NewTresor_AlreadyTresor, buttonText: Resources.MessageBox_OK, isError: true, iconType: MessageBoxIconTypes.Error, dialogMaxWidth: 550);
+                    await _dialogService.ShowMessageAsync(Resources.NewTresor_AlreadyTresor, okText: Resources.MessageBox_OK, iconType: MessageBoxIconTypes.Error, maxWidth: 550);
                     break;
                 case FolderTresorStates.ChildIsTresor:
-                    await _dialogService.ShowMessageAsync(Resources.NewTresor_ParentOfTresor, buttonText: Resources.MessageBox_OK, isError: true, iconType: MessageBoxIconTypes.Error, dialogMaxWidth: 550);
+                    await _dialogService.ShowMessageAsync(Resources.NewTresor_ParentOfTresor, okText: Resources.MessageBox_OK, iconType: MessageBoxIconTypes.Error, maxWidth: 550);
                     break;
                 case FolderTresorStates.ParentIsTresor:
-                    await _dialogService.ShowMessageAsync(Resources.NewTresor_ChildOfTresor, buttonText: Resources.MessageBox_OK, isError: true, iconType: MessageBoxIconTypes.Error, dialogMaxWidth: 550);
+                    await _dialogService.ShowMessageAsync(Resources.NewTresor_ChildOfTresor, okText: Resources.MessageBox_OK, iconType: MessageBoxIconTypes.Error, maxWidth: 550);
                     break;
                 case FolderTresorStates.InaccessiblePath:
-                    await _dialogService.ShowMessageAsync(Resources.NewTresor_PathIsInvalid, buttonText: Resources.MessageBox_OK, isError: true, iconType: MessageBoxIconTypes.Error, dialogMaxWidth: 550);
+                    await _dialogService.ShowMessageAsync(Resources.NewTresor_PathIsInvalid, okText: Resources.MessageBox_OK, iconType: MessageBoxIconTypes.Error, maxWidth: 550);
                     break;
                 case FolderTresorStates.NetworkPath:
-                    var dialogResult = await _dialogService.ShowMessageAsync(Resources.Tresor_SyncOn_NetworkWarning, Resources.Tresor_SyncOn_NetworkWarningButton, Resources.MessageBox_Cancel, iconType: MessageBoxIconTypes.Warning, dialogMaxWidth: 550);
+                    var dialogResult = await _dialogService.ShowMessageAsync(Resources.Tresor_SyncOn_NetworkWarning, Resources.Tresor_SyncOn_NetworkWarningButton, Resources.MessageBox_Cancel, iconType: MessageBoxIconTypes.Warning, maxWidth: 550);
                     if (dialogResult != null && dialogResult.Value == true)
                     {
                         accepted = true;
@@ -914,7 +913,7 @@ namespace WinGuiV5.ViewModel
 
         private async Task UpdateBasedOnFolderPathAsync()
         {
-            var mountPathVal = await CommonUtils.IsMountPathValidAsync(folderPath, true);
+            var mountPathVal = await CommonUtils.IsMountPathValidAsync(folderPath, true, this.tresorId);
 
             IsSyncEnabled = mountPathVal.Item1;
             // Raised explicitly because the setter stays silent when the value is unchanged.
@@ -995,7 +994,7 @@ namespace WinGuiV5.ViewModel
                     Resources.SyncPolicy_CannotSyncBasicBody,
                     Resources.MessageBox_Upgrade,
                     Resources.MessageBox_Later,
-                    dialogMaxWidth: 550);
+                    maxWidth: 550);
 
                 if (dialogResult != null && dialogResult == true)
                 {
@@ -1008,7 +1007,7 @@ namespace WinGuiV5.ViewModel
                     Resources.SyncPolicy_CannotSyncHeader,
                     Resources.SyncPolicy_CannotSyncBody,
                     Resources.MessageBox_OK,
-                    dialogMaxWidth: 550,
+                    maxWidth: 550,
                     iconType: MessageBoxIconTypes.Error);
             }
         }
@@ -1024,7 +1023,7 @@ namespace WinGuiV5.ViewModel
 
             await RunOnGuiAsync(() =>
             {
-                root = new SelectiveSyncItemViewModel(TresorName, this.tresorId, null);
+                root = new SelectiveSyncItemViewModel(TresorName, this.tresorId, null, false);
             }, DispatcherPriority.ApplicationIdle);
 
             var tsk = LoadItemAsync(root);

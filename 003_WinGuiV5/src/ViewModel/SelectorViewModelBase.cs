@@ -131,13 +131,13 @@ namespace WinGuiV5.ViewModel
         /// Items are constructed on the GUI thread because LoadItemAsync calls this from Task.Run.
         /// ret is only non-null if RunOnGui has run the delegate by the time it returns.
         /// </summary>
-        protected virtual ClassicTreeItemViewModel CreateItem(ClassicTreeItemViewModel parent, TresorId tresorId, string name, string relPath, bool isDirectory, bool isEnabled)
+        protected virtual ClassicTreeItemViewModel CreateItem(ClassicTreeItemViewModel parent, TresorId tresorId, string name, string relPath, bool isDirectory = true, bool isEnabled = true)
         {
             ClassicTreeItemViewModel ret = null;
             DispatcherExtensions.RunOnGui(() => { ret = new ClassicTreeItemViewModel(parent, tresorId, name, relPath, null, isEnabled); });
             return ret;
         }
-        protected virtual ClassicTreeItemViewModel CreateSubfolderParentItem(ClassicTreeItemViewModel parent, string containerId, string name, string relPath, bool isEnabled)
+        protected virtual ClassicTreeItemViewModel CreateSubfolderParentItem(ClassicTreeItemViewModel parent, string containerId, string name, string relPath, bool isEnabled = true)
         {
             ClassicTreeItemViewModel ret = null;
             DispatcherExtensions.RunOnGui(() => { ret = new ClassicTreeItemViewModel(parent, containerId, name, relPath, null, isEnabled); });

@@ -10,8 +10,8 @@ namespace WinGuiV5.ViewModel
     /// </summary>
     public class TresorIssuesViewModel : ViewModelBase
     {
-        private CommonTresorViewModel _tresorVm;
-        public CommonTresorViewModel TresorVm
+        private TresorState _tresorVm;
+        public TresorState TresorVm
         {
             get => _tresorVm;
             set
@@ -27,17 +27,21 @@ namespace WinGuiV5.ViewModel
 
         public override Task OnNavigatedToAsync(object parameter)
         {
+            if (parameter is Zenlavo.AsyncCore.ManagedWrapper.TresorId tresorId)
+            {
+                parameter = new TresorIssuesViewModelNavigationParameter { TresorId = tresorId };
+            }
             if (!(parameter is TresorIssuesViewModelNavigationParameter navigationParameter))
             {
                 return CompletedTask;
             }
 
-            // With no view model passed in, the tresor is looked up in the main model by id; the
+            // With no tresor state passed in, the tresor is looked up in the core cache by id; the
             // dictionary indexer throws if the id is missing.
             if (navigationParameter.TresorVm == null)
             {
-                var mainService = SimpleIoc.Default.GetInstance<IMainService>();
-                TresorVm = mainService.MainModel.TresorsModel.TresorsList[navigationParameter.TresorId];
+                var coreService = SimpleIoc.Default.GetInstance<ICoreService>();
+                TresorVm = coreService.Cache.Tresors[navigationParameter.TresorId].Proto;
             }
             else
             {

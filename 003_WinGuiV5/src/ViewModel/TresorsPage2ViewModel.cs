@@ -35,6 +35,7 @@ using WinGuiV5.Windows.SelectedContents;
 using GalaSoft.MvvmLight.Ioc;
 using static WinGuiV5.Metrics.Engage.EngageMetrics.Types;
 using TresorId = Zenlavo.AsyncCore.ManagedWrapper.TresorId;
+using PathUtilities = WinGuiV5.Utilities.PathUtilities;
 
 namespace WinGuiV5.ViewModel;
 
@@ -756,7 +757,7 @@ public sealed class TresorsPage2ViewModel : ViewModelBase, IDisposable
 
         ViewMode = GlobalData.CloudBrowserViewModeList
             ? ListViewMode.List
-            : ListViewMode.Large;
+            : ListViewMode.Icons;
 
         MainWindowVm = mainService.MainModel.MainWindowVm;
         NavigateUpCommand = new AsyncDelegateCommand(NavigateUpAsync);
@@ -1438,7 +1439,7 @@ public sealed class TresorsPage2ViewModel : ViewModelBase, IDisposable
         if (isTresor && !isV3TresorCreationForced)
         {
             var chooserResult = await _dialogService.ShowTresorCreateChooserAsync();
-            if (chooserResult == FolderCreateChooserViewModel.Types.TresorCreateChooserDialogResult.Cancel)
+            if (chooserResult == FolderCreateChooserViewModel.Types.TresorCreateChooserDialogResult.Closed)
             {
                 return;
             }
@@ -1497,7 +1498,7 @@ public sealed class TresorsPage2ViewModel : ViewModelBase, IDisposable
         });
 
         CreateFolderViewModel createFolderViewModel = isTresor
-            ? new CreateTresorViewModel(isV3, _viewMode == ListViewMode.List)
+            ? new CloudItemViewModels.CreateTresorViewModel(isV3, _viewMode == ListViewMode.List)
             : new CreateFolderViewModel(TresorId, RelPath, false, true);
         Items.Add(createFolderViewModel);
         NotifyPropertyChanged(nameof(HasAnyNewType));
@@ -2375,7 +2376,7 @@ public sealed class TresorsPage2ViewModel : ViewModelBase, IDisposable
             return;
         }
 
-        bool isTresor = createFolderItem is CreateTresorViewModel;
+        bool isTresor = createFolderItem is CloudItemViewModels.CreateTresorViewModel;
         Items.Remove(createFolderItem);
         UserSessionLogger.Instance.LogMetricAlways(ExtendedMetricsType.NewFolderFinished, new Dictionary<string, string>
         {

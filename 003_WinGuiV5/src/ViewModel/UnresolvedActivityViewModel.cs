@@ -3,6 +3,7 @@ namespace WinGuiV5.ViewModel
    using System;
    using Zenlavo.AsyncCore.ManagedWrapper;
    using static Utilities.ExtensionMethods;
+   using Utilities;
 
    public class UnresolvedActivityViewModel : DetailedFileActivityViewModel
    {
@@ -26,7 +27,7 @@ namespace WinGuiV5.ViewModel
 
       public override bool Unresolved => true;
 
-      public override bool IsResolvedItem => false;
+      public bool IsResolvedItem => false;
 
       public Zenlavo.AsyncApi.Messages.ActivityGroup.Types.Activity Base
       {

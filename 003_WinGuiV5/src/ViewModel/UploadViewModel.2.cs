@@ -697,7 +697,7 @@ namespace WinGuiV5.ViewModel
                                 {
                                     dirCpFail = true;
                                     TaskUtilities.FireAndForgetUnsafeAsync(App.Current.Logger.LogAsync("Failed to copy directory.", ex, Log.Types.Severity.Error));
-                                }, itemAction: Move.Types.DirectoryCollisionHandling.Merge, fileRenamer: itm => FixName(itm, itemNamesInTargetLocalFolder));
+                                }, chosenDirMode: Move.Types.DirectoryCollisionHandling.Merge, fixName: itm => FixName(itm, itemNamesInTargetLocalFolder));
                             }
                             else
                             {
@@ -850,8 +850,8 @@ namespace WinGuiV5.ViewModel
                                         AllItems = fullPaths.Count,
                                         FaultedItems = fileSystemErrorCount,
                                         ErrorCode = Error.Types.ErrorCode.FileLocked,
-                                        ErrorDescription = state.Error.Description,
-                                        ErrorLockingProcess = state.Error.LockedByProcess,
+                                        ErrorDescription = state.Error.Cause?.Message,
+                                        ErrorLockingProcess = state.Error.LockedByPid.ToString(),
                                         Type = state.Type
                                     };
 

@@ -499,7 +499,7 @@ namespace WinGuiV5.ViewModel
 
                 // Set before the await, so a tick that arrives during navigation returns early.
                 didNavigateToMain = true;
-                await _loginService.NavigateToMainAsync(showFirstWindow: true, fromLogin: IsLogin);
+                await _loginService.NavigateToMainAsync(isVerificationNeeded: true, isLogin: IsLogin);
             }
             );
         }
@@ -522,7 +522,7 @@ namespace WinGuiV5.ViewModel
                 VerifiedAndRegistered = false;
                 VerifiedAndNotRegistered = true;
                 // Not awaited, because the Tick handler is synchronous.
-                TaskUtilities.FireAndForgetQuietAsync(_loginService.NavigateToMainAsync(showFirstWindow: true, fromLogin: IsLogin));
+                TaskUtilities.FireAndForgetQuietAsync(_loginService.NavigateToMainAsync(isVerificationNeeded: true, isLogin: IsLogin));
             }
             else
             {

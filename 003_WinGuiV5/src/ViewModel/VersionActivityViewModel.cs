@@ -218,7 +218,7 @@ namespace WinGuiV5.ViewModel
 					{
 						// A too-long path element falls back to the file opener's download route
 						// instead of reporting a failure.
-						if(coreEx.Error?.Cause?.Message?.Contains(nameof(UserErrors.PathElementIsTooLong)) == true)
+						if(coreEx.Error?.Cause?.Message?.Contains("PathElementIsTooLong") == true)
 						{
 							await SimpleIoc.Default.GetInstance<IFileOpenerService>().DownloadFileAsync(Core.Master, fileVm.FileRelPath, tresor.TresorId, false, fileVm.Version, fileVm.FileId);
 						}

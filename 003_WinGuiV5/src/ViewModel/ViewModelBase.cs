@@ -62,7 +62,7 @@ namespace WinGuiV5.ViewModel
 
         #region Accessibility
 
-        public virtual string AccessibilityName => null;
+        public virtual string AccessibilityName { get; set; }
 
         public virtual string AccessibilityHelpText => null;
 

@@ -2,30 +2,19 @@ using System.Collections.Generic;
 using Zenlavo.AsyncApi.Messages;
 using WinGuiV5.Model.Commands;
 using WinGuiV5.View;
-using WinGuiV5.Controls.DataTemplates.SecureSpaceManagement;
 using WinGuiV5.ZenlavoModel;
 using Zenlavo.AsyncCore.ManagedWrapper;
-using WinGuiV5.View.Controls;
-using Zenlavo.AsyncCore.ManagedWrapper.Enums;
 using WinGuiV5.Utilities;
 using static Zenlavo.AsyncApi.Messages.TresorMemberState.Types;
-using static Zenlavo.AsyncApi.Messages.LiveLinkState.Types.Data.Types;
 using TAS_LiveLinkState = Zenlavo.AsyncApi.Messages.LiveLinkState;
 using TAS_LiveLinkState_Types = Zenlavo.AsyncApi.Messages.LiveLinkState.Types;
-using WinGuiV5.UiServices;
 using WinGuiV5.Services;
 using WinGuiV5.Model;
-using Zenlavo.AsyncApi.Messages.Enums;
 using WinGuiV5.Services.Share;
-using WinGuiV5.Controls.DataTemplates.Share;
-using Zenlavo.AsyncCore.ManagedWrapper.LowLevelIpc;
 using GalaSoft.MvvmLight.Ioc;
 using GalaSoft.MvvmLight;
 using System.Windows;
-using WinGuiV5.Controls.SearchBar;
-using WinGuiV5.View.Controls.PathSelector;
 using WinGuiV5.Utilities.CollectionExtensions;
-using WinGuiV5.Model.Return;
 using WinGuiV5.Properties;
 
 namespace WinGuiV5.ViewModel
@@ -83,6 +72,7 @@ namespace WinGuiV5.ViewModel
         public string SuggestedMountPath { get; set; }
         public List<string> SelectiveSyncRelPaths { get; set; }
         public bool IsFromAcceptedInvitation { get; set; }
+        public string ParentPath { get; set; }
     }
 
     /// <summary>

@@ -4,6 +4,7 @@ using System.Runtime.InteropServices;
 using System.Security.Cryptography;
 using System.Text;
 using Microsoft.Win32;
+using WinGuiV5.Utilities;
 using static Zenlavo.AsyncApi.Messages.Log.Types;
 
 namespace WinGuiV5.WebDAV

@@ -21,5 +21,22 @@ namespace WinGuiV5.Windows
         /// Null when DataContext is not a ConfirmWithLinkViewModel.
         /// </summary>
         public ConfirmWithLinkViewModel VM => DataContext as ConfirmWithLinkViewModel;
+
+        private void Grid_MouseDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
+        {
+        }
+
+        /// <summary>
+        /// OK and Cancel close the hosting dialog window with the matching result.
+        /// </summary>
+        private void okButton_Click(object sender, RoutedEventArgs e)
+        {
+            (Window.GetWindow(this) as View.DialogWindow)?.OkCommand?.Execute(null);
+        }
+
+        private void cancelButton_Click(object sender, RoutedEventArgs e)
+        {
+            (Window.GetWindow(this) as View.DialogWindow)?.CancelCommand?.Execute(null);
+        }
     }
 }

@@ -5,7 +5,6 @@ using System.Windows.Input;
 using System.Windows.Shapes;
 using WinGuiV5.ViewModel;
 using WinGuiV5.Controls;
-using Path = Zenlavo.ZeroGFileSystem.Path;
 using System.IO;
 using Microsoft.Win32;
 
@@ -104,7 +103,7 @@ namespace WinGuiV5.Windows
             if(folderBoxSet)
                 return;
 
-            if (!(sender is WatermarkTextBox))
+            if (!(sender is DarkWatermarkTextBox))
                 return;
 
             folderBoxSet = true;

@@ -2,6 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 using WinGuiV5.View;
 using WinGuiV5.ViewModel;
+using ViewBase = WinGuiV5.View.ViewBase;
 
 namespace WinGuiV5.Windows
 {

@@ -15,7 +15,7 @@ using WinGuiV5.Controls;
 
 namespace WinGuiV5.Windows
 {
-    public partial class RecentsWindow : ViewBase
+    public partial class RecentsWindow : View.ViewBase
     {
         /// <summary>
         /// This is null whenever DataContext is not a RecentsViewModel.

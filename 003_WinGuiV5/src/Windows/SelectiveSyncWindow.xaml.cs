@@ -32,7 +32,7 @@ namespace WinGuiV5.Windows
 
 			// The selection is applied only after the path passes validation; on failure the
 			// dialog stays open.
-			if (await dc.ValidatePath())
+			if (await dc.ValidatePathAsync())
 			{
 				dc.SetSelectiveSyncCommand.Execute(this);
 			}

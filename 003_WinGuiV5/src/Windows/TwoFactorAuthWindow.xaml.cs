@@ -4,13 +4,16 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Input;
+using GalaSoft.MvvmLight.Ioc;
+using WinGuiV5.Model;
+using ViewBase = WinGuiV5.View.ViewBase;
 
 namespace WinGuiV5.Windows
 {
     /// <summary>
     /// Interaction logic for TwoFactorAuthWindow.xaml
     /// </summary>
-    public partial class TwoFactorAuthWindow : UserControl
+    public partial class TwoFactorAuthWindow : ViewBase
     {
         /// <summary>
         /// Hosts the verification code field and keeps keyboard focus on it whenever the view
@@ -19,6 +22,9 @@ namespace WinGuiV5.Windows
         public TwoFactorAuthWindow()
         {
             InitializeComponent();
+            // NavigationService creates this page; its model is the container's TwoFactorAuthModel
+            // (LoginService clears that instance before each two-factor navigation).
+            Model = SimpleIoc.Default.GetInstance<TwoFactorAuthModel>();
 
             Loaded += TwoFactorAuthWindow_Loaded;
         }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using WinGuiV5.Utilities;
 
 namespace WinGuiV5.ZenlavoModel
@@ -42,28 +43,28 @@ namespace WinGuiV5.ZenlavoModel
                 return false;
             }
 
-            // Lists are compared with ListEquals. A null list equals only another null list, so a
+            // Lists are compared with SequenceEqual. A null list equals only another null list, so a
             // null list and an empty list differ.
             if ((FileRelPaths == null) ^ (taskOther.FileRelPaths == null) ||
-                (FileRelPaths != null && !FileRelPaths.ListEquals(taskOther.FileRelPaths)))
+                (FileRelPaths != null && !FileRelPaths.SequenceEqual(taskOther.FileRelPaths)))
             {
                 return false;
             }
 
             if ((DirRelPaths == null) ^ (taskOther.DirRelPaths == null) ||
-                (DirRelPaths != null && !DirRelPaths.ListEquals(taskOther.DirRelPaths)))
+                (DirRelPaths != null && !DirRelPaths.SequenceEqual(taskOther.DirRelPaths)))
             {
                 return false;
             }
 
             if ((FileFullPaths == null) ^ (taskOther.FileFullPaths == null) ||
-                (FileFullPaths != null && !FileFullPaths.ListEquals(taskOther.FileFullPaths)))
+                (FileFullPaths != null && !FileFullPaths.SequenceEqual(taskOther.FileFullPaths)))
             {
                 return false;
             }
 
             if ((DirFullPaths == null) ^ (taskOther.DirFullPaths == null) ||
-                (DirFullPaths != null && !DirFullPaths.ListEquals(taskOther.DirFullPaths)))
+                (DirFullPaths != null && !DirFullPaths.SequenceEqual(taskOther.DirFullPaths)))
             {
                 return false;
             }

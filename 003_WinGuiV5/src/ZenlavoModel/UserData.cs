@@ -295,6 +295,19 @@ namespace WinGuiV5.ZenlavoModel
         }
 
         /// <summary>
+        /// Gets a value indicating whether the user turned DRM off (the RMS setting of a new tresor).
+        /// </summary>
+        /// <returns>Flag for DRM turned off.</returns>
+        public async Task<bool> GetDrmTurnedOffByUserAsync()
+        {
+            var data = await GetDataFromProfileAsync(UserDataValues.DrmTurnedOffByUser.ToString());
+
+            var dataByte = data?.ToByteArray();
+
+            return dataByte != null && dataByte.Length > 0 && dataByte[0] == 1;
+        }
+
+        /// <summary>
         /// Sets the move warning has been shown and okayed.
         /// </summary>
         /// <param name="value">If set to true value.</param>

@@ -15,6 +15,7 @@ namespace WinGuiV5.ZenlavoModel
         DidRegisterOnCurrentDevice,
         DriveUpgradeDismissCount,
         DriveUpgradeDismissDateTime,
+        DrmTurnedOffByUser,
         HasCreatedFileRequest,
         IsCbfsEnableRootTresorInlining,
         IsGamificationHidden,

@@ -6,7 +6,7 @@ using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Threading.Tasks;
 using GalaSoft.MvvmLight.Ioc;
-using static Zenlavo.AsyncApi.Messages.Log;
+using static Zenlavo.AsyncApi.Messages.Log.Types;
 using Zenlavo.AsyncCore.ManagedWrapper;
 using WinGuiV5.Properties;
 using WinGuiV5.Services;

@@ -196,7 +196,7 @@ namespace WinGuiV5.ZenlavoModel
                 Log = (mess, sev, exc) =>
                 {
                     httpLogger.GlobalLog(mess);
-                    if (sev != Severity.Unspecified)
+                    if (sev != Severity.Debug)
                     {
                         CoreLog(mess, sev, exc);
                     }
@@ -262,8 +262,7 @@ namespace WinGuiV5.ZenlavoModel
                 { "drive.zenlavo.com", new byte[] { 127, 0, 0, 1 } }
             }, TimeSpan.FromSeconds(5))
             {
-                OnException = exc => CoreLog("Exception while checking DNS hijack", Severity.Error, exc),
-                LogString = str => CoreLog("DNS hijack: " + str, Severity.Warning)
+                OnException = exc => CoreLog("Exception while checking DNS hijack", Severity.Error, exc)
             };
         }
 
@@ -282,7 +281,7 @@ namespace WinGuiV5.ZenlavoModel
                 {
                     // A null local name connects the share without assigning a drive letter.
                     var ret = WebDavUtils.LogTime(() => WebDavUtils.AddNetworkConnection(null, ServerNetworkPath), "PathCheck AddNetworkConnection");
-                    CoreLog($"AddNetworkConnection result: {ret}", Severity.Information);
+                    CoreLog($"AddNetworkConnection result: {ret}", Severity.Info);
 
                     result = WebDavUtils.LogTime(() => Directory.Exists(ServerNetworkPath), "PathCheck DirectoryExists");
                     if (result || proxyUsed)
@@ -310,7 +309,7 @@ namespace WinGuiV5.ZenlavoModel
             var detector = DnsHijackDetector;
             // A null detector, e.g. after Stop, counts as a failed check. Only a path failure can
             // throw; a DNS failure just makes the result false.
-            bool dnsHijackResult = detector != null && await detector.CheckAsync() == true;
+            bool dnsHijackResult = detector != null && await detector.Check() == true;
 
             return pathCheckResult && dnsHijackResult;
         }

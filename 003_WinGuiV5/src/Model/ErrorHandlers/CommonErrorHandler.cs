@@ -42,8 +42,7 @@ namespace WinGuiV5.Model.ErrorHandlers
                 Resources.OpenZenlavoPath_ErrorMessage,
                 Resources.MessageBox_OK,
                 errorCode: ce.Error.Code,
-                icon: MessageBoxIconTypes.Error,
-                minWindowWidth: 550);
+                iconType: MessageBoxIconTypes.Error);
         }
     }
 

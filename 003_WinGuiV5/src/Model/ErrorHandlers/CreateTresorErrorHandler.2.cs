@@ -64,14 +64,13 @@ namespace WinGuiV5.Model.ErrorHandlers
                     null,
                     null,
                     MessageBoxIconTypes.Error,
-                    null,
                     null);
                 return;
             }
 
             if (ce.Error.Code == Error.Types.ErrorCode.PolicyConflict)
             {
-                await _dialogService.ShowMessageAsync(Resources.Tresor_Create_PolicyConflict, Resources.Tresor_Create_PolicyConflictDesc, Resources.MessageBox_OK, null, Error.Types.ErrorCode.PolicyConflict, false, false, null, null, MessageBoxIconTypes.Error, null, null);
+                await _dialogService.ShowMessageAsync(Resources.Tresor_Create_PolicyConflict, Resources.Tresor_Create_PolicyConflictDesc, Resources.MessageBox_OK, null, Error.Types.ErrorCode.PolicyConflict, false, false, null, null, MessageBoxIconTypes.Error, null);
                 return;
             }
 
@@ -81,7 +80,7 @@ namespace WinGuiV5.Model.ErrorHandlers
 
         private async Task HandleUnknownErrorAsync(Error.Types.ErrorCode code)
         {
-            await _dialogService.ShowMessageAsync(Resources.Tresor_CreationFailed, Resources.Tresor_CreateFailed, Resources.MessageBox_OK, null, code, true, false, null, null, MessageBoxIconTypes.Error, null, null);
+            await _dialogService.ShowMessageAsync(Resources.Tresor_CreationFailed, Resources.Tresor_CreateFailed, Resources.MessageBox_OK, null, code, true, false, null, null, MessageBoxIconTypes.Error, null);
         }
     }
 }

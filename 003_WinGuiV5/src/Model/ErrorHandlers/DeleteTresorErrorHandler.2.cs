@@ -40,7 +40,7 @@ namespace WinGuiV5.Model.ErrorHandlers
                 return;
             }
 
-            _dialogService.ShowMessageAsync(Resources.Tresor_RemoveFailed, null, Resources.MessageBox_OK, null, coreException.GetErrorCodeOrNoError(), true, false, null, null, MessageBoxIconTypes.Error, null, null).FireAndForgetQuietAsync();
+            _dialogService.ShowMessageAsync(Resources.Tresor_RemoveFailed, null, Resources.MessageBox_OK, null, coreException.GetErrorCodeOrNoError(), true, false, null, null, MessageBoxIconTypes.Error, null).FireAndForgetQuietAsync();
         }
     }
 }

@@ -23,7 +23,7 @@ namespace WinGuiV5.Model.ErrorHandlers
         {
             if (!(ex is MoveCopyException mce) || mce.ShouldCloseFlow)
             {
-                SimpleIoc.Default.GetInstance<IDialogService>().CloseLastDialog<MoveCopyViewModel>(dialogResult: false, dialogResultContextId: _vmId);
+                SimpleIoc.Default.GetInstance<IDialogService>().CloseLastDialog<MoveCopyViewModel>(dialogResult: false, vmId: _vmId);
             }
 
             base.HandleError(ex);

@@ -311,7 +311,7 @@ namespace WinGuiV5.Services.AddIns
 
             for (int i = 0; i < maxAttempts; ++i)
             {
-                if (UpdateHelpers.VerifyUpdate(path, false, false))
+                if (UpdateHelpers.VerifyUpdate(path, false, false) == UpdateVerificationResult.NoError)
                 {
                     isVerified = true;
                     break;

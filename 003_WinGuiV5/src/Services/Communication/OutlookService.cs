@@ -227,7 +227,7 @@ public class OutlookService : IOutlookService, IDisposable
         }
         catch(Exception ex)
         {
-            await _logger.LogAsync("Unable to start outlook for EmailEncryption Onboarding, aborting", exception: ex, severity: Log.Types.Severity.Error);
+            await _logger.LogAsync("Unable to start outlook for EmailEncryption Onboarding, aborting", ex, Log.Types.Severity.Error);
             App.Current.Global.GlobalSpecificData.EmailEncryptionOnboardingStartStatus = EmailEncryptionOnboardingStartStatus.Aborted;
         }
         finally
@@ -459,12 +459,12 @@ public class OutlookService : IOutlookService, IDisposable
             }
             else
             {
-                _ = _logger?.LogErrorAsync("Failed to get UserspaceState").FireAndForgetUnsafeAsync();
+                _logger?.LogErrorAsync("Failed to get UserspaceState").FireAndForgetUnsafeAsync();
             }
         }
         catch (Exception ex)
         {
-            _ = _logger?.LogErrorAsync("Failed to convert UserspaceState to UserInfo", ex).FireAndForgetUnsafeAsync();
+            _logger?.LogErrorAsync("Failed to convert UserspaceState to UserInfo", ex).FireAndForgetUnsafeAsync();
         }
         _messageQueue.SendMessage(client, message);
     }
@@ -626,7 +626,7 @@ public class OutlookService : IOutlookService, IDisposable
 
         if (linkState?.Proto.State == LiveLinkState.Types.State.Active)
         {
-            await _liveLinkService.RevokeLiveLinkAsync(linkState.Id, MetricsSource.Outlook, quiet: true);
+            await _liveLinkService.RevokeLiveLinkAsync(linkState.Id, MetricsSource.Outlook, isSilent: true);
         }
 
         _messageQueue.SendMessage(c, response);
@@ -679,7 +679,7 @@ public class OutlookService : IOutlookService, IDisposable
         // a usable date.
         if (state.IsExpirationDateSet && (state.ExpirationDate == 0 || response.ExpirationDate == DateTime.MinValue))
         {
-            _ = _logger.LogErrorAsync($"Expiration date should be set, but it is 0. {nameof(state.ExpirationDate)} = {state.ExpirationDate}, response = {response.ExpirationDate:O}").FireAndForgetUnsafeAsync();
+            _logger.LogErrorAsync($"Expiration date should be set, but it is 0. {nameof(state.ExpirationDate)} = {state.ExpirationDate}, response = {response.ExpirationDate:O}").FireAndForgetUnsafeAsync();
         }
     }
 
@@ -698,7 +698,7 @@ public class OutlookService : IOutlookService, IDisposable
         }
         catch (Exception ex)
         {
-            await _logger.LogAsync("Failed to send revokeEncryptedEmail message", exception: ex, severity: Log.Types.Severity.Error);
+            await _logger.LogAsync("Failed to send revokeEncryptedEmail message", ex, Log.Types.Severity.Error);
         }
 
         _messageQueue.SendMessage(client, response);
@@ -744,7 +744,7 @@ public class OutlookService : IOutlookService, IDisposable
         }
         catch (Exception ex)
         {
-            await _logger.LogAsync("Failed to send removeEncryptedEmailReply message", exception: ex, severity: Log.Types.Severity.Error);
+            await _logger.LogAsync("Failed to send removeEncryptedEmailReply message", ex, Log.Types.Severity.Error);
         }
 
         _messageQueue.SendMessage(client, response);
@@ -761,7 +761,7 @@ public class OutlookService : IOutlookService, IDisposable
         }
         catch (Exception ex)
         {
-            await _logger.LogAsync("Failed to send removeEncryptedEmail message", exception: ex, severity: Log.Types.Severity.Error);
+            await _logger.LogAsync("Failed to send removeEncryptedEmail message", ex, Log.Types.Severity.Error);
         }
 
         _messageQueue.SendMessage(client, response);
@@ -1008,7 +1008,7 @@ public class OutlookService : IOutlookService, IDisposable
             catch (Exception ex)
             {
                 await Task.Delay(10);
-                await _logger.LogErrorAsync("Cannot delete temp directory used for revocation check", exception: ex);
+                await _logger.LogErrorAsync("Cannot delete temp directory used for revocation check", ex);
             }
         }
 
@@ -1354,7 +1354,7 @@ public class OutlookService : IOutlookService, IDisposable
                     // Only inline attachments start the second transfer. A mapped error there sets
                     // ErrorCode on the response already converted, so the body data still reaches
                     // the add-in.
-                    if (resultInner.Attachment.Any((attachment) => attachment.Type == CreateEncryptedEmailInner.Types.Attachment.Types.Type.Inline))
+                    if (resultInner.Attachment.Any((attachment) => attachment.Type.ToAttachmentType() == CreateEncryptedEmailInner.Types.Attachment.Types.Type.Inline))
                     {
                         await GetInlineAttachmentsTransferWrapperAsync(transferGroupType, getInlineAttachmentDecodeGroupIdTask, resultInner.Attachment, errorMapping, response);
                     }
@@ -1433,7 +1433,7 @@ public class OutlookService : IOutlookService, IDisposable
     {
         foreach (var attachment in attachments)
         {
-            var bitmap = await _iconService.GetIconAsync(attachment.DisplayName, ThirdParty.IconReader.IconSize.Large);
+            var bitmap = await _iconService.GetIconAsync(attachment.DisplayName, ThirdParty.IconReader.IconSize.Large, false);
             attachment.Icon = ImageToBase64((System.Windows.Media.Imaging.BitmapSource)bitmap);
         }
     }
@@ -2016,11 +2016,11 @@ public class OutlookService : IOutlookService, IDisposable
 
         if (!shellRequestRelPathsAndIds2.ContainsKey(fsPaths))
         {
-            shellRequestRelPathsAndIds2.Add(fsPaths, initResult.Result.LinkIdWrapper);
+            shellRequestRelPathsAndIds2.Add(fsPaths, new Id(initResult.Result.LinkId));
         }
         else
         {
-            shellRequestRelPathsAndIds2[fsPaths] = initResult.Result.LinkIdWrapper;
+            shellRequestRelPathsAndIds2[fsPaths] = new Id(initResult.Result.LinkId);
         }
 
         status.Url = initResult.Result.Url;

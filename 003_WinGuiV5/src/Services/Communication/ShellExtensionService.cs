@@ -171,7 +171,7 @@ namespace WinGuiV5.Services.Communication
                     // The dynamic context is built only when the tresor state is known. All
                     // Context-based permissions below read as false while Context is null.
                     Context = SimpleIoc.Default.GetInstance<ICloudBrowserContextDynamicFactory>()
-                        .PrepareDynamicContextViewModel(tresorId, relativePath);
+                        .PrepareDynamicContextViewModel(tresorId, relativePath, false);
                 }
 
                 var liveLinkState = GetActiveLink(tresorId, relativePath);
@@ -716,7 +716,7 @@ namespace WinGuiV5.Services.Communication
 
                                 var result = await SimpleIoc.Default.GetInstance<IDialogService>().ShowTresorCreateChooserAsync();
                                 // Cancel creates nothing. NewType selects the new tresor type.
-                                if (result == FolderCreateChooserViewModel.Types.TresorCreateChooserDialogResult.Cancel)
+                                if (result == FolderCreateChooserViewModel.Types.TresorCreateChooserDialogResult.Closed)
                                 {
                                     return;
                                 }
@@ -770,8 +770,8 @@ namespace WinGuiV5.Services.Communication
                                 // show the file in cloudbrowser first
                                 await _cloudBrowserService.OpenCloudBrowserAsync(
                                     tresorId,
-                                    relativePathInTresor: MyPath.GetContainingDirectoryName(relativePath, shouldAppendBackSlash: false),
-                                    fileName: MyPath.GetFileName(relativePath, false));
+                                    relPath: MyPath.GetContainingDirectoryName(relativePath, shouldAppendBackSlash: false),
+                                    highlightItem: MyPath.GetFileName(relativePath, false));
 
                                 await _cloudBrowserService.ShowFileVersionsAsync(tresorId, relativePath);
                             }));
@@ -891,14 +891,14 @@ namespace WinGuiV5.Services.Communication
 
         /// <summary>
         /// Only English and German switch the thread's UI culture, and the previous culture is
-        /// stored so SetCurrentCulture can restore it. SystemDefault and any other value leave the
+        /// stored so SetCurrentCulture can restore it. Missing (no choice) and any other value leave the
         /// culture unchanged. Failures are swallowed.
         /// </summary>
         private void UpdateCulture()
         {
             try
             {
-                if (selectedLanguage == SelectableLanguage.SystemDefault)
+                if (selectedLanguage == SelectableLanguage.Missing)
                 {
                     return;
                 }
@@ -966,7 +966,7 @@ namespace WinGuiV5.Services.Communication
 
             var driveService = SimpleIoc.Default.GetInstance<IDriveService>();
             if (driveService.IsDrivePath(fullPath)
-                && _coreService.Cache.Tresors.Any(x => driveService.GetDrivePathForRelPath(x.Key).AreEqual(fullPath))
+                && _coreService.Cache.Tresors.Any(x => FsPathUtils.AreEqual(driveService.GetDrivePathForRelPath(x.Key), fullPath))
                 )
             {
                 return true;
@@ -990,7 +990,7 @@ namespace WinGuiV5.Services.Communication
         private bool IsSubfolderParent(string fsPath)
         {
             var driveService = SimpleIoc.Default.GetInstance<IDriveService>();
-            var isPathUnderDriveUri = driveService.GetCurrentDriveType() == DriveType.Types.Type.Uri && driveService.IsDrivePath(fsPath);
+            var isPathUnderDriveUri = driveService.GetCurrentDriveType() == Zenlavo.AsyncApi.Messages.DriveType.Types.Type.Uri && driveService.IsDrivePath(fsPath);
 
             foreach (var tresorState in _coreService.Cache.Tresors.Values)
             {
@@ -1023,11 +1023,11 @@ namespace WinGuiV5.Services.Communication
                 // full ParentPath must be a parent of the sync path, which places the folder on
                 // the subtresor's parent chain.
                 var tresorParent = tresorState.Proto.ParentPath;
-                var subs = tresorParent.GetAllSubRelPaths();
+                var subs = RelPathUtils.GetAllSubRelPaths(tresorParent);
                 subs.Reverse();
                 foreach (var substring in subs)
                 {
-                    if (fsPath.RemovePostFix(substring, out var prefix) &&
+                    if (FsPathUtils.RemovePostFix(fsPath, substring, out var prefix) &&
                         Path.Combine(prefix, tresorParent.Replace('/', '\\')).IsParentOf(tresorState.Proto.SyncPathNonUnc()))
                     {
                         return true;

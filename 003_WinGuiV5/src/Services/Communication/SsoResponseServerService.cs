@@ -34,7 +34,7 @@ req.send(window.location);
                         return new HttpResponse
                         {
                             StatusCode = 200,
-                            PostData = Site.ToByteStringUtf8().ToByteArray(),
+                            PostData = System.Text.Encoding.UTF8.GetBytes(Site),
                             Headers = { { "Content-Type", "text/html; charset=UTF-8" } }
                         };
                     case "put":

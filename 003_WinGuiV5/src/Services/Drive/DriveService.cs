@@ -20,6 +20,7 @@ using WinGuiV5.Model.ErrorHandlers;
 using WinGuiV5.Properties;
 using WinGuiV5.ZenlavoModel;
 using WinGuiV5.Utilities;
+using WinGuiV5.Utilities.AsyncApiExtensions;
 using WinGuiV5.Utilities.CollectionExtensions;
 using WinGuiV5.Utilities.PathUtilities;
 using WinGuiV5.ViewModel;
@@ -51,7 +52,7 @@ namespace WinGuiV5.Services.Drive
             // repeat when the last letter is already in the list. An empty stored letter passes
             // the ?? and is removed by the Where.
             var letters = new[] { App.Current.Global?.GlobalSpecificData?.LastDriveLetter ?? "T", "T", "U", "V", "W", "X", "Y", "Z", "S", "R", "Q", "P", "O" };
-            return letters.Where(letter => !letter.IsNullOrWhiteSpace()).Distinct();
+            return letters.Where(letter => !string.IsNullOrWhiteSpace(letter)).Distinct();
         }
 
         public DriveService(ICoreService coreService,
@@ -303,7 +304,7 @@ namespace WinGuiV5.Services.Drive
                 return null;
             }
 
-            var names = fsPaths.Select(x => x.GetFileName(TrimEnd: true)).ToList();
+            var names = fsPaths.Select(x => MyPath.GetFileName(x)).ToList();
 
             // when we have only one name and it is a tresor root then we dont need to send the names (speed improve)
             if (names.Count == 1 && relPath.IsNullOrEmpty())
@@ -499,7 +500,7 @@ namespace WinGuiV5.Services.Drive
                     await _dialogService.ShowMessageAsync(Resources.Generic_Error, Resources.CbfsInstall_ErrorMessage_Generic);
                     break;
                 case CbfsInstallResult.RestartRequired:
-                    await _dialogService.ShowMessageAsync(Resources.CbfsInstall_ErrorTitle_RestartComputer, Resources.CbfsInstall_ErrorMessage_RestartComputer, null, null, default(Error.Types.ErrorCode), false, icon : MessageBoxIconTypes.Warning);
+                    await _dialogService.ShowMessageAsync(Resources.CbfsInstall_ErrorTitle_RestartComputer, Resources.CbfsInstall_ErrorMessage_RestartComputer, null, null, default(Error.Types.ErrorCode), false, iconType: MessageBoxIconTypes.Warning);
 
                     break;
                 default:
@@ -547,7 +548,7 @@ namespace WinGuiV5.Services.Drive
             {
                 try
                 {
-                    await CoreBase.MountDriveAsync($"{letter}:\\", enableCbfsLogging: false, driveType: Zenlavo.AsyncApi.Messages.DriveType.Types.Type.Cbfs, addOptInItem: true);
+                    await CoreBase.MountDriveAsync($"{letter}:\\", driveType: Zenlavo.AsyncApi.Messages.DriveType.Types.Type.Cbfs);
 
                     // The successful letter is remembered so the next mount tries it first.
                     App.Current.Global.GlobalSpecificData.LastDriveLetter = letter;

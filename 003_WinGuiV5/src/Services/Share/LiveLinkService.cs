@@ -19,6 +19,7 @@ using WinGuiV5.Utilities;
 using WinGuiV5.Utilities.AsyncApiExtensions;
 using WinGuiV5.Utilities.CollectionExtensions;
 using WinGuiV5.Utilities.CSharpExtensions;
+using WinGuiV5.View.Tutorials;
 using WinGuiV5.ViewModel;
 using WinGuiV5.ViewModel.EmailLink;
 using WinGuiV5.ViewModel.Share;
@@ -96,7 +97,7 @@ namespace WinGuiV5.Services.Share {
                         Resources.LL_Notification_Expired_Title,
                         null,
                         Resources.MessageBox_OK,
-                        icon: MessageBoxIconTypes.Warning
+                        iconType: MessageBoxIconTypes.Warning
                     ),
                     DispatcherPriority.ApplicationIdle
                 );
@@ -310,8 +311,8 @@ namespace WinGuiV5.Services.Share {
                         description,
                         Resources.ELC_Link_Revoke,
                         Resources.MessageBox_Cancel,
-                        warning: isInactivate ? null : Resources.RemoveExpiredLinks_WarningDescription,
-                        icon: MessageBoxIconTypes.Warning
+                        warningText: isInactivate ? null : Resources.RemoveExpiredLinks_WarningDescription,
+                        iconType: MessageBoxIconTypes.Warning
                     ) != true
                 ) {
                     return false;
@@ -477,7 +478,7 @@ namespace WinGuiV5.Services.Share {
                         Resources.LL_ModifyWarnDescription,
                         Resources.MessageBox_OK,
                         Resources.MessageBox_Cancel,
-                        icon: MessageBoxIconTypes.Warning
+                        iconType: MessageBoxIconTypes.Warning
                     ) != true
                 ) {
                     var cancelMetric = new LiveLinkMetrics.Types.Modified_Live_Link_Cancel {
@@ -502,9 +503,9 @@ namespace WinGuiV5.Services.Share {
                 break;
             case EditFailReason.Permission:
                 if (tresor.Proto.Permission == TresorMemberState.Types.Permission.User) {
-                    await MessageBoxShows.ShowUnknownErrorDialogAsync(Resources.LL_CreateFolderLinkNoPermission, showUploadLogsButton: false);
+                    await MessageBoxShows.ShowUnknownErrorDialogAsync(Resources.LL_CreateFolderLinkNoPermission, showSupport: false);
                 } else if (tresor.Proto.Permission == TresorMemberState.Types.Permission.Reader) {
-                    await MessageBoxShows.ShowUnknownErrorDialogAsync(Resources.LL_CreateLinkWithViewerPermission, showUploadLogsButton: false);
+                    await MessageBoxShows.ShowUnknownErrorDialogAsync(Resources.LL_CreateLinkWithViewerPermission, showSupport: false);
                 }
 
                 break;
@@ -752,7 +753,7 @@ namespace WinGuiV5.Services.Share {
                 return false;
             default:
                 await App.Current.Logger.LogErrorAsync("Unhandled error when creating live link");
-                await _dialogService.ShowMessageAsync(Resources.LL_CreateLinkUnhandledError, showUploadLogsButton: true);
+                await _dialogService.ShowMessageAsync(Resources.LL_CreateLinkUnhandledError, showSupportLine: true);
 
                 return true;
             }

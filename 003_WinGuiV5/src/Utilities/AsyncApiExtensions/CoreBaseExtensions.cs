@@ -262,9 +262,61 @@ namespace WinGuiV5.Utilities.AsyncApiExtensions
 
         public static async Task<Error> CallAsync<TResult>(this Task<TResult> @this)
         {
-            // Empty serves only to reuse the generic path. The inner result is dropped and only
-            // the Error is kept.
-            return (await @this.CallAsync<TResult, Empty>()).Item2;
+            // object serves only to reuse the generic path (any inner result type fits it). The
+            // inner result is dropped and only the Error is kept.
+            return (await @this.CallAsync<TResult, object>()).Item2;
+        }
+
+        // The calls below are awaited for their inner result as well: (result, error), the result
+        // being the Result field of the core's answer, read with its own type.
+        public static Task<(PasswordStrength result, Error error)> CallAsync(this Task<ValidatePasswordResult> @this)
+            => CallAsync(@this, r => r.Error, r => r.Result);
+
+        public static Task<(InviteTresorMembersResultInner result, Error error)> CallAsync(this Task<InviteTresorMembersResult> @this)
+            => CallAsync(@this, r => r.Error, r => r.Result);
+
+        public static Task<(InviteDomainMembersResultInner result, Error error)> CallAsync(this Task<InviteDomainMembersResult> @this)
+            => CallAsync(@this, r => r.Error, r => r.Result);
+
+        public static Task<(CreateInvitationLinkResultInner result, Error error)> CallAsync(this Task<CreateInvitationLinkResult> @this)
+            => CallAsync(@this, r => r.Error, r => r.Result);
+
+        public static Task<(Url result, Error error)> CallAsync(this Task<GetAccountPortalUrlResult> @this)
+            => CallAsync(@this, r => r.Error, r => r.Result);
+
+        /// <summary>
+        /// The new tresor's id comes as a plain number; on error the id has no value.
+        /// </summary>
+        public static Task<(TresorId result, Error error)> CallAsync(this Task<CreateTresorResult> @this)
+            => CallAsync(@this, r => r.Error, r => new TresorId(r.Result));
+
+        /// <summary>
+        /// An answer without an inner result (no two-factor options) gives an empty one on success.
+        /// </summary>
+        public static Task<(StartElevatedSessionResultInner result, Error error)> CallAsync(this Task<StartElevatedSessionResult> @this)
+            => CallAsync(@this, r => r.Error, r => r.Result ?? new StartElevatedSessionResultInner());
+
+        private static async Task<(TResultInner result, Error error)> CallAsync<TResult, TResultInner>(Task<TResult> task,
+            Func<TResult, Error> getError, Func<TResult, TResultInner> getResult)
+            where TResult : class
+        {
+            // Same outcome as CallAsync<TResult, TResultInner>(): a value or an error, never both.
+            try
+            {
+#pragma warning disable VSTHRD003 // Avoid awaiting foreign Tasks
+                var answer = await task;
+#pragma warning restore VSTHRD003 // Avoid awaiting foreign Tasks
+                var error = answer == null ? null : getError(answer);
+                return (error == null && answer != null ? getResult(answer) : default, error);
+            }
+            catch (CoreException e)
+            {
+                return (default, e.Error);
+            }
+            catch
+            {
+                return (default, new Error { Code = Error.Types.ErrorCode.Undefined });
+            }
         }
 
         public static async Task<(ProtoWrapper<TResult>, Error)> CallAsync<TResult>(

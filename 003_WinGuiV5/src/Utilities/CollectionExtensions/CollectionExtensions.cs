@@ -126,6 +126,13 @@ namespace WinGuiV5.Utilities.CollectionExtensions
             }
         }
 
-        public static void Add<TKey, TValue>(this Dictionary<TKey, TValue> dict, KeyValuePair<TKey, TValue> item) => dict.Add(item.Key, item.Value);
+        /// <summary>
+        /// Returns the dictionary, so that an entry can be added where the dictionary is passed on.
+        /// </summary>
+        public static Dictionary<TKey, TValue> Add<TKey, TValue>(this Dictionary<TKey, TValue> dict, KeyValuePair<TKey, TValue> item)
+        {
+            dict.Add(item.Key, item.Value);
+            return dict;
+        }
     }
 }

@@ -24,6 +24,11 @@ namespace WinGuiV5.Utilities
         /// </summary>
         public static long ToUnixTime(this DateTime dateTime) => new DateTimeOffset(dateTime).ToUnixTimeSeconds();
 
+        /// <summary>
+        /// The inverse of ToUnixTime: unix seconds as a local time.
+        /// </summary>
+        public static DateTime FromUnixTime(this long unixSeconds) => unixSeconds.ToDateTime();
+
         public static bool HasMoreThanOneElement<T>(this ICollection<T> self) => self.Count > 1;
     }
 }

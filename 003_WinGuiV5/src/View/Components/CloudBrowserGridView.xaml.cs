@@ -64,10 +64,9 @@ namespace WinGuiV5.View.Components
             ErrorHandlerUtils.HandleExceptions(() =>
                 {
                     SimpleIoc.Default.GetInstance<DirectoryContextMenuFactory>()
-                        .OpenContextMenuForEmptyArea(_viewModel.GetCurrentDirectoryViewModel(),
+                        .OpenContextMenuForEmptyArea(_viewModel.GetCurrentDirectoryViewModel() as FsDirectoryViewModel,
                             MetricsSource.ContextMenuCloudBrowser);
-                },
-                null);
+                });
         }
 
         private void ListItem_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)

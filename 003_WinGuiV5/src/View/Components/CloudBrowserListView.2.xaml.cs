@@ -173,7 +173,7 @@ namespace WinGuiV5.View.Components
             ErrorHandlerUtils.HandleExceptions(
                 () => SimpleIoc.Default
                     .GetInstance<DirectoryContextMenuFactory>()
-                    .OpenContextMenuForEmptyArea(_viewModel.GetCurrentDirectoryViewModel(), MetricsSource.ContextMenuCloudBrowser));
+                    .OpenContextMenuForEmptyArea(_viewModel.GetCurrentDirectoryViewModel() as FsDirectoryViewModel, MetricsSource.ContextMenuCloudBrowser));
         }
 
         private void HandleColumnResize(object sender, SizeChangedEventArgs e)

@@ -18,6 +18,8 @@ namespace WinGuiV5.View.Components
 
         public static int DataCenterColumnWidth = 90;
 
+        public static int TransferredFromColumnWidth = 90;
+
         public static int PathColumnWidth = 200;
 
         public static int ScrollbarWidth = 20;

@@ -207,7 +207,7 @@ namespace WinGuiV5.View.ContextMenuFactory
                     var mi = CreateMenuItem(recChF.TimestampAndName, new DelegateCommand(_ => ShowRecentItemLocation(recChF)));
                     // Icons are looked up by file name and awaited one at a time, so the menu
                     // waits for every icon before it is returned.
-                    ContextMenuItemDependencies.SetInnerIcon(mi, await _iconService.GetIconAsync(recChF.Name));
+                    ContextMenuItemDependencies.SetInnerIcon(mi, await _iconService.GetIconAsync(recChF.Name, ThirdParty.IconReader.IconSize.Small, false));
 
                     firstLevelMenu.Add(mi);
                 }

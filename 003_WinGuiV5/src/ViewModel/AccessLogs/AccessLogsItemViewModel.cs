@@ -15,6 +15,7 @@ using WinGuiV5.Utilities;
 using WinGuiV5.Utilities.AsyncApiExtensions;
 using WinGuiV5.Utilities.CollectionExtensions;
 using WinGuiV5.ViewModel.Share;
+using static WinGuiV5.ThirdParty.IconReader;
 
 namespace WinGuiV5.ViewModel.AccessLogs
 {

@@ -199,7 +199,7 @@ namespace WinGuiV5.ViewModel.Actions
             // moment.
             _measurementStartDateTime = DateTime.Now;
             var move = await _coreService.Core.MoveFromTrashAsync(_tresorId, default(string), default(IEnumerable<string>), Move.Types.FileCollisionHandling.Rename, Move.Types.DirectoryCollisionHandling.Merge,
-                RelPathChanged.Types.Source.Source, true, fromUnixTime, toUnixTime);
+                RelPathChanged.Types.Source.Default, true, fromUnixTime, toUnixTime);
 
             // The id must be stored before asking for state, otherwise the matching events fail
             // the filter in CoreOnTransferGroupStateEvent.

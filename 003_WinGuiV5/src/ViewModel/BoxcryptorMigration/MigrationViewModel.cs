@@ -10,7 +10,7 @@ namespace WinGuiV5.ViewModel.BoxcryptorMigration
         public ViewModelBase CurrentViewModel
         {
             get => _currentViewModel;
-            private set => this.SetPropertyValue(ref _currentViewModel, value);
+            private set => this.SetField(ref _currentViewModel, value);
         }
 
         public MigrationViewModel()

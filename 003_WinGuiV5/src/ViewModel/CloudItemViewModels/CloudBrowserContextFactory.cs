@@ -43,7 +43,7 @@ namespace WinGuiV5.ViewModel.CloudItemViewModels
             CloudBrowserStaticContextViewModel newItem = null;
             // The next line reads newItem, so this relies on the lambda having run by the time
             // RunOnGui returns.
-            DispatcherExtensions.RunOnGui(() => newItem = new CloudBrowserStaticContextViewModel(tresorId, relPath, isTrash));
+            DispatcherExtensions.RunOnGui(() => newItem = new CloudBrowserStaticContextViewModel(tresorId.Value, relPath, isTrash));
 
             // Set delayed properties!
             newItem.InitializeAsync().FireAndForgetBackgroundAsync();

@@ -737,7 +737,7 @@ namespace WinGuiV5.ViewModel.CloudItemViewModels
             IsRoot = tresor.SpecialTresorType == SpecialTresorType.Root;
             IsDataRoom = tresor.IsDataRoom;
             // Stored in its non-UNC form.
-            SyncPath = ExtensionMethods.SyncPathNonUnc(tresor);
+            SyncPath = tresor.SyncPathNonUnc();
             IsSynced = tresor.SyncIsOn();
             Permission = tresor.Permission;
 

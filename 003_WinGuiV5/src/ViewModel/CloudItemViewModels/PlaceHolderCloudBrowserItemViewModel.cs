@@ -9,7 +9,7 @@ namespace WinGuiV5.ViewModel.CloudItemViewModels
         public PlaceHolderCloudBrowserItemViewModel(bool isNew)
         {
             // isNew only decides which of the two empty groups the row sorts into.
-            GroupType = isNew ? CloudBrowserGroupType.EmptyFilesNew : CloudBrowserGroupType.EmptyFilesOld;
+            GroupType = isNew ? CloudBrowserGroupType.FolderNewTypePlaceholder : CloudBrowserGroupType.FolderOldTypePlaceholder;
         }
 
         /// <summary>

@@ -147,10 +147,10 @@ namespace WinGuiV5.ViewModel.CloudItemViewModels
                 // Image tag and share text are computed off the GUI thread and applied through
                 // RunOnGui. The task is not awaited, so the setter returns before ImageTag and
                 // ShareText change.
-                _ = Task.Run(() =>
+                Task.Run(() =>
                 {
                     var tuple = SubfolderUtil.GetFolderImageTagAndShareText(TresorId, _tresorState, "");
-                    string imageTag = tuple.imageTag;
+                    string imageTag = tuple.folderIcon;
                     string shareText = tuple.shareText;
 
                     DispatcherExtensions.RunOnGui(() =>
@@ -208,8 +208,6 @@ namespace WinGuiV5.ViewModel.CloudItemViewModels
         /// </summary>
         public bool IsNotAccessible => TresorState.State == TresorState.Types.State.KickedOut
             || TresorState.State == TresorState.Types.State.Deleted
-            || TresorState.State == TresorState.Types.State.Inaccessible
-            || TresorState.State == TresorState.Types.State.Requested
             || TresorState.State == TresorState.Types.State.InvitationRevoked
             || TresorState.State == TresorState.Types.State.InvitationExpired;
         public bool IsInvited => TresorState.State == TresorState.Types.State.Invited;
@@ -429,7 +427,7 @@ namespace WinGuiV5.ViewModel.CloudItemViewModels
                                     {
                                         return CloudBrowserGroupType.FolderNewType;
                                     }
-                                    return TresorState.DataRoomState == TresorState.Types.DataRoomState.DataRoomTemplate
+                                    return TresorState.DataRoomState == TresorState.Types.DataRoomState.Template
                                         ? CloudBrowserGroupType.EngageTemplate
                                         : CloudBrowserGroupType.Engage;
 
@@ -448,19 +446,12 @@ namespace WinGuiV5.ViewModel.CloudItemViewModels
                         }
                     case TresorState.Types.State.KickedOut:
                     case TresorState.Types.State.Deleted:
-                    case TresorState.Types.State.CreationRequested:
-                    case TresorState.Types.State.AcceptRequested:
-                    case TresorState.Types.State.Inaccessible:
-                    case TresorState.Types.State.Requested:
                         {
                             return CloudBrowserGroupType.FiredOrDeleted;
                         }
                     case TresorState.Types.State.Invited:
                     case TresorState.Types.State.InvitationRevoked:
                     case TresorState.Types.State.InvitationExpired:
-                    // This state is grouped as an invitation, although IsInvited checks only
-                    // Invited.
-                    case TresorState.Types.State.AcceptSentAndAcceptedByOwner:
                         {
                             return CloudBrowserGroupType.Invitation;
                         }
@@ -783,10 +774,9 @@ namespace WinGuiV5.ViewModel.CloudItemViewModels
         {
             var dialogResult = await SimpleIoc.Default.GetInstance<IDialogService>().ShowMessageAsync(
                 Resources.Subfolder_RemoveTooltip_Dialog_Title,
-                buttonNegativeText: Resources.Subfolder_RemoveTooltip_Dialog_ButtonAll,
-                buttonAffirmativeText: Resources.Subfolder_RemoveTooltip_Dialog_ButtonHereOnly,
-                showLinkText: true,
-                width: 550);
+                okText: Resources.Subfolder_RemoveTooltip_Dialog_ButtonAll,
+                cancelText: Resources.Subfolder_RemoveTooltip_Dialog_ButtonHereOnly,
+                maxWidth: 550);
 
             if (!dialogResult.HasValue)
             {

@@ -30,7 +30,7 @@ namespace WinGuiV5.ViewModel.Controls
         /// Empty when no expiry is set, so ExpirationText is then formatted with an empty date.
         /// </summary>
         public string DateAsString => Expiration.HasValue
-            ? Expiration.Value.ToYearMonthDayWithNumbers()
+            ? DateTimeFormatter.ToYearMonthDayWithNumbers(Expiration.Value)
             : string.Empty;
 
         /// <summary>

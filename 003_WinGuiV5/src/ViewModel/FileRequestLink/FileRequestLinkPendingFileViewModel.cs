@@ -65,7 +65,7 @@ namespace WinGuiV5.ViewModel.FileRequestLink
         /// UploadDate holds a Unix time in seconds and is converted to a DateTime for display.
         /// </summary>
         public DateTime UploadDateTime => InnerItem.UploadDate.ToDateTime();
-        public string Size => InnerItem.Size.FormatBytes();
+        public string Size => ((ulong)InnerItem.Size).FormatBytes();
 
         /// <summary>
         /// Raw byte count for sorting, since the formatted Size string would sort as text.

@@ -221,7 +221,8 @@ namespace WinGuiV5.ViewModel.FileRequestLink
             string.Empty,
             Resources.MessageBox_OK,
             string.Empty,
-            true
+            true,
+            MessageBoxIconTypes.None
         );
 
         public ZenlavoMessageBoxViewModel ErrorViewModel
@@ -759,11 +760,11 @@ namespace WinGuiV5.ViewModel.FileRequestLink
                         Resources.MessageBox_OK,
                         string.Empty,
                         true,
-                        iconType: MessageBoxIconTypes.Error,
-                        error: Error.Types.ErrorCode.NoError,
-                        secondTitle: string.Empty,
-                        checkboxText: string.Empty,
-                        viewModel: errorVm
+                        icon: MessageBoxIconTypes.Error,
+                        errorCode: Error.Types.ErrorCode.NoError,
+                        secondLine: string.Empty,
+                        tickText: string.Empty,
+                        content: errorVm
                     );
                 }
             );
@@ -780,8 +781,9 @@ namespace WinGuiV5.ViewModel.FileRequestLink
                         Resources.MessageBox_OK,
                         string.Empty,
                         true,
+                        MessageBoxIconTypes.None,
                         okCommand: new DelegateCommand(_ => { CloseDialog(); }),
-                        error: errorCode
+                        errorCode: errorCode
                     );
                 }
             );

@@ -120,7 +120,7 @@ namespace WinGuiV5.ViewModel.FileRequestLink
                 // only the last folder of the path is shown.
                 return string.IsNullOrEmpty(RelPath)
                     ? TresorName
-                    : MyPath.GetFileName(RelPath, returnLastComponentWhenTrailingSeparator: false);
+                    : MyPath.GetFileName(RelPath, false);
             }
         }
 

@@ -282,8 +282,8 @@ namespace WinGuiV5.ViewModel.FileRequestLink
             AcceptAllCommand = new AsyncDelegateCommand(async (arg) =>
             {
                 // Callers may pass a MetricsSource as the command parameter. Any other parameter,
-                // including null, is recorded as PopUpMenu.
-                var source = arg is MetricsSource ? (MetricsSource)arg : MetricsSource.PopUpMenu;
+                // including null, is recorded as ContextMenuFileRequest.
+                var source = arg is MetricsSource ? (MetricsSource)arg : MetricsSource.ContextMenuFileRequest;
                 await _fileRequestService.AcceptAllPendingFiles(source, LinkId);
             });
             ViewFilesCommand = new AsyncDelegateCommand(async (arg) =>
@@ -294,55 +294,55 @@ namespace WinGuiV5.ViewModel.FileRequestLink
                         // view entries button shouldn't be enabled in that case anyway
                         return;
                     }
-                    var source = arg is MetricsSource ? (MetricsSource)arg : MetricsSource.PopUpMenu;
+                    var source = arg is MetricsSource ? (MetricsSource)arg : MetricsSource.ContextMenuFileRequest;
                     await _fileRequestService.ViewPendingFiles(source, LinkId);
                 }
             );
             DownloadAllCommand = new AsyncDelegateCommand(async (arg) =>
                 {
-                    var source = arg is MetricsSource ? (MetricsSource)arg : MetricsSource.PopUpMenu;
+                    var source = arg is MetricsSource ? (MetricsSource)arg : MetricsSource.ContextMenuFileRequest;
                     await _fileRequestService.DownloadAllPendingFiles(source, LinkId);
                 }
             );
             OpenInCloudBrowserCommand = new AsyncDelegateCommand(async (arg) =>
                 {
-                    var source = arg is MetricsSource ? (MetricsSource)arg : MetricsSource.PopUpMenu;
+                    var source = arg is MetricsSource ? (MetricsSource)arg : MetricsSource.ContextMenuFileRequest;
                     await OpenInCloudBrowserAsync(source);
                 }
             );
             ModifyCommand = new AsyncDelegateCommand(async (arg) =>
                 {
-                    var source = arg is MetricsSource ? (MetricsSource)arg : MetricsSource.PopUpMenu;
+                    var source = arg is MetricsSource ? (MetricsSource)arg : MetricsSource.ContextMenuFileRequest;
                     await _fileRequestService.ModifyFileRequestAsync(source, LinkId);
                 }
             );
             CopyLinkCommand = new AsyncDelegateCommand(async (arg) =>
                 {
-                    var source = arg is MetricsSource ? (MetricsSource)arg : MetricsSource.PopUpMenu;
+                    var source = arg is MetricsSource ? (MetricsSource)arg : MetricsSource.ContextMenuFileRequest;
                     await _fileRequestService.CopyLinkAsync(source, LinkId);
                 }
             );
             EmailLinkCommand = new AsyncDelegateCommand(async (arg) =>
                 {
-                    var source = arg is MetricsSource ? (MetricsSource)arg : MetricsSource.PopUpMenu;
+                    var source = arg is MetricsSource ? (MetricsSource)arg : MetricsSource.ContextMenuFileRequest;
                     await _fileRequestService.EmailLinkAsync(source, LinkId);
                 }
             );
             ViewAccessLogsCommand = new AsyncDelegateCommand(async (arg) =>
                 {
-                    var source = arg is MetricsSource ? (MetricsSource)arg : MetricsSource.PopUpMenu;
+                    var source = arg is MetricsSource ? (MetricsSource)arg : MetricsSource.ContextMenuFileRequest;
                     await ViewAccessLogsAsync(source);
                 }
             );
             CloseCommand = new AsyncDelegateCommand(async (arg) =>
                 {
-                    var source = arg is MetricsSource ? (MetricsSource)arg : MetricsSource.PopUpMenu;
+                    var source = arg is MetricsSource ? (MetricsSource)arg : MetricsSource.ContextMenuFileRequest;
                     await _fileRequestService.CloseAsync(source, LinkId);
                 }
             );
             DeleteCommand = new AsyncDelegateCommand(async (arg) =>
                 {
-                    var source = arg is MetricsSource ? (MetricsSource)arg : MetricsSource.PopUpMenu;
+                    var source = arg is MetricsSource ? (MetricsSource)arg : MetricsSource.ContextMenuFileRequest;
                     await _fileRequestService.DeleteAsync(source, LinkId);
                 }
             );
@@ -389,7 +389,7 @@ namespace WinGuiV5.ViewModel.FileRequestLink
                             Zenlavo.AsyncApi.Messages.Move.Types.FileCollisionHandling.AddSuffix);
                     }
 
-                    using (var transferHandler = new TransferHandlerService(coreService.Core, TresorId, resultRef.Result))
+                    using (var transferHandler = new TransferHandlerService(coreService.Core, TresorId, ulong.Parse(resultRef.Result)))
                     {
                         ret.Error = await transferHandler.WaitTransferResultLightAsync();
                         if (ret.Error.IsError())

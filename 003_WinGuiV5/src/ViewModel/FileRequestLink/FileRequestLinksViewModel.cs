@@ -623,7 +623,7 @@ namespace WinGuiV5.ViewModel.FileRequestLink
         private void CoreBase_GlobalStateEvent(GlobalState arg)
         {
             // Every state other than NtConnected counts as lost.
-            IsNetworkLost = arg.NetworkState != NetworkState.NtConnected;
+            IsNetworkLost = arg.NetworkState != GlobalState.Types.NetworkState.NtConnected;
         }
 
         public async Task InitializeAsync()
@@ -667,7 +667,7 @@ namespace WinGuiV5.ViewModel.FileRequestLink
                 }
 
                 SelectedItem = vm;
-                FileRequestToSelectId = null;
+                FileRequestToSelectId = default;
             });
         }
 
@@ -677,7 +677,7 @@ namespace WinGuiV5.ViewModel.FileRequestLink
             {
                 // Only states that carry this usage type are shown or updated; every other usage
                 // is ignored.
-                if (arg.Proto?.LinkUsage != FileRequestLinkState.Types.UsageType.WasLinkCreationSucees)
+                if (arg.Proto?.LinkUsage != LiveLinkState.Types.LinkUsage.Default)
                 {
                     return;
                 }

@@ -212,7 +212,7 @@ namespace WinGuiV5.ViewModel.FileRequestLink
                 var item = ClassicTreeItemViewModel.FindSelectedItemViewModel(Items);
                 if (item == null) return;
                 await ModifyTargetAsync(item.RelPath);
-            }, a => true);
+            }, () => true);
 
             DoubleClickItemCommand = new AsyncDelegateCommand(async arg => {
                 // A null argument is ignored, but a non-null argument of any other type throws on
@@ -220,7 +220,7 @@ namespace WinGuiV5.ViewModel.FileRequestLink
                 var item = (ClassicTreeItemViewModel) arg;
                 if (item == null) return;
                 await ModifyTargetAsync(item.RelPath);
-            }, a => true);
+            }, () => true);
 
             ExpandItemCommand = new AsyncDelegateCommand(async arg => {
                 // Initializing stays true while the root is loaded and expanded, so expansions in
@@ -232,9 +232,9 @@ namespace WinGuiV5.ViewModel.FileRequestLink
                 }
 
                 await Task.Run(async () => { await LoadItemAsync(ctvm); });
-            }, arg => true);
+            }, () => true);
 
-            CreateNewFolderCommand = new AsyncDelegateCommand(CreateNewFolderAsync, a => true);
+            CreateNewFolderCommand = new AsyncDelegateCommand(CreateNewFolderAsync, () => true);
         }
 
         /// <summary>

@@ -345,7 +345,7 @@ namespace WinGuiV5.ViewModel.Gamification
         {
             // Wraps both ways: with 4 images, stepping forward from 3 gives 0 and stepping back
             // from 0 gives 3.
-            SelectedImage = (SelectedImage + (forward ? 1 : -1)).Mod(CountOfImages);
+            SelectedImage = CommonUtils.Mod(SelectedImage + (forward ? 1 : -1), CountOfImages);
         }
 
         private void ResetSelection()
@@ -365,7 +365,7 @@ namespace WinGuiV5.ViewModel.Gamification
         {
             // A hash set, so duplicate steps collapse and the Except calls below rely on row
             // equality, not reference identity.
-            var viewModels = gamificationStep.Where(step => !step.IsVirtualGamificationEvent()).Select(step => step.ToViewModel()).SelectNotNull().ToHashSet();
+            var viewModels = gamificationStep.Where(step => !step.IsVirtualGamificationEvent()).SelectNotNull(step => step.ToViewModel()).ToHashSet();
             var tobeAdded = viewModels.Except(Items).ToList();
 
             // Items are updated in place rather than replaced, so rows that stay keep their
@@ -378,7 +378,7 @@ namespace WinGuiV5.ViewModel.Gamification
             {
                 Items.Remove(item);
             }
-            Items.AddRange(tobeAdded);
+            tobeAdded.ForEach(Items.Add);
             // Sorting by Number is applied on the default view so the list shows steps in order
             // whatever order they were added.
             var collectionView = (ListCollectionView)CollectionViewSource.GetDefaultView(Items);

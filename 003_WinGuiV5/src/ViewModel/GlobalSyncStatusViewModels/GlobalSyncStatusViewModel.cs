@@ -9,6 +9,7 @@ using System.Windows.Data;
 using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Threading;
+using SmartFormat;
 using Zenlavo.AsyncApi.Messages;
 using Zenlavo.AsyncCore.ManagedWrapper;
 using WinGuiV5.MarkupExtensions;
@@ -638,7 +639,7 @@ namespace WinGuiV5.ViewModel.GlobalSyncStatusViewModels
 
                 // Every item is Adhoc
                 if (GlobalSyncStatusItemsGui.All(x =>
-                    x.Type == GlobalSyncStatusItemType.Adhoc || 
+                    x.Type == GlobalSyncStatusItemType.AdHoc || 
                     x.Type == GlobalSyncStatusItemType.SyncError))
                 {
                     // If every task is in error state.
@@ -722,6 +723,14 @@ namespace WinGuiV5.ViewModel.GlobalSyncStatusViewModels
             }
         }
 
+        /// <summary>
+        /// The ad hoc item of the transfer group with this id, or null.
+        /// </summary>
+        internal AdhocSimpleTresorGlobalSyncStatusItemViewModel TryGetAdhocSimpleTresorGlobalSyncStatusItemViewModel(Id transferGroupId)
+        {
+            return GlobalSyncStatusItems.OfType<AdhocSimpleTresorGlobalSyncStatusItemViewModel>().FirstOrDefault(x => x.TransferGroupId == transferGroupId);
+        }
+
         public void UpdateCurrentGlobalSyncState()
         {
             var prevState = State;
@@ -731,7 +740,7 @@ namespace WinGuiV5.ViewModel.GlobalSyncStatusViewModels
                 // NoMountedTresors is not accepted while still Initializing. This keeps an early,
                 // empty item list from reporting "no tresors" before the first real data has
                 // arrived.
-                if (State == GlobalSyncState.Initializing && newState == GlobalSyncState.NoMountedTresors)
+                if (State == GlobalSyncState.NoMountedTresorsInThisRun && newState == GlobalSyncState.NoMountedTresors)
                 {
                     return;
                 }
@@ -774,7 +783,7 @@ namespace WinGuiV5.ViewModel.GlobalSyncStatusViewModels
             // Changes belonging to tresors the user no longer has are dropped, because a null from
             // GetOrNull is filtered out by SelectNotNull.
             var recent = recentsRaw
-                .SelectNotNull(x => _userSpecificObjects.Tresors.GetOrNull(x.TresorId)
+                .SelectNotNull(x => (_userSpecificObjects.Tresors.TryGetValue(x.TresorId, out var tresorState) ? tresorState : null)
                     ?.Let(tres => new RecentlyChangedFile(MyPath.GetFileName(x.Proto.RelPath),
                         MyPath.Combine(true, tres.SyncPathNonUnc(), x.Proto.RelPath),
                         x.Proto.Type)

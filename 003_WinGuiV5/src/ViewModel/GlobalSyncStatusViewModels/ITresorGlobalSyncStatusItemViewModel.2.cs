@@ -1,6 +1,6 @@
 namespace WinGuiV5.ViewModel.GlobalSyncStatusViewModels
 {
-    public interface ITresorGlobalSyncStatusItemViewModel
+    public interface ITresorGlobalSyncStatusItemViewModel : IGlobalSyncStatusItemViewModel
     {
         string TresorName { get; }
     }

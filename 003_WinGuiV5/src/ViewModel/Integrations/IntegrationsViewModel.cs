@@ -178,7 +178,7 @@ namespace WinGuiV5.ViewModel.Integrations
         // Install links are opened as given, without UTM parameters or the user fragment added by
         // the URL service.
         CommonUtils.NavigateToWebsite("https://product.example/r/addon-for-gmail", UTMsource.App);
-      }), (Func<object, bool>) null, (string) null);
+      }));
       this.GmailLearnMoreCommand = (ICommand) new DelegateCommand((Action<object>) (_ =>
       {
         Dictionary<string, string> dictionary2 = new Dictionary<string, string>() {
@@ -201,7 +201,7 @@ namespace WinGuiV5.ViewModel.Integrations
         };
         UserSessionLogger.Instance.LogMetricAlways(ExtendedMetricsType.Feature_Recommendation_Action_Email_Addons, dictionary2, false);
         CommonUtils.NavigateToWebsite(this._urlService.GetUri("https://product.example/addon-for-gmail", defaultUTMParameters, (IDictionary<string, string>) defaultFragments).ToString(), UTMsource.App);
-      }), (Func<object, bool>) null, (string) null);
+      }));
       this.OutlookInstallCommand = (ICommand) new DelegateCommand((Action<object>) (_ =>
       {
         Dictionary<string, string> dictionary2 = new Dictionary<string, string>() {
@@ -224,7 +224,7 @@ namespace WinGuiV5.ViewModel.Integrations
         };
         UserSessionLogger.Instance.LogMetricAlways(ExtendedMetricsType.Feature_Recommendation_Action_Email_Addons, dictionary2, false);
         CommonUtils.NavigateToWebsite("https://product.example/r/addon-for-outlook-integrations", UTMsource.App);
-      }), (Func<object, bool>) null, (string) null);
+      }));
       this.OutlookLearnMoreCommand = (ICommand) new DelegateCommand((Action<object>) (_ =>
       {
         Dictionary<string, string> dictionary2 = new Dictionary<string, string>() {
@@ -247,7 +247,7 @@ namespace WinGuiV5.ViewModel.Integrations
         };
         UserSessionLogger.Instance.LogMetricAlways(ExtendedMetricsType.Feature_Recommendation_Action_Email_Addons, dictionary2, false);
         CommonUtils.NavigateToWebsite(this._urlService.GetUri("https://product.example/addon-for-outlook", defaultUTMParameters, (IDictionary<string, string>) defaultFragments).ToString(), UTMsource.App);
-      }), (Func<object, bool>) null, (string) null);
+      }));
       // The metric is logged before the install starts, so it records the request whatever the
       // outcome.
       this.DesktopOutlookInstallCommand = (ICommand) new AsyncDelegateCommand((Func<object, Task>) (async _ =>
@@ -262,7 +262,7 @@ namespace WinGuiV5.ViewModel.Integrations
         // Runs the install off the UI thread. The GUI learns of progress only through
         // OnStateChanged.
         await Task.Run((Action) (() => this._outlookInstallerService.Install()));
-      }), (Func<object, bool>) null, (string) null);
+      }));
       this.DesktopOutlookUninstallCommand = (ICommand) new AsyncDelegateCommand((Func<object, Task>) (async _ =>
       {
         Dictionary<string, string> dictionary = new Dictionary<string, string>() {
@@ -278,12 +278,12 @@ namespace WinGuiV5.ViewModel.Integrations
           // Runs on the worker thread after Uninstall returns.
           this.InstallO365CoachMarkVisible = true;
         }));
-      }), (Func<object, bool>) null, (string) null);
+      }));
       this.DesktopOutlookTroubleshootingCommand = (ICommand) new DelegateCommand((Action<object>) (_ =>
       {
         UserSessionLogger.Instance.LogMetricAlways(ExtendedMetricsType.DesktopOutlookAddon_TroubleShooting, false);
         CommonUtils.NavigateToWebsite(this._urlService.GetUri("https://product.example/r/troubleshoot-outlook", defaultUTMParameters, (IDictionary<string, string>) defaultFragments).ToString(), UTMsource.App);
-      }), (Func<object, bool>) null, (string) null);
+      }));
     }
   }
 }

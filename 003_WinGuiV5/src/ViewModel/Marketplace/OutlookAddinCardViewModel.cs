@@ -7,7 +7,7 @@ using WinGuiV5.Enums;
 using WinGuiV5.Model.Commands;
 using WinGuiV5.Outlook;
 using WinGuiV5.Properties;
-using Zenlavo.AsyncApi.Messages.UserspaceState.Types;
+using static Zenlavo.AsyncApi.Messages.UserspaceState.Types;
 using System.Collections.Generic;
 using WinGuiV5.Utilities;
 
@@ -93,7 +93,7 @@ namespace WinGuiV5.ViewModel.Marketplace
             {
                 State = OutlookInstallationState.NotInstalled,
                 InstallMessage = "blabla",
-                InstallMode = DesktopOutlookPluginInstallMode.DesktopOutlookPluginInstallModeDefault
+                InstallMode = DesktopOutlookPluginInstallMode.Automatic
             };
         }
 

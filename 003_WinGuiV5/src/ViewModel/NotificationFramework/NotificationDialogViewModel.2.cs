@@ -108,7 +108,7 @@ namespace WinGuiV5.ViewModel.NotificationFramework
         {
             this.Button1 = new NotificationFrameworkButtonViewModel();
             this.Button2 = new NotificationFrameworkButtonViewModel();
-            Initialize(false, "A very long text that should be broken into 2 lines - a new feature added to Zenlavo: funny notes and other stuff to show to ANYONE. Yes, literally ANYONE. No Zenlavo registration required.", "Aprosag", ActiveNotificationState.Types.Icon.LogoMedium);
+            Initialize(false, "A very long text that should be broken into 2 lines - a new feature added to Zenlavo: funny notes and other stuff to show to ANYONE. Yes, literally ANYONE. No Zenlavo registration required.", "Aprosag", ActiveNotificationState.Types.Icon.LogoMedium, null);
         }
 
         private INotificationFrameworkModel _frameworkModel;
@@ -247,7 +247,7 @@ namespace WinGuiV5.ViewModel.NotificationFramework
                 // Any other case
                 else
                 {
-                    await FrameworkModel.ActionAsync(customButton);
+                    await FrameworkModel.ActionAsync(customButton, false);
                 }
             });
 
@@ -310,7 +310,7 @@ namespace WinGuiV5.ViewModel.NotificationFramework
             _dialogService.ShowDialogAsync<SignOutViewModel>(parameter);
         }
 
-        private async Task LogoutAsync(Logout.Types.Mode mode, string modeStr, string toast)
+        private async Task LogoutAsync(Logout.Types.Mode mode, string modeStr, string toast, MetricsSource metricsSource)
         {
             var eventData = new Dictionary<string, string>
             {
@@ -333,7 +333,7 @@ namespace WinGuiV5.ViewModel.NotificationFramework
                 // There was an error, do not go to login screen
                 if (!res.Error.IsError())
                 {
-                    await _loginService.GoToLoginWindowAsync(enableTransitions: false, logoutMode: mode);
+                    await _loginService.GoToLoginWindowAsync(false, logoutMode: mode);
                 }
                 _dialogService.CloseLastDialog(false);
                 ToastManager.Instance.ShowToastNotification(toast, MessageBoxIconTypes.Success);

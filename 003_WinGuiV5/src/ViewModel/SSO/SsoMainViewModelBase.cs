@@ -212,12 +212,12 @@ namespace WinGuiV5.ViewModel.SSO
 
             await dialogService.ShowDialogAsync
             (
-                viewModel: SimpleIoc.Default.GetNewInstance<SignOutViewModel>(),
+                dataContext: SimpleIoc.Default.GetNewInstance<SignOutViewModel>(),
                 navigationParameter: new SignOutViewModelNavigationParameter
                 {
                     Email = userService.UserSpecificObjects.Email,
                     SyncedTresorPathList = list.ToList(),
-                    LogoutAction = async (Mode mode, string modeStr, string toast) =>
+                    LogoutAction = async (Mode mode, string modeStr, string toast, MetricsSource metricsSource) =>
                     {
                         var metrics = new Dictionary<string, string>
                         {
@@ -232,7 +232,7 @@ namespace WinGuiV5.ViewModel.SSO
                             // The login window opens only if the core reports no error; the
                             // dialogs below close either way.
                             if (!(await coreService.Core.LogoutAsync(mode)).Error.IsError())
-                                await loginService.GoToLoginWindowAsync(isClearUserSettings: false, logoutMode: mode);
+                                await loginService.GoToLoginWindowAsync(false, logoutMode: mode);
 
                             // Two closes: the sign-out dialog, then the dialog beneath it.
                             dialogService.CloseLastDialog(false);

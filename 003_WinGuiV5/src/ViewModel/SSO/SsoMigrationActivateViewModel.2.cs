@@ -58,7 +58,7 @@ namespace WinGuiV5.ViewModel.SSO
         {
             // The first call has no redirect response, so the core replies with the SsoRedirectUrl
             // the browser must open.
-            var (resultActivate, errorActivate) = await coreService.Core.ActivateUserSsoAsync(false, "open", "http://localhost:8000/sso").CallAsync();
+            var (resultActivate, errorActivate) = await coreService.Core.ActivateUserSsoAsync(false, "open", "http://localhost:8000/sso").CallAsync<ActivateUserSsoResult, ActivateUserSsoResultInner>();
             if (await HandleActiveUserSsoErrorAsync(host, errorActivate))
             {
                 return;
@@ -66,13 +66,14 @@ namespace WinGuiV5.ViewModel.SSO
 
             // Blocks until the browser login comes back to the local listener, or until a timeout
             // or Cancel ends the wait; errors come back as an exception value and are not thrown.
-            var (exception, response) = await ssoResponseServerService.GetRedirectResponseAsync(resultActivate.SsoRedirectUrl, cancellationToken);
+            var redirectResponse = await ssoResponseServerService.GetRedirectResponseAsync(resultActivate.SsoRedirectUrl, cancellationToken);
+            var (exception, response) = (redirectResponse.Item1, redirectResponse.Item2);
             if (await HandleGetRedirectResponseErrorAsync(host, exception))
             {
                 return;
             }
 
-            (resultActivate, errorActivate) = await coreService.Core.ActivateUserSsoAsync(false, "open", "http://localhost:8000/sso", response).CallAsync();
+            (resultActivate, errorActivate) = await coreService.Core.ActivateUserSsoAsync(false, "open", "http://localhost:8000/sso", response).CallAsync<ActivateUserSsoResult, ActivateUserSsoResultInner>();
             if (await HandleActiveUserSsoResponseErrorAsync(host, resultActivate, errorActivate))
             {
                 return;

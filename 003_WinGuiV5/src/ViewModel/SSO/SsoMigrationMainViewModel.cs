@@ -42,14 +42,14 @@ namespace WinGuiV5.ViewModel.SSO
                 (
                     title: Resources.SSO_MigrationWindow_Logout_Dialog_Title,
                     message: Resources.SSO_MigrationWindow_Logout_Dialog_Message,
-                    buttonPositive: Resources.SSO_MigrationWindow_Logout_Dialog_ButtonPositive,
-                    buttonNegative: Resources.SSO_MigrationWindow_Logout_Dialog_ButtonNegative
+                    buttonPositiveText: Resources.SSO_MigrationWindow_Logout_Dialog_ButtonPositive,
+                    buttonNegativeText: Resources.SSO_MigrationWindow_Logout_Dialog_ButtonNegative
                 ),
                 new SsoDialogParams
                 (
                     title: Resources.SSO_MigrationWindow_FirstStep_Title,
                     message: Resources.SSO_MigrationWindow_FirstStep_Message,
-                    buttonNegative: Resources.SSO_MigrationWindow_FirstStep_Button
+                    buttonNegativeText: Resources.SSO_MigrationWindow_FirstStep_Button
                 ),
                 new SsoDialogParams
                 (
@@ -57,7 +57,7 @@ namespace WinGuiV5.ViewModel.SSO
                     message: userService.UserSpecificObjects.UserspaceState.DomainIsAdmin
                         ? Resources.SSO_MigrationWindow_Finish_Admin_Message
                         : Resources.SSO_MigrationWindow_Finish_Message,
-                    buttonNegative: Resources.SSO_MigrationWindow_Finish_Button
+                    buttonNegativeText: Resources.SSO_MigrationWindow_Finish_Button
                 ),
                 coreService, loginService, userService, toastManager, dialogService
             )

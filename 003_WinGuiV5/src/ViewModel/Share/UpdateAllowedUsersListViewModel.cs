@@ -12,6 +12,7 @@ using WinGuiV5.Model.Commands;
 using WinGuiV5.Services;
 using WinGuiV5.Services.Share;
 using WinGuiV5.Utilities;
+using WinGuiV5.Utilities.CollectionExtensions;
 using WinGuiV5.Utilities.Observables;
 using WinGuiV5.ViewModel.Share.Refactor.Params;
 

@@ -24,7 +24,7 @@ namespace WinGuiV5.ViewModel.SignRequest
             IsExpirationDateSet = true;
             ExpireLimitSettingExceeded = true;
             ExpireDays = "30";
-            ExpireDateString = DateTime.Now.AddDays(30).ToYearMonthDayWithNumbers();
+            ExpireDateString = DateTimeFormatter.ToYearMonthDayWithNumbers(DateTime.Now.AddDays(30));
         }
     }
 }

@@ -265,7 +265,7 @@ public class SignRequestCreateViewModel : DialogViewModel, ISignRequestCreateHos
                 a.Signer.AddRange(documentSigningSigners);
             });
 
-            Id linkId = null;
+            Id linkId = default;
 
             // With a normalized file, the core creates the link directly. Without one, the
             // document is prepared in the web view first and then handed to the core as a
@@ -274,7 +274,7 @@ public class SignRequestCreateViewModel : DialogViewModel, ISignRequestCreateHos
             {
                 (InitLiveLinkResultInner? initLiveLinkResult, ApiError? initError) = await Core.InitAndCreateDocumentSigningLiveLinkFromLocalAsync(tresorId, initAndCreateDocumentSigningLiveLinkFromLocal).CallAsync<InitAndCreateDocumentSigningLiveLinkFromLocalResult, InitLiveLinkResultInner>();
                 errorCode = initError?.Code ?? errorCode;
-                linkId = initLiveLinkResult?.LinkIdWrapper ?? null;
+                linkId = initLiveLinkResult?.LinkIdWrapper ?? default;
             }
             else
             {
@@ -329,7 +329,7 @@ public class SignRequestCreateViewModel : DialogViewModel, ISignRequestCreateHos
                 }
             }
 
-            if (linkId != null)
+            if (linkId.HasValue)
             {
                 // The normalize error is logged only when a link was created anyway.
                 if (normalizeError is not null)

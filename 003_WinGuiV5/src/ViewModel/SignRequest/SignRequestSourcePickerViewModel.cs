@@ -222,7 +222,7 @@ namespace WinGuiV5.ViewModel.SignRequest
 
         protected override ClassicTreeItemViewModel CreateItem(ClassicTreeItemViewModel parent, TresorId tresorId, string name, string relPath, bool isDirectory, bool isEnabled)
         {
-            return new FileTypeTreeItemViewModel(parent, tresorId, name, relPath, iconResourceInName: null, isDirectory: isDirectory, isEnabled: isEnabled, isSharedByLiveLink: false);
+            return new FileTypeTreeItemViewModel(parent, tresorId, name, relPath, doubleClickHandler: null, isDirectory: isDirectory, isEnabled: isEnabled);
         }
 
         private async Task InitializeAsync()

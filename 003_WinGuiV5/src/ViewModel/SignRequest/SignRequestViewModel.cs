@@ -34,7 +34,6 @@ using WinGuiV5.View.Components;
 using WinGuiV5.View.ContextMenuFactory;
 using WinGuiV5.View.Tutorials;
 using WinGuiV5.ViewModel.EmailLink;
-using WinGuiV5.ViewModel.MainWindow;
 using WinGuiV5.ViewModel.Share.Refactor;
 using WinGuiV5.Windows;
 using WinGuiV5.Windows.SelectedContents;
@@ -1246,7 +1245,7 @@ namespace WinGuiV5.ViewModel.SignRequest
                                                    // someone else created for you to sign.
                                                    if (x.CanYouSign && !x.IsCreatedByMe)
                                                    {
-                                                       _signRequestTutorial.TryToShow(reallyTryToShow: true);
+                                                       _signRequestTutorial.TryToShow(needToSign: true);
                                                    }
                                                });
         }
@@ -1504,7 +1503,7 @@ namespace WinGuiV5.ViewModel.SignRequest
             {
                 if (await _dialogService.ShowMessageAsync(Smart.Format(Resources.SignRequest_CloseRequestDialog_Title, item.FileName), Resources.SignRequest_CloseRequestDialog_Message,
                                                           Resources.SignRequest_CloseRequestDialog_ButtonPositive,
-                                                          Resources.MessageBox_Cancel, ErrorCode.Success, false, false, null, null, MessageBoxIconTypes.None, width: 550) == true)
+                                                          Resources.MessageBox_Cancel, ErrorCode.Success, false, false, null, null, MessageBoxIconTypes.None, maxWidth: 550) == true)
                 {
                     // A null result from CallAsync is treated as success; anything else shows the
                     // failure dialog.
@@ -1515,7 +1514,7 @@ namespace WinGuiV5.ViewModel.SignRequest
                     else
                     {
                         await _dialogService.ShowMessageAsync(Resources.SignRequest_FailedClose_Title, null, Resources.MessageBox_OK, null, ErrorCode.Success, false, false, null, null,
-                                                              MessageBoxIconTypes.Error, width: 550);
+                                                              MessageBoxIconTypes.Error, maxWidth: 550);
                     }
                 }
             }
@@ -1531,7 +1530,7 @@ namespace WinGuiV5.ViewModel.SignRequest
             {
                 if (await _dialogService.ShowMessageAsync(Smart.Format(Resources.SignRequest_RevokeSingleDialog_Title, item.FileName), Resources.SignRequest_RevokeSingleDialog_Message,
                                                           Resources.SignRequest_RevokeSingleDialog_ButtonRevoke,
-                                                          Resources.MessageBox_Cancel, ErrorCode.Success, false, false, null, null, MessageBoxIconTypes.Error, width: 550) == true)
+                                                          Resources.MessageBox_Cancel, ErrorCode.Success, false, false, null, null, MessageBoxIconTypes.Error, maxWidth: 550) == true)
                 {
                     if (await _coreService.Core.InactivateLiveLinkAsync(item.LinkId, default).CallAsync() == null)
                     {
@@ -1541,7 +1540,7 @@ namespace WinGuiV5.ViewModel.SignRequest
                     {
                         await _dialogService.ShowMessageAsync(Resources.SignRequest_FailedRevoke_Title, null, Resources.MessageBox_OK, null, ErrorCode.Success, false,
                                                               false, null, null,
-                                                              MessageBoxIconTypes.Error, width: 550);
+                                                              MessageBoxIconTypes.Error, maxWidth: 550);
                     }
                 }
             }
@@ -1598,7 +1597,7 @@ namespace WinGuiV5.ViewModel.SignRequest
                                                                   ? Smart.Format(Resources.SignRequest_DeleteSignedInactiveDialog_Message, itemsCount)
                                                                   : null,
                                                           isMultiple ? Resources.SignRequest_DeleteAllDialog_ButtonDeleteAll : Resources.SignRequest_DeleteSingleDialog_ButtonDeleteRequest,
-                                                          Resources.MessageBox_Cancel, ErrorCode.Success, false, false, null, null, MessageBoxIconTypes.Error, width: 550) == true)
+                                                          Resources.MessageBox_Cancel, ErrorCode.Success, false, false, null, null, MessageBoxIconTypes.Error, maxWidth: 550) == true)
                 {
                     bool isSuccess = true;
 
@@ -1622,7 +1621,7 @@ namespace WinGuiV5.ViewModel.SignRequest
                         await _dialogService.ShowMessageAsync(Smart.Format(Resources.SignRequest_FailedRemove_Title, itemsCount), null, Resources.MessageBox_OK, null, ErrorCode.Success, false,
                                                               false,
                                                               null, null,
-                                                              MessageBoxIconTypes.Error, width: 550);
+                                                              MessageBoxIconTypes.Error, maxWidth: 550);
                     }
                 }
             }

@@ -10,7 +10,6 @@ using WinGuiV5.Model.Commands;
 using WinGuiV5.Properties;
 using WinGuiV5.Utilities;
 using WinGuiV5.Utilities.Observables;
-using WinGuiV5.ViewModel.MainWindow;
 using WinGuiV5.ViewModel.SignRequest;
 using Path = System.IO.Path;
 

@@ -14,7 +14,6 @@ using WinGuiV5.Services;
 using WinGuiV5.Services.Share;
 using WinGuiV5.Utilities;
 using WinGuiV5.Utilities.Observables;
-using WinGuiV5.ViewModel.MainWindow;
 using WinGuiV5.ViewModel.Share;
 using Path = System.IO.Path;
 

@@ -217,10 +217,10 @@ namespace WinGuiV5.ViewModel.WhatsNew
         {
             _dialogService = dialogService;
 
-            OkButtonCommand = new DelegateCommand(OkButtonClicked, _ => true);
-            LearnMoreCommand = new DelegateCommand(LearnMoreClicked, _ => true);
-            LearnMoreInlineCommand = new DelegateCommand(LearnMoreInlineClicked, _ => true);
-            CloseCommand = new DelegateCommand(CloseClicked, _ => true);
+            OkButtonCommand = new DelegateCommand(OkButtonClicked, () => true);
+            LearnMoreCommand = new DelegateCommand(LearnMoreClicked, () => true);
+            LearnMoreInlineCommand = new DelegateCommand(LearnMoreInlineClicked, () => true);
+            CloseCommand = new DelegateCommand(CloseClicked, () => true);
         }
 
         private void OkButtonClicked(object obj)

@@ -74,7 +74,8 @@ namespace WinGuiV5.WebDAV.WebDAV
                 return _inner.GetItemProperties(virtualPath, depth);
             }
 
-            return new[] { new WebDavFileResponse { ContentLength = (ulong)content(virtualPath).Length } };
+            var name = virtualPath.TrimEnd('/').Substring(virtualPath.TrimEnd('/').LastIndexOf('/') + 1);
+            return new[] { new WebDavFileResponse { Name = name, ContentLength = (ulong)content(virtualPath).Length, LastModified = DateTime.UtcNow, CreationDate = DateTime.UtcNow } };
         }
 
         public FileMetadata GetFileMetadata(string virtualPath)

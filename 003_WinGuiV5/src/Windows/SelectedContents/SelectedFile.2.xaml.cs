@@ -5,7 +5,6 @@ using WinGuiV5.Utilities;
 using WinGuiV5.ViewModel;
 using ContextMenu = System.Windows.Controls.ContextMenu;
 using MenuItem = System.Windows.Controls.MenuItem;
-using SelectionMode = WinGuiV5.ZenlaVoemCatalog.SelectionMode;
 using UserControl = System.Windows.Controls.UserControl;
 
 namespace WinGuiV5.Windows.SelectedContents

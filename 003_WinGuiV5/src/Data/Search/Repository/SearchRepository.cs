@@ -16,10 +16,12 @@ using WinGuiV5.Search.Domain.Model;
 using WinGuiV5.Services;
 using WinGuiV5.Utilities;
 using WinGuiV5.Utilities.CollectionExtensions;
-using WinGuiV5.Utilities.Reactive;
 
 namespace WinGuiV5.Data.Search.Repository
 {
+    // Inside the namespace, so that its two-stream CombineLatest (a Tuple) is preferred to System.Reactive's.
+    using WinGuiV5.Utilities.Reactive;
+
     internal class SearchRepository : ISearchRepository
     {
         private readonly ICoreService coreService;

@@ -100,7 +100,7 @@ namespace WinGuiV5.Search.UI.View
 				return;
 			}
 
-			ErrorHandlerUtils.HandleExceptions(_viewModel.SelectionChanged, null);
+			ErrorHandlerUtils.HandleExceptions(_viewModel.SelectionChanged);
 		}
 		
 		private void OnMouseDoubleClick(object sender, MouseButtonEventArgs e)
@@ -126,7 +126,7 @@ namespace WinGuiV5.Search.UI.View
 				}
 
 				vm.HandleDoubleClick();
-			}, null);
+			});
 		}
 
 		/// <summary>
@@ -145,7 +145,7 @@ namespace WinGuiV5.Search.UI.View
 				SimpleIoc.Default.GetInstance<CloudBrowserContextMenuFactory>()
 					.OpenContextMenu(_viewModel.GetSelectedItem(),
 						MetricsSource.ContextMenuCloudBrowser);
-			}, null);
+			});
 		}
 	}
 }

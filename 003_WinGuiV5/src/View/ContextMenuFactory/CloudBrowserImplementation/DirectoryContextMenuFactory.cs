@@ -86,13 +86,13 @@ namespace WinGuiV5.View.ContextMenuFactory.CloudBrowserImplementation
                     {
                         CreateMenuItem(
                             Resources.CloudBrowser_UploadFiles, directory.UploadFilesCommand,
-                            automationId: "UploadFiles", additionalPropertyName: ""
+                            automationId: "UploadFiles", image: ""
                         ),
                         CreateMenuItem(
                             Resources.CloudBrowser_UploadFolder, directory.UploadFolderCommand,
-                            automationId: "UploadFolder", additionalPropertyName: ""
+                            automationId: "UploadFolder", image: ""
                         )
-                    }, automationId: "Upload", additionalPropertyName: "upload")
+                    }, automationId: "Upload", image: "upload")
             );
 
             cm.Items.Add(
@@ -101,7 +101,7 @@ namespace WinGuiV5.View.ContextMenuFactory.CloudBrowserImplementation
                     directory.CreateFolderCommand,
                     MetricsSource.ContextMenuCloudBrowser,
                     "CreateFolder",
-                    additionalPropertyName: "new"
+                    image: "new"
                 )
             );
 
@@ -174,7 +174,7 @@ namespace WinGuiV5.View.ContextMenuFactory.CloudBrowserImplementation
                     directory.OpenInEngageCommand,
                     source,
                     "OpenInEngage",
-                    additionalPropertyName: "browser"
+                    image: "browser"
                 )
             );
         }
@@ -196,7 +196,7 @@ namespace WinGuiV5.View.ContextMenuFactory.CloudBrowserImplementation
                         directory.ShareSubFolderCommand,
                         source,
                         "ShareSubFolder",
-                        additionalPropertyName: adminCanModify ? "share" : "share-viewer"
+                        image: adminCanModify ? "share" : "share-viewer"
                     )
                 );
             }
@@ -209,7 +209,7 @@ namespace WinGuiV5.View.ContextMenuFactory.CloudBrowserImplementation
                         directory.ShareFolderTrueCommand,
                         source,
                         "CreateLink",
-                        additionalPropertyName: "link"
+                        image: "link"
                     )
                 );
             }
@@ -237,7 +237,7 @@ namespace WinGuiV5.View.ContextMenuFactory.CloudBrowserImplementation
                         directory.GetLinkUrlCommand,
                         source,
                         "GetLink",
-                        additionalPropertyName: "link"
+                        image: "link"
                     )
                 );
             }
@@ -250,7 +250,7 @@ namespace WinGuiV5.View.ContextMenuFactory.CloudBrowserImplementation
                     directory.EmailLinkCommand,
                     MetricsSource.DetailsMore,
                     "EmailLink",
-                    additionalPropertyName: "email"
+                    image: "email"
                 )
             );
             cm.Items.Add(
@@ -259,7 +259,7 @@ namespace WinGuiV5.View.ContextMenuFactory.CloudBrowserImplementation
                     directory.AccessLogsLinkCommand,
                     MetricsSource.DetailsMore,
                     "AccessLogs",
-                    additionalPropertyName: "access logs"
+                    image: "access logs"
                 )
             );
             cm.Items.Add(
@@ -278,8 +278,8 @@ namespace WinGuiV5.View.ContextMenuFactory.CloudBrowserImplementation
                     directory.RevokeLinkCommand,
                     MetricsSource.DetailsMore,
                     "RevokeLink",
-                    additionalPropertyName: "link revoke",
-                    iconGeometry: "ZenlavoRed"
+                    image: "link revoke",
+                    foregroundBrushRes: "ZenlavoRed"
                 )
             );
 
@@ -299,7 +299,7 @@ namespace WinGuiV5.View.ContextMenuFactory.CloudBrowserImplementation
                         directory.CopyTresorFileLinkCommand,
                         source,
                         "CopyFolderPath",
-                        additionalPropertyName: "path"
+                        image: "path"
                     )
                 );
             }
@@ -314,7 +314,7 @@ namespace WinGuiV5.View.ContextMenuFactory.CloudBrowserImplementation
                         directory.ManualEmailNotificationCommand,
                         source,
                         "ManualEmailNotification",
-                        additionalPropertyName: "email"
+                        image: "email"
                     )
                 );
             }
@@ -347,7 +347,7 @@ namespace WinGuiV5.View.ContextMenuFactory.CloudBrowserImplementation
                             Resources.FRL_GoToFileRequestsBtnTitle, directory.NavigateToFileRequest,
                             fileRequestLinkId.Value,
                             "GoToFileRequestLink",
-                            additionalPropertyName: "file request list"
+                            image: "file request list"
                         )
                     );
                     cm.Items.Add(CreateSeparator());
@@ -358,7 +358,7 @@ namespace WinGuiV5.View.ContextMenuFactory.CloudBrowserImplementation
                         Resources.FRL_CreateNewFileRequestLinkBtnTitle, directory.CreateFileRequestLinkCommand,
                         new Tuple<IFsEntryViewModel, MetricsSource>(directory, source),
                         "CreateFileRequestLink",
-                        additionalPropertyName: "file request"
+                        image: "file request"
                     )
                 );
                 cm.Items.Add(CreateSeparator());
@@ -381,7 +381,7 @@ namespace WinGuiV5.View.ContextMenuFactory.CloudBrowserImplementation
                         CreateMenuItem(
                             Resources.CloudBrowser_OpenInExplorer, directory.OpenExplorerAndSelectCommand, source,
                             "OpenInExplorer",
-                            additionalPropertyName: "reveal"
+                            image: "reveal"
                         )
                     );
             }
@@ -395,7 +395,7 @@ namespace WinGuiV5.View.ContextMenuFactory.CloudBrowserImplementation
                             directory.StartSelectiveSyncOnFolderCommand,
                             source,
                             "SyncThisFolder",
-                            additionalPropertyName: "sync"
+                            image: "sync"
                         )
                     );
             }
@@ -410,7 +410,7 @@ namespace WinGuiV5.View.ContextMenuFactory.CloudBrowserImplementation
                             CreateMenuItem(
                                 Resources.CloudBorwser_DirectoryContextMenu_Download, directory.DownloadCommand, source,
                                 "DownloadFolder",
-                                additionalPropertyName: "download"
+                                image: "download"
                             )
                         );
                 }
@@ -440,7 +440,7 @@ namespace WinGuiV5.View.ContextMenuFactory.CloudBrowserImplementation
                         directory.CopyCommand,
                         source,
                         "Copy",
-                        additionalPropertyName: "copy"
+                        image: "copy"
                     )
                 );
             }
@@ -451,7 +451,7 @@ namespace WinGuiV5.View.ContextMenuFactory.CloudBrowserImplementation
                     CreateMenuItem(
                         Resources.CloudBrowser_FileContextMenu_Move, directory.MoveCommand, source,
                         "Move",
-                        additionalPropertyName: "move"
+                        image: "move"
                     )
                 );
                 // Rename is gated by the move permission, not by a rename check of its own.
@@ -459,7 +459,7 @@ namespace WinGuiV5.View.ContextMenuFactory.CloudBrowserImplementation
                     CreateMenuItem(
                         Resources.CloudBrowser_FileContextMenu_Rename, directory.RenameNowCommand, source,
                         "Rename",
-                        additionalPropertyName: "rename"
+                        image: "rename"
                     )
                 );
             }
@@ -504,8 +504,8 @@ namespace WinGuiV5.View.ContextMenuFactory.CloudBrowserImplementation
                     directory.DeleteFolderCommand,
                     source,
                     "Delete",
-                    additionalPropertyName: "trash",
-                    iconGeometry: "ZenlavoRed"
+                    image: "trash",
+                    foregroundBrushRes: "ZenlavoRed"
                 )
             );
         }
@@ -518,7 +518,7 @@ namespace WinGuiV5.View.ContextMenuFactory.CloudBrowserImplementation
                     directory.RestoreCommand,
                     source,
                     "Restore",
-                    additionalPropertyName: "restore"
+                    image: "restore"
                 )
             );
         }
@@ -539,9 +539,9 @@ namespace WinGuiV5.View.ContextMenuFactory.CloudBrowserImplementation
                     directory.DeletePermanentlyCommand,
                     source,
                     "Delete",
-                    enabled: directory.CanPermanentlyDelete,
-                    additionalPropertyName: "trash",
-                    iconGeometry: "ZenlavoRed"
+                    isEnabled: directory.CanPermanentlyDelete,
+                    image: "trash",
+                    foregroundBrushRes: "ZenlavoRed"
                 )
             );
         }

@@ -51,18 +51,18 @@ namespace WinGuiV5.View.ContextMenuFactory.CloudBrowserImplementation
 
                     if (viewModel.IsManualEmailNotificationVisible)
                     {
-                        menu.Items.Add(CreateMenuItem(Properties.Resources.CloudBrowser_ContextMenu_ManualEmailNotification, viewModel.ManualEmailNotificationCommand, source, "ManualEmailNotification", iconResource: "email"));
+                        menu.Items.Add(CreateMenuItem(Properties.Resources.CloudBrowser_ContextMenu_ManualEmailNotification, viewModel.ManualEmailNotificationCommand, source, "ManualEmailNotification", image: "email"));
                         menu.Items.Add(CreateSeparator());
                     }
 
                     if (viewModel.IsCopyAvailable)
                     {
-                        menu.Items.Add(CreateMenuItem(Smart.Format(Properties.Resources.CloudBrowser_ContextMenu_CopyMore, selectedItemCount), viewModel.CopyItemsCommand, "CopyItems", "Copy", iconResource: "copy"));
+                        menu.Items.Add(CreateMenuItem(Smart.Format(Properties.Resources.CloudBrowser_ContextMenu_CopyMore, selectedItemCount), viewModel.CopyItemsCommand, "CopyItems", "Copy", image: "copy"));
                     }
 
                     if (viewModel.IsMoveAvailable)
                     {
-                        menu.Items.Add(CreateMenuItem(Smart.Format(Properties.Resources.CloudBrowser_ContextMenu_MoveMore, selectedItemCount), viewModel.MoveItemsCommand, "MoveItems", "Move", iconResource: "move"));
+                        menu.Items.Add(CreateMenuItem(Smart.Format(Properties.Resources.CloudBrowser_ContextMenu_MoveMore, selectedItemCount), viewModel.MoveItemsCommand, "MoveItems", "Move", image: "move"));
                     }
 
                     // A single separator closes the copy/move group, and only when at least one of
@@ -74,12 +74,12 @@ namespace WinGuiV5.View.ContextMenuFactory.CloudBrowserImplementation
 
                     if (viewModel.IsRestoreVisible)
                     {
-                        menu.Items.Add(CreateMenuItem(Smart.Format(Properties.Resources.CloudBrowser_ContextMenu_RestoreMore, selectedItemCount), viewModel.RestoreCommand, "RestoreItems", "Restore", iconResource: "restore"));
+                        menu.Items.Add(CreateMenuItem(Smart.Format(Properties.Resources.CloudBrowser_ContextMenu_RestoreMore, selectedItemCount), viewModel.RestoreCommand, "RestoreItems", "Restore", image: "restore"));
                     }
 
                     if (viewModel.IsDownloadAvailable)
                     {
-                        menu.Items.Add(CreateMenuItem(Smart.Format(Properties.Resources.CloudBrowser_ContextMenu_DownloadMore, selectedItemCount), viewModel.DownloadItemsCommand, "DownloadItems", "Download", iconResource: "download"));
+                        menu.Items.Add(CreateMenuItem(Smart.Format(Properties.Resources.CloudBrowser_ContextMenu_DownloadMore, selectedItemCount), viewModel.DownloadItemsCommand, "DownloadItems", "Download", image: "download"));
                     }
 
                     if (viewModel.IsRestoreAvailable || viewModel.IsDownloadAvailable)
@@ -91,11 +91,11 @@ namespace WinGuiV5.View.ContextMenuFactory.CloudBrowserImplementation
                     // permanent delete appears only when trash is not possible.
                     if (viewModel.CanMoveToTrash)
                     {
-                        menu.Items.Add(CreateMenuItem(Smart.Format(Properties.Resources.CloudBrowser_ContextMenu_DeleteMore, selectedItemCount), viewModel.DeleteItemsCommand, source, "Delete", iconResource: "trash", iconColorResource: "ZenlavoRed"));
+                        menu.Items.Add(CreateMenuItem(Smart.Format(Properties.Resources.CloudBrowser_ContextMenu_DeleteMore, selectedItemCount), viewModel.DeleteItemsCommand, source, "Delete", image: "trash", foregroundBrushRes: "ZenlavoRed"));
                     }
                     else if (viewModel.IsPermanentDeleteAvailable)
                     {
-                        menu.Items.Add(CreateMenuItem(Smart.Format(Properties.Resources.Trash_DeletePermanentlyItemsHeader, selectedItemCount), viewModel.DeleteItemsPermanentlyCommand, source, "PermDelete", iconResource: "remove", iconColorResource: "ZenlavoRed"));
+                        menu.Items.Add(CreateMenuItem(Smart.Format(Properties.Resources.Trash_DeletePermanentlyItemsHeader, selectedItemCount), viewModel.DeleteItemsPermanentlyCommand, source, "PermDelete", image: "remove", foregroundBrushRes: "ZenlavoRed"));
                     }
 
                     return menu;

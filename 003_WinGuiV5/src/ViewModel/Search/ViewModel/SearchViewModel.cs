@@ -23,7 +23,6 @@ using WinGuiV5.Windows.SelectedContents;
 using WinGuiV5.Search.Domain.UseCase;
 using WinGuiV5.Search.Domain;
 using WinGuiV5.Search.Presentation.Mapper;
-using WinGuiV5.Utilities.Reactive;
 using ICommand = System.Windows.Input.ICommand;
 using WinGuiV5.Converters;
 using WinGuiV5.Enums;
@@ -31,6 +30,9 @@ using WinGuiV5.Model.Commands;
 
 namespace WinGuiV5.ViewModel.Search.ViewModel
 {
+    // Inside the namespace, so that its two-stream CombineLatest (a Tuple) is preferred to System.Reactive's.
+    using WinGuiV5.Utilities.Reactive;
+
     /// <summary>
     /// Builds search requests from the text and deleted-items inputs. Merges each incoming result
     /// batch into Items without duplicating rows, drops rows from hidden tresors, and keeps
@@ -310,7 +312,7 @@ namespace WinGuiV5.ViewModel.Search.ViewModel
                     // out.
                     IsLoadedAndEmpty = items.Count == 0 && !IsLoading;
                 }
-            }, priority: DispatcherPriority.ApplicationIdle);
+            }, prio: DispatcherPriority.ApplicationIdle);
         }
 
         /// <summary>
@@ -458,7 +460,7 @@ namespace WinGuiV5.ViewModel.Search.ViewModel
                     break;
 
                 case CloudBrowserColumns.Path:
-                    view.SortDescriptions.Add(new SortDescription(nameof(ISearchResultViewModel.PathSorting), SortDirection));
+                    view.SortDescriptions.Add(new SortDescription(nameof(ICloudBrowserItemViewModel.PathSorting), SortDirection));
                     view.SortDescriptions.Add(new SortDescription(nameof(ICloudBrowserItemViewModel.NameSorting), ListSortDirection.Ascending));
                     break;
 

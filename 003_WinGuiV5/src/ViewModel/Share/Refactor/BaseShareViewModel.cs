@@ -519,7 +519,7 @@ namespace WinGuiV5.ViewModel.Share.Refactor
                     // Events for other tresors are ignored.
                     if (arg.TresorId == TresorStateWrapper)
                         UpdateTresorState(arg);
-                }, null);
+                }, handler: null);
         }
 
         private void CoreOnTresorRemovedEvent(CoreBase core, ProtoWrapper<Empty> arg)
@@ -530,7 +530,7 @@ namespace WinGuiV5.ViewModel.Share.Refactor
                     // The panel closes when its tresor is removed.
                     if (arg.TresorId == TresorStateWrapper)
                         _host.Cancel();
-                }, null);
+                }, handler: null);
         }
 
         private void CoreOnLiveLinkStateEvent(CoreBase core, ProtoWrapper<LiveLinkState> arg)

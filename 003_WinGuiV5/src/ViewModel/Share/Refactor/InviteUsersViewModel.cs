@@ -452,7 +452,7 @@ public class InviteUsersViewModel : ClosableViewModel
 
         var numOfTotalInvitedMembers = emails.Count;
         // A missing Failure list is read as zero failures, so every sent email counts as invited.
-        var numOfFailedMembers = resultInviteTresorMembers.Failure?.Count ?? 0;
+        var numOfFailedMembers = resultInviteTresorMembers.CanBeInvitedWithLink?.Count ?? 0;
         var numOfSuccessfullyInvitedMembers = numOfTotalInvitedMembers - numOfFailedMembers;
         // This comes from the share restriction on the userspace, not from the
         // IsSharingPolicyDomainOnly property.
@@ -465,9 +465,9 @@ public class InviteUsersViewModel : ClosableViewModel
         // Each failed email is validated again, one awaited call at a time, to split the failures
         // into two groups. NotAllowedByPolicy results are counted as lazy invites for the policy
         // report; anything else goes to the invitation-link path.
-        if (resultInviteTresorMembers.Failure != null && numOfFailedMembers > 0)
+        if (resultInviteTresorMembers.CanBeInvitedWithLink != null && numOfFailedMembers > 0)
         {
-	        foreach (var failedEmailToValidation in resultInviteTresorMembers.Failure)
+	        foreach (var failedEmailToValidation in resultInviteTresorMembers.CanBeInvitedWithLink)
 	        {
 		        var validation = await _contactService.ValidateEmailForTresorShareAsync(TresorId, failedEmailToValidation.Email, CurrentRole.ToPermission());
 
@@ -486,7 +486,7 @@ public class InviteUsersViewModel : ClosableViewModel
 	        // This is the single email that is absent from the Failure list, compared
 	        // case-insensitively, so the toast can name the invitee who got in.
 	        var newMemberWasInvited = emails.FirstOrDefault(member =>
-		        resultInviteTresorMembers.Failure.All(memberFailed =>
+		        resultInviteTresorMembers.CanBeInvitedWithLink.All(memberFailed =>
 			        !memberFailed.Email.EqualsInvariantCultureIgnoreCase(member.Email)));
             ToastManager.Instance.ShowToastNotification(Smart.Format(Resources.Toast_UserInvited, newMemberWasInvited?.Email ?? string.Empty), MessageBoxIconTypes.Success);
         }
@@ -571,7 +571,7 @@ public class InviteUsersViewModel : ClosableViewModel
 		        // ValidationResultOf matches by email ignoring case. A failed member with no
 		        // validation entry gets the enum's default value, so it lands in the link group,
 		        // never the lazy group.
-		        var lazyUsersEmail = resultInviteTresorMembers.Failure
+		        var lazyUsersEmail = resultInviteTresorMembers.CanBeInvitedWithLink
 			        .Where(member => ValidationResultOf(member) == EmailOrDomainValidationResult.NotAllowedByPolicy)
 			        .ToList();
 		        var lazyUsersNum = lazyUsersEmail.Count;
@@ -586,7 +586,7 @@ public class InviteUsersViewModel : ClosableViewModel
 	        {
 		        // Inviting is reset only in this branch. If there are no failures, the host is
 		        // cancelled instead.
-		        await CreateLinkAsync(resultInviteTresorMembers.Failure
+		        await CreateLinkAsync(resultInviteTresorMembers.CanBeInvitedWithLink
 			        .Where(member => ValidationResultOf(member) != EmailOrDomainValidationResult.NotAllowedByPolicy)
 			        .ToList(), isDomainInvitationTurnedOnBeforeInviting, isDomainInvitationSucceed, optionalShareMessage: OptionalShareMessage);
 		        Inviting = false;
@@ -851,7 +851,7 @@ public class InviteUsersViewModel : ClosableViewModel
 		// The URL may be null if the result is missing.
 		_host.ShareInvitationLink(new ShareInvitationLinkViewModel.Types.ParamShareInvitationLinkViewModel(
 			notInvitedMembers.Select(static (_) => _.Email).ToList(), isDomainInvitation, isDomainInvitationSucceed,
-			resultCreateInvitationLink?.Url_, TresorId, FolderName, true, optionalShareMessage));
+			resultCreateInvitationLink?.Url, TresorId, FolderName, true, optionalShareMessage));
     }
 
     /// <summary>

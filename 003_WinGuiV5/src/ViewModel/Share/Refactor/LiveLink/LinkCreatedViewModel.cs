@@ -1013,8 +1013,7 @@ public class LinkCreatedViewModel : LinkSettingsViewModelBase, ISendLinkInEmailV
         var sendDialogResult = await SimpleIoc.Default.GetInstance<IDialogService>().ShowMessageAsync(
             Properties.Resources.SharingPolicy_AddPasswordToSaveLinkSettings_Title,
             Properties.Resources.SharingPolicy_RequiredByAdmin,
-            Properties.Resources.WhatsNew_Okay,
-            createMetricLog: false
+            Properties.Resources.WhatsNew_Okay
         );
 
         // Only an explicit true from the dialog counts as consent. False and null both return

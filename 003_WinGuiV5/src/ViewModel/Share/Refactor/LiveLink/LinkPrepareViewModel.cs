@@ -786,7 +786,7 @@ namespace WinGuiV5.ViewModel.Share.Refactor.LiveLink
 
             if (!res.Error.IsError())
             {
-                _preparedLinkId = res.Result.LinkIdWrapper;
+                _preparedLinkId = new Id(res.Result.LinkId);
                 // The indexer throws if the link is missing from the cache, and the catch in
                 // PrepareLinkAsync handles that. Only an existing link that is also Ready skips
                 // creation.
@@ -915,25 +915,24 @@ namespace WinGuiV5.ViewModel.Share.Refactor.LiveLink
                 // The password becomes a plain string only for this call. A null password is sent
                 // as an empty string.
                 res = await _coreService.Core.CreateLiveLinkAsync(
-                    linkId: _preparedLinkId,
+                    id: _preparedLinkId,
                     tresorId: TresorId,
                     password: password == null ? string.Empty : password.ToStringFromSecureString(),
-                    limitedOpens: defaultOpenLimitToggleState,
+                    isOpenLimitSet: defaultOpenLimitToggleState,
                     openLimit: defaultOpenLimitToggleState ? defaultOpenLimit : 0,
-                    expiresOn: defaultExpiringDateToggleState,
-                    expiresOnInMs: defaultExpiringDateToggleState ? defaultExpiringDate.ToUnixTime() : 0,
-                    recordingPageView: pageTracking,
-                    recordingFileAccess: linkTracking,
-                    emailNotify: emailTracking,
-                    watermark: watermarkSettings,
-                    accessCodeRequired: false,
+                    isExpirationDateSet: defaultExpiringDateToggleState,
+                    expirationDate: defaultExpiringDateToggleState ? defaultExpiringDate.ToUnixTime() : 0,
+                    pageviewTracking: pageTracking,
+                    isDownloadProtected: _coreService.Cache.UserspaceState.DefaultLiveLinkDownloadProtectionState,
+                    emailNotification: emailTracking,
+                    watermarkSettings: watermarkSettings,
                     emailWhitelist: new LiveLinkState.Types.EmailWhitelist
                     {
                         EmailOrDomain = { WhiteListEmailsAndDomains },
                         SubscriptionAccess = WhiteListSubscriptionAccess,
                         IsWritable = false
                     },
-                    alias: null,
+                    alternativeFilename: null,
                     trackingState: defaultTrackingState);
 
                 // The tresor state is fetched again after creating a tresor link. The result is

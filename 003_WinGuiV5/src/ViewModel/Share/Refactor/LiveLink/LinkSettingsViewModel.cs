@@ -2196,7 +2196,7 @@ namespace WinGuiV5.ViewModel.Share.Refactor.LiveLink
                                     false,
                                     null,
                                     null,
-                                    MessageBoxIconTypes.Question)) == true)
+                                    MessageBoxIconTypes.None)) == true)
                             {
                                 // Members-only policy replaces the explicit e-mail and domain
                                 // entries with subscription access.
@@ -2230,7 +2230,7 @@ namespace WinGuiV5.ViewModel.Share.Refactor.LiveLink
                                             false,
                                             null,
                                             null,
-                                            MessageBoxIconTypes.Question)) != true)
+                                            MessageBoxIconTypes.None)) != true)
                                     {
                                         return;
                                     }

@@ -1,0 +1,402 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using GalaSoft.MvvmLight.Ioc;
+using Zenlavo.AsyncApi.Messages;
+using Zenlavo.AsyncCore.ManagedWrapper;
+using WinGuiV5.Services;
+using WinGuiV5.Utilities.AsyncApiExtensions;
+using static WinGuiV5.ExtensionMethods;
+
+namespace WinGuiV5.WebDAV.WebDAV
+{
+    /// <summary>
+    /// The drive's file store: the tresors of the user as a WebDAV file system. A virtual path is
+    /// "/&lt;tresor name&gt;/&lt;path in the tresor&gt;"; "/" lists the tresors. Reads and writes go
+    /// through the core (GetRelPathInfo, GetDirectoryChildren, DownloadItems, Upload,
+    /// CreateDirectory, Move/Copy, MoveToTrash); downloaded and uploaded content is kept in a
+    /// temporary folder of the store, removed on Dispose. (The progress reporters of the drive are
+    /// in ZenlavoWebDavStore.cs.)
+    /// </summary>
+    public partial class ZenlavoWebDavStore : IWebDavFileSystem, IDisposable
+    {
+        private readonly ICoreService _coreService;
+        private readonly string _tempRoot;
+
+        /// <summary>
+        /// Downloaded copies: virtual path -> (etag, local file).
+        /// </summary>
+        private readonly ConcurrentDictionary<string, Tuple<string, string>> _downloads = new ConcurrentDictionary<string, Tuple<string, string>>(StringComparer.OrdinalIgnoreCase);
+
+        public ZenlavoWebDavStore()
+        {
+            _coreService = SimpleIoc.Default.GetInstance<ICoreService>();
+            _tempRoot = Path.Combine(Path.GetTempPath(), "ZenlavoWebDav", Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(_tempRoot);
+        }
+
+        /// <summary>
+        /// A directory is to be copied (false) or moved/renamed (true): not supported by the drive.
+        /// </summary>
+        public Action<bool> OnDirectoryCopyMove { get; set; }
+
+        /// <summary>
+        /// A change was asked in a tresor the user may only read.
+        /// </summary>
+        public Action OnReadOnlyTresorAction { get; set; }
+
+        /// <summary>
+        /// A change was asked at the level of the tresors themselves (isFile, isDelete): tresors are
+        /// not created, renamed or deleted through the drive.
+        /// </summary>
+        public Action<bool, bool> OnTresorAction { get; set; }
+
+        private CoreBase Core => _coreService.Core;
+
+        private static T Wait<T>(Task<T> task) => task.GetAwaiter().GetResult();
+
+        private KeyValuePair<TresorId, TresorState> FindTresor(string tresorName)
+        {
+            var tresor = _coreService.Cache.Tresors.FirstOrDefault(x => x.Value?.Proto != null && string.Equals(x.Value.Proto.Name, tresorName, StringComparison.OrdinalIgnoreCase));
+            if (tresor.Value == null)
+            {
+                throw new DirectoryNotFoundException(tresorName);
+            }
+
+            return new KeyValuePair<TresorId, TresorState>(tresor.Key, tresor.Value.Proto);
+        }
+
+        /// <summary>
+        /// The tresor and path of an item inside a tresor; a path at the tresor level (or "/")
+        /// raises OnTresorAction and is refused.
+        /// </summary>
+        private KeyValuePair<TresorId, TresorState> WritableItem(string virtualPath, bool isFile, bool isDelete, out PathParts parts)
+        {
+            parts = new PathParts(virtualPath);
+            if (parts.TresorName == null || parts.RelPath.Length == 0)
+            {
+                OnTresorAction?.Invoke(isFile, isDelete);
+                throw new NotSupportedException("Tresors can not be changed through the drive: " + virtualPath);
+            }
+
+            var tresor = FindTresor(parts.TresorName);
+            if (!tresor.Value.CanEdit)
+            {
+                OnReadOnlyTresorAction?.Invoke();
+                throw new UnauthorizedAccessException("Read-only tresor: " + parts.TresorName);
+            }
+
+            return tresor;
+        }
+
+        private static string Parent(string relPath)
+        {
+            var i = relPath.LastIndexOf('/');
+            return i < 0 ? string.Empty : relPath.Substring(0, i);
+        }
+
+        private static string Name(string relPath)
+        {
+            return relPath.Substring(relPath.LastIndexOf('/') + 1);
+        }
+
+        private RelPathInfo GetInfo(TresorId tresorId, string relPath)
+        {
+            var result = Wait(Core.GetRelPathInfoAsync(tresorId, relPath));
+            if (result.Error.IsError() || result.Result == null || result.Result.Status == RelPathInfo.Types.Status.NotExists || result.Result.Status == RelPathInfo.Types.Status.PathDoesNotExist)
+            {
+                throw new FileNotFoundException(relPath);
+            }
+
+            return result.Result;
+        }
+
+        private static DateTime FromUnix(long seconds) => DateTimeOffset.FromUnixTimeSeconds(seconds).UtcDateTime;
+
+        private static WebDavFileResponse ToResponse(string name, RelPathInfo info)
+        {
+            return new WebDavFileResponse
+            {
+                Name = name,
+                IsDirectory = info.IsDirectory,
+                ContentLength = info.IsDirectory ? 0 : info.FileSize,
+                LastModified = FromUnix(info.ModificationDate),
+                CreationDate = FromUnix(info.CreationDate),
+                ETag = info.IsDirectory ? null : $"{info.FileVersion}-{info.ModificationDate}"
+            };
+        }
+
+        private static WebDavFileResponse Folder(string name)
+        {
+            return new WebDavFileResponse { Name = name, IsDirectory = true, LastModified = DateTime.UtcNow, CreationDate = DateTime.UtcNow };
+        }
+
+        public WebDavFileResponse[] GetItemProperties(string virtualPath, int depth = 0)
+        {
+            var parts = new PathParts(virtualPath);
+            var result = new List<WebDavFileResponse>();
+
+            if (parts.TresorName == null)
+            {
+                result.Add(Folder(string.Empty));
+                if (depth > 0)
+                {
+                    result.AddRange(_coreService.Cache.Tresors.Values.Where(x => x?.Proto != null && x.Proto.CanBrowse).Select(x => Folder(x.Proto.Name)));
+                }
+
+                return result.ToArray();
+            }
+
+            var tresor = FindTresor(parts.TresorName);
+            var info = parts.RelPath.Length == 0 ? null : GetInfo(tresor.Key, parts.RelPath);
+            result.Add(info == null ? Folder(tresor.Value.Name) : ToResponse(Name(parts.RelPath), info));
+
+            if (depth > 0 && (info == null || info.IsDirectory))
+            {
+                var children = Wait(Core.GetDirectoryChildrenAsync(tresor.Key, parts.RelPath));
+                if (children.Error.IsError())
+                {
+                    throw new DirectoryNotFoundException(virtualPath);
+                }
+
+                foreach (var child in children.Result.Child.Where(x => !x.IsTrash))
+                {
+                    var childPath = parts.RelPath.Length == 0 ? child.Name : parts.RelPath + "/" + child.Name;
+                    var childInfo = Wait(Core.GetRelPathInfoAsync(tresor.Key, childPath));
+                    result.Add(childInfo.Error.IsError() || childInfo.Result == null
+                        ? new WebDavFileResponse { Name = child.Name, IsDirectory = child.IsDirectory }
+                        : ToResponse(child.Name, childInfo.Result));
+                }
+            }
+
+            return result.ToArray();
+        }
+
+        public FileMetadata GetFileMetadata(string virtualPath)
+        {
+            GetItemProperties(virtualPath);
+            return new FileMetadata();
+        }
+
+        /// <summary>
+        /// Downloads the file into the store's temporary folder unless the copy there has the same
+        /// etag; waits for the core's transfer group to finish.
+        /// </summary>
+        public string DownloadToFile(string virtualPath, string etag)
+        {
+            var parts = new PathParts(virtualPath);
+            if (parts.TresorName == null || parts.RelPath.Length == 0)
+            {
+                throw new UnauthorizedAccessException("Not a file: " + virtualPath);
+            }
+
+            if (etag != null && _downloads.TryGetValue(virtualPath, out var cached) && cached.Item1 == etag && File.Exists(cached.Item2))
+            {
+                return cached.Item2;
+            }
+
+            var tresor = FindTresor(parts.TresorName);
+            var targetDir = Path.Combine(_tempRoot, Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(targetDir);
+
+            // Finished groups are kept by id, so a group that finishes before DownloadItems has
+            // returned its id is still found.
+            var finished = new ConcurrentDictionary<Id, TransferGroupState>();
+            var done = new TaskCompletionSource<TransferGroupState>();
+            ulong groupId = 0;
+            CoreEventDelegate<TransferGroupState> handler = (core, wrapper) =>
+            {
+                if (wrapper.Proto.IsFinished())
+                {
+                    finished[wrapper.Id] = wrapper.Proto;
+                    if (groupId != 0 && wrapper.Id == new Id(groupId))
+                    {
+                        done.TrySetResult(wrapper.Proto);
+                    }
+                }
+            };
+
+            Core.TransferGroupStateEvent += handler;
+            try
+            {
+                var result = Wait(Core.DownloadItemsAsync(tresor.Key, Parent(parts.RelPath), false,
+                    new[] { new Move.Types.Item { SourceName = Name(parts.RelPath), TargetName = Name(parts.RelPath) } },
+                    targetDir, fileCollisionHandling: Move.Types.FileCollisionHandling.OverwriteFile));
+                if (result.Error.IsError())
+                {
+                    throw new FileNotFoundException(virtualPath);
+                }
+
+                groupId = result.Result;
+                if (finished.TryGetValue(new Id(groupId), out var finishedState))
+                {
+                    done.TrySetResult(finishedState);
+                }
+
+                var state = Wait(done.Task);
+                if (state.State != TransferGroupState.Types.State.Done)
+                {
+                    throw new IOException("Download failed: " + virtualPath);
+                }
+            }
+            finally
+            {
+                Core.TransferGroupStateEvent -= handler;
+            }
+
+            var file = Path.Combine(targetDir, Name(parts.RelPath));
+            _downloads[virtualPath] = Tuple.Create(etag, file);
+            return file;
+        }
+
+        public void GetFileContent(string virtualPath, string etag, Stream outputStream)
+        {
+            using (var file = File.OpenRead(DownloadToFile(virtualPath, etag)))
+            {
+                file.CopyTo(outputStream);
+            }
+        }
+
+        /// <summary>
+        /// Writes the content into the store's temporary folder and hands it to the core's upload
+        /// (overwriting). The upload finishes in the background; etag becomes null (unknown).
+        /// </summary>
+        public bool SetFileContent(string virtualPath, ref string etag, Action<Stream> fileWriterAction)
+        {
+            var tresor = WritableItem(virtualPath, true, false, out var parts);
+            bool created;
+            try
+            {
+                GetInfo(tresor.Key, parts.RelPath);
+                created = false;
+            }
+            catch (FileNotFoundException)
+            {
+                created = true;
+            }
+
+            var sourceDir = Path.Combine(_tempRoot, Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(sourceDir);
+            var sourceFile = Path.Combine(sourceDir, Name(parts.RelPath));
+            using (var file = File.Create(sourceFile))
+            {
+                fileWriterAction(file);
+            }
+
+            var result = Wait(Core.UploadAsync(tresor.Key, Parent(parts.RelPath),
+                new[] { new Upload.Types.Item { SourcePath = sourceFile, TargetName = Name(parts.RelPath) } },
+                fileCollisionHandling: Move.Types.FileCollisionHandling.OverwriteFile));
+            if (result.Error.IsError())
+            {
+                throw new IOException("Upload failed: " + virtualPath);
+            }
+
+            _downloads.TryRemove(virtualPath, out _);
+            etag = null;
+            return created;
+        }
+
+        public void CreateDirectory(string virtualPath)
+        {
+            var tresor = WritableItem(virtualPath, false, false, out var parts);
+            var result = Wait(Core.CreateDirectoryAsync(tresor.Key, parts.RelPath));
+            if (result.Error.IsError())
+            {
+                throw new IOException("Could not create directory: " + virtualPath);
+            }
+        }
+
+        /// <summary>
+        /// Files only and inside one tresor; a directory raises OnDirectoryCopyMove and is refused.
+        /// </summary>
+        public void CopyMove(string sourceVirtualPath, string destinationVirtualPath, bool overwrite, bool isMove)
+        {
+            var source = WritableItem(sourceVirtualPath, true, isMove, out var sourceParts);
+            var destination = WritableItem(destinationVirtualPath, true, false, out var destinationParts);
+            if (GetInfo(source.Key, sourceParts.RelPath).IsDirectory || source.Key != destination.Key)
+            {
+                OnDirectoryCopyMove?.Invoke(isMove);
+                throw new NotSupportedException("Not supported by the drive: " + sourceVirtualPath);
+            }
+
+            var items = new[] { new Move.Types.Item { SourceName = Name(sourceParts.RelPath), TargetName = Name(destinationParts.RelPath) } };
+            var collision = overwrite ? Move.Types.FileCollisionHandling.OverwriteFile : Move.Types.FileCollisionHandling.ErrorOnFileCollision;
+            var error = isMove
+                ? Wait(Core.MoveAsync(source.Key, Parent(sourceParts.RelPath), Parent(destinationParts.RelPath), items, collision)).Error
+                : Wait(Core.CopyAsync(source.Key, Parent(sourceParts.RelPath), Parent(destinationParts.RelPath), items, collision)).Error;
+            if (error.IsError())
+            {
+                throw new IOException((isMove ? "Move" : "Copy") + " failed: " + sourceVirtualPath);
+            }
+
+            _downloads.TryRemove(sourceVirtualPath, out _);
+            _downloads.TryRemove(destinationVirtualPath, out _);
+        }
+
+        /// <summary>
+        /// Moves the item to the tresor's trash.
+        /// </summary>
+        public void Delete(string virtualPath)
+        {
+            var tresor = WritableItem(virtualPath, true, true, out var parts);
+            var result = Wait(Core.MoveToTrashAsync(tresor.Key, Parent(parts.RelPath), new[] { Name(parts.RelPath) }));
+            if (result.Error.IsError())
+            {
+                throw new IOException("Delete failed: " + virtualPath);
+            }
+
+            _downloads.TryRemove(virtualPath, out _);
+        }
+
+        /// <summary>
+        /// Times and attributes are kept by the core; only the item's existence is checked.
+        /// </summary>
+        public void SetFileProperties(string virtualPath, DateTime? modificationTime, FileAttributes? fileAttributes)
+        {
+            GetItemProperties(virtualPath);
+        }
+
+        /// <summary>
+        /// The store holds no locks of its own.
+        /// </summary>
+        public void Unlock(string virtualPath)
+        {
+        }
+
+        /// <summary>
+        /// Forgets the downloaded copies of a tresor that is gone from the drive.
+        /// </summary>
+        public void RemoveTresor(TresorId tresorId)
+        {
+            if (!_coreService.Cache.Tresors.TryGetValue(tresorId, out var tresor) || tresor?.Proto == null)
+            {
+                return;
+            }
+
+            var prefix = "/" + tresor.Proto.Name + "/";
+            foreach (var key in _downloads.Keys.Where(x => x.StartsWith(prefix, StringComparison.OrdinalIgnoreCase)).ToList())
+            {
+                _downloads.TryRemove(key, out _);
+            }
+        }
+
+        public void Dispose()
+        {
+            _downloads.Clear();
+            try
+            {
+                Directory.Delete(_tempRoot, true);
+            }
+            catch (IOException)
+            {
+                // a file still open or uploading; the temp folder is left to the system
+            }
+            catch (UnauthorizedAccessException)
+            {
+            }
+        }
+    }
+}
