@@ -23,6 +23,7 @@ using WinGuiV5.Utilities.AsyncApiExtensions;
 using WinGuiV5.Utilities.Timed;
 using WinGuiV5.Utilities.WpfExtensions;
 using WinGuiV5.ViewModel;
+using WinGuiV5.ViewModel.SSO;
 using CommonUtils = WinGuiV5.Utilities.CommonUtils;
 using MessageBoxShows = WinGuiV5.Utilities.MessageBoxShows;
 
@@ -65,6 +66,7 @@ namespace WinGuiV5.Services
         /// any repeated state.
         /// </summary>
         private Zenlavo.AsyncApi.Messages.UserspaceState.Types.State previousState;
+        private UserspaceState.Types.SsoAction previousSsoAction;
 
         public bool IsLogin { get; private set; }
         public bool IsLoggedIn { get; private set; }
@@ -790,6 +792,17 @@ namespace WinGuiV5.Services
 
         private async Task Core_UserspaceStateEventAsync(ProtoWrapper<UserspaceState> user)
         {
+            // The SSO action can change while the state stays the same, so it is looked at first:
+            // Activate opens the SSO migration dialog, Deactivate the SSO deactivation dialog.
+            if (user.Proto.SsoAction != previousSsoAction)
+            {
+                previousSsoAction = user.Proto.SsoAction;
+                if (previousSsoAction == UserspaceState.Types.SsoAction.Activate)
+                    _dialogService.ShowDialogMigration().FireAndForgetQuietAsync();
+                else if (previousSsoAction == UserspaceState.Types.SsoAction.Deactivate)
+                    _dialogService.ShowDialogDeactivation().FireAndForgetQuietAsync();
+            }
+
             // Only state changes are acted on. Without this check, every repeated UserspaceReady
             // event would navigate to Main again.
             if (user.Proto.State == previousState)

@@ -1551,7 +1551,7 @@ public class OutlookService : IOutlookService, IDisposable
 
             var watermarkHasDynamicField = request.HasDynamicField;
             var watermarkHasStaticText = request.HasStaticText;
-            var watermark = _coreService.Cache.UserspaceState.DefaultLiveLinkWatermarkSettings ?? new LiveLinkState.Types.WatermarkSettings().ToDefault();
+            var watermark = _coreService.Cache.UserspaceState.DefaultLiveLinkWatermarkSettings ?? LiveLinkStateExtensions.ToDefault(new LiveLinkState.Types.WatermarkSettings());
             watermark.HasDynamicField = watermarkHasDynamicField;
             // Static text is trimmed and used only when HasStaticText is set. The watermark itself
             // is sent only when HasWatermark is set.
@@ -1835,7 +1835,7 @@ public class OutlookService : IOutlookService, IDisposable
             var currentWatermark = existingLinkState.Proto.WatermarkSettings;
             // The base watermark is the link's own, else the userspace default, else a fresh
             // default.
-            var watermark = currentWatermark ?? _coreService.Cache.UserspaceState.DefaultLiveLinkWatermarkSettings ?? new LiveLinkState.Types.WatermarkSettings().ToDefault();
+            var watermark = currentWatermark ?? _coreService.Cache.UserspaceState.DefaultLiveLinkWatermarkSettings ?? LiveLinkStateExtensions.ToDefault(new LiveLinkState.Types.WatermarkSettings());
 
             var isWatermarkEnabled = _coreService.Cache.UserspaceState.IsWatermarkForLiveLinksEnabled;
 

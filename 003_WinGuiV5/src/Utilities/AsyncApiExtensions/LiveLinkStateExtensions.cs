@@ -413,5 +413,17 @@ namespace WinGuiV5.Utilities.AsyncApiExtensions
 
             return false;
         }
+
+        /// <summary>
+        /// Mutates the given instance and returns that same instance, so calls can be chained.
+        /// </summary>
+        public static WatermarkSettings ToDefault(this WatermarkSettings @this)
+        {
+            @this.FontColor = @"#EF8E00";
+            @this.FontSize = 50;
+            @this.Opacity = 50;
+            @this.Position = WatermarkPosition.Center;
+            return @this;
+        }
     }
 }
