@@ -281,6 +281,7 @@ namespace WinGuiV5
             SimpleIoc.Default.Register<DriveSettingsViewModel>();
             SimpleIoc.Default.Register<GamificationViewModel>();
             SimpleIoc.Default.Register<AccessLogsItemViewModel>();
+            SimpleIoc.Default.Register<AccessLogsGroupViewModel>();
             SimpleIoc.Default.Register<UpdateAllowedUsersListViewModel>();
             SimpleIoc.Default.Register<MarketplaceTabViewModel>();
             SimpleIoc.Default.Register<AdvancedRestoreDeletedItemsViewModel>();
