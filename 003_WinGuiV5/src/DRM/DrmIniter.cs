@@ -57,7 +57,7 @@ namespace WinGuiV5.DRM
             core = theCore;
 
             var drmCredentials = await core.GetDrmCredentialsAsync();
-            return new DrmUserCredentials(drmCredentials.Result.Email.Email_.ToSecureString(), drmCredentials.Result.Password.Password_.ToSecureString());
+            return new DrmUserCredentials(drmCredentials.Result.Email.ToSecureString(), drmCredentials.Result.Password.ToSecureString());
         }
 
         private static T LogAction<T>(string name, Func<T> action)

@@ -13,8 +13,6 @@ namespace WinGuiV5.Model
     {
         public NpsViewModel NpsVM { get; } = new NpsViewModel();
 
-        public bool IsInitialized { get; set; }
-
         private UserSpecificObjects CurrentUser { get; set; }
 
         /// <summary>

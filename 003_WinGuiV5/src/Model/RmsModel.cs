@@ -6,7 +6,6 @@ using System.Threading.Tasks;
 using System.Windows.Threading;
 using Zenlavo.AsyncCore.ManagedWrapper;
 using WinGuiV5.DRM;
-using WinGuiV5.DRM.Entities;
 using WinGuiV5.DRM.Helpers;
 using WinGuiV5.Properties;
 using WinGuiV5.ZenlavoModel;
@@ -17,7 +16,7 @@ using Time = WinGuiV5.Utilities.Timed.Time;
 
 namespace WinGuiV5.Model
 {
-    public class RmsModel : ZenlavoModelBase, IRmsModel, IDisposable
+    class RmsModel : ZenlavoModelBase, IRmsModel, IDisposable
     {
         #region Members
 
@@ -194,7 +193,7 @@ namespace WinGuiV5.Model
                 App.Current.Logger.LogError("Failed to query DRM init state because of core exception. The error code was:", ex);
                 // Only an error that came out of unmanaged code shows a dialog. Other failures are
                 // only logged, and the check ends silently.
-                if (ex is CoreException && (ex as CoreException).Error.Code == Zenlavo.AsyncApi.Messages.Error.Types.ErrorCode.ExceptionFromUnmanaged)
+                if (ex is CoreException && (ex as CoreException).Error.Code == Garrimex.Asyncapi.Messages.Error.Types.ErrorCode.ExceptionFromUnmanaged)
                 {
                     RunOnGui(() => MessageBoxShows.ShowUnknownErrorDialog(Resources.RmsModel_InitFailedNetwork, Resources.MessageBox_OK, MessageBoxIconTypes.Error, true, ""),
                              DispatcherPriority.ApplicationIdle);
@@ -217,7 +216,7 @@ namespace WinGuiV5.Model
             // Setup still goes ahead; the flag only changes the consent text and the state shown.
             noOffice = (!officeVersions.Office2010X64 && !officeVersions.Office2010X86 && !officeVersions.Office2013X64 && !officeVersions.Office2013X86 && !officeVersions.Office2016X86 && !officeVersions.Office2016X64);
 
-            await RunTaskOnGuiAsync(async () =>
+            await RunOnGuiAsyncTask(async () =>
             {
                 // Set before the forced and busy checks, so IsDrmInitializationNeeded reports true
                 // even when this pass does no setup.
@@ -750,7 +749,7 @@ namespace WinGuiV5.Model
             try
             {
                 var result = await TheCore.GetDrmCredentialsAsync();
-                return new DrmUserCredentials(result.Result.Email.Email_.ToSecureString(), result.Result.Password.Password_.ToSecureString());
+                return new DrmUserCredentials(result.Result.Email.ToSecureString(), result.Result.Password.ToSecureString());
             }
             catch (CoreException e)
             {

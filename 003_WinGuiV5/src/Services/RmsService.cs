@@ -37,7 +37,7 @@ namespace WinGuiV5.Services
       _mainService = mainService;
       _dialogService = dialogService;
 
-      RmsModel = new RmsModel(_userService.UserSpecificObjects);
+      RmsModel = new RmsModel();
       RmsModel.RmsStateChanged += RmsModel_RmsStateChanged;
     }
 
@@ -50,20 +50,36 @@ namespace WinGuiV5.Services
       if (!RmsModel.IsDrmInitializedSuccessfully)
       {
         await _dialogService.ShowMessageAsync(
-          title: null,
           message: Resources.RemoveDrm_NotInstalled,
-          okText: Resources.MessageBox_OK,
-          iconType: MessageBoxIconTypes.Error);
+          title: null,
+          okButtonText: Resources.MessageBox_OK,
+          cancelButtonText: null,
+          okButtonErrorCode: default(ErrorCode),
+          showCopy: false,
+          noWatermark: false,
+          okButtonLabel: null,
+          cancelButtonLabel: null,
+          iconType: MessageBoxIconTypes.Error,
+          minWidth: null,
+          customWidth: null);
         return;
       }
 
       if (_mainService.MainModel.MainWindowVm.NetworkError)
       {
         await _dialogService.ShowMessageAsync(
-          title: null,
           message: Resources.DrmRemover_NoNet,
-          okText: Resources.MessageBox_OK,
-          iconType: MessageBoxIconTypes.Error);
+          title: null,
+          okButtonText: Resources.MessageBox_OK,
+          cancelButtonText: null,
+          okButtonErrorCode: default(ErrorCode),
+          showCopy: false,
+          noWatermark: false,
+          okButtonLabel: null,
+          cancelButtonLabel: null,
+          iconType: MessageBoxIconTypes.Error,
+          minWidth: null,
+          customWidth: null);
         return;
       }
 
@@ -85,10 +101,18 @@ namespace WinGuiV5.Services
         // A dialog start failure is shown with the exception text and a copy button instead of
         // being rethrown to the caller.
         await _dialogService.ShowMessageAsync(
-          title: null,
           message: Smart.Format(Resources.DrmRemover_FailedToStart, ex.Message),
-          okText: Resources.MessageBox_OK,
-          iconType: MessageBoxIconTypes.Error);
+          title: null,
+          okButtonText: Resources.MessageBox_OK,
+          cancelButtonText: null,
+          okButtonErrorCode: default(ErrorCode),
+          showCopy: true,
+          noWatermark: false,
+          okButtonLabel: null,
+          cancelButtonLabel: null,
+          iconType: MessageBoxIconTypes.Error,
+          minWidth: null,
+          customWidth: null);
       }
     }
 

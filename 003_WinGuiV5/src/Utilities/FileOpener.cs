@@ -5,6 +5,7 @@ using System.Threading.Tasks;
 using Zenlavo.AsyncCore.ManagedWrapper;
 using Garrimex.Asyncapi.Messages;
 using WinGuiV5.Model;
+using WinGuiV5.Model.EnumAndOther;
 using WinGuiV5.ThirdParty;
 using WinGuiV5.ZenlavoModel;
 using WinGuiV5.ViewModel;

@@ -8,6 +8,7 @@ using WinGuiV5.Model;
 using WinGuiV5.Services;
 using WinGuiV5.ZenlavoModel;
 using WinGuiV5.Utilities;
+using WinGuiV5.Utilities.AttachedBehaviors;
 using WinGuiV5.ViewModel;
 using WinGuiV5.Windows;
 using Drag = System.Windows.DragDrop;

@@ -1,4 +1,5 @@
 using Zenlavo.AsyncApi.Messages;
+using WinGui;
 
 namespace WinGuiV5.ViewModel
 {

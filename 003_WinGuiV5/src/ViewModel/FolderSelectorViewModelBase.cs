@@ -9,6 +9,7 @@ using WinGuiV5.Services;
 using WinGuiV5.Utilities;
 using System.Threading.Tasks;
 using System.Collections.ObjectModel;
+using WinGuiV5.Views;
 
 namespace WinGuiV5.ViewModel
 {

@@ -10,11 +10,13 @@ using System.Windows;
 using System.Windows.Threading;
 using System.ComponentModel;
 using System.Windows.Controls;
+using WinGuiV5.Utilities.Collections;
 
 
 using Google.Protobuf.Collections;
 
 using WinGuiV5.ViewModel.CloudItemViewModels;
+using WinGuiV5.ViewModel.CloudItemViewModels.Interfaces;
 
 using FileState = Zenlavo.AsyncApi.Messages.FileEntryState;
 using DataState = Zenlavo.AsyncApi.Messages.TresorDataState;

@@ -3,7 +3,9 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
+using Zenlavo.IOC;
 using WinGuiV5.ViewModel;
+using WinGuiV5.vmServiceProxies;
 
 namespace WinGuiV5.Windows
 {

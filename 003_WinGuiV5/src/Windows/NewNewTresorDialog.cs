@@ -30,7 +30,7 @@ namespace WinGuiV5.Windows
         {
             this.MainGrid.Focusable = true;
             this.MainGrid.Focus();
-            var context = this.DataContext as CreateTresorViewModel;
+            var context = this.DataContext as NewNewTresorViewModel;
 
             // With no view model present, synced mode is preselected and no view model flags are
             // read.
@@ -94,7 +94,7 @@ namespace WinGuiV5.Windows
         /// </summary>
         private void nonSyncedRadio_Click(object sender, RoutedEventArgs e)
         {
-            var context = this.DataContext as CreateTresorViewModel;
+            var context = this.DataContext as NewNewTresorViewModel;
 
             if (context == null)
             {
@@ -114,7 +114,7 @@ namespace WinGuiV5.Windows
 
         private void syncedRadio_Click(object sender, RoutedEventArgs e)
         {
-            var context = this.DataContext as CreateTresorViewModel;
+            var context = this.DataContext as NewNewTresorViewModel;
 
             if (context == null)
             {
@@ -157,7 +157,7 @@ namespace WinGuiV5.Windows
         /// </summary>
         private void callCreateTresor(bool? param)
         {
-            var context = this.DataContext as CreateTresorViewModel;
+            var context = this.DataContext as NewNewTresorViewModel;
 
             if (context == null)
             {
@@ -218,7 +218,7 @@ namespace WinGuiV5.Windows
 
         private void folderBox_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            var context = this.DataContext as CreateTresorViewModel;
+            var context = this.DataContext as NewNewTresorViewModel;
 
             if (context == null)
             {

@@ -9,6 +9,7 @@ using WinGuiV5.Controls;
 using WinGuiV5.Model;
 using WinGuiV5.Properties;
 using WinGuiV5.ViewModel;
+using WinGuiV5.ViewModel.Cell;
 using WinGuiV5.Windows;
 using WinGuiV5.Windows.Components;
 

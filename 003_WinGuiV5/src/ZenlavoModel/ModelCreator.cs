@@ -7,9 +7,11 @@ using System.Windows.Controls;
 using Garrimex.Asyncapi.Messages;
 using WinGuiV5.Utilities;
 using WinGuiV5.Utilities.Timed;
+using WinGuiV5.Businesslogic;
 using WinGuiV5.Windows;
 using WinGuiV5.Model;
 using WinGuiV5.ViewModel;
+using WinGuiV5.Interop;
 
 namespace WinGuiV5.ZenlavoModel
 {

@@ -3,6 +3,7 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Threading;
+using CoreSystem.Threading;
 using WinGuiV5;
 
 namespace CoreSystem.Collections

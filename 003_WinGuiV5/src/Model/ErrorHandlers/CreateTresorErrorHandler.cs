@@ -1,7 +1,7 @@
 using System;
 using System.Threading.Tasks;
 using GalaSoft.MvvmLight.Ioc;
-using static Zenlavo.AsyncApi.Messages.Error.Types;
+using Zenlavo.AsyncApi.Messages.Error.Types;
 using Zenlavo.AsyncCore.ManagedWrapper;
 using WinGuiV5.Properties;
 using WinGuiV5.Services;

@@ -1,6 +1,6 @@
 using System;
 using GalaSoft.MvvmLight.Ioc;
-using static Zenlavo.AsyncApi.Messages.Error.Types;
+using Zenlavo.AsyncApi.Messages.Error.Types;
 using WinGuiV5.Model.ErrorHandlers;
 using WinGuiV5.Properties;
 using WinGuiV5.Services;

@@ -6,6 +6,8 @@ using GalaSoft.MvvmLight.Ioc;
 using Zenlavo.AsyncApi.Messages;
 using Zenlavo.AsyncCore.ManagedWrapper;
 using WinGuiV5.Model.Commands;
+using WinGuiV5.Model.Rights;
+using WinGuiV5.Model.Widget;
 using WinGuiV5.Services;
 using WinGuiV5.Windows;
 

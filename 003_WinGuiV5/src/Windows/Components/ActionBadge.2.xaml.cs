@@ -8,7 +8,7 @@ using WinGuiV5.Utilities;
 
 namespace WinGuiV5.Windows.Components
 {
-    using Action = Zenlavo.AsyncApi.Messages.ActivityGroup.Types.Action;
+    using Action = Garrimex.Asyncapi.Messages.ActivityGroup.Types.Action;
  
     /// <summary>
     /// Interaction logic for ActionBadge.xaml

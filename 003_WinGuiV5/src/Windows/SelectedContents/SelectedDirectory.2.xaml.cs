@@ -4,11 +4,13 @@ using System.Windows.Forms;
 using System.Windows.Input;
 using WinGuiV5.Controls;
 using WinGuiV5.Properties;
+using WinGuiV5.UserActionFsm;
 using WinGuiV5.Utilities;
 using WinGuiV5.ViewModel;
 using Application = System.Windows.Application;
 using ContextMenu = System.Windows.Controls.ContextMenu;
 using MenuItem = System.Windows.Controls.MenuItem;
+using SelectionMode = WinGuiV5.ZenlaVoemCatalog.SelectionMode;
 using UserControl = System.Windows.Controls.UserControl;
 
 namespace WinGuiV5.Windows.SelectedContents

@@ -1,10 +1,12 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
+using WinGuiV5.UserActionFsm;
 using WinGuiV5.Utilities;
 using WinGuiV5.ViewModel;
 using ContextMenu = System.Windows.Controls.ContextMenu;
 using MenuItem = System.Windows.Controls.MenuItem;
+using SelectionMode = WinGuiV5.ZenlaVoemCatalog.SelectionMode;
 using UserControl = System.Windows.Controls.UserControl;
 
 namespace WinGuiV5.Windows.SelectedContents

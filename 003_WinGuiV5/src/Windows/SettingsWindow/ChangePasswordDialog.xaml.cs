@@ -11,7 +11,7 @@ using WinGuiV5.Utilities;
 using System.Security;
 using System.Security.Cryptography;
 using System.Threading.Tasks;
-using Zenlavo.AsyncApi.Messages;
+using Garrimex.Asyncapi.Messages;
 using System.Windows.Media.Animation;
 
 

@@ -5,6 +5,7 @@ using WinGuiV5.Utilities;
 using WinGuiV5.Utilities.AsyncApiExtensions;
 using WinGuiV5.ViewModel;
 using WinGuiV5.ViewModel.CloudItemViewModels;
+using WinGuiV5.ViewModel.CloudItemViewModels.CloudItems;
 
 namespace WinGuiV5.View.ContextMenuFactory.CloudBrowserImplementation
 {
