@@ -534,6 +534,7 @@ namespace WinGuiV5
             var wndHost = new WinGuiV5.Windows.WindowHost();
             MainWindow = wndHost;
             ((WinGuiV5.Services.DialogService)SimpleIoc.Default.GetInstance<IDialogService>()).Initialize(wndHost);
+            SimpleIoc.Default.GetInstance<IWindowService>().Initialize(wndHost);
             if (IsSplashMode)
             {
                 MainWindow.WindowStartupLocation = WindowStartupLocation.CenterScreen;

@@ -1468,7 +1468,7 @@ namespace WinGuiV5.ViewModel
             }
             catch (CoreException x)
             {
-                if (x.Result.Topic.Type == Topic.Types.Type.CreateDirectoryWithCollisionHandling
+                if (x.Result.Topic.Type == Topic.Types.Type.CreateDirectoryWithCollisionHandlingResult
                     && x.Error.Code == ErrorCode.TresorCollision)
                 {
                     return false;
