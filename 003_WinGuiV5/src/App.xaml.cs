@@ -101,6 +101,7 @@ namespace WinGuiV5
         public App()
         {
             RegisterTypes();
+            Logger = SimpleIoc.Default.GetInstance<ILogger>();
             InitializeServices();
 
             try { InitExceptionHandling(); } // Exception handling needed on startup.

@@ -793,14 +793,15 @@ namespace WinGuiV5.Services
         private async Task Core_UserspaceStateEventAsync(ProtoWrapper<UserspaceState> user)
         {
             // The SSO action can change while the state stays the same, so it is looked at first:
-            // Activate opens the SSO migration dialog, Deactivate the SSO deactivation dialog.
+            // Activate opens the SSO migration dialog, Deactivate the SSO deactivation dialog, on
+            // the GUI thread (this handler runs on the engine's message thread).
             if (user.Proto.SsoAction != previousSsoAction)
             {
                 previousSsoAction = user.Proto.SsoAction;
                 if (previousSsoAction == UserspaceState.Types.SsoAction.Activate)
-                    _dialogService.ShowDialogMigration().FireAndForgetQuietAsync();
+                    DispatcherExtensions.RunOnGuiAsync(() => _dialogService.ShowDialogMigration().FireAndForgetQuietAsync()).FireAndForgetQuietAsync();
                 else if (previousSsoAction == UserspaceState.Types.SsoAction.Deactivate)
-                    _dialogService.ShowDialogDeactivation().FireAndForgetQuietAsync();
+                    DispatcherExtensions.RunOnGuiAsync(() => _dialogService.ShowDialogDeactivation().FireAndForgetQuietAsync()).FireAndForgetQuietAsync();
             }
 
             // Only state changes are acted on. Without this check, every repeated UserspaceReady

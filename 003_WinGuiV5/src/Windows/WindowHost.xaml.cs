@@ -12,7 +12,7 @@ namespace WinGuiV5.Windows
     /// The main window: the navigation shows its pages in mainCnt, dialogs darken it with Shade,
     /// and drags over it show a tooltip next to the mouse.
     /// </summary>
-    public partial class WindowHost : Window
+    public partial class WindowHost : Window, Utilities.IToastHandler
     {
         /// <summary>Set after a render-thread failure: windows created later render in software.</summary>
         public static bool ForceSoftwareRender { get; set; }
@@ -32,6 +32,21 @@ namespace WinGuiV5.Windows
         {
             get => mainCnt.Content;
             set => mainCnt.Content = value;
+        }
+
+        /// <summary>ToastManager shows the toasts of the main window here (no dialog open): the popup inside it.</summary>
+        public Utilities.ToastMessage ActiveToast => popupToast.ActiveToast;
+
+        public bool ShowToast(Utilities.ToastMessage message) => popupToast.ShowToast(message);
+
+        public System.Threading.Tasks.Task HideToastAsync(int id) => popupToast.HideToastAsync(id);
+
+        public void KillAllToasts() => popupToast.KillAllToasts();
+
+        public event Action ToastClicked
+        {
+            add => popupToast.ToastClicked += value;
+            remove => popupToast.ToastClicked -= value;
         }
 
         /// <summary>Closes the window for good (on exit).</summary>
