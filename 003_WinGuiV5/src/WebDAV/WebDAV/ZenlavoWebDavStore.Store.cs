@@ -8,6 +8,7 @@ using GalaSoft.MvvmLight.Ioc;
 using Zenlavo.AsyncApi.Messages;
 using Zenlavo.AsyncCore.ManagedWrapper;
 using WinGuiV5.Services;
+using WinGuiV5.Utilities;
 using WinGuiV5.Utilities.AsyncApiExtensions;
 using static WinGuiV5.ExtensionMethods;
 
@@ -56,8 +57,6 @@ namespace WinGuiV5.WebDAV.WebDAV
 
         private CoreBase Core => _coreService.Core;
 
-        private static T Wait<T>(Task<T> task) => task.GetAwaiter().GetResult();
-
         private KeyValuePair<TresorId, TresorState> FindTresor(string tresorName)
         {
             var tresor = _coreService.Cache.Tresors.FirstOrDefault(x => x.Value?.Proto != null && string.Equals(x.Value.Proto.Name, tresorName, StringComparison.OrdinalIgnoreCase));
@@ -105,7 +104,7 @@ namespace WinGuiV5.WebDAV.WebDAV
 
         private RelPathInfo GetInfo(TresorId tresorId, string relPath)
         {
-            var result = Wait(Core.GetRelPathInfoAsync(tresorId, relPath));
+            var result = Core.GetRelPathInfoAsync(tresorId, relPath).AsSync();
             if (result.Error.IsError() || result.Result == null || result.Result.Status == RelPathInfo.Types.Status.NotExists || result.Result.Status == RelPathInfo.Types.Status.PathDoesNotExist)
             {
                 throw new FileNotFoundException(relPath);
@@ -114,8 +113,6 @@ namespace WinGuiV5.WebDAV.WebDAV
             return result.Result;
         }
 
-        private static DateTime FromUnix(long seconds) => DateTimeOffset.FromUnixTimeSeconds(seconds).UtcDateTime;
-
         private static WebDavFileResponse ToResponse(string name, RelPathInfo info)
         {
             return new WebDavFileResponse
@@ -123,8 +120,8 @@ namespace WinGuiV5.WebDAV.WebDAV
                 Name = name,
                 IsDirectory = info.IsDirectory,
                 ContentLength = info.IsDirectory ? 0 : info.FileSize,
-                LastModified = FromUnix(info.ModificationDate),
-                CreationDate = FromUnix(info.CreationDate),
+                LastModified = info.ModificationDate.ToDateTime(useUtc: true),
+                CreationDate = info.CreationDate.ToDateTime(useUtc: true),
                 ETag = info.IsDirectory ? null : $"{info.FileVersion}-{info.ModificationDate}"
             };
         }
@@ -156,7 +153,7 @@ namespace WinGuiV5.WebDAV.WebDAV
 
             if (depth > 0 && (info == null || info.IsDirectory))
             {
-                var children = Wait(Core.GetDirectoryChildrenAsync(tresor.Key, parts.RelPath));
+                var children = Core.GetDirectoryChildrenAsync(tresor.Key, parts.RelPath).AsSync();
                 if (children.Error.IsError())
                 {
                     throw new DirectoryNotFoundException(virtualPath);
@@ -165,7 +162,7 @@ namespace WinGuiV5.WebDAV.WebDAV
                 foreach (var child in children.Result.Child.Where(x => !x.IsTrash))
                 {
                     var childPath = parts.RelPath.Length == 0 ? child.Name : parts.RelPath + "/" + child.Name;
-                    var childInfo = Wait(Core.GetRelPathInfoAsync(tresor.Key, childPath));
+                    var childInfo = Core.GetRelPathInfoAsync(tresor.Key, childPath).AsSync();
                     result.Add(childInfo.Error.IsError() || childInfo.Result == null
                         ? new WebDavFileResponse { Name = child.Name, IsDirectory = child.IsDirectory }
                         : ToResponse(child.Name, childInfo.Result));
@@ -222,9 +219,9 @@ namespace WinGuiV5.WebDAV.WebDAV
             Core.TransferGroupStateEvent += handler;
             try
             {
-                var result = Wait(Core.DownloadItemsAsync(tresor.Key, Parent(parts.RelPath), false,
+                var result = Core.DownloadItemsAsync(tresor.Key, Parent(parts.RelPath), false,
                     new[] { new Move.Types.Item { SourceName = Name(parts.RelPath), TargetName = Name(parts.RelPath) } },
-                    targetDir, fileCollisionHandling: Move.Types.FileCollisionHandling.OverwriteFile));
+                    targetDir, fileCollisionHandling: Move.Types.FileCollisionHandling.OverwriteFile).AsSync();
                 if (result.Error.IsError())
                 {
                     throw new FileNotFoundException(virtualPath);
@@ -236,7 +233,7 @@ namespace WinGuiV5.WebDAV.WebDAV
                     done.TrySetResult(finishedState);
                 }
 
-                var state = Wait(done.Task);
+                var state = done.Task.AsSync();
                 if (state.State != TransferGroupState.Types.State.Done)
                 {
                     throw new IOException("Download failed: " + virtualPath);
@@ -286,9 +283,9 @@ namespace WinGuiV5.WebDAV.WebDAV
                 fileWriterAction(file);
             }
 
-            var result = Wait(Core.UploadAsync(tresor.Key, Parent(parts.RelPath),
+            var result = Core.UploadAsync(tresor.Key, Parent(parts.RelPath),
                 new[] { new Upload.Types.Item { SourcePath = sourceFile, TargetName = Name(parts.RelPath) } },
-                fileCollisionHandling: Move.Types.FileCollisionHandling.OverwriteFile));
+                fileCollisionHandling: Move.Types.FileCollisionHandling.OverwriteFile).AsSync();
             if (result.Error.IsError())
             {
                 throw new IOException("Upload failed: " + virtualPath);
@@ -302,7 +299,7 @@ namespace WinGuiV5.WebDAV.WebDAV
         public void CreateDirectory(string virtualPath)
         {
             var tresor = WritableItem(virtualPath, false, false, out var parts);
-            var result = Wait(Core.CreateDirectoryAsync(tresor.Key, parts.RelPath));
+            var result = Core.CreateDirectoryAsync(tresor.Key, parts.RelPath).AsSync();
             if (result.Error.IsError())
             {
                 throw new IOException("Could not create directory: " + virtualPath);
@@ -325,8 +322,8 @@ namespace WinGuiV5.WebDAV.WebDAV
             var items = new[] { new Move.Types.Item { SourceName = Name(sourceParts.RelPath), TargetName = Name(destinationParts.RelPath) } };
             var collision = overwrite ? Move.Types.FileCollisionHandling.OverwriteFile : Move.Types.FileCollisionHandling.ErrorOnFileCollision;
             var error = isMove
-                ? Wait(Core.MoveAsync(source.Key, Parent(sourceParts.RelPath), Parent(destinationParts.RelPath), items, collision)).Error
-                : Wait(Core.CopyAsync(source.Key, Parent(sourceParts.RelPath), Parent(destinationParts.RelPath), items, collision)).Error;
+                ? Core.MoveAsync(source.Key, Parent(sourceParts.RelPath), Parent(destinationParts.RelPath), items, collision).AsSync().Error
+                : Core.CopyAsync(source.Key, Parent(sourceParts.RelPath), Parent(destinationParts.RelPath), items, collision).AsSync().Error;
             if (error.IsError())
             {
                 throw new IOException((isMove ? "Move" : "Copy") + " failed: " + sourceVirtualPath);
@@ -342,7 +339,7 @@ namespace WinGuiV5.WebDAV.WebDAV
         public void Delete(string virtualPath)
         {
             var tresor = WritableItem(virtualPath, true, true, out var parts);
-            var result = Wait(Core.MoveToTrashAsync(tresor.Key, Parent(parts.RelPath), new[] { Name(parts.RelPath) }));
+            var result = Core.MoveToTrashAsync(tresor.Key, Parent(parts.RelPath), new[] { Name(parts.RelPath) }).AsSync();
             if (result.Error.IsError())
             {
                 throw new IOException("Delete failed: " + virtualPath);
