@@ -71,16 +71,18 @@ namespace Zenlavo.AsyncCore.ManagedWrapper.Console
 
             private void Core_MessageReceivedEvent(MessageResult message)
             {
-                if (IsEom(message))
+                bool isEom = IsEom(message);
+                if (isEom)
                 {
-                    EOM = true;
                     CoreBase.MessageReceivedEvent -= Core_MessageReceivedEvent;
                 }
                 // The end message is queued even if the filter rejects it, so the caller always
-                // sees the terminating reply.
-                if (EOM || MessagePredicate(message))
+                // sees the terminating reply; EOM is set only after it is queued, so MoveNext
+                // cannot see the end before the reply.
+                if (isEom || EOM || MessagePredicate(message))
                 {
                     Messages.Enqueue(message);
+                    EOM |= isEom;
                     Release();
                 }
             }

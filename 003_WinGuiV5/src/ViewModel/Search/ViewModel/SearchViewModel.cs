@@ -66,6 +66,7 @@ namespace WinGuiV5.ViewModel.Search.ViewModel
 
                 pattern = value;
                 NotifyPropertyChanged(nameof(Pattern));
+                TextChanged.OnNext(value);
             }
         }
 
