@@ -5,7 +5,7 @@ using System.Windows.Input;
 using Microsoft.Xaml.Behaviors;
 using WinGuiV5.Utilities;
 using WinGuiV5.Utilities.CollectionExtensions;
-using WinGuiV5.Windows.BoxcryptorMigration;
+using WinGuiV5.ViewModel.BoxcryptorMigration;
 
 #nullable enable
 namespace WinGuiV5.Behaviors;

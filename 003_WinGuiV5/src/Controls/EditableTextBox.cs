@@ -78,7 +78,7 @@ namespace WinGuiV5.Controls
 
                     if (editableTextBlock.IsInEditMode)
                     {
-                        UserSessionLogger.Instance.LogMetricAlways(ExtendedMetricsType.ExtendedMetrics_v3_MoveCopyRename_Rename, false);
+                        UserSessionLogger.Instance.LogMetricAlways(ExtendedMetricsType.ExtendedMetrics_MoveCopyRename_Rename, false);
 
                         // One adorner is built per block and reused; later edits only refresh its
                         // text and reset the selection.
@@ -130,7 +130,7 @@ namespace WinGuiV5.Controls
 
                         // Walks up logical parents until a CloudBrowser or the root, so focus does
                         // not stay on the removed text box.
-                        while (!(currentObj is Windows.CloudBrowser) && currentObj.Parent is FrameworkElement)
+                        while (!(currentObj is WinGuiV5.View.CloudBrowserViewBase) && currentObj.Parent is FrameworkElement)
                         {
                             currentObj = currentObj.Parent as FrameworkElement;
                         }

@@ -1,7 +1,7 @@
 using System;
 using System.Threading.Tasks;
 using Zenlavo.AsyncCore.ManagedWrapper;
-using Garrimex.Asyncapi.Messages;
+using Zenlavo.AsyncApi.Messages;
 
 namespace WinGuiV5.Model
 {

@@ -1,5 +1,5 @@
 using Zenlavo.AsyncCore.ManagedWrapper;
-using Garrimex.Asyncapi.Messages;
+using Zenlavo.AsyncApi.Messages;
 using WinGuiV5.ViewModel;
 
 namespace WinGuiV5.Model

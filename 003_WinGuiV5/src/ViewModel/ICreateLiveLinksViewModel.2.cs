@@ -2,7 +2,6 @@ using Zenlavo.AsyncApi.Messages;
 using Zenlavo.AsyncCore.ManagedWrapper;
 using WinGuiV5.Model;
 using WinGuiV5.Utilities;
-using WinGuiV5.Utilities.Collections;
 
 namespace WinGuiV5.ViewModel
 {

@@ -1,3 +1,5 @@
+using WinGuiV5.ViewModel.Share.Refactor;
+
 namespace WinGuiV5.ViewModel
 {
     public class MiniInvitationLinkRoleItem : ViewModelBase

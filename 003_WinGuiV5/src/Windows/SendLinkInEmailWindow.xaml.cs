@@ -4,6 +4,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using WinGuiV5.ViewModel;
+using WinGuiV5.ViewModel.Share.Refactor.LiveLink;
 
 namespace WinGuiV5.Windows
 {
@@ -20,7 +21,7 @@ namespace WinGuiV5.Windows
 
 		private void SendLinkInEmailWindow_Loaded(object sender, RoutedEventArgs e)
 		{
-			var viewModel = this.DataContext as SendLinkInEmailViewModel;
+			var viewModel = this.DataContext as LinkCreatedViewModel;
 			if (viewModel != null)
 			{
 				// The view model gets a callback, but it passes the control itself, not a TextBox,
@@ -34,7 +35,7 @@ namespace WinGuiV5.Windows
 
 		private void Button_Click(object sender, RoutedEventArgs e)
 		{
-			((sender as Button)?.DataContext as LinkSendMethodViewModel)?.ExecuteAction();
+			((sender as Button)?.DataContext as LinkSendMethodViewModel)?.SelectCommand.Execute(null);
 		}
 
 		private void TextBox_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
@@ -71,7 +72,7 @@ namespace WinGuiV5.Windows
 
 		private void cancelBtn_Click(object sender, RoutedEventArgs e)
 		{
-			var viewModel = this.DataContext as SendLinkInEmailViewModel;
+			var viewModel = this.DataContext as LinkCreatedViewModel;
 			if (viewModel == null)
 				return;
 			viewModel.CancelCommand.Execute(this);

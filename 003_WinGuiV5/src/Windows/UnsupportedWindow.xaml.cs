@@ -5,7 +5,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 
 using WinGuiV5.Controls;
-using WinGuiV5.Dialogs;
 using WinGuiV5.Utilities;
 
 namespace WinGuiV5.Windows

@@ -2,7 +2,6 @@ using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Messaging;
 using System.Windows;
 using System.Windows.Controls;
-using Zenlavo.Windows.Services;
 using WinGuiV5.Controls;
 using WinGuiV5.View;
 using WinGuiV5.ViewModel;
