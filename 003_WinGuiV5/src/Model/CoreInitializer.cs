@@ -324,6 +324,7 @@ namespace WinGuiV5.Model
                     App.Current.Global.TheCore = TheCore;
                 }
                 await SimpleIoc.Default.GetInstance<ICoreService>().InitializeAsync(TheCore);
+                SimpleIoc.Default.GetInstance<Services.Communication.IOutlookService>().SubscribeForCoreEvents(TheCore);
                 SimpleIoc.Default.GetInstance<IAbTestService>().Initialize();
             }
 

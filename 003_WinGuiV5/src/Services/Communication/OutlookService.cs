@@ -364,7 +364,7 @@ public class OutlookService : IOutlookService, IDisposable
                 StartEmailEncryptionOnboardingResponseReceived();
                 break;
             case OpenSettingsRequest:
-                await OpenSettingsAsync();
+                await DispatcherExtensions.RunOnGuiAsync(async () => await OpenSettingsAsync());
                 break;
             default:
                 await _logger.LogErrorAsync("Unhandled message type: " + messageTyped.GetType().Name);
