@@ -72,10 +72,20 @@ namespace WinGuiV5.Model
 
             CoreBase.GlobalStateEvent += Core_GlobalStateEvent;
             SimpleIoc.Default.GetInstance<IMainService>().Initialize(this);
-            // Started once Main opens after login: the drive (CBFS / WebDAV) and the what's-new / promotion check.
-            SimpleIoc.Default.GetInstance<Services.Drive.IDriveService>().InitializeAsync().FireAndForgetQuietAsync();
+            // Started once Main opens after login: the drive (CBFS / WebDAV) once the global state is known, the
+            // what's-new / promotion check and the migration offer.
+            InitializeDriveAsync().FireAndForgetQuietAsync();
             SimpleIoc.Default.GetInstance<Services.WhatsNew.IWhatsNewService>().ShowWhatsNewIfNeededAsync().FireAndForgetQuietAsync();
-            CoreBase.GetGlobalStateAsync().FireAndForgetQuietAsync();
+            SimpleIoc.Default.GetInstance<IMigrationService>().StartAsync().FireAndForgetQuietAsync();
+        }
+
+        /// <summary>
+        /// The drive reads CoreBase.GlobalState, so it starts after the global state has arrived.
+        /// </summary>
+        private static async Task InitializeDriveAsync()
+        {
+            await CoreBase.GetGlobalStateAsync();
+            await SimpleIoc.Default.GetInstance<Services.Drive.IDriveService>().InitializeAsync();
         }
 
         public object GetViewModel()

@@ -65,6 +65,8 @@ namespace WinGuiV5.Services.Drive
                 return;
             }
 
+            // A new group replaces the old one, so each handler is attached once.
+            UnsubscribeFromEvents();
             _coreService.Core.TransferAddedEvent += Core_TransferAddedEvent;
             _coreService.Core.TransferStateEvent += Core_TransferStateEvent;
             _coreService.Core.TransferRemovedEvent += Core_TransferRemovedEvent;
@@ -136,6 +138,7 @@ namespace WinGuiV5.Services.Drive
 
             _coreService.Core.TransferAddedEvent -= Core_TransferAddedEvent;
             _coreService.Core.TransferStateEvent -= Core_TransferStateEvent;
+            _coreService.Core.TransferRemovedEvent -= Core_TransferRemovedEvent;
         }
 
         private static DriveProgressType? TransferTypeToProgressType(TransferState.Types.Type transferType)
