@@ -1,6 +1,6 @@
 // Stand-in for Microsoft.Xaml.Behaviors.Wpf (namespace Microsoft.Xaml.Behaviors): the members WinGuiV5 calls,
-// with the package's behaviour: Behavior<T> (attach/detach to one object), the Interaction.Triggers attached
-// collection, EventTrigger (fires its actions on a routed or CLR event) and CallMethodAction.
+// with the package's behaviour: Behavior<T> (attach/detach to one object), the Interaction.Behaviors and
+// Interaction.Triggers attached collections, EventTrigger (fires its actions on a routed or CLR event) and CallMethodAction.
 using System;
 using System.Reflection;
 using System.Windows;
@@ -207,8 +207,53 @@ namespace Microsoft.Xaml.Behaviors
         protected override Freezable CreateInstanceCore() => new TriggerCollection();
     }
 
+    /// <summary>The behaviors of one object; each added behavior is attached to that object.</summary>
+    public class BehaviorCollection : FreezableCollection<Behavior>
+    {
+        internal DependencyObject Owner { get; private set; }
+
+        internal BehaviorCollection()
+        {
+            ((System.Collections.Specialized.INotifyCollectionChanged)this).CollectionChanged += (s, e) =>
+            {
+                if (Owner == null)
+                    return;
+                if (e.OldItems != null)
+                    foreach (Behavior behavior in e.OldItems)
+                        behavior.Detach();
+                if (e.NewItems != null)
+                    foreach (Behavior behavior in e.NewItems)
+                        behavior.Attach(Owner);
+            };
+        }
+
+        internal void AttachTo(DependencyObject owner)
+        {
+            Owner = owner;
+            foreach (var behavior in this)
+                behavior.Attach(owner);
+        }
+
+        protected override Freezable CreateInstanceCore() => new BehaviorCollection();
+    }
+
     public static class Interaction
     {
+        private static readonly DependencyProperty BehaviorsProperty =
+            DependencyProperty.RegisterAttached("ShadowBehaviors", typeof(BehaviorCollection), typeof(Interaction), new FrameworkPropertyMetadata());
+
+        public static BehaviorCollection GetBehaviors(DependencyObject obj)
+        {
+            var behaviors = (BehaviorCollection)obj.GetValue(BehaviorsProperty);
+            if (behaviors == null)
+            {
+                behaviors = new BehaviorCollection();
+                obj.SetValue(BehaviorsProperty, behaviors);
+                behaviors.AttachTo(obj);
+            }
+            return behaviors;
+        }
+
         private static readonly DependencyProperty TriggersProperty =
             DependencyProperty.RegisterAttached("ShadowTriggers", typeof(TriggerCollection), typeof(Interaction), new FrameworkPropertyMetadata());
 
