@@ -128,14 +128,29 @@ namespace WinGuiV5.WebDAV
         }
 
         /// <summary>
-        /// Puts the host into the Local intranet zone so the WebDAV client sends credentials and
-        /// Office opens files without warnings; a negative port trusts the host on any port.
+        /// Puts the host on the port into the Local intranet zone so the WebDAV client sends
+        /// credentials and Office opens files without warnings; a negative port takes the host out
+        /// of the zone again, on every port.
         /// </summary>
         public static void TrustAsIntranet(string host, int port)
         {
             using (var trust = new InternetTrustManager())
             {
-                trust.SetTrust(InternetTrustManager.UrlZone.Intranet, port < 0 ? $"http://{host}" : $"http://{host}:{port}", true);
+                if (port >= 0)
+                {
+                    trust.SetTrust(InternetTrustManager.UrlZone.Intranet, $"http://{host}:{port}", true);
+                }
+                else
+                {
+                    foreach (var mapping in trust.GetZoneMappings(InternetTrustManager.UrlZone.Intranet) ?? new string[0])
+                    {
+                        if (mapping.StartsWith($"http://{host}", StringComparison.OrdinalIgnoreCase))
+                        {
+                            trust.SetTrust(InternetTrustManager.UrlZone.Intranet, mapping, false);
+                        }
+                    }
+                }
+
                 trust.NotifyIfChanged();
             }
         }

@@ -229,7 +229,7 @@ namespace WinGuiV5.ZenlavoModel
         public static bool IsWebDavPath(string filePath)
         {
             if (string.IsNullOrEmpty(filePath)) return false;
-            if (filePath.StartsWith(@"\\drive.example@")) return true;
+            if (filePath.StartsWith(@"\\" + ZenlavoWebDavServer.ZenlavoDriveHost + "@")) return true;
             // Drive-letter paths count only while the drive is mounted and enabled.
             if (DriveAvailable && filePath.StartsWith(WebDavMountHelper.DriveLetter + ":")) return true;
             return false;

@@ -1,11 +1,12 @@
 using System;
+using System.Collections.Concurrent;
 using System.IO;
 using Microsoft.Win32;
 
 namespace WinGuiV5.WebDAV.WebDAV
 {
     /// <summary>
-    /// An IWebDavFileSystem over another one that calls FileSizeLimitReached for every listed
+    /// An IWebDavFileSystem over another one that calls FileSizeLimitReached once for each listed
     /// item larger than the Windows WebClient's download limit (Explorer fails on those files).
     /// </summary>
     public class FileSizeLimitDetector : IWebDavFileSystem
@@ -16,6 +17,11 @@ namespace WinGuiV5.WebDAV.WebDAV
         private const long DefaultFileSizeLimit = 50000000;
 
         private readonly IWebDavFileSystem _inner;
+
+        /// <summary>
+        /// Paths of the items already reported.
+        /// </summary>
+        private readonly ConcurrentDictionary<string, bool> _reported = new ConcurrentDictionary<string, bool>(StringComparer.OrdinalIgnoreCase);
 
         public FileSizeLimitDetector(IWebDavFileSystem inner)
         {
@@ -40,9 +46,12 @@ namespace WinGuiV5.WebDAV.WebDAV
             if (items != null && callback != null)
             {
                 var limit = GetFileSizeLimit();
-                foreach (var item in items)
+                for (int i = 0; i < items.Length; i++)
                 {
-                    if (item != null && item.ContentLength > (ulong)limit)
+                    var item = items[i];
+                    // The first item is the path itself, the others its children.
+                    if (item != null && item.ContentLength > (ulong)limit
+                        && _reported.TryAdd(i == 0 ? virtualPath : virtualPath.TrimEnd('/') + "/" + item.Name, true))
                     {
                         callback(item, limit);
                     }

@@ -186,7 +186,9 @@ namespace WinGuiV5.WebDAV.WebDAV
             }
 
             head.Append(HttpConsts.Date).Append(": ").Append(DateTime.UtcNow.ToString("r", CultureInfo.InvariantCulture)).Append("\r\n");
-            head.Append(HttpConsts.ContentLength).Append(": ").Append(body.Length).Append("\r\n");
+            // A HEAD answer has no body but tells the length a GET would send.
+            var length = response.PostData == null && response.Headers.TryGetValue(HttpConsts.ContentLength, out var declared) ? declared : body.Length.ToString(CultureInfo.InvariantCulture);
+            head.Append(HttpConsts.ContentLength).Append(": ").Append(length).Append("\r\n");
             if (close)
             {
                 head.Append(HttpConsts.Connection).Append(": ").Append(HttpConsts.Close).Append("\r\n");

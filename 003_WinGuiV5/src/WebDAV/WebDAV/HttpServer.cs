@@ -11,7 +11,7 @@ namespace WinGuiV5.WebDAV.WebDAV
     /// A small HTTP/1.1 server on one address and port; every connection gets its own thread and
     /// HttpClientHandler. With a host list, requests whose Host header is not in it are refused.
     /// </summary>
-    public class HttpServer : IDisposable
+    public class HttpServer
     {
         private readonly IPAddress _address;
         private readonly int _port;
@@ -31,8 +31,6 @@ namespace WinGuiV5.WebDAV.WebDAV
         public IHttpRequestHandler Handler { get; }
 
         public IHttpServerLogger Logger { get; }
-
-        public bool IsRunning => _listener != null;
 
         /// <summary>
         /// Starts listening; throws SocketException when the port is taken.
@@ -57,11 +55,6 @@ namespace WinGuiV5.WebDAV.WebDAV
             var listener = _listener;
             _listener = null;
             listener?.Stop();
-        }
-
-        public void Dispose()
-        {
-            Stop();
         }
 
         internal bool Accepts(HttpRequest request)

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -15,7 +16,8 @@ namespace WinGuiV5.WebDAV.WebDAV
     /// an IWebDavFileSystem: OPTIONS, PROPFIND, PROPPATCH, GET, HEAD, PUT, MKCOL, DELETE, MOVE,
     /// COPY, LOCK, UNLOCK. The request path, unescaped, is the store's virtual path. Store errors
     /// become status codes: not found 404, refused or unsupported 403, other I/O 409, anything else
-    /// 500 (logged).
+    /// 500 (logged). The store keeps no locks (IWebDavFileSystem has only Unlock): the handler holds
+    /// the WebDAV locks and refuses writes to a path locked under another token (423).
     /// </summary>
     public class WebDavRequestHandler : IHttpRequestHandler
     {
@@ -24,6 +26,11 @@ namespace WinGuiV5.WebDAV.WebDAV
         private const string AllowedMethods = "OPTIONS, PROPFIND, PROPPATCH, GET, HEAD, PUT, MKCOL, DELETE, MOVE, COPY, LOCK, UNLOCK";
 
         private readonly IWebDavFileSystem _store;
+
+        /// <summary>
+        /// Virtual path -> (lock token, expiry in UTC).
+        /// </summary>
+        private readonly ConcurrentDictionary<string, Tuple<string, DateTime>> _locks = new ConcurrentDictionary<string, Tuple<string, DateTime>>(StringComparer.OrdinalIgnoreCase);
 
         public WebDavRequestHandler(IWebDavFileSystem store)
         {
@@ -40,7 +47,14 @@ namespace WinGuiV5.WebDAV.WebDAV
             var path = VirtualPath(request.Url);
             try
             {
-                switch (request.Method.ToUpperInvariant())
+                var method = request.Method.ToUpperInvariant();
+                if ((method == "PUT" || method == "DELETE" || method == "MOVE" || method == "PROPPATCH") && IsLockedByOther(request, path)
+                    || (method == "MOVE" || method == "COPY") && request.Headers.TryGetValue("Destination", out var lockedDestination) && IsLockedByOther(request, VirtualPath(lockedDestination)))
+                {
+                    return new HttpResponse { StatusCode = 423 };
+                }
+
+                switch (method)
                 {
                     case "OPTIONS":
                         return Options();
@@ -59,14 +73,21 @@ namespace WinGuiV5.WebDAV.WebDAV
                         return new HttpResponse { StatusCode = 201 };
                     case "DELETE":
                         _store.Delete(path);
+                        _locks.TryRemove(path, out _);
                         return new HttpResponse { StatusCode = 204 };
                     case "MOVE":
                         return CopyMove(request, path, true);
                     case "COPY":
                         return CopyMove(request, path, false);
                     case "LOCK":
-                        return Lock(request);
+                        return Lock(request, path);
                     case "UNLOCK":
+                        if (!_locks.TryGetValue(path, out var held) || !Names(request, "Lock-Token", held.Item1))
+                        {
+                            return new HttpResponse { StatusCode = 409 };
+                        }
+
+                        _locks.TryRemove(path, out _);
                         _store.Unlock(path);
                         return new HttpResponse { StatusCode = 204 };
                     default:
@@ -229,7 +250,11 @@ namespace WinGuiV5.WebDAV.WebDAV
                 response.Headers["ETag"] = "\"" + item.ETag + "\"";
             }
 
-            if (withContent)
+            if (!withContent)
+            {
+                response.Headers[HttpConsts.ContentLength] = item.ContentLength.ToString(CultureInfo.InvariantCulture);
+            }
+            else
             {
                 using (var content = new MemoryStream())
                 {
@@ -271,28 +296,81 @@ namespace WinGuiV5.WebDAV.WebDAV
             }
 
             _store.CopyMove(path, destinationPath, overwrite, isMove);
+            if (isMove)
+            {
+                _locks.TryRemove(path, out _);
+            }
+
             return new HttpResponse { StatusCode = existed ? 204 : 201 };
         }
 
         /// <summary>
-        /// Grants the asked lock with a new token; the store keeps no lock state (UNLOCK is handed
-        /// to it), so concurrent writers are not excluded.
+        /// True when the path holds an unexpired lock whose token the request's If header does not
+        /// name.
         /// </summary>
-        private static HttpResponse Lock(HttpRequest request)
+        private bool IsLockedByOther(HttpRequest request, string path)
         {
-            var token = "opaquelocktoken:" + Guid.NewGuid();
-            var timeout = request.Headers.TryGetValue("Timeout", out var timeoutHeader) ? timeoutHeader : "Second-3600";
+            return _locks.TryGetValue(path, out var held) && held.Item2 > DateTime.UtcNow && !Names(request, "If", held.Item1);
+        }
+
+        private static bool Names(HttpRequest request, string header, string token)
+        {
+            return request.Headers.TryGetValue(header, out var value) && value.Contains(token);
+        }
+
+        /// <summary>
+        /// A LOCK with a body takes a new exclusive write lock on an item the store knows, or on a
+        /// new name in a folder it knows (the following PUT creates the file); one without a body
+        /// refreshes the lock its If header names. A path locked under another token answers 423.
+        /// </summary>
+        private HttpResponse Lock(HttpRequest request, string path)
+        {
+            var seconds = request.Headers.TryGetValue("Timeout", out var timeoutHeader) && timeoutHeader.StartsWith("Second-", StringComparison.OrdinalIgnoreCase)
+                && int.TryParse(timeoutHeader.Substring("Second-".Length).Split(',')[0], NumberStyles.Integer, CultureInfo.InvariantCulture, out var asked) ? asked : 3600;
             var data = request.GetData();
             var owner = data.Length == 0 ? null : XDocument.Parse(Encoding.UTF8.GetString(data)).Descendants(Dav + "owner").FirstOrDefault();
+            var created = false;
+            string token;
+            if (data.Length == 0)
+            {
+                if (!_locks.TryGetValue(path, out var held) || !Names(request, "If", held.Item1))
+                {
+                    return new HttpResponse { StatusCode = 412 };
+                }
 
-            var response = Xml(200, new XElement(Dav + "prop", new XAttribute(XNamespace.Xmlns + "D", Dav.NamespaceName),
+                token = held.Item1;
+            }
+            else
+            {
+                if (IsLockedByOther(request, path))
+                {
+                    return new HttpResponse { StatusCode = 423 };
+                }
+
+                if (_store.GetItemPropertiesOrNull(path) == null)
+                {
+                    var parent = path.TrimEnd('/');
+                    parent = parent.Substring(0, parent.LastIndexOf('/') + 1);
+                    if (_store.GetItemPropertiesOrNull(parent) == null)
+                    {
+                        return new HttpResponse { StatusCode = 409 };
+                    }
+
+                    created = true;
+                }
+
+                token = "opaquelocktoken:" + Guid.NewGuid();
+            }
+
+            _locks[path] = Tuple.Create(token, DateTime.UtcNow.AddSeconds(seconds));
+            var response = Xml(created ? 201 : 200, new XElement(Dav + "prop", new XAttribute(XNamespace.Xmlns + "D", Dav.NamespaceName),
                 new XElement(Dav + "lockdiscovery",
                     new XElement(Dav + "activelock",
                         new XElement(Dav + "locktype", new XElement(Dav + "write")),
                         new XElement(Dav + "lockscope", new XElement(Dav + "exclusive")),
                         new XElement(Dav + "depth", "0"),
                         owner,
-                        new XElement(Dav + "timeout", timeout),
+                        new XElement(Dav + "timeout", "Second-" + seconds.ToString(CultureInfo.InvariantCulture)),
                         new XElement(Dav + "locktoken", new XElement(Dav + "href", token))))));
             response.Headers["Lock-Token"] = "<" + token + ">";
             return response;

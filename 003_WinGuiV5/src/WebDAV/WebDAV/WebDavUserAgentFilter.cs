@@ -1,32 +1,41 @@
 using System;
+using System.Linq;
 using WinGuiV5.WebDAV.HttpServer;
 
 namespace WinGuiV5.WebDAV.WebDAV
 {
     /// <summary>
-    /// An IHttpRequestHandler over another one that routes the requests of clients whose
-    /// User-Agent contains userAgentPart (Office talking HTTP itself, not through the WebClient
-    /// redirector) under noOpPrefix: the prefix goes in after the first path segment (the secret
-    /// folder), so a NoOpFilter with that NoOpPrefix accepts and drops their writes while reads
-    /// pass through.
+    /// An IHttpRequestHandler over another one that marks the writes (PUT, DELETE, MKCOL, MOVE,
+    /// COPY) of clients whose User-Agent contains userAgentPart (Office talking HTTP itself, not
+    /// through the WebClient redirector) with noOpPrefix: the prefix goes in after the first path
+    /// segment (the secret folder), so the NoOpFilter with that NoOpPrefix keeps Office's backup
+    /// files out of the tresor and hands its other writes on. Other requests, whose answers name
+    /// paths, pass unchanged.
     /// </summary>
     public class WebDavUserAgentFilter : IHttpRequestHandler
     {
+        private static readonly string[] WriteMethods = { "PUT", "DELETE", "MKCOL", "MOVE", "COPY" };
+
         private readonly IHttpRequestHandler _inner;
         private readonly string _userAgentPart;
-        private readonly string _noOpPrefix;
+
+        /// <summary>
+        /// noOpPrefix as it stands in a URL ("/#NOOP#" gives "/%23NOOP%23").
+        /// </summary>
+        private readonly string _urlPrefix;
 
         public WebDavUserAgentFilter(IHttpRequestHandler inner, string userAgentPart, string noOpPrefix)
         {
             _inner = inner;
             _userAgentPart = userAgentPart;
-            _noOpPrefix = noOpPrefix;
+            _urlPrefix = string.Join("/", noOpPrefix.Split('/').Select(Uri.EscapeDataString));
         }
 
         public HttpResponse ProcessRequest(HttpRequest request)
         {
             if (!request.Headers.TryGetValue(HttpConsts.UserAgent, out var userAgent) || userAgent == null
-                || userAgent.IndexOf(_userAgentPart, StringComparison.OrdinalIgnoreCase) < 0)
+                || userAgent.IndexOf(_userAgentPart, StringComparison.OrdinalIgnoreCase) < 0
+                || !WriteMethods.Contains(request.Method.ToUpperInvariant()))
             {
                 return _inner.ProcessRequest(request);
             }
@@ -46,7 +55,7 @@ namespace WinGuiV5.WebDAV.WebDAV
         private string AddPrefix(string url)
         {
             var second = url.IndexOf('/', 1);
-            return second < 0 ? url : url.Substring(0, second) + _noOpPrefix + url.Substring(second);
+            return second < 0 ? url : url.Substring(0, second) + _urlPrefix + url.Substring(second);
         }
     }
 }

@@ -102,10 +102,46 @@ namespace WinGuiV5.WebDAV.WebDAV
             return relPath.Substring(relPath.LastIndexOf('/') + 1);
         }
 
+        /// <summary>
+        /// Runs a core call; the CoreException of an engine error becomes the exception the request
+        /// handler answers with (not found 404, refused 403, collision 409), any other stays (500).
+        /// </summary>
+        private static T Call<T>(Func<Task<T>> call, string path)
+        {
+            try
+            {
+                return call().AsSync();
+            }
+            catch (CoreException e)
+            {
+                switch (e.Error.Code)
+                {
+                    case Error.Types.ErrorCode.NotFound:
+                    case Error.Types.ErrorCode.PathNotFoundInCloud:
+                    case Error.Types.ErrorCode.CannotFindInCloud:
+                    case Error.Types.ErrorCode.TrashedItemNotFound:
+                        throw new FileNotFoundException(path, e);
+                    case Error.Types.ErrorCode.AccessDenied:
+                    case Error.Types.ErrorCode.NotEnoughPermission:
+                    case Error.Types.ErrorCode.Permission:
+                    case Error.Types.ErrorCode.DeleteDenied:
+                        throw new UnauthorizedAccessException(path, e);
+                    case Error.Types.ErrorCode.AlreadyExists:
+                    case Error.Types.ErrorCode.FileExists:
+                    case Error.Types.ErrorCode.Conflict:
+                    case Error.Types.ErrorCode.CollidingNames:
+                    case Error.Types.ErrorCode.FileLocked:
+                        throw new IOException(path, e);
+                }
+
+                throw;
+            }
+        }
+
         private RelPathInfo GetInfo(TresorId tresorId, string relPath)
         {
-            var result = Core.GetRelPathInfoAsync(tresorId, relPath).AsSync();
-            if (result.Error.IsError() || result.Result == null || result.Result.Status == RelPathInfo.Types.Status.NotExists || result.Result.Status == RelPathInfo.Types.Status.PathDoesNotExist)
+            var result = Call(() => Core.GetRelPathInfoAsync(tresorId, relPath), relPath);
+            if (result.Result == null || result.Result.Status == RelPathInfo.Types.Status.NotExists || result.Result.Status == RelPathInfo.Types.Status.PathDoesNotExist)
             {
                 throw new FileNotFoundException(relPath);
             }
@@ -153,19 +189,22 @@ namespace WinGuiV5.WebDAV.WebDAV
 
             if (depth > 0 && (info == null || info.IsDirectory))
             {
-                var children = Core.GetDirectoryChildrenAsync(tresor.Key, parts.RelPath).AsSync();
-                if (children.Error.IsError())
-                {
-                    throw new DirectoryNotFoundException(virtualPath);
-                }
-
+                var children = Call(() => Core.GetDirectoryChildrenAsync(tresor.Key, parts.RelPath), virtualPath);
                 foreach (var child in children.Result.Child.Where(x => !x.IsTrash))
                 {
-                    var childPath = parts.RelPath.Length == 0 ? child.Name : parts.RelPath + "/" + child.Name;
-                    var childInfo = Core.GetRelPathInfoAsync(tresor.Key, childPath).AsSync();
-                    result.Add(childInfo.Error.IsError() || childInfo.Result == null
+                    // A child the core gives no info about is listed by name only.
+                    RelPathInfo childInfo = null;
+                    try
+                    {
+                        childInfo = GetInfo(tresor.Key, parts.RelPath.Length == 0 ? child.Name : parts.RelPath + "/" + child.Name);
+                    }
+                    catch (Exception e) when (e is CoreException || e is IOException || e is UnauthorizedAccessException)
+                    {
+                    }
+
+                    result.Add(childInfo == null
                         ? new WebDavFileResponse { Name = child.Name, IsDirectory = child.IsDirectory }
-                        : ToResponse(child.Name, childInfo.Result));
+                        : ToResponse(child.Name, childInfo));
                 }
             }
 
@@ -176,6 +215,50 @@ namespace WinGuiV5.WebDAV.WebDAV
         {
             GetItemProperties(virtualPath);
             return new FileMetadata();
+        }
+
+        /// <summary>
+        /// Starts a transfer (start gives its group id) and waits until the core reports the group
+        /// finished; a group that failed throws.
+        /// </summary>
+        private void WaitForTransfer(Func<ulong> start, string virtualPath)
+        {
+            // Finished groups are kept by id, so a group that finishes before the call has
+            // returned its id is still found.
+            var finished = new ConcurrentDictionary<Id, TransferGroupState>();
+            var done = new TaskCompletionSource<TransferGroupState>();
+            ulong groupId = 0;
+            CoreEventDelegate<TransferGroupState> handler = (core, wrapper) =>
+            {
+                if (wrapper.Proto.IsFinished())
+                {
+                    finished[wrapper.Id] = wrapper.Proto;
+                    if (groupId != 0 && wrapper.Id == new Id(groupId))
+                    {
+                        done.TrySetResult(wrapper.Proto);
+                    }
+                }
+            };
+
+            Core.TransferGroupStateEvent += handler;
+            try
+            {
+                groupId = start();
+                if (finished.TryGetValue(new Id(groupId), out var finishedState))
+                {
+                    done.TrySetResult(finishedState);
+                }
+
+                var state = done.Task.AsSync();
+                if (state.Error.IsError() || state.SuccessfulItems < state.AllItems)
+                {
+                    throw new IOException("Transfer failed: " + virtualPath);
+                }
+            }
+            finally
+            {
+                Core.TransferGroupStateEvent -= handler;
+            }
         }
 
         /// <summary>
@@ -199,50 +282,9 @@ namespace WinGuiV5.WebDAV.WebDAV
             var targetDir = Path.Combine(_tempRoot, Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(targetDir);
 
-            // Finished groups are kept by id, so a group that finishes before DownloadItems has
-            // returned its id is still found.
-            var finished = new ConcurrentDictionary<Id, TransferGroupState>();
-            var done = new TaskCompletionSource<TransferGroupState>();
-            ulong groupId = 0;
-            CoreEventDelegate<TransferGroupState> handler = (core, wrapper) =>
-            {
-                if (wrapper.Proto.IsFinished())
-                {
-                    finished[wrapper.Id] = wrapper.Proto;
-                    if (groupId != 0 && wrapper.Id == new Id(groupId))
-                    {
-                        done.TrySetResult(wrapper.Proto);
-                    }
-                }
-            };
-
-            Core.TransferGroupStateEvent += handler;
-            try
-            {
-                var result = Core.DownloadItemsAsync(tresor.Key, Parent(parts.RelPath), false,
-                    new[] { new Move.Types.Item { SourceName = Name(parts.RelPath), TargetName = Name(parts.RelPath) } },
-                    targetDir, fileCollisionHandling: Move.Types.FileCollisionHandling.OverwriteFile).AsSync();
-                if (result.Error.IsError())
-                {
-                    throw new FileNotFoundException(virtualPath);
-                }
-
-                groupId = result.Result;
-                if (finished.TryGetValue(new Id(groupId), out var finishedState))
-                {
-                    done.TrySetResult(finishedState);
-                }
-
-                var state = done.Task.AsSync();
-                if (state.State != TransferGroupState.Types.State.Done)
-                {
-                    throw new IOException("Download failed: " + virtualPath);
-                }
-            }
-            finally
-            {
-                Core.TransferGroupStateEvent -= handler;
-            }
+            WaitForTransfer(() => Call(() => Core.DownloadItemsAsync(tresor.Key, Parent(parts.RelPath), false,
+                new[] { new Move.Types.Item { SourceName = Name(parts.RelPath), TargetName = Name(parts.RelPath) } },
+                targetDir, fileCollisionHandling: Move.Types.FileCollisionHandling.OverwriteFile), virtualPath).Result, virtualPath);
 
             var file = Path.Combine(targetDir, Name(parts.RelPath));
             _downloads[virtualPath] = Tuple.Create(etag, file);
@@ -259,7 +301,7 @@ namespace WinGuiV5.WebDAV.WebDAV
 
         /// <summary>
         /// Writes the content into the store's temporary folder and hands it to the core's upload
-        /// (overwriting). The upload finishes in the background; etag becomes null (unknown).
+        /// (overwriting), and waits until the upload has finished; etag becomes null (unknown).
         /// </summary>
         public bool SetFileContent(string virtualPath, ref string etag, Action<Stream> fileWriterAction)
         {
@@ -283,14 +325,9 @@ namespace WinGuiV5.WebDAV.WebDAV
                 fileWriterAction(file);
             }
 
-            var result = Core.UploadAsync(tresor.Key, Parent(parts.RelPath),
+            WaitForTransfer(() => Call(() => Core.UploadAsync(tresor.Key, Parent(parts.RelPath),
                 new[] { new Upload.Types.Item { SourcePath = sourceFile, TargetName = Name(parts.RelPath) } },
-                fileCollisionHandling: Move.Types.FileCollisionHandling.OverwriteFile).AsSync();
-            if (result.Error.IsError())
-            {
-                throw new IOException("Upload failed: " + virtualPath);
-            }
-
+                fileCollisionHandling: Move.Types.FileCollisionHandling.OverwriteFile), virtualPath).Result, virtualPath);
             _downloads.TryRemove(virtualPath, out _);
             etag = null;
             return created;
@@ -299,11 +336,7 @@ namespace WinGuiV5.WebDAV.WebDAV
         public void CreateDirectory(string virtualPath)
         {
             var tresor = WritableItem(virtualPath, false, false, out var parts);
-            var result = Core.CreateDirectoryAsync(tresor.Key, parts.RelPath).AsSync();
-            if (result.Error.IsError())
-            {
-                throw new IOException("Could not create directory: " + virtualPath);
-            }
+            Call(() => Core.CreateDirectoryAsync(tresor.Key, parts.RelPath), virtualPath);
         }
 
         /// <summary>
@@ -321,12 +354,13 @@ namespace WinGuiV5.WebDAV.WebDAV
 
             var items = new[] { new Move.Types.Item { SourceName = Name(sourceParts.RelPath), TargetName = Name(destinationParts.RelPath) } };
             var collision = overwrite ? Move.Types.FileCollisionHandling.OverwriteFile : Move.Types.FileCollisionHandling.ErrorOnFileCollision;
-            var error = isMove
-                ? Core.MoveAsync(source.Key, Parent(sourceParts.RelPath), Parent(destinationParts.RelPath), items, collision).AsSync().Error
-                : Core.CopyAsync(source.Key, Parent(sourceParts.RelPath), Parent(destinationParts.RelPath), items, collision).AsSync().Error;
-            if (error.IsError())
+            if (isMove)
             {
-                throw new IOException((isMove ? "Move" : "Copy") + " failed: " + sourceVirtualPath);
+                Call(() => Core.MoveAsync(source.Key, Parent(sourceParts.RelPath), Parent(destinationParts.RelPath), items, collision), sourceVirtualPath);
+            }
+            else
+            {
+                Call(() => Core.CopyAsync(source.Key, Parent(sourceParts.RelPath), Parent(destinationParts.RelPath), items, collision), sourceVirtualPath);
             }
 
             _downloads.TryRemove(sourceVirtualPath, out _);
@@ -339,11 +373,7 @@ namespace WinGuiV5.WebDAV.WebDAV
         public void Delete(string virtualPath)
         {
             var tresor = WritableItem(virtualPath, true, true, out var parts);
-            var result = Core.MoveToTrashAsync(tresor.Key, Parent(parts.RelPath), new[] { Name(parts.RelPath) }).AsSync();
-            if (result.Error.IsError())
-            {
-                throw new IOException("Delete failed: " + virtualPath);
-            }
+            Call(() => Core.MoveToTrashAsync(tresor.Key, Parent(parts.RelPath), new[] { Name(parts.RelPath) }), virtualPath);
 
             _downloads.TryRemove(virtualPath, out _);
         }
