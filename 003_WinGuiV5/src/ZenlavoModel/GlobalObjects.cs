@@ -94,16 +94,17 @@ namespace WinGuiV5.ZenlavoModel
             await CoreBase.SetLogSettingsAsync(new LogSettings { SendLogs = sendLogs ? OptionalBool.True : OptionalBool.False });
         }
 
-        /// <summary>Sets the engine's transfer limits (and the hours they apply in, when scheduled) and keeps them in the settings.</summary>
+        /// <summary>Sets the engine's transfer limits (and the hours they apply in, when scheduled) and keeps them in the settings.
+        /// The speeds come in KB/s, as the settings page shows and keeps them (0 = no limit); the engine takes bytes/s.</summary>
         public async Task SetBandwidthAsync(bool downloadLimitEnabled, int maxDownloadSpeed, bool uploadLimitEnabled, int maxUploadSpeed,
             bool isSchedulerEnabled, IEnumerable<BandwidthSettings.Types.LimitedInterval> schedulerIntervals)
         {
             var settings = new BandwidthSettings
             {
                 DownloadLimitEnabled = downloadLimitEnabled,
-                MaxDownloadSpeed = (ulong)Math.Max(0, maxDownloadSpeed),
+                MaxDownloadSpeed = (ulong)Math.Max(0, maxDownloadSpeed) * 1024,
                 UploadLimitEnabled = uploadLimitEnabled,
-                MaxUploadSpeed = (ulong)Math.Max(0, maxUploadSpeed),
+                MaxUploadSpeed = (ulong)Math.Max(0, maxUploadSpeed) * 1024,
                 IsSchedulerEnabled = isSchedulerEnabled
             };
             if (schedulerIntervals != null)
@@ -111,8 +112,8 @@ namespace WinGuiV5.ZenlavoModel
 
             await CoreBase.SetBandwidthSettingsAsync(settings);
 
-            Properties.Settings.Default.MaxDownloadSpeed = (uint)settings.MaxDownloadSpeed;
-            Properties.Settings.Default.MaxUploadSpeed = (uint)settings.MaxUploadSpeed;
+            Properties.Settings.Default.MaxDownloadSpeed = downloadLimitEnabled ? (uint)Math.Max(0, maxDownloadSpeed) : 0;
+            Properties.Settings.Default.MaxUploadSpeed = uploadLimitEnabled ? (uint)Math.Max(0, maxUploadSpeed) : 0;
             Properties.Settings.Default.IsBandwidthLimitScheduler = isSchedulerEnabled;
             Properties.Settings.Default.Save();
         }
