@@ -205,7 +205,7 @@ namespace WinGuiV5.Model
             {
                 // A non-empty UpdaterPath is treated as a new version being available, so no check
                 // is started.
-                if (!string.IsNullOrEmpty(CoreBase.GlobalState.UpdaterPath))
+                if (!string.IsNullOrEmpty(CoreBase.GlobalState?.UpdaterPath))
                 {
                     IntegratedSettingsVm.UpdateCheckingInProgress = false;
                     IntegratedSettingsVm.VersionStatus = Properties.Resources.Settings_NewVersionAvailable;
@@ -226,7 +226,7 @@ namespace WinGuiV5.Model
                     {
                         await updateTask;
 
-                        if (!string.IsNullOrEmpty(CoreBase.GlobalState.UpdaterPath))
+                        if (!string.IsNullOrEmpty(CoreBase.GlobalState?.UpdaterPath))
                         {
                             IntegratedSettingsVm.UpdateCheckingInProgress = false;
                             IntegratedSettingsVm.VersionStatus = Properties.Resources.Settings_NewVersionAvailable;
@@ -245,7 +245,7 @@ namespace WinGuiV5.Model
                         IntegratedSettingsVm.HasNewUpdate = false;
                     }
                 }
-                else if (!string.IsNullOrEmpty(CoreBase.GlobalState.UpdaterPath))
+                else if (!string.IsNullOrEmpty(CoreBase.GlobalState?.UpdaterPath))
                 {
                     IntegratedSettingsVm.UpdateCheckingInProgress = false;
                     IntegratedSettingsVm.VersionStatus = Properties.Resources.Settings_NewVersionAvailable;
@@ -500,6 +500,42 @@ namespace WinGuiV5.Model
         private async Task LogoutAsync(MetricsSource metricsSource)
         {
             await LogoutInnerAsync(metricsSource, _mainService.MainModel.LogoutAsync);
+        }
+
+        /// <summary>
+        /// Applies the proxy mode picked on the page: no proxy and autodetection at once, a manual
+        /// proxy through the proxy dialog (opened from the settings, so its mode is locked). The
+        /// page then shows what was saved.
+        /// </summary>
+        public async Task SetProxyModeAsync(ProxySettingTypes mode)
+        {
+            var proxyDetector = SimpleIoc.Default.GetInstance<IProxyDetectionService>();
+            if (mode == ProxySettingTypes.Manual)
+            {
+                var pVm = SimpleIoc.Default.GetNewInstance<ProxySettingsViewModel>();
+                var nav = new ProxySettingsViewModelNavigationParameter { Settings = proxyDetector.GetProxyFromSavedSettings(false), IsFromSettings = true };
+                if (await DialogService.ShowDialogAsync(pVm, new DialogParameters(), nav) == true)
+                {
+                    await proxyDetector.SetProxyAsync(new ProxySettingsData(pVm.ProxyHost, pVm.ProxyPort, pVm.ProxyType, ProxySettingTypes.Manual),
+                                                      pVm.AuthenticationRequired, true, pVm.ProxyUserName, pVm.ProxyPassword);
+                }
+            }
+            else if (mode == ProxySettingTypes.None)
+            {
+                await proxyDetector.ResetSavedAndSetProxyAsync(true);
+            }
+            else
+            {
+                proxyDetector.ResetSettingsToZero();
+                var detectedProxy = await proxyDetector.CheckProxyAccessibilityAsync();
+                if (detectedProxy == null)
+                    await proxyDetector.ResetSavedAndSetProxyAsync(false);
+                else
+                    await proxyDetector.SetProxyAsync(detectedProxy);
+            }
+
+            initialProxyTypeSet = false;
+            SetProxyToViewModelFromFileConfig();
         }
 
         private void SetProxyToViewModelFromFileConfig()

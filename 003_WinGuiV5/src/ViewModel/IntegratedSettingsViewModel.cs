@@ -310,18 +310,19 @@ namespace WinGuiV5.ViewModel
         }
 
         /// <summary>
-        /// Click on the "issues detected" line of the page. Nothing in the sources says what it
-        /// opens, so it does nothing.
+        /// Click on the drive's "issues detected" line of the page: opens the drive troubleshooting guide.
         /// </summary>
         public void IssuesDetectedClick()
         {
+            CommonUtils.NavigateToWebsite(Consts.ZenlavoDriveIssuesDetectedLink);
         }
 
         /// <summary>
-        /// Click on the "resolve now" link of the same line; see IssuesDetectedClick.
+        /// Click on the "resolve now" link of the same line: runs the drive's admin tools, which mend what the checks found.
         /// </summary>
         public void IssuesDetectedResolveNowClick()
         {
+            WebDavUiHandler.TryToResolveIssues();
         }
 
         public int FindSelectedLanguageIndex()

@@ -1,4 +1,6 @@
 using System.Text.RegularExpressions;
+using System.Threading.Tasks;
+using GalaSoft.MvvmLight.Ioc;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
@@ -7,6 +9,10 @@ using WinGuiV5.ViewModel;
 using Google.Protobuf.Collections;
 using Zenlavo.AsyncApi.Messages;
 using WinGuiV5.Utilities;
+using WinGuiV5.Utilities.Timed;
+using WinGuiV5.Model.ErrorHandlers;
+using WinGuiV5.Services;
+using WinGuiV5.WebDAV;
 
 namespace WinGuiV5.Windows
 {
@@ -60,6 +66,11 @@ namespace WinGuiV5.Windows
         private void IntegratedSettingsWindow_Loaded (object sender, RoutedEventArgs e)
         {
             AutoStartCheckBox.Focus();
+
+            // The drive section of the page shows the drive settings, refreshed each time the page is shown.
+            var driveSettingsVm = SimpleIoc.Default.GetInstance<DriveSettingsViewModel>();
+            driveSettings.DataContext = driveSettingsVm;
+            TaskUtilities.FireAndForgetQuietAsync(driveSettingsVm.OnNavigatedToAsync(null));
 
             IntegratedSettingsViewModel dc = DataContext as IntegratedSettingsViewModel;
             // Without a settings view model, no schedule updates or language callback are wired.
@@ -175,6 +186,46 @@ namespace WinGuiV5.Windows
         private void ZenlavoHyperlink_PreviewMouseLeftButtonDown (object sender, MouseButtonEventArgs e)
         {
             (DataContext as IntegratedSettingsViewModel)?.IssuesDetectedResolveNowClick();
+        }
+
+        /// <summary>
+        /// The advanced drive settings open as a dialog; on OK a changed thumbnail setting is applied
+        /// by the elevated admin tools.
+        /// </summary>
+        private async void dfoAdvanced_Click (object sender, RoutedEventArgs e)
+        {
+            IntegratedSettingsViewModel viewModel = DataContext as IntegratedSettingsViewModel;
+            if (viewModel == null)
+                return;
+            var webDavSettingsVm = SimpleIoc.Default.GetNewInstance<WebDavSettingsViewModel>();
+            var parameters = new DialogParameters { IsOkVisible = true, IsCancelVisible = true, CancelText = Properties.Resources.MessageBox_Cancel };
+            var navigationParameter = new WebDavSettingsViewModelNavigationParameter { DisableThumbnails = !viewModel.EnableZenlavoDriveThumbnails };
+            if (await SimpleIoc.Default.GetInstance<IDialogService>().ShowDialogAsync(webDavSettingsVm, parameters, navigationParameter) != true
+                || webDavSettingsVm.DisableThumbnails == navigationParameter.DisableThumbnails)
+                return;
+            await Task.Run(() => WebDavAdminUtils.RunAdminTools(!webDavSettingsVm.DisableThumbnails));
+            viewModel.EnableZenlavoDriveThumbnails = WebDavUtils.IsThumbnailsEnabled;
+        }
+
+        private void chckAutodetect_Click (object sender, RoutedEventArgs e)
+        {
+            setProxyMode(ProxySettingTypes.Autodetect);
+        }
+
+        private void chckNoProxy_Click (object sender, RoutedEventArgs e)
+        {
+            setProxyMode(ProxySettingTypes.None);
+        }
+
+        private void chckManual_Click (object sender, RoutedEventArgs e)
+        {
+            setProxyMode(ProxySettingTypes.Manual);
+        }
+
+        private void setProxyMode (ProxySettingTypes mode)
+        {
+            if (Model is Model.IntegratedSettingsModel settingsModel)
+                TaskUtilities.FireAndForgetQuietAsync(ErrorHandlerUtils.HandleExceptionsAsync(() => settingsModel.SetProxyModeAsync(mode)));
         }
     }
 }
