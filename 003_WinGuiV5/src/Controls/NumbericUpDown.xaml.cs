@@ -117,6 +117,7 @@ namespace WinGuiV5.Controls
                         }
                     }
                 }
+            Value = numValue.ToString(CultureInfo.InvariantCulture);
         }
 
         public void ReceiveFocus()
@@ -229,7 +230,13 @@ namespace WinGuiV5.Controls
 
         public static readonly DependencyProperty ValueProperty =
             DependencyProperty.Register("Value", typeof(string), typeof(NumbericUpDown),
-                new PropertyMetadata("0"));
+                new PropertyMetadata("0", (d, e) =>
+                {
+                    // A bound value reaches the text box; the text handler writes it back.
+                    var numericUpDown = (NumbericUpDown)d;
+                    if (int.TryParse((string)e.NewValue, out var value) && numericUpDown.txtNum.Text != (string)e.NewValue)
+                        numericUpDown.NumValue = value;
+                }));
 
         public string Value
         {

@@ -23,6 +23,11 @@ namespace WinGuiV5.Windows.Share
             this.InitializeComponent();
         }
 
+        private void TextBoxPassword_PasswordContentChanged(object sender, RoutedEventArgs e)
+        {
+            (DataContext as WinGuiV5.ViewModel.Share.LinkCreateGetPasswordDialogViewModel)?.PasswordSetCommand.Execute(TextBoxPassword.GetPassword());
+        }
+
         #endregion
     }
 }

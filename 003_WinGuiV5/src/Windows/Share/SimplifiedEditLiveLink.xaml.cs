@@ -17,5 +17,10 @@ namespace WinGuiV5.Windows.Share
             // link options; this view has no handlers.
             this.InitializeComponent();
         }
+
+        private void TextBoxPassword_PasswordContentChanged(object sender, RoutedEventArgs e)
+        {
+            (DataContext as WinGuiV5.ViewModel.Share.Refactor.LiveLink.LinkSettingsViewModel)?.PasswordSetCommand?.Execute(TextBoxPassword.GetPassword());
+        }
     }
 }
