@@ -974,6 +974,7 @@ public sealed class TresorsPage2ViewModel : ViewModelBase, IDisposable
 
     public override void OnNavigatedTo(object parameter)
     {
+        MessengerUnRegister();
         MessengerRegister();
     }
 
@@ -1461,7 +1462,7 @@ public sealed class TresorsPage2ViewModel : ViewModelBase, IDisposable
             return;
         }
 
-        if (ActualDirectoryViewModel.IsTrash)
+        if (ActualDirectoryViewModel?.IsTrash == true)
         {
             _toastManager.ShowToastNotification(Resources.Toast_CannotCreateFolderInTrash, MessageBoxIconTypes.Error);
             return;
