@@ -627,6 +627,7 @@ namespace WinGuiV5.ViewModel
             if (parameter is CreateTresorNavigationParameter navigationParam)
             {
                 IsSilentMode = navigationParam.IsSilent;
+                _isV3 = navigationParam.IsV3;
 
 
                 // A mandatory folder path locks the dialog to that path and starts it in the
@@ -980,7 +981,7 @@ namespace WinGuiV5.ViewModel
             // that thread and read after the await to decide whether to close with success.
             await Task.Run(async () =>
             {
-                var response = await _coreService.Core.CreateTresorAsync(name, null, isRmsEnabled);
+                var response = await _coreService.Core.CreateTresorAsync(name: name, dataCenterId: null, isV3: _isV3);
 
                 // Mounting is skipped under the file-system-not-managed policy and for paths
                 // starting with "UNC". The tresor is still created without a local sync folder.
@@ -1391,6 +1392,7 @@ namespace WinGuiV5.ViewModel
         private bool isSilentMode;
         private bool isShowSyncPolicyWarning;
         private TresorId newTresorId;
+        private bool _isV3;
 
         #endregion
     }
