@@ -65,6 +65,8 @@ namespace WinGuiV5.View
 		{
 			// Clicking the background removes keyboard focus from any input field.
 			Keyboard.ClearFocus();
+			// The mouse's back and forward buttons step through the browsing history.
+			ViewModel.NavigateInHistoryCommand.Execute(e);
 		}
 	}
 }

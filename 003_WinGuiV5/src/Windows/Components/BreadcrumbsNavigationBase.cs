@@ -102,8 +102,9 @@ public class BreadcrumbsNavigationBase : UserControl
         {
             Items.Clear();
 
-            // The root storage area shows no crumbs and does not arm the width check.
-            if (state.TresorId == _tresorService.GetRootTresorId())
+            // The root storage area, and the tresor list above it, show no crumbs and do not arm
+            // the width check.
+            if (state.TresorId == _tresorService.GetRootTresorId() || state.TresorId == default && string.IsNullOrEmpty(state.ContainerId))
             {
                 return;
             }
