@@ -485,7 +485,7 @@ namespace WinGuiV5.Services
                 Resources.Trash_EmptyTrashConfirm_ApplyButton,
                 Resources.MessageBox_Cancel, iconType: MessageBoxIconTypes.Warning);
 
-            if (result == false) //we care only 1 options
+            if (result != true) //we care only 1 options
                 return;
 
             var confirmAndProgressVm = SimpleIoc.Default.GetNewInstance<ConfirmAndProgressViewModel>();
