@@ -1,4 +1,6 @@
 using System.Windows.Controls;
+using GalaSoft.MvvmLight.Ioc;
+using WinGuiV5.Services;
 using WinGuiV5.ViewModel;
 
 namespace WinGuiV5.Windows
@@ -25,6 +27,15 @@ namespace WinGuiV5.Windows
         private void Cb_disconnect_Checked(object sender, System.Windows.RoutedEventArgs e)
         {
             cb_reconnect.IsChecked = false;
+        }
+
+        /// <summary>
+        /// The dialog is opened with CanClose false, so it closes here, through the dialog
+        /// service, once a choice is confirmed; TresorService then reads CommandResult.
+        /// </summary>
+        private void OkButton_Click(object sender, System.Windows.RoutedEventArgs e)
+        {
+            SimpleIoc.Default.GetInstance<IDialogService>().CloseLastDialog(true);
         }
     }
 }
