@@ -20,7 +20,7 @@ using WinGuiV5.Windows;
 
 namespace WinGuiV5.Services
 {
-    public class DialogService : IDialogService
+    public class DialogService : IDialogService, IModalDialogHandler
     {
         private readonly List<Window> _windows = new List<Window>();
 
@@ -161,6 +161,8 @@ namespace WinGuiV5.Services
                     }
                 }
 
+                // First-commit dialog views close through IDialogUserControl.HostWindow: under a DialogWindow that is this service.
+                window.Loaded += (sender, args) => { if (FindVisualChildHelper.GetFirstChildOfType<FrameworkElement>(window.dialogContent) is IDialogUserControl dialogView) dialogView.HostWindow = this; };
                 window.Closing += window_Closing;
                 window.Closed += window_Closed;
 
@@ -364,6 +366,16 @@ namespace WinGuiV5.Services
                 }
             });
         }
+
+        void IModalDialogHandler.ReportBlockingDialogResultAndClose(ModalDialogResult result, IDialogUserControl controlToClose) => CloseLastDialog(result.IsTrue() ? true : result == ModalDialogResult.Exit ? (bool?)null : false);
+        void IModalDialogHandler.CloseWithoutReportingNonblockingDialogResult(IDialogUserControl controlToClose) => CloseLastDialog();
+        void IModalDialogHandler.CloseAllDialogs(bool killSuperBlockingToo) => CloseAllDialogs();
+        // Dialog views are shown through ShowDialogAsync with their view model, never through the handler.
+        Task<ModalDialogResult> IModalDialogHandler.ShowModalDialogQuestionAsync(IQuestionDialogUserControl dialogContent) => throw new NotSupportedException();
+        Task<ModalDialogResult> IModalDialogHandler.ShowSuperBlockingModalDialogQuestionAsync(IQuestionDialogUserControl dialogContent) => throw new NotSupportedException();
+        void IModalDialogHandler.ShowModalDialogQuestion(IQuestionDialogUserControl dialogContent) => throw new NotSupportedException();
+        Task<ModalDialogResult> IModalDialogHandler.ShowModalDialogAsync(ISimpleDialogUserControl dialogContent) => throw new NotSupportedException();
+        void IModalDialogHandler.ShowModalDialog(ISimpleDialogUserControl dialogContent) => throw new NotSupportedException();
 
         public void CloseLastDialog(bool? dialogResult = null)
         {

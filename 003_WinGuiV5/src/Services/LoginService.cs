@@ -764,7 +764,7 @@ namespace WinGuiV5.Services
         /// </summary>
         private async Task NavigateToTwoFactorWindowAsync(string email, SecureString password, bool isRememberMe, LoginResult res)
         {
-            _ = await DispatcherExtensions.RunOnGuiAsync(async () =>
+            await DispatcherExtensions.RunOnGuiAsync(async () =>
             {
                 var tfap = new TwoFactorModelInputParameters
                 {

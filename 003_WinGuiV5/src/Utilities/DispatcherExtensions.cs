@@ -98,6 +98,24 @@ namespace WinGuiV5.Utilities
             }
         }
 
+        public static async Task RunOnGuiAsync(Func<Task> guiTask, DispatcherPriority prio = DispatcherPriority.ApplicationIdle)
+        {
+            try
+            {
+                var d = App.Current.Dispatcher?.InvokeAsync(guiTask, prio);
+                if (d is not null)
+                {
+                    await await d;
+                }
+            }
+            catch(Exception e)
+            {
+#pragma warning disable CS4014 // Because this call is not awaited, execution of the current method continues before the call is completed
+                App.Current?.Logger?.LogErrorAsync("An awaitable dispatcher operation failed!", e);
+#pragma warning restore CS4014 // Because this call is not awaited, execution of the current method continues before the call is completed
+            }
+        }
+
         /// <summary>
         /// Fire-and-forget on the STA scheduler, so exceptions from action are not observed here.
         /// Without a scheduler, action never runs and only an error is logged.
