@@ -712,8 +712,8 @@ namespace WinGuiV5
             // The pipe server answers the Outlook / Office add-ins and the shell extension (and a
             // second instance's NamedPipeClient); ShellCommunicator dispatches its requests.
             var pipeServer = new NamedPipeServer(Utils.GetPipename());
-            pipeServer.Start();
             Global.RestartShellCommunicator(pipeServer);
+            pipeServer.Start();
 
             ContextEnvironment.HandleShellExtensions();
         }

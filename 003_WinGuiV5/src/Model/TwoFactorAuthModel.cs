@@ -489,7 +489,7 @@ namespace WinGuiV5.Model
                     twoFactorType: type,
                     twoFactorResponse: code.ToStringFromSecureString(),
                     rememberMe: TwoFactorAuthVm.RememberMeOnThisComputer
-                ).ConfigureAwait(false);
+                ); // Resumes on the GUI thread: the result is shown there.
                 // A response without an Error counts as a successful login.
                 error = r.Error?.Code ?? ErrorCode.NoError;
             }
@@ -665,13 +665,13 @@ namespace WinGuiV5.Model
             }
 
             // The login screen is always opened with the given email prefilled.
-            await NavigationService.NavigateAsync("Login",
+            await RunTaskOnGuiAsync(() => NavigationService.NavigateAsync("Login",
                 new LoginInputParameters
                 {
                     ShouldFillEmail = true,
                     Email = fillEmail
                 }
-            ).ConfigureAwait(false);
+            )).ConfigureAwait(false);
         }
 #endregion instance methods
 
