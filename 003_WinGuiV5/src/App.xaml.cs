@@ -609,6 +609,11 @@ namespace WinGuiV5
             await navigationService.NavigateAsync("Login");
             // The page registered under "Login" must use a LoginViewModel, or this cast throws.
             LoginViewModel loginVM = (LoginViewModel)navigationService.CurrentPageViewModel;
+            // Started with /dc: the console opens once the login page is shown.
+            if (Environment.GetCommandLineArgs().Any(x => x == "/dc"))
+            {
+                loginVM.OpenDebugConsoleCommand.Execute(null);
+            }
 
             Global.InitUserActivityWatch();
 

@@ -441,7 +441,7 @@ namespace WinGuiV5.Model
             try
             {
                 // A null message throws on ToString and is silently dropped by the catch.
-                if (IsValidToLog(message.ToString()) && !App.Current.Global.ComputerStatusChecker.IsMemoryWarningInSession)
+                if (IsValidToLog(message.ToString()) && App.Current?.Global?.ComputerStatusChecker?.IsMemoryWarningInSession != true)
                 {
                     AppendToGuilog(message.ToString() ?? string.Empty);
                     CheckForRenderThreadFailure(message.ToString());
@@ -457,7 +457,7 @@ namespace WinGuiV5.Model
                 string fullMessage = message + " " + (exc?.ToString() ?? "null");
                 // Messages mentioning "pipeconnection" in any case are skipped. So is everything
                 // once a memory warning has been raised in this session.
-                if (!IsValidToLog(fullMessage) || App.Current.Global.ComputerStatusChecker.IsMemoryWarningInSession)
+                if (!IsValidToLog(fullMessage) || App.Current?.Global?.ComputerStatusChecker?.IsMemoryWarningInSession == true)
                 {
                     return;
                 }

@@ -79,6 +79,12 @@ namespace WinGuiV5.Services
                 return null;
             }
 
+            // The host window is read below, so a call from another thread comes to the GUI thread first.
+            if (!Application.Current.Dispatcher.CheckAccess())
+            {
+                return await DispatcherExtensions.RunOnGuiAsync(() => ShowDialogAsync(dataContext, dialogParameters, navigationParameter));
+            }
+
             if (dataContext is IPopup)
             {
                 if (!CanShowPopup)

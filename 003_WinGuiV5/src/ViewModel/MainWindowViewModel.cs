@@ -92,6 +92,7 @@ namespace WinGuiV5.ViewModel
             {
                 if (!SetField(ref _selectedTab, value)) return;
                 NotifyPropertyChanged(nameof(AllTresorsSelected));
+                NotifyPropertyChanged(nameof(RecentsSelected));
                 NotifyPropertyChanged(nameof(EncryptedLinksSelected));
                 NotifyPropertyChanged(nameof(FileRequestLinksSelected));
                 NotifyPropertyChanged(nameof(SignRequestSelected));
@@ -102,6 +103,12 @@ namespace WinGuiV5.ViewModel
         {
             get => _selectedTab == Pages.Tresors;
             set => SelectTab(Pages.Tresors, value);
+        }
+
+        public bool RecentsSelected
+        {
+            get => _selectedTab == Pages.Recents;
+            set => SelectTab(Pages.Recents, value);
         }
 
         public bool EncryptedLinksSelected
