@@ -155,13 +155,10 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
         public UserspaceState UserspaceState { get; private set; }
 
         /// <summary>
-        /// When the last request of this instance ended (UTC).
+        /// Called by CoreBase when a request of this instance ends; nothing reads the time.
         /// </summary>
-        public DateTime LastActiveOperation { get; private set; }
-
         internal void LastActiveOperationEvent()
         {
-            LastActiveOperation = DateTime.UtcNow;
         }
 
         private void Core_UserspaceStateEvent(CoreBase core, ProtoWrapper<UserspaceState> arg)

@@ -23,6 +23,8 @@ namespace WinGuiV5.DebugConsole
         private static readonly byte[] censorKey = CreateCensorKey();
 
         private readonly string _topic;
+        private readonly bool _hasError;
+        private readonly bool _hasFinishedProgress;
         private readonly bool _isInfoLog;
         private readonly bool _isDebugLog;
         private readonly bool _isMetric;
@@ -38,8 +40,8 @@ namespace WinGuiV5.DebugConsole
             _rawMessage = FilterSensitiveData(msg.ToString());
             _message = FilterSensitiveData(msg.Message?.ToString() ?? string.Empty);
 
-            HasError = _message.Contains("error");
-            HasFinishedProgress = _message.Contains("\"progress\": 1");
+            _hasError = _message.Contains("error");
+            _hasFinishedProgress = _message.Contains("\"progress\": 1");
             _isInfoLog = _message.Contains("\"severity\": \"Info\"");
             _isDebugLog = _message.Contains("\"severity\": \"Debug\"");
             _isMetric = _topic.Contains("Metric");
@@ -50,10 +52,6 @@ namespace WinGuiV5.DebugConsole
             CopyFormat = $"{_arrived.ToString(arrivedDateFormat)}{_topic} {_message}";
             JsonFormat = $"{{ \"Id\": \"{Id}\", \"arrived\": \"{_arrived.ToString(arrivedDateFormat)}\", \"topic\": {_topic}, \"message\": {_message} }}";
         }
-
-        public bool HasError { get; }
-
-        public bool HasFinishedProgress { get; }
 
         public override string DisplayListItem
         {
@@ -85,7 +83,7 @@ namespace WinGuiV5.DebugConsole
                     return false;
                 }
 
-                if (HasError)
+                if (_hasError)
                 {
                     return host.ShowErrorsEnabled;
                 }
@@ -97,7 +95,7 @@ namespace WinGuiV5.DebugConsole
                         case TransferVisibility.All:
                             return true;
                         case TransferVisibility.OnlyFinished:
-                            return HasFinishedProgress;
+                            return _hasFinishedProgress;
                         default:
                             return false;
                     }

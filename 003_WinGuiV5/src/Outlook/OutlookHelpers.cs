@@ -1080,14 +1080,6 @@ namespace WinGuiV5.Outlook
         /// </summary>
         public static List<string> GetOfficeVersions()
         {
-            return GetOfficeVersionFlags().GetResult();
-        }
-
-        /// <summary>
-        /// The flags GetOfficeVersions names; DRM's OfficeHelper reads them directly.
-        /// </summary>
-        public static OfficeVersions GetOfficeVersionFlags()
-        {
             var result = new OfficeVersions();
 
             // Legacy
@@ -1214,7 +1206,7 @@ namespace WinGuiV5.Outlook
                 result.Office2016X64 = false;
             }
 
-            return result;
+            return result.GetResult();
         }
 
         /// <summary>

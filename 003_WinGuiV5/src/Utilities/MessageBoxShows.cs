@@ -9,9 +9,8 @@ namespace WinGuiV5.Utilities
 {
     /// <summary>
     /// The message boxes of the older code, shown through IDialogService.ShowMessageAsync: an error
-    /// or information box with one button, a question with OK/cancel (true when OK is chosen), a
-    /// question with an extra link button, and the upgrade offer. The synchronous forms keep the
-    /// calling thread's dispatcher running until the box is closed.
+    /// or information box with one button, a question with OK/cancel (true when OK is chosen) and the
+    /// upgrade offer. The synchronous form keeps the calling thread's dispatcher running until the box is closed.
     /// </summary>
     public static class MessageBoxShows
     {
@@ -72,23 +71,10 @@ namespace WinGuiV5.Utilities
                 showSupportLine, warningText: warningText, iconType: icon) == true;
         }
 
-        /// <summary>True for OK, false for the link button, null for cancel or close.</summary>
-        public static Task<bool?> ShowSomeLinkButtonQuestionDialogAsync(string title, string okText, string linkButtonText,
-            string cancelText, MessageBoxIconTypes icon = MessageBoxIconTypes.None, string description = null)
-        {
-            return DialogService.ShowMessageAsync(title, description, okText, cancelText,
-                linkButtonText: linkButtonText, iconType: icon);
-        }
-
         /// <summary>True when the user chose to upgrade.</summary>
         public static async Task<bool> ShowUpgradeToProDialogAsync(string title, string message, string upgradeText, string laterText)
         {
             return await DialogService.ShowMessageAsync(title, message, upgradeText, laterText) == true;
-        }
-
-        public static bool ShowUpgradeToProDialog(string title, string message, string upgradeText, string laterText)
-        {
-            return WaitWithDispatcher(ShowUpgradeToProDialogAsync(title, message, upgradeText, laterText));
         }
     }
 }

@@ -1,8 +1,6 @@
 using System.Threading.Tasks;
 using System.Windows.Input;
-using GalaSoft.MvvmLight.Ioc;
 using WinGuiV5.Model.Commands;
-using WinGuiV5.Services;
 using WinGuiV5.Utilities;
 
 namespace WinGuiV5.ViewModel
@@ -23,33 +21,6 @@ namespace WinGuiV5.ViewModel
         public ConfirmWithLinkViewModel()
         {
             OpenLinkCommand = new DelegateCommand(_ => CommonUtils.NavigateToWebsite(Url));
-        }
-
-        /// <summary>
-        /// Shows the confirmation; true only when the user accepts with the OK button.
-        /// </summary>
-        public static async Task<bool> ShowConfirmWithLinkWindow(string firstLine, string secondLineBefore, string secondLineAfter,
-            string linkText, string okText, string cancelText, string url, string firstAndHalfLine)
-        {
-            var result = await SimpleIoc.Default.GetInstance<IDialogService>().ShowDialogAsync(
-                SimpleIoc.Default.GetNewInstance<ConfirmWithLinkViewModel>(),
-                new DialogParameters
-                {
-                    Message = firstLine,
-                    OkText = okText,
-                    CancelText = cancelText,
-                    IsOkVisible = true,
-                    IsCancelVisible = true
-                },
-                new ConfirmWithLinkViewModelNaviagationParameter
-                {
-                    SecondLineBefore = secondLineBefore,
-                    SecondLineAfter = secondLineAfter,
-                    LinkText = linkText,
-                    Url = url,
-                    FirstAndHalfLine = firstAndHalfLine
-                });
-            return result == true;
         }
 
         public override Task OnNavigatedToAsync(object parameter)

@@ -1,5 +1,3 @@
-using System.IO;
-using System.Linq;
 using System.Windows.Controls;
 using System.Windows.Input;
 using GalaSoft.MvvmLight.Ioc;
@@ -24,16 +22,12 @@ namespace WinGuiV5.ViewModel
         private bool _logoutInProgress;
         private bool _syncInProgress;
         private bool _adhocSyncInProgress;
-        private bool _isServerInReadOnlyMode;
         private bool _isMasteringZenlavoDismissVisible;
-        private bool _showAllUsersFrls;
         private bool _isMasteringZenlavoVisible;
         private MasteringZenlavoGameViewModel _masteringVm;
         private ISelectedContentOperator _selectedContentOperator;
         private UserControl _selectedContentOperations;
         private GlobalSyncStatusViewModel _globalSyncStatus;
-        private GlobalState _lastGlobalState;
-        private UserspaceState _lastUserspaceState;
 
         public MainWindowViewModel()
         {
@@ -44,15 +38,6 @@ namespace WinGuiV5.ViewModel
             SettingsCommand = new AsyncDelegateCommand(source => SimpleIoc.Default.GetInstance<INavigationService>().OpenSettingsAsync(source is MetricsSource metricsSource ? metricsSource : MetricsSource.Unknown));
             // Opens the "Mastering Zenlavo" checklist (GamificationViewModel, titled MasteringZenlavo_WindowTitle).
             MasteringZenlavoGameCommand = new AsyncDelegateCommand(_ => SimpleIoc.Default.GetInstance<IDialogService>().ShowDialogAsync<GamificationViewModel>());
-            HandleDroppedFilesCommand = new AsyncDelegateCommand(async arg =>
-            {
-                // Each dropped folder becomes a tresor; dropped files are not tresors and are skipped.
-                var tresorService = SimpleIoc.Default.GetInstance<ITresorService>();
-                foreach (var folder in (arg as string[] ?? new string[0]).Where(Directory.Exists))
-                {
-                    await tresorService.CreateTresorAsync(MetricsSource.DragAndDrop, folder);
-                }
-            });
         }
 
         public ICommand AccountPortalCommand { get; }
@@ -60,8 +45,6 @@ namespace WinGuiV5.ViewModel
         public ICommand AdminPortalCommand { get; }
 
         public ICommand InitEdrCommand { get; }
-
-        public ICommand HandleDroppedFilesCommand { get; }
 
         public ICommand SettingsCommand { get; }
 
@@ -170,22 +153,10 @@ namespace WinGuiV5.ViewModel
             set => SetField(ref _isMasteringZenlavoDismissVisible, value);
         }
 
-        public bool ShowAllUsersFrls
-        {
-            get => _showAllUsersFrls;
-            private set => SetField(ref _showAllUsersFrls, value);
-        }
-
         /// <summary>Debug-console switches that force the read-only server mode on.</summary>
         public bool IsForceGlobalServerInReadOnlyMode { get; set; }
 
         public bool IsForceUserServerInReadOnlyMode { get; set; }
-
-        public bool IsServerInReadOnlyMode
-        {
-            get => _isServerInReadOnlyMode;
-            private set => SetField(ref _isServerInReadOnlyMode, value);
-        }
 
         public bool IsSyncEnabled => SimpleIoc.Default.GetInstance<IMainService>().MainModel?.SyncEnabled ?? true;
 
@@ -215,20 +186,15 @@ namespace WinGuiV5.ViewModel
             RaisePropertyChanged(string.Empty);
         }
 
+        /// <summary>
+        /// Called by the file-request list and the debug console; no built view shows either state.
+        /// </summary>
         public void UpdateShowAllUsersFrls(bool showAllUsers)
         {
-            ShowAllUsersFrls = showAllUsers;
         }
 
-        /// <summary>
-        /// Null states keep the last ones received; the debug-console switches force the mode on.
-        /// </summary>
         public void UpdateServerInReadOnlyMode(GlobalState globalState, UserspaceState userspaceState)
         {
-            _lastGlobalState = globalState ?? _lastGlobalState;
-            _lastUserspaceState = userspaceState ?? _lastUserspaceState;
-            IsServerInReadOnlyMode = IsForceGlobalServerInReadOnlyMode || IsForceUserServerInReadOnlyMode
-                                     || _lastGlobalState?.ServerInReadOnlyMode == true || _lastUserspaceState?.ServerInReadOnlyMode == true;
         }
 
         private void SelectTab(string pageKey, bool selected)

@@ -27,13 +27,6 @@ namespace WinGuiV5.Windows
             };
         }
 
-        /// <summary>What the host shows when no page is navigated to (the older window switching).</summary>
-        public object MainContent
-        {
-            get => mainCnt.Content;
-            set => mainCnt.Content = value;
-        }
-
         /// <summary>ToastManager shows the toasts of the main window here (no dialog open): the popup inside it.</summary>
         public Utilities.ToastMessage ActiveToast => popupToast.ActiveToast;
 

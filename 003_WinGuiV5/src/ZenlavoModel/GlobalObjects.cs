@@ -67,12 +67,6 @@ namespace WinGuiV5.ZenlavoModel
                 Scheduler.TryAddTask(ComputerStatusChecker);
         }
 
-        /// <summary>Counts a user action that the main window does not see (e.g. the tray menu).</summary>
-        public void ReportUserInteractionForced()
-        {
-            ComputerStatusChecker?.ReportUserInteraction();
-        }
-
         /// <summary>After the pipe server restarted, the shell-extension communicator is built again on it.</summary>
         public void RestartShellCommunicator(NamedPipeServer pipeServer)
         {
@@ -143,11 +137,6 @@ namespace WinGuiV5.ZenlavoModel
             }
 
             ShutDown();
-        }
-
-        public void ExitFromApplication()
-        {
-            ExitFromApplicationAsync().FireAndForgetUnsafeAsync();
         }
 
         /// <summary>Shuts the application down without stopping the engine (it was stopped already).</summary>

@@ -148,8 +148,6 @@ namespace WinGuiV5.Utilities.Timed
     public event Action<bool> ActiveWindowChanged;
     public event Action<long, long> MemoryWarning;
 
-    public void ReportUserInteraction() => UserInteracted?.Invoke();
-
     public DateTime LastSuspendWakeTime { get; set; } = DateTime.MinValue;
 
     /// <summary>

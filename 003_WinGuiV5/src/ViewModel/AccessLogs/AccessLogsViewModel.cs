@@ -35,7 +35,6 @@ namespace WinGuiV5.ViewModel
         private bool _isWatching;
         private bool _isLoading = true;
         private bool _isLoadError;
-        private bool _hasSpecialMessage;
         private int _successfulOpenCount;
 
         public string Name { get; private set; }
@@ -56,15 +55,6 @@ namespace WinGuiV5.ViewModel
         {
             get => _isLoadError;
             set => SetField(ref _isLoadError, value);
-        }
-
-        /// <summary>
-        /// Set when the core reports the file as not shared; the open count then comes from the link.
-        /// </summary>
-        public bool HasSpecialMessage
-        {
-            get => _hasSpecialMessage;
-            set => SetField(ref _hasSpecialMessage, value);
         }
 
         public int SuccessfulOpenCount
@@ -134,7 +124,6 @@ namespace WinGuiV5.ViewModel
                 SuccessfulOpenCount = _link.IsDirectory ? 0 : (int)_link.OpenCount;
                 IsLoading = false;
                 IsLoadError = false;
-                HasSpecialMessage = true;
             }
             catch (Exception ex)
             {
