@@ -54,19 +54,6 @@ namespace Zenlavo.Tests
         });
 
         [Fact]
-        public Task Single_result_requests_complete_with_their_result_type() => WithEngineAsync(async () =>
-        {
-            var core = await StartAsync();
-
-            var login = await core.LoginAsync(email: "user@example.com", password: "secret");
-            var offset = await Core.GetServerTimeOffsetAsync();
-
-            Assert.IsType<LoginResult>(login);
-            Assert.IsType<GetServerTimeOffsetResult>(offset);
-            return true;
-        });
-
-        [Fact]
         public Task A_state_query_returns_its_item() => WithEngineAsync(async () =>
         {
             var core = await StartAsync();

@@ -30,6 +30,7 @@ namespace Hardcodet.Wpf.TaskbarNotification
 
         private readonly Forms.NotifyIcon notifyIcon;
         private string toolTipText;
+        private bool isDisposed;
 
         public TaskbarIcon()
         {
@@ -70,8 +71,6 @@ namespace Hardcodet.Wpf.TaskbarNotification
             remove => RemoveHandler(TrayBalloonTipClickedEvent, value);
         }
 
-        public bool IsDisposed { get; private set; }
-
         /// <summary>The icon in the tray; setting it shows the icon, null hides it.</summary>
         public Icon Icon
         {
@@ -109,7 +108,7 @@ namespace Hardcodet.Wpf.TaskbarNotification
         /// </summary>
         public void HideBalloonTip()
         {
-            if (IsDisposed || !notifyIcon.Visible)
+            if (isDisposed || !notifyIcon.Visible)
                 return;
             notifyIcon.Visible = false;
             notifyIcon.Visible = true;
@@ -117,9 +116,9 @@ namespace Hardcodet.Wpf.TaskbarNotification
 
         public void Dispose()
         {
-            if (IsDisposed)
+            if (isDisposed)
                 return;
-            IsDisposed = true;
+            isDisposed = true;
             notifyIcon.Visible = false;
             notifyIcon.Dispose();
         }

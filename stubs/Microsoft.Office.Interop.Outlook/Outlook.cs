@@ -23,7 +23,7 @@ namespace Microsoft.Office.Interop.Outlook
 
         public Explorers Explorers { get; } = new Explorers();
 
-        public NameSpace GetNamespace(string Type) => new NameSpace(Type);
+        public NameSpace GetNamespace(string Type) => new NameSpace();
 
         public MailItem CreateItem(OlItemType ItemType) => new MailItem();
 
@@ -34,13 +34,6 @@ namespace Microsoft.Office.Interop.Outlook
 
     public class NameSpace
     {
-        public NameSpace(string type)
-        {
-            Type = type;
-        }
-
-        public string Type { get; }
-
         public void Logon(object Profile, object Password, object ShowDialog, object NewSession)
         {
         }
@@ -76,25 +69,10 @@ namespace Microsoft.Office.Interop.Outlook
 
     public class Attachments
     {
-        private readonly List<Attachment> items = new List<Attachment>();
-
-        public int Count => items.Count;
-
-        public Attachment Add(object Source)
-        {
-            var attachment = new Attachment(Source as string);
-            items.Add(attachment);
-            return attachment;
-        }
+        public Attachment Add(object Source) => new Attachment();
     }
 
     public class Attachment
     {
-        public Attachment(string pathName)
-        {
-            PathName = pathName;
-        }
-
-        public string PathName { get; }
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in for Microsoft.Xaml.Behaviors.Wpf (namespace Microsoft.Xaml.Behaviors): the members WinGuiV5 calls,
-// with the package's behaviour: Behavior<T> (attach/detach to one object), the Interaction.Triggers attached
+// with the package's behaviour: the Behavior<T> base, the Interaction.Triggers attached
 // collection, EventTrigger (fires its actions on a routed or CLR event) and CallMethodAction.
 using System;
 using System.Reflection;
@@ -14,30 +14,15 @@ using Microsoft.Xaml.Behaviors.Core;
 
 namespace Microsoft.Xaml.Behaviors
 {
-    public interface IAttachedObject
+    /// <summary>The base of the program's behaviours (they override OnAttached/OnDetaching). No XAML or code
+    /// of the program attaches one, so nothing here attaches it.</summary>
+    public abstract class Behavior : Animatable
     {
-        DependencyObject AssociatedObject { get; }
-        void Attach(DependencyObject dependencyObject);
-        void Detach();
-    }
-
-    /// <summary>Attaches to one object of the associated type; OnAttached/OnDetaching run around it.</summary>
-    public abstract class Behavior : Animatable, IAttachedObject
-    {
-        private readonly Type associatedType;
-        private DependencyObject associatedObject;
-
-        internal Behavior(Type associatedType)
+        internal Behavior()
         {
-            this.associatedType = associatedType;
         }
 
-        protected DependencyObject AssociatedObject
-        {
-            get { ReadPreamble(); return associatedObject; }
-        }
-
-        DependencyObject IAttachedObject.AssociatedObject => AssociatedObject;
+        protected DependencyObject AssociatedObject { get; }
 
         protected virtual void OnAttached()
         {
@@ -45,29 +30,6 @@ namespace Microsoft.Xaml.Behaviors
 
         protected virtual void OnDetaching()
         {
-        }
-
-        public void Attach(DependencyObject dependencyObject)
-        {
-            if (dependencyObject == AssociatedObject)
-                return;
-            if (AssociatedObject != null)
-                throw new InvalidOperationException("An instance of a Behavior cannot be attached to more than one object at a time.");
-            if (dependencyObject != null && !associatedType.IsInstanceOfType(dependencyObject))
-                throw new InvalidOperationException($"{GetType().Name} cannot be attached to {dependencyObject.GetType().Name}.");
-
-            WritePreamble();
-            associatedObject = dependencyObject;
-            WritePostscript();
-            OnAttached();
-        }
-
-        public void Detach()
-        {
-            OnDetaching();
-            WritePreamble();
-            associatedObject = null;
-            WritePostscript();
         }
 
         protected override Freezable CreateInstanceCore()
@@ -78,21 +40,15 @@ namespace Microsoft.Xaml.Behaviors
 
     public abstract class Behavior<T> : Behavior where T : DependencyObject
     {
-        protected Behavior() : base(typeof(T))
-        {
-        }
-
         protected new T AssociatedObject => (T)base.AssociatedObject;
     }
 
     /// <summary>An action run by a trigger, with the trigger's associated object.</summary>
-    public abstract class TriggerAction : Animatable, IAttachedObject
+    public abstract class TriggerAction : Animatable
     {
         private DependencyObject associatedObject;
 
         protected DependencyObject AssociatedObject => associatedObject;
-
-        DependencyObject IAttachedObject.AssociatedObject => associatedObject;
 
         internal void CallInvoke(object parameter)
         {
@@ -122,7 +78,7 @@ namespace Microsoft.Xaml.Behaviors
     }
 
     [ContentProperty("Actions")]
-    public abstract class TriggerBase : Animatable, IAttachedObject
+    public abstract class TriggerBase : Animatable
     {
         private static readonly DependencyPropertyKey ActionsPropertyKey =
             DependencyProperty.RegisterReadOnly("Actions", typeof(TriggerActionCollection), typeof(TriggerBase), new FrameworkPropertyMetadata());
@@ -139,8 +95,6 @@ namespace Microsoft.Xaml.Behaviors
         public TriggerActionCollection Actions => (TriggerActionCollection)GetValue(ActionsProperty);
 
         protected DependencyObject AssociatedObject => associatedObject;
-
-        DependencyObject IAttachedObject.AssociatedObject => associatedObject;
 
         protected void InvokeActions(object parameter)
         {
@@ -234,15 +188,6 @@ namespace Microsoft.Xaml.Behaviors
         private object source;
         private Delegate handler;
         private EventInfo eventInfo;
-
-        public EventTrigger()
-        {
-        }
-
-        public EventTrigger(string eventName)
-        {
-            EventName = eventName;
-        }
 
         public string EventName
         {

@@ -18,16 +18,9 @@ namespace WPFFolderBrowser
 
         public string InitialDirectory { get; set; }
 
-        public string Title { get; set; }
-
         public string FileName => fileNames.Count > 0 ? fileNames[0] : string.Empty;
 
         public IEnumerable<string> FileNames => fileNames;
-
-        public bool? ShowDialog()
-        {
-            return ShowDialog(null);
-        }
 
         public bool? ShowDialog(Window owner)
         {
@@ -38,7 +31,6 @@ namespace WPFFolderBrowser
                 {
                     Multiselect = AllowMultiSelect,
                     InitialDirectory = InitialDirectory,
-                    Title = Title,
                     CheckFileExists = true
                 };
                 var result = owner != null ? dialog.ShowDialog(owner) : dialog.ShowDialog();
@@ -47,7 +39,7 @@ namespace WPFFolderBrowser
                 return result;
             }
 
-            using (var dialog = new Forms.FolderBrowserDialog { SelectedPath = InitialDirectory ?? string.Empty, Description = Title ?? string.Empty })
+            using (var dialog = new Forms.FolderBrowserDialog { SelectedPath = InitialDirectory ?? string.Empty })
             {
                 var ownerHandle = owner != null ? new Win32Window(new WindowInteropHelper(owner).Handle) : null;
                 var result = ownerHandle != null ? dialog.ShowDialog(ownerHandle) : dialog.ShowDialog();

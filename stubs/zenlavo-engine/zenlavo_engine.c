@@ -5,8 +5,9 @@
  * It only keeps the message protocol so that the wrapper can be run and tested:
  *  - one FIFO per subscriber, with real timeouts and exact message counts;
  *  - every request (a Topic with QueryId != 0) is answered with Topic{Type = request + 1, same ids}
- *    and an empty payload; the multi-result Get...State(s) queries first get one event item with
- *    the ids asked for;
+ *    and an empty payload; a multi-result Get...State(s) query that names one item (or asks for
+ *    the one global, userspace or notification state) first gets one event item with the ids asked
+ *    for, and a list query without an id gets no item;
  *  - AutoLogin and CreateUserspace hand out fresh userspace ids; Login / Logout / DestroyUserspace
  *    keep track of them; a CreateUserspace for a profile directory already in use is refused with
  *    Error{AlreadyExists};
@@ -47,30 +48,34 @@ typedef struct subscriber {
 
 typedef struct userspace { uint64_t id; int logged_in; char *profile_subdir; struct userspace *next; } userspace_t;
 
-/* The multi-result queries: the request, the event that carries each item, the final result. */
-static const uint64_t multi_result_queries[][3] = {
-    { ENUM_Topic_Type_GetGlobalState, ENUM_Topic_Type_GlobalState, ENUM_Topic_Type_GetGlobalStateResult },
-    { ENUM_Topic_Type_GetUserspaceState, ENUM_Topic_Type_NewUserspaceState, ENUM_Topic_Type_GetUserspaceStateResult },
-    { ENUM_Topic_Type_GetTresorState, ENUM_Topic_Type_TresorStateUpdate, ENUM_Topic_Type_GetTresorStateResult },
-    { ENUM_Topic_Type_GetTresorMemberState, ENUM_Topic_Type_TresorMemberStateUpdate, ENUM_Topic_Type_GetTresorMemberStateResult },
-    { ENUM_Topic_Type_GetFileLockState, ENUM_Topic_Type_FileLockStateUpdate, ENUM_Topic_Type_GetFileLockStateResult },
-    { ENUM_Topic_Type_GetFileRequestLinkFileState, ENUM_Topic_Type_FileRequestLinkFileStateUpdate, ENUM_Topic_Type_GetFileRequestLinkFileStateResult },
-    { ENUM_Topic_Type_GetFileRequestLinkState, ENUM_Topic_Type_FileRequestLinkStateUpdate, ENUM_Topic_Type_GetFileRequestLinkStateResult },
-    { ENUM_Topic_Type_GetFileRequestLinkUploaderState, ENUM_Topic_Type_FileRequestLinkUploaderStateUpdate, ENUM_Topic_Type_GetFileRequestLinkUploaderStateResult },
-    { ENUM_Topic_Type_GetLiveLinkBrowserState, ENUM_Topic_Type_LiveLinkBrowserStateUpdate, ENUM_Topic_Type_GetLiveLinkBrowserStateResult },
-    { ENUM_Topic_Type_GetLiveLinkState, ENUM_Topic_Type_LiveLinkStateUpdate, ENUM_Topic_Type_GetLiveLinkStateResult },
-    { ENUM_Topic_Type_GetRecentActivity, ENUM_Topic_Type_ActivityGroupUpdate, ENUM_Topic_Type_GetRecentActivityResult },
-    { ENUM_Topic_Type_FileActivityGetRecentActivityState, ENUM_Topic_Type_ActivityGroup, ENUM_Topic_Type_FileActivityGetRecentActivityStateResult },
-    { ENUM_Topic_Type_FileActivityGetRecentChangeState, ENUM_Topic_Type_RecentChangeState, ENUM_Topic_Type_FileActivityGetRecentChangeStateResult },
-    { ENUM_Topic_Type_TransferGroupStateGet, ENUM_Topic_Type_TransferGroupState, ENUM_Topic_Type_TransferGroupStateGetResult },
-    { ENUM_Topic_Type_TransferStateGetTransferState, ENUM_Topic_Type_TransferState, ENUM_Topic_Type_TransferStateGetTransferStateResult },
-    { ENUM_Topic_Type_GetActiveNotificationState, ENUM_Topic_Type_ActiveNotificationStateChanged, ENUM_Topic_Type_GetActiveNotificationStateResult },
-    { ENUM_Topic_Type_GetActivityGroup, ENUM_Topic_Type_ActivityGroupChanged, ENUM_Topic_Type_GetActivityGroupResult },
-    { ENUM_Topic_Type_GetContact, ENUM_Topic_Type_ContactChanged, ENUM_Topic_Type_GetContactResult },
-    { ENUM_Topic_Type_GetDomainDevice, ENUM_Topic_Type_DomainDeviceChanged, ENUM_Topic_Type_GetDomainDeviceResult },
-    { ENUM_Topic_Type_GetDomainGroup, ENUM_Topic_Type_DomainGroupChanged, ENUM_Topic_Type_GetDomainGroupResult },
-    { ENUM_Topic_Type_GetDomainMember, ENUM_Topic_Type_DomainMemberChanged, ENUM_Topic_Type_GetDomainMemberResult },
-    { ENUM_Topic_Type_GetDomainTresor, ENUM_Topic_Type_DomainTresorChanged, ENUM_Topic_Type_GetDomainTresorResult },
+/* Which id of a multi-result query names the one item it asks for: none (there is one state), the tresor
+ * id, the id or the id2. Without that id the query lists all items, and the stand-in holds none. */
+enum { ONE_STATE, BY_TRESOR_ID, BY_ID, BY_ID2 };
+
+/* The multi-result queries: the request, the event that carries each item, the final result, the key. */
+static const uint64_t multi_result_queries[][4] = {
+    { ENUM_Topic_Type_GetGlobalState, ENUM_Topic_Type_GlobalState, ENUM_Topic_Type_GetGlobalStateResult, ONE_STATE },
+    { ENUM_Topic_Type_GetUserspaceState, ENUM_Topic_Type_NewUserspaceState, ENUM_Topic_Type_GetUserspaceStateResult, ONE_STATE },
+    { ENUM_Topic_Type_GetTresorState, ENUM_Topic_Type_TresorStateUpdate, ENUM_Topic_Type_GetTresorStateResult, BY_TRESOR_ID },
+    { ENUM_Topic_Type_GetTresorMemberState, ENUM_Topic_Type_TresorMemberStateUpdate, ENUM_Topic_Type_GetTresorMemberStateResult, BY_ID },
+    { ENUM_Topic_Type_GetFileLockState, ENUM_Topic_Type_FileLockStateUpdate, ENUM_Topic_Type_GetFileLockStateResult, BY_ID },
+    { ENUM_Topic_Type_GetFileRequestLinkFileState, ENUM_Topic_Type_FileRequestLinkFileStateUpdate, ENUM_Topic_Type_GetFileRequestLinkFileStateResult, BY_ID2 },
+    { ENUM_Topic_Type_GetFileRequestLinkState, ENUM_Topic_Type_FileRequestLinkStateUpdate, ENUM_Topic_Type_GetFileRequestLinkStateResult, BY_ID },
+    { ENUM_Topic_Type_GetFileRequestLinkUploaderState, ENUM_Topic_Type_FileRequestLinkUploaderStateUpdate, ENUM_Topic_Type_GetFileRequestLinkUploaderStateResult, BY_ID },
+    { ENUM_Topic_Type_GetLiveLinkBrowserState, ENUM_Topic_Type_LiveLinkBrowserStateUpdate, ENUM_Topic_Type_GetLiveLinkBrowserStateResult, BY_TRESOR_ID },
+    { ENUM_Topic_Type_GetLiveLinkState, ENUM_Topic_Type_LiveLinkStateUpdate, ENUM_Topic_Type_GetLiveLinkStateResult, BY_ID },
+    { ENUM_Topic_Type_GetRecentActivity, ENUM_Topic_Type_ActivityGroupUpdate, ENUM_Topic_Type_GetRecentActivityResult, BY_ID },
+    { ENUM_Topic_Type_FileActivityGetRecentActivityState, ENUM_Topic_Type_ActivityGroup, ENUM_Topic_Type_FileActivityGetRecentActivityStateResult, BY_ID },
+    { ENUM_Topic_Type_FileActivityGetRecentChangeState, ENUM_Topic_Type_RecentChangeState, ENUM_Topic_Type_FileActivityGetRecentChangeStateResult, BY_ID },
+    { ENUM_Topic_Type_TransferGroupStateGet, ENUM_Topic_Type_TransferGroupState, ENUM_Topic_Type_TransferGroupStateGetResult, BY_ID },
+    { ENUM_Topic_Type_TransferStateGetTransferState, ENUM_Topic_Type_TransferState, ENUM_Topic_Type_TransferStateGetTransferStateResult, BY_ID2 },
+    { ENUM_Topic_Type_GetActiveNotificationState, ENUM_Topic_Type_ActiveNotificationStateChanged, ENUM_Topic_Type_GetActiveNotificationStateResult, ONE_STATE },
+    { ENUM_Topic_Type_GetActivityGroup, ENUM_Topic_Type_ActivityGroupChanged, ENUM_Topic_Type_GetActivityGroupResult, BY_ID },
+    { ENUM_Topic_Type_GetContact, ENUM_Topic_Type_ContactChanged, ENUM_Topic_Type_GetContactResult, BY_ID },
+    { ENUM_Topic_Type_GetDomainDevice, ENUM_Topic_Type_DomainDeviceChanged, ENUM_Topic_Type_GetDomainDeviceResult, BY_ID2 },
+    { ENUM_Topic_Type_GetDomainGroup, ENUM_Topic_Type_DomainGroupChanged, ENUM_Topic_Type_GetDomainGroupResult, BY_ID },
+    { ENUM_Topic_Type_GetDomainMember, ENUM_Topic_Type_DomainMemberChanged, ENUM_Topic_Type_GetDomainMemberResult, BY_ID },
+    { ENUM_Topic_Type_GetDomainTresor, ENUM_Topic_Type_DomainTresorChanged, ENUM_Topic_Type_GetDomainTresorResult, BY_TRESOR_ID },
 };
 
 static pthread_mutex_t engine_lock = PTHREAD_MUTEX_INITIALIZER;
@@ -343,7 +348,11 @@ static void handle_request(const topic_t *request, const uint8_t *message, uint3
 
     for (size_t i = 0; i < sizeof multi_result_queries / sizeof multi_result_queries[0]; i++) {
         if (multi_result_queries[i][0] == request->type) {
-            answer(request, multi_result_queries[i][1], NULL);
+            uint64_t key = multi_result_queries[i][3];
+            uint64_t named = key == BY_TRESOR_ID ? request->tresor_id : key == BY_ID ? request->id
+                           : key == BY_ID2 ? request->id2 : 1;
+            if (named)
+                answer(request, multi_result_queries[i][1], NULL);
             answer(request, multi_result_queries[i][2], NULL);
             return;
         }
