@@ -14,30 +14,15 @@ using Microsoft.Xaml.Behaviors.Core;
 
 namespace Microsoft.Xaml.Behaviors
 {
-    public interface IAttachedObject
-    {
-        DependencyObject AssociatedObject { get; }
-        void Attach(DependencyObject dependencyObject);
-        void Detach();
-    }
-
     /// <summary>Attaches to one object of the associated type; OnAttached/OnDetaching run around it.</summary>
-    public abstract class Behavior : Animatable, IAttachedObject
+    public abstract class Behavior : Animatable
     {
-        private readonly Type associatedType;
         private DependencyObject associatedObject;
-
-        internal Behavior(Type associatedType)
-        {
-            this.associatedType = associatedType;
-        }
 
         protected DependencyObject AssociatedObject
         {
             get { ReadPreamble(); return associatedObject; }
         }
-
-        DependencyObject IAttachedObject.AssociatedObject => AssociatedObject;
 
         protected virtual void OnAttached()
         {
@@ -51,11 +36,6 @@ namespace Microsoft.Xaml.Behaviors
         {
             if (dependencyObject == AssociatedObject)
                 return;
-            if (AssociatedObject != null)
-                throw new InvalidOperationException("An instance of a Behavior cannot be attached to more than one object at a time.");
-            if (dependencyObject != null && !associatedType.IsInstanceOfType(dependencyObject))
-                throw new InvalidOperationException($"{GetType().Name} cannot be attached to {dependencyObject.GetType().Name}.");
-
             WritePreamble();
             associatedObject = dependencyObject;
             WritePostscript();
@@ -78,21 +58,15 @@ namespace Microsoft.Xaml.Behaviors
 
     public abstract class Behavior<T> : Behavior where T : DependencyObject
     {
-        protected Behavior() : base(typeof(T))
-        {
-        }
-
         protected new T AssociatedObject => (T)base.AssociatedObject;
     }
 
     /// <summary>An action run by a trigger, with the trigger's associated object.</summary>
-    public abstract class TriggerAction : Animatable, IAttachedObject
+    public abstract class TriggerAction : Animatable
     {
         private DependencyObject associatedObject;
 
         protected DependencyObject AssociatedObject => associatedObject;
-
-        DependencyObject IAttachedObject.AssociatedObject => associatedObject;
 
         internal void CallInvoke(object parameter)
         {
@@ -122,7 +96,7 @@ namespace Microsoft.Xaml.Behaviors
     }
 
     [ContentProperty("Actions")]
-    public abstract class TriggerBase : Animatable, IAttachedObject
+    public abstract class TriggerBase : Animatable
     {
         private static readonly DependencyPropertyKey ActionsPropertyKey =
             DependencyProperty.RegisterReadOnly("Actions", typeof(TriggerActionCollection), typeof(TriggerBase), new FrameworkPropertyMetadata());
@@ -139,8 +113,6 @@ namespace Microsoft.Xaml.Behaviors
         public TriggerActionCollection Actions => (TriggerActionCollection)GetValue(ActionsProperty);
 
         protected DependencyObject AssociatedObject => associatedObject;
-
-        DependencyObject IAttachedObject.AssociatedObject => associatedObject;
 
         protected void InvokeActions(object parameter)
         {
@@ -280,14 +252,6 @@ namespace Microsoft.Xaml.Behaviors
         private Delegate handler;
         private EventInfo eventInfo;
 
-        public EventTrigger()
-        {
-        }
-
-        public EventTrigger(string eventName)
-        {
-            EventName = eventName;
-        }
 
         public string EventName
         {
