@@ -373,8 +373,9 @@ namespace WinGuiV5.Services
             });
         }
 
-        void IModalDialogHandler.ReportBlockingDialogResultAndClose(ModalDialogResult result, IDialogUserControl controlToClose) => CloseLastDialog(result.IsTrue() ? true : result == ModalDialogResult.Exit ? (bool?)null : false);
-        void IModalDialogHandler.CloseWithoutReportingNonblockingDialogResult(IDialogUserControl controlToClose) => CloseLastDialog();
+        // Closes the dialog that hosts the view, so a view whose view model has already closed it closes nothing else.
+        void IModalDialogHandler.ReportBlockingDialogResultAndClose(ModalDialogResult result, IDialogUserControl controlToClose) => CloseWindow(_windows.LastOrDefault(w => w.IsAncestorOf((DependencyObject)controlToClose)), result.IsTrue() ? true : result == ModalDialogResult.Exit ? (bool?)null : false);
+        void IModalDialogHandler.CloseWithoutReportingNonblockingDialogResult(IDialogUserControl controlToClose) => CloseWindow(_windows.LastOrDefault(w => w.IsAncestorOf((DependencyObject)controlToClose)));
         void IModalDialogHandler.CloseAllDialogs(bool killSuperBlockingToo) => CloseAllDialogs();
         // Dialog views are shown through ShowDialogAsync with their view model, never through the handler.
         Task<ModalDialogResult> IModalDialogHandler.ShowModalDialogQuestionAsync(IQuestionDialogUserControl dialogContent) => throw new NotSupportedException();
