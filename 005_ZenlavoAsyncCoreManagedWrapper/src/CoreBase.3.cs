@@ -198,6 +198,8 @@ namespace Zenlavo.AsyncCore.ManagedWrapper {
                 CryptoKeyPregenDelay = cryptoKeyPregenDelay,
                 ShowDataRooms = showDataRooms,
                 ShowUnresolvableLinks = showUnresolvableLinks,
+                TresorFolderIconPath = tresorFolderIconPath.ToProtobufString(),
+                ShowDataRoomsOnlyToOwnersAndManagers = showDataRoomsOnlyToOwnersAndManagers,
                 EnableNetworkDebugging = enableNetworkDebugging,
                 CleanupWorkingDirectories = cleanupWorkingDirectories,
                 DumpSqliteKeys = dumpSqliteKeys,

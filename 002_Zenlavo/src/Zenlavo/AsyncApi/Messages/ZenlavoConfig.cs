@@ -126,6 +126,7 @@ namespace Zenlavo.AsyncApi.Messages {
       showDataRooms_ = other.showDataRooms_;
       showUnresolvableLinks_ = other.showUnresolvableLinks_;
       showDataRoomsOnlyToOwnersAndManagers_ = other.showDataRoomsOnlyToOwnersAndManagers_;
+      tresorFolderIconPath_ = other.tresorFolderIconPath_;
       enableNetworkDebugging_ = other.enableNetworkDebugging_;
       cleanupWorkingDirectories_ = other.cleanupWorkingDirectories_;
       dumpSqliteKeys_ = other.dumpSqliteKeys_;
@@ -1083,6 +1084,17 @@ namespace Zenlavo.AsyncApi.Messages {
       }
     }
 
+    /// <summary>Field number for the "TresorFolderIconPath" field.</summary>
+    public const int TresorFolderIconPathFieldNumber = 95;
+    private string tresorFolderIconPath_ = "";
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    public string TresorFolderIconPath {
+      get { return tresorFolderIconPath_; }
+      set {
+        tresorFolderIconPath_ = pb::ProtoPreconditions.CheckNotNull(value, "value");
+      }
+    }
+
     /// <summary>Field number for the "EnableNetworkDebugging" field.</summary>
     public const int EnableNetworkDebuggingFieldNumber = 20000;
     /// <summary>
@@ -1355,6 +1367,7 @@ namespace Zenlavo.AsyncApi.Messages {
       if (ShowDataRooms != other.ShowDataRooms) return false;
       if (ShowUnresolvableLinks != other.ShowUnresolvableLinks) return false;
       if (ShowDataRoomsOnlyToOwnersAndManagers != other.ShowDataRoomsOnlyToOwnersAndManagers) return false;
+      if (TresorFolderIconPath != other.TresorFolderIconPath) return false;
       if (EnableNetworkDebugging != other.EnableNetworkDebugging) return false;
       if (CleanupWorkingDirectories != other.CleanupWorkingDirectories) return false;
       if (DumpSqliteKeys != other.DumpSqliteKeys) return false;
@@ -1466,6 +1479,7 @@ namespace Zenlavo.AsyncApi.Messages {
       if (ShowDataRooms != false) hash ^= ShowDataRooms.GetHashCode();
       if (ShowUnresolvableLinks != false) hash ^= ShowUnresolvableLinks.GetHashCode();
       if (ShowDataRoomsOnlyToOwnersAndManagers != false) hash ^= ShowDataRoomsOnlyToOwnersAndManagers.GetHashCode();
+      if (TresorFolderIconPath.Length != 0) hash ^= TresorFolderIconPath.GetHashCode();
       if (EnableNetworkDebugging != false) hash ^= EnableNetworkDebugging.GetHashCode();
       if (CleanupWorkingDirectories != false) hash ^= CleanupWorkingDirectories.GetHashCode();
       if (DumpSqliteKeys != false) hash ^= DumpSqliteKeys.GetHashCode();
@@ -1826,6 +1840,10 @@ namespace Zenlavo.AsyncApi.Messages {
         output.WriteRawTag(240, 5);
         output.WriteBool(ShowDataRoomsOnlyToOwnersAndManagers);
       }
+      if (TresorFolderIconPath.Length != 0) {
+        output.WriteRawTag(250, 5);
+        output.WriteString(TresorFolderIconPath);
+      }
       if (EnableNetworkDebugging != false) {
         // Field 20000 with wire type 0 gives tag 160000. As a varint that is 0x27100, split into
         // 7-bit groups 0, 98, 9, with the continuation bit set on the first two, so the bytes are
@@ -2152,6 +2170,9 @@ namespace Zenlavo.AsyncApi.Messages {
       if (ShowDataRoomsOnlyToOwnersAndManagers != false) {
         size += 2 + 1;
       }
+      if (TresorFolderIconPath.Length != 0) {
+        size += 2 + pb::CodedOutputStream.ComputeStringSize(TresorFolderIconPath);
+      }
       if (EnableNetworkDebugging != false) {
         // Three tag bytes for field numbers of 20000 and above, plus one byte for the bool.
         size += 3 + 1;
@@ -2470,6 +2491,9 @@ namespace Zenlavo.AsyncApi.Messages {
       }
       if (other.ShowDataRoomsOnlyToOwnersAndManagers != false) {
         ShowDataRoomsOnlyToOwnersAndManagers = other.ShowDataRoomsOnlyToOwnersAndManagers;
+      }
+      if (other.TresorFolderIconPath.Length != 0) {
+        TresorFolderIconPath = other.TresorFolderIconPath;
       }
       if (other.EnableNetworkDebugging != false) {
         EnableNetworkDebugging = other.EnableNetworkDebugging;
@@ -2885,6 +2909,10 @@ namespace Zenlavo.AsyncApi.Messages {
           }
           case 752: {
             ShowDataRoomsOnlyToOwnersAndManagers = input.ReadBool();
+            break;
+          }
+          case 762: {
+            TresorFolderIconPath = input.ReadString();
             break;
           }
           // This is the decoded form of the three bytes 128, 226, 9 that WriteTo emits: 20000 * 8
