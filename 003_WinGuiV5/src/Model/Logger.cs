@@ -18,8 +18,8 @@ namespace WinGuiV5.Model
     /// <summary>
     /// Sends GUI log records and metrics to the core engine with caller file, member and line
     /// attached. Quoted text and paths are redacted, and exceptions go to the local guilog.
-    /// Severity follows the method family: LogAsync is Info by default, LogErrorAsync Error, and
-    /// LogCriticalAsync Critical.
+    /// Severity follows the method family: LogAsync is Medium by default, LogErrorAsync High, and
+    /// LogCriticalAsync VeryHigh.
     /// </summary>
     class Logger : ILogger
     {
@@ -110,10 +110,10 @@ namespace WinGuiV5.Model
 
         public async Task LogAsync(string message, [CallerFilePath] string file = "", [CallerMemberName] string member = "", [CallerLineNumber] int line = 0)
         {
-            await SendLogAsync(message, Log.Types.Severity.Info, file, member, line);
+            await SendLogAsync(message, Log.Types.Severity.Medium, file, member, line);
         }
 
-        public async Task LogAsync(string message, Exception e, Log.Types.Severity severity = Log.Types.Severity.Info, [CallerFilePath] string file = "", [CallerMemberName] string member = "", [CallerLineNumber] int line = 0)
+        public async Task LogAsync(string message, Exception e, Log.Types.Severity severity = Log.Types.Severity.Medium, [CallerFilePath] string file = "", [CallerMemberName] string member = "", [CallerLineNumber] int line = 0)
         {
             await SendLogAsync(message, e, severity, file, member, line, null);
         }
@@ -130,30 +130,30 @@ namespace WinGuiV5.Model
 
         public async Task LogErrorAsync(string message, [CallerFilePath] string file = "", [CallerMemberName] string member = "", [CallerLineNumber] int line = 0)
         {
-            await SendLogAsync(message, Log.Types.Severity.Error, file, member, line);
+            await SendLogAsync(message, Log.Types.Severity.High, file, member, line);
         }
 
         public async Task LogErrorAsync(string message, Exception e, [CallerFilePath] string file = "", [CallerMemberName] string member = "", [CallerLineNumber] int line = 0)
         {
-            await SendLogAsync(message, e, Log.Types.Severity.Error, file, member, line, null);
+            await SendLogAsync(message, e, Log.Types.Severity.High, file, member, line, null);
         }
 
         public async Task LogErrorAsync(string message, Error e, [CallerFilePath] string file = "", [CallerMemberName] string member = "", [CallerLineNumber] int line = 0)
         {
             if (e != null && e.Cause != null)
-                await SendLogAsync(message, e.Cause, Log.Types.Severity.Error, file, member, line);
+                await SendLogAsync(message, e.Cause, Log.Types.Severity.High, file, member, line);
             else
-                await SendLogAsync($"{message}; {e?.Cause?.Message ?? "null"}", e?.Code ?? Error.Types.ErrorCode.Unknown, Log.Types.Severity.Error, file, member, line);
+                await SendLogAsync($"{message}; {e?.Cause?.Message ?? "null"}", e?.Code ?? Error.Types.ErrorCode.Unknown, Log.Types.Severity.High, file, member, line);
         }
 
         public async Task LogErrorAsync(string message, ErrorCause cause, [CallerFilePath] string file = "", [CallerMemberName] string member = "", [CallerLineNumber] int line = 0)
         {
-            await SendLogAsync(message, cause, Log.Types.Severity.Error, file, member, line);
+            await SendLogAsync(message, cause, Log.Types.Severity.High, file, member, line);
         }
 
         public async Task LogErrorAsync(string message, ErrorCode e, [CallerFilePath] string file = "", [CallerMemberName] string member = "", [CallerLineNumber] int line = 0)
         {
-            await SendLogAsync(message, e, Log.Types.Severity.Error, file, member, line);
+            await SendLogAsync(message, e, Log.Types.Severity.High, file, member, line);
         }
 
         public async Task LogErrorAsync(string message, Error[] errors, [CallerFilePath] string file = "", [CallerMemberName] string member = "", [CallerLineNumber] int line = 0)
@@ -181,27 +181,27 @@ namespace WinGuiV5.Model
             // Drops the trailing "; ". An empty array leaves an empty string.
             if (errorList.Length > 2)
                 errorList = errorList.Substring(0, errorList.Length - 2);
-            await SendLogAsync(message, (Exception)null, Log.Types.Severity.Error, file, member, line, new Dictionary<string, string> { { "errors", errorList } });
+            await SendLogAsync(message, (Exception)null, Log.Types.Severity.High, file, member, line, new Dictionary<string, string> { { "errors", errorList } });
         }
 
         public async Task LogErrorAsync(string message, Dictionary<string, string> parameters, [CallerFilePath] string file = "", [CallerMemberName] string member = "", [CallerLineNumber] int line = 0)
         {
-            await SendLogAsync(message, (Exception)null, Log.Types.Severity.Error, file, member, line, parameters);
+            await SendLogAsync(message, (Exception)null, Log.Types.Severity.High, file, member, line, parameters);
         }
 
         public async Task LogCriticalAsync(string message, [CallerFilePath] string file = "", [CallerMemberName] string member = "", [CallerLineNumber] int line = 0)
         {
-            await SendLogAsync(message, Log.Types.Severity.Critical, file, member, line);
+            await SendLogAsync(message, Log.Types.Severity.VeryHigh, file, member, line);
         }
 
         public async Task LogCriticalAsync(string message, Exception e, [CallerFilePath] string file = "", [CallerMemberName] string member = "", [CallerLineNumber] int line = 0)
         {
-            await SendLogAsync(message, e, Log.Types.Severity.Critical, file, member, line, null);
+            await SendLogAsync(message, e, Log.Types.Severity.VeryHigh, file, member, line, null);
         }
 
         public async Task LogCriticalAsync(string message, ErrorCode e, [CallerFilePath] string file = "", [CallerMemberName] string member = "", [CallerLineNumber] int line = 0)
         {
-            await SendLogAsync(message, e, Log.Types.Severity.Critical, file, member, line);
+            await SendLogAsync(message, e, Log.Types.Severity.VeryHigh, file, member, line);
         }
 
         public void LogDebug(string message, [CallerFilePath] string file = "", [CallerMemberName] string member = "", [CallerLineNumber] int line = 0)

@@ -637,7 +637,7 @@ namespace WinGuiV5.Services
 
             // Declining the invitation resets the session and returns to Login. Accepting
             // registers through SSO with the domain recovery fingerprint.
-            if (!string.IsNullOrEmpty(res.Result.DomainInviter))
+            if (!string.IsNullOrEmpty(res.Result.DomainInviter?.Email))
             {
                 UserSessionLogger.Instance.LogMetricAlways(ExtendedMetricsType.ExtendedMetrics_Domain_AcceptAtRegistrationShown, false);
                 var bivParams = new DialogParameters
@@ -647,14 +647,14 @@ namespace WinGuiV5.Services
 
                 var bivNav = new BusinessInvitationViewModelNavigationParameter
                 {
-                    DomainInviter = new User { Email = res.Result.DomainInviter },
+                    DomainInviter = res.Result.DomainInviter,
                     DomainName = res.Result.DomainName,
                     UrlToSeePols = "",
                     YourEmail = res.Query.Email,
                     IsUpdate = false,
                     PublicKey = res.Result.DomainRecoveryFingerprint,
                     HasPublicKey = !string.IsNullOrEmpty(res.Result.DomainRecoveryFingerprint),
-                    AdminEmail = res.Result.DomainRecoveryAdmin,
+                    AdminEmail = res.Result.DomainRecoveryAdmin?.Email,
                     IsSsoRegistration = true,
                 };
                 var found = await _dialogService.ShowDialogAsync<BusinessInvitationViewModel>(bivParams, bivNav);

@@ -270,6 +270,9 @@ namespace Zenlavo.AsyncApi.Messages {
         [global::Google.Protobuf.Reflection.OriginalName("Information", PreferredAlias = false)] Information = 1,
         [global::Google.Protobuf.Reflection.OriginalName("Notice")] Notice = 6,
         [global::Google.Protobuf.Reflection.OriginalName("Verbose", PreferredAlias = false)] Verbose = 0,
+        [global::Google.Protobuf.Reflection.OriginalName("Medium", PreferredAlias = false)] Medium = 1,
+        [global::Google.Protobuf.Reflection.OriginalName("High", PreferredAlias = false)] High = 3,
+        [global::Google.Protobuf.Reflection.OriginalName("VeryHigh", PreferredAlias = false)] VeryHigh = 4,
       }
     }
   }
