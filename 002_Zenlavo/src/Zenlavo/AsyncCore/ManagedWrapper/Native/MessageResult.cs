@@ -1,7 +1,7 @@
 using System;
-using System.Collections.Generic;
 using Google.Protobuf;
 using Zenlavo.AsyncApi.Messages;
+using TopicType = Zenlavo.AsyncApi.Messages.Topic.Types.Type;
 
 namespace Zenlavo.AsyncCore.ManagedWrapper.Native
 {
@@ -20,13 +20,13 @@ namespace Zenlavo.AsyncCore.ManagedWrapper.Native
         private Lazy<Topic> _topic;
         
         /// <summary>
-        /// Same Lazy mode as the topic. Reading Message once runs the table lookup, and every later
+        /// Same Lazy mode as the topic. Reading Message once runs the whole switch, and every later
         /// read returns that same instance. A failed parse, whether from an unknown topic or bad
         /// bytes, is cached and rethrown on each read.
         /// </summary>
         private Lazy<IMessage> _messageLazy;
         /// <summary>
-        /// Holds the result of ParseFrom. It is only ever assigned inside ParseFrom and only ever
+        /// Holds the result of ParseFrom. It is only ever assigned inside the switch and only ever
         /// read by Parse right after that. The Lazy above runs the pair at most once, so this field
         /// is never overwritten once set.
         /// </summary>
@@ -39,8 +39,8 @@ namespace Zenlavo.AsyncCore.ManagedWrapper.Native
         public Topic Topic => _topic.Value;
 
         /// <summary>
-        /// Parses the topic first if that has not happened yet, because the lookup reads
-        /// Topic.Type. Throws InvalidOperationException for a topic type the table does not list,
+        /// Parses the topic first if that has not happened yet, because the switch reads
+        /// Topic.Type. Throws InvalidOperationException for a topic type the switch does not list,
         /// and a protobuf parse exception for a payload that does not match the chosen type.
         /// </summary>
         public IMessage Message => _messageLazy.Value;
@@ -54,17 +54,17 @@ namespace Zenlavo.AsyncCore.ManagedWrapper.Native
         public MessageResult(byte[] topicBytes, byte[] messageBytes)
         {
             // A zero-length topic array still parses, and it gives a Topic with every field at its
-            // default. Its Type is then the enum's zero value, and that value has to have an entry
+            // default. Its Type is then the enum's zero value, and that value has to have a case
             // below or Message throws.
             _topic = new Lazy<Topic>(() => Topic.Parser.ParseFrom(topicBytes));
-            // The lookup reads Topic, so the first Message access also parses the topic, and a
+            // The switch reads Topic, so the first Message access also parses the topic, and a
             // topic failure surfaces from Message as well.
             _messageLazy = new Lazy<IMessage>(() => Parse(messageBytes));
         }
 
         /// <summary>
         /// Runs ParseFrom and returns the value it stored. For every listed topic the result is
-        /// non-null, because each entry parses a message and a missing entry throws instead
+        /// non-null, because each case assigns a parsed message and the default case throws instead
         /// of leaving the field unset.
         /// </summary>
         private IMessage Parse(byte[] messageBytes)
@@ -73,792 +73,2967 @@ namespace Zenlavo.AsyncCore.ManagedWrapper.Native
             return _message;
         }
 
-        /// <summary>
-        /// The payload type of each topic the wrapper sends, awaits or handles as an event (read off
-        /// its SendMessageAsync calls and event switches), and of the replies the debug console's
-        /// Types table awaits (the XResult message). Aliased topic names share one entry.
-        /// </summary>
-        private static readonly Dictionary<Topic.Types.Type, MessageParser> Parsers = new Dictionary<Topic.Types.Type, MessageParser>
-        {
-            [Topic.Types.Type.AcceptFileRequestLinkFiles] = global::Zenlavo.AsyncApi.Messages.AcceptFileRequestLinkFiles.Parser,
-            [Topic.Types.Type.AcceptFileRequestLinkFilesResult] = global::Zenlavo.AsyncApi.Messages.AcceptFileRequestLinkFilesResult.Parser,
-            [Topic.Types.Type.AcceptInvitation] = global::Zenlavo.AsyncApi.Messages.AcceptInvitation.Parser,
-            [Topic.Types.Type.AcceptInvitationLinkResult] = global::Zenlavo.AsyncApi.Messages.AcceptInvitationLinkResult.Parser,
-            [Topic.Types.Type.AcceptInvitationResult] = global::Zenlavo.AsyncApi.Messages.AcceptInvitationResult.Parser,
-            [Topic.Types.Type.AckTresorTransferResult] = global::Zenlavo.AsyncApi.Messages.EmptyResult.Parser,
-            [Topic.Types.Type.ActivateUserSso] = global::Zenlavo.AsyncApi.Messages.ActivateUserSso.Parser,
-            [Topic.Types.Type.ActivateUserSsoResult] = global::Zenlavo.AsyncApi.Messages.ActivateUserSsoResult.Parser,
-            [Topic.Types.Type.ActiveNotificationStateChanged] = global::Zenlavo.AsyncApi.Messages.ActiveNotificationState.Parser,
-            [Topic.Types.Type.ActiveNotificationStateUpdate] = global::Zenlavo.AsyncApi.Messages.ActiveNotificationState.Parser,
-            [Topic.Types.Type.ActivityGroup] = global::Zenlavo.AsyncApi.Messages.ActivityGroup.Parser,
-            [Topic.Types.Type.ActivityGroupAdded] = global::Zenlavo.AsyncApi.Messages.ActivityGroup.Parser,
-            [Topic.Types.Type.ActivityGroupChanged] = global::Zenlavo.AsyncApi.Messages.ActivityGroup.Parser,
-            [Topic.Types.Type.ActivityGroupRemoved] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.ActivityGroupStateUpdate] = global::Zenlavo.AsyncApi.Messages.ActivityGroup.Parser,
-            [Topic.Types.Type.ActivityGroupUpdate] = global::Zenlavo.AsyncApi.Messages.ActivityGroup.Parser,
-            [Topic.Types.Type.AddDomainUserToTresor] = global::Zenlavo.AsyncApi.Messages.AddDomainUserToTresor.Parser,
-            [Topic.Types.Type.AddDomainUserToTresorResult] = global::Zenlavo.AsyncApi.Messages.AddDomainUserToTresorResult.Parser,
-            [Topic.Types.Type.AddTemporaryDirectoryWatchItem] = global::Zenlavo.AsyncApi.Messages.TemporaryDirectoryWatchItem.Parser,
-            [Topic.Types.Type.AddTemporaryDirectoryWatchItemResult] = global::Zenlavo.AsyncApi.Messages.AddTemporaryDirectoryWatchItemResult.Parser,
-            [Topic.Types.Type.AddUsersToGroup] = global::Zenlavo.AsyncApi.Messages.AddUsersToGroup.Parser,
-            [Topic.Types.Type.AddUsersToGroupResult] = global::Zenlavo.AsyncApi.Messages.AddUsersToGroupResult.Parser,
-            [Topic.Types.Type.AliasTresor] = global::Zenlavo.AsyncApi.Messages.TresorName.Parser,
-            [Topic.Types.Type.AliasTresorResult] = global::Zenlavo.AsyncApi.Messages.AliasTresorResult.Parser,
-            [Topic.Types.Type.AuthGetSetupTwoFactorUrl] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.AuthGetSetupTwoFactorUrlResult] = global::Zenlavo.AsyncApi.Messages.GetSetupTwoFactorUrlResult.Parser,
-            [Topic.Types.Type.AutoLogin] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.AutoLoginResult] = global::Zenlavo.AsyncApi.Messages.AutoLoginResult.Parser,
-            [Topic.Types.Type.CalculateTOTPPassword] = global::Zenlavo.AsyncApi.Messages.TOTPSettings.Parser,
-            [Topic.Types.Type.CalculateTOTPPasswordResult] = global::Zenlavo.AsyncApi.Messages.CalculateTOTPPasswordResult.Parser,
-            [Topic.Types.Type.CanInviteTresorMember] = global::Zenlavo.AsyncApi.Messages.CanInviteTresorMember.Parser,
-            [Topic.Types.Type.CanInviteTresorMemberResult] = global::Zenlavo.AsyncApi.Messages.CanInviteTresorMemberResult.Parser,
-            [Topic.Types.Type.CanSetEmailWhitelist] = global::Zenlavo.AsyncApi.Messages.CanSetEmailWhitelist.Parser,
-            [Topic.Types.Type.CanSetEmailWhitelistResult] = global::Zenlavo.AsyncApi.Messages.CanSetEmailWhitelistResult.Parser,
-            [Topic.Types.Type.CancelTestUserSubscriptionResult] = global::Zenlavo.AsyncApi.Messages.EmptyResult.Parser,
-            [Topic.Types.Type.ChangeDomainAdminResult] = global::Zenlavo.AsyncApi.Messages.EmptyResult.Parser,
-            [Topic.Types.Type.ChangeDomainMemberPassword] = global::Zenlavo.AsyncApi.Messages.ChangeDomainMemberPassword.Parser,
-            [Topic.Types.Type.ChangeDomainMemberPasswordResult] = global::Zenlavo.AsyncApi.Messages.ChangeDomainMemberPasswordResult.Parser,
-            [Topic.Types.Type.ChangePassword] = global::Zenlavo.AsyncApi.Messages.Password.Parser,
-            [Topic.Types.Type.ChangePasswordResult] = global::Zenlavo.AsyncApi.Messages.ChangePasswordResult.Parser,
-            [Topic.Types.Type.ChangeTestUserSubscription] = global::Zenlavo.AsyncApi.Messages.ChangeTestUserSubscription.Parser,
-            [Topic.Types.Type.ChangeTestUserSubscriptionResult] = global::Zenlavo.AsyncApi.Messages.ChangeTestUserSubscriptionResult.Parser,
-            [Topic.Types.Type.ChangeTresorMemberPermissionResult] = global::Zenlavo.AsyncApi.Messages.ChangeTresorMemberPermissionResult.Parser,
-            [Topic.Types.Type.CheckFSPathsEqual] = global::Zenlavo.AsyncApi.Messages.FSPathPair.Parser,
-            [Topic.Types.Type.CheckFSPathsEqualResult] = global::Zenlavo.AsyncApi.Messages.CheckFSPathsEqualResult.Parser,
-            [Topic.Types.Type.CheckFileSystemStructure] = global::Zenlavo.AsyncApi.Messages.FileSystemStructure.Parser,
-            [Topic.Types.Type.CheckFileSystemStructureResult] = global::Zenlavo.AsyncApi.Messages.CheckFileSystemStructureResult.Parser,
-            [Topic.Types.Type.CheckLocalDirectory] = global::Zenlavo.AsyncApi.Messages.FSPath.Parser,
-            [Topic.Types.Type.CheckLocalDirectoryResult] = global::Zenlavo.AsyncApi.Messages.CheckLocalDirectoryResult.Parser,
-            [Topic.Types.Type.CheckLocalFile] = global::Zenlavo.AsyncApi.Messages.CheckLocalFile.Parser,
-            [Topic.Types.Type.CheckLocalFileResult] = global::Zenlavo.AsyncApi.Messages.CheckLocalFileResult.Parser,
-            [Topic.Types.Type.CheckNetworkStatus] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.CheckNetworkStatusResult] = global::Zenlavo.AsyncApi.Messages.EmptyResult.Parser,
-            [Topic.Types.Type.CheckPolicies] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.CheckRelPathsEqual] = global::Zenlavo.AsyncApi.Messages.RelPathPair.Parser,
-            [Topic.Types.Type.CheckRelPathsEqualResult] = global::Zenlavo.AsyncApi.Messages.CheckRelPathsEqualResult.Parser,
-            [Topic.Types.Type.ClearUnseenRecentsCount] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.CompleteGamificationStep] = global::Zenlavo.AsyncApi.Messages.CompleteGamificationStep.Parser,
-            [Topic.Types.Type.CompleteGamificationStepResult] = global::Zenlavo.AsyncApi.Messages.CompleteGamificationStepResult.Parser,
-            [Topic.Types.Type.CompleteNpsSurvey] = global::Zenlavo.AsyncApi.Messages.CompleteNpsSurvey.Parser,
-            [Topic.Types.Type.CompleteNpsSurveyResult] = global::Zenlavo.AsyncApi.Messages.CompleteNpsSurveyResult.Parser,
-            [Topic.Types.Type.ContactAdded] = global::Zenlavo.AsyncApi.Messages.ContactState.Parser,
-            [Topic.Types.Type.ContactChanged] = global::Zenlavo.AsyncApi.Messages.ContactState.Parser,
-            [Topic.Types.Type.ContactRemoved] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.ContactStateUpdate] = global::Zenlavo.AsyncApi.Messages.ContactState.Parser,
-            [Topic.Types.Type.Copied] = global::Zenlavo.AsyncApi.Messages.CopyResult.Parser,
-            [Topic.Types.Type.CopiedBetweenTresors] = global::Zenlavo.AsyncApi.Messages.CopyBetweenTresorsResult.Parser,
-            [Topic.Types.Type.Copy] = global::Zenlavo.AsyncApi.Messages.Copy.Parser,
-            [Topic.Types.Type.CopyBetweenTresors] = global::Zenlavo.AsyncApi.Messages.CopyBetweenTresors.Parser,
-            [Topic.Types.Type.CopyResponse] = global::Zenlavo.AsyncApi.Messages.CopyResult.Parser,
-            [Topic.Types.Type.CrashMe] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.CrashMeResult] = global::Zenlavo.AsyncApi.Messages.EmptyResult.Parser,
-            [Topic.Types.Type.CreateDataRoomDeepLink] = global::Zenlavo.AsyncApi.Messages.CreateDataRoomDeepLink.Parser,
-            [Topic.Types.Type.CreateDirectory] = global::Zenlavo.AsyncApi.Messages.RelPath.Parser,
-            [Topic.Types.Type.CreateDirectoryHierarchy] = global::Zenlavo.AsyncApi.Messages.CreateDirectoryHierarchy.Parser,
-            [Topic.Types.Type.CreateDirectoryWithCollisionHandling] = global::Zenlavo.AsyncApi.Messages.CreateDirectory.Parser,
-            [Topic.Types.Type.CreateDomainGroup] = global::Zenlavo.AsyncApi.Messages.CreateDomainGroup.Parser,
-            [Topic.Types.Type.CreateDomainGroupResponse] = global::Zenlavo.AsyncApi.Messages.CreateDomainGroupResult.Parser,
-            [Topic.Types.Type.CreateEncryptedEmail] = global::Zenlavo.AsyncApi.Messages.CreateEncryptedEmail.Parser,
-            [Topic.Types.Type.CreateEncryptedEmailReply] = global::Zenlavo.AsyncApi.Messages.CreateEncryptedEmailInner.Parser,
-            [Topic.Types.Type.CreateFileRequestLink] = global::Zenlavo.AsyncApi.Messages.CreateFileRequestLink.Parser,
-            [Topic.Types.Type.CreateFileRequestLinkResult] = global::Zenlavo.AsyncApi.Messages.CreateFileRequestLinkResult.Parser,
-            [Topic.Types.Type.CreateFileRequestLinkUploader] = global::Zenlavo.AsyncApi.Messages.Url.Parser,
-            [Topic.Types.Type.CreateFileRequestLinkUploaderResult] = global::Zenlavo.AsyncApi.Messages.CreateFileRequestLinkUploaderResult.Parser,
-            [Topic.Types.Type.CreateHalfDeletedDirectoryChild] = global::Zenlavo.AsyncApi.Messages.CreateSpecialDirectoryChild.Parser,
-            [Topic.Types.Type.CreateHalfDeletedDirectoryChildResult] = global::Zenlavo.AsyncApi.Messages.CreateHalfDeletedDirectoryChildResult.Parser,
-            [Topic.Types.Type.CreateHalfUploadedDirectoryChild] = global::Zenlavo.AsyncApi.Messages.CreateSpecialDirectoryChild.Parser,
-            [Topic.Types.Type.CreateHalfUploadedDirectoryChildResult] = global::Zenlavo.AsyncApi.Messages.CreateHalfUploadedDirectoryChildResult.Parser,
-            [Topic.Types.Type.CreateInvitationLink] = global::Zenlavo.AsyncApi.Messages.CreateInvitationLink.Parser,
-            [Topic.Types.Type.CreateInvitationLinkResult] = global::Zenlavo.AsyncApi.Messages.CreateInvitationLinkResult.Parser,
-            [Topic.Types.Type.CreateLiveLink] = global::Zenlavo.AsyncApi.Messages.CreateLiveLink.Parser,
-            [Topic.Types.Type.CreateLiveLinkBrowser] = global::Zenlavo.AsyncApi.Messages.Url.Parser,
-            [Topic.Types.Type.CreateLiveLinkBrowserResult] = global::Zenlavo.AsyncApi.Messages.CreateLiveLinkBrowserResult.Parser,
-            [Topic.Types.Type.CreateLiveLinkResult] = global::Zenlavo.AsyncApi.Messages.CreateLiveLinkResult.Parser,
-            [Topic.Types.Type.CreateLocalDirectory] = global::Zenlavo.AsyncApi.Messages.FSPath.Parser,
-            [Topic.Types.Type.CreateLocalDirectoryResult] = global::Zenlavo.AsyncApi.Messages.CreateLocalDirectoryResult.Parser,
-            [Topic.Types.Type.CreateLocalFile] = global::Zenlavo.AsyncApi.Messages.CreateLocalFile.Parser,
-            [Topic.Types.Type.CreateLocalFileFromContent] = global::Zenlavo.AsyncApi.Messages.CreateLocalFileFromContent.Parser,
-            [Topic.Types.Type.CreateLocalFileFromContentResult] = global::Zenlavo.AsyncApi.Messages.CreateLocalFileFromContentResult.Parser,
-            [Topic.Types.Type.CreateLocalFileResult] = global::Zenlavo.AsyncApi.Messages.CreateLocalFileResult.Parser,
-            [Topic.Types.Type.CreateLocalLockedFile] = global::Zenlavo.AsyncApi.Messages.FSPath.Parser,
-            [Topic.Types.Type.CreateLocalLockedFileResult] = global::Zenlavo.AsyncApi.Messages.CreateLocalLockedFileResult.Parser,
-            [Topic.Types.Type.CreateOrGetSpecialTresor] = global::Zenlavo.AsyncApi.Messages.CreateOrGetSpecialTresor.Parser,
-            [Topic.Types.Type.CreateOrGetSpecialTresorResult] = global::Zenlavo.AsyncApi.Messages.CreateOrGetSpecialTresorResult.Parser,
-            [Topic.Types.Type.CreateTresor] = global::Zenlavo.AsyncApi.Messages.CreateTresor.Parser,
-            [Topic.Types.Type.CreateTresorResult] = global::Zenlavo.AsyncApi.Messages.CreateTresorResult.Parser,
-            [Topic.Types.Type.CreateUserspace] = global::Zenlavo.AsyncApi.Messages.CreateUserspace.Parser,
-            [Topic.Types.Type.CreateUserspaceResult] = global::Zenlavo.AsyncApi.Messages.CreateUserspaceResult.Parser,
-            [Topic.Types.Type.CreateZenlavoPath] = global::Zenlavo.AsyncApi.Messages.RelPath.Parser,
-            [Topic.Types.Type.CreateZenlavoPathResult] = global::Zenlavo.AsyncApi.Messages.CreateZenlavoPathResult.Parser,
-            [Topic.Types.Type.CreatedDataRoomDeepLink] = global::Zenlavo.AsyncApi.Messages.CreateDataRoomDeepLinkResult.Parser,
-            [Topic.Types.Type.CreatedDirectory] = global::Zenlavo.AsyncApi.Messages.CreateDirectoryResult.Parser,
-            [Topic.Types.Type.CreatedDirectoryHierarchy] = global::Zenlavo.AsyncApi.Messages.CreateDirectoryHierarchyResult.Parser,
-            [Topic.Types.Type.CreatedDirectoryWithCollisionHandling] = global::Zenlavo.AsyncApi.Messages.CreateDirectoryWithCollisionHandlingResult.Parser,
-            [Topic.Types.Type.CreatedEncryptedEmail] = global::Zenlavo.AsyncApi.Messages.CreateEncryptedEmailResult.Parser,
-            [Topic.Types.Type.CreatedEncryptedEmailReply] = global::Zenlavo.AsyncApi.Messages.CreateEncryptedEmailReplyResult.Parser,
-            [Topic.Types.Type.DaemonInitConnection] = global::Zenlavo.AsyncApi.Messages.DaemonInitConnection.Parser,
-            [Topic.Types.Type.DaemonInitConnectionResult] = global::Zenlavo.AsyncApi.Messages.DaemonInitConnectionResult.Parser,
-            [Topic.Types.Type.DaemonPostponeRestart] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.DaemonPostponeRestartResult] = global::Zenlavo.AsyncApi.Messages.EmptyResult.Parser,
-            [Topic.Types.Type.DaemonReinit] = global::Zenlavo.AsyncApi.Messages.ZenlavoConfig.Parser,
-            [Topic.Types.Type.DaemonReinitResult] = global::Zenlavo.AsyncApi.Messages.DaemonReinitResult.Parser,
-            [Topic.Types.Type.DaemonRestartRequired] = global::Zenlavo.AsyncApi.Messages.DaemonRestartRequired.Parser,
-            [Topic.Types.Type.DaemonShutdown] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.DaemonShutdownResult] = global::Zenlavo.AsyncApi.Messages.EmptyResult.Parser,
-            [Topic.Types.Type.DaemonTestRestart] = global::Zenlavo.AsyncApi.Messages.DaemonTestRestart.Parser,
-            [Topic.Types.Type.DaemonTestRestartResult] = global::Zenlavo.AsyncApi.Messages.DaemonTestRestartResult.Parser,
-            [Topic.Types.Type.DeactivateUserSso] = global::Zenlavo.AsyncApi.Messages.RecoverPassword.Parser,
-            [Topic.Types.Type.DeactivateUserSsoResult] = global::Zenlavo.AsyncApi.Messages.DeactivateUserSsoResult.Parser,
-            [Topic.Types.Type.DecodeEncryptedEmail] = global::Zenlavo.AsyncApi.Messages.DecodeEncryptedEmail.Parser,
-            [Topic.Types.Type.DecodeEncryptedEmailAttachmentsFromLink] = global::Zenlavo.AsyncApi.Messages.DecodeEncryptedEmailAttachmentFromLink.Parser,
-            [Topic.Types.Type.DecodeEncryptedEmailAttachmentsFromLinkResult] = global::Zenlavo.AsyncApi.Messages.DecodeEncryptedEmailAttachmentsFromLinkResult.Parser,
-            [Topic.Types.Type.DecodeEncryptedEmailBodyFromLink] = global::Zenlavo.AsyncApi.Messages.DecodeEncryptedEmailFromLink.Parser,
-            [Topic.Types.Type.DecodeEncryptedEmailBodyFromLinkResult] = global::Zenlavo.AsyncApi.Messages.DecodeEncryptedEmailBodyFromLinkResult.Parser,
-            [Topic.Types.Type.DecodeEncryptedEmailFromLink] = global::Zenlavo.AsyncApi.Messages.DecodeEncryptedEmailFromLink.Parser,
-            [Topic.Types.Type.DecodeEncryptedEmailFromLinkResult] = global::Zenlavo.AsyncApi.Messages.DecodeEncryptedEmailFromLinkResult.Parser,
-            [Topic.Types.Type.DecodeEncryptedEmailInlineAttachmentsFromLink] = global::Zenlavo.AsyncApi.Messages.DecodeEncryptedEmailAttachmentFromLink.Parser,
-            [Topic.Types.Type.DecodeEncryptedEmailInlineAttachmentsFromLinkResult] = global::Zenlavo.AsyncApi.Messages.DecodeEncryptedEmailInlineAttachmentsFromLinkResult.Parser,
-            [Topic.Types.Type.DecodeEncryptedEmailReplyAttachments] = global::Zenlavo.AsyncApi.Messages.DecodeEncryptedEmailReplyAttachment.Parser,
-            [Topic.Types.Type.DecodeEncryptedEmailReplyAttachmentsResult] = global::Zenlavo.AsyncApi.Messages.DecodeEncryptedEmailReplyAttachmentsResult.Parser,
-            [Topic.Types.Type.DecodeEncryptedEmailReplyBody] = global::Zenlavo.AsyncApi.Messages.DecodeEncryptedEmailReply.Parser,
-            [Topic.Types.Type.DecodeEncryptedEmailReplyBodyResult] = global::Zenlavo.AsyncApi.Messages.DecodeEncryptedEmailReplyBodyResult.Parser,
-            [Topic.Types.Type.DecodeEncryptedEmailReplyInlineAttachments] = global::Zenlavo.AsyncApi.Messages.DecodeEncryptedEmailReplyAttachment.Parser,
-            [Topic.Types.Type.DecodeEncryptedEmailReplyInlineAttachmentsResult] = global::Zenlavo.AsyncApi.Messages.DecodeEncryptedEmailReplyInlineAttachmentsResult.Parser,
-            [Topic.Types.Type.DecodeEncryptedEmailReplyResult] = global::Zenlavo.AsyncApi.Messages.DecodeEncryptedEmailReplyResult.Parser,
-            [Topic.Types.Type.DecodeEncryptedEmailResult] = global::Zenlavo.AsyncApi.Messages.DecodeEncryptedEmailResult.Parser,
-            [Topic.Types.Type.DeleteContact] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.DeleteContactResult] = global::Zenlavo.AsyncApi.Messages.EmptyResult.Parser,
-            [Topic.Types.Type.DeletePermanently] = global::Zenlavo.AsyncApi.Messages.DeleteChildren.Parser,
-            [Topic.Types.Type.DeletePermanentlyResult] = global::Zenlavo.AsyncApi.Messages.DeletePermanentlyResult.Parser,
-            [Topic.Types.Type.DeleteTestUser] = global::Zenlavo.AsyncApi.Messages.Email.Parser,
-            [Topic.Types.Type.DeleteTestUserResult] = global::Zenlavo.AsyncApi.Messages.DeleteTestUserResult.Parser,
-            [Topic.Types.Type.DeleteTresor] = global::Zenlavo.AsyncApi.Messages.DeleteTresor.Parser,
-            [Topic.Types.Type.DeleteTresorResult] = global::Zenlavo.AsyncApi.Messages.DeleteTresorResult.Parser,
-            [Topic.Types.Type.DemoteRecoveryAdmin] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.DemoteRecoveryAdminResult] = global::Zenlavo.AsyncApi.Messages.EmptyResult.Parser,
-            [Topic.Types.Type.DestroyUserspace] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.DestroyUserspaceResult] = global::Zenlavo.AsyncApi.Messages.EmptyResult.Parser,
-            [Topic.Types.Type.DisableDomainRecovery] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.DisableDomainRecoveryResult] = global::Zenlavo.AsyncApi.Messages.EmptyResult.Parser,
-            [Topic.Types.Type.DisableDomainSso] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.DisableDomainSsoResult] = global::Zenlavo.AsyncApi.Messages.EmptyResult.Parser,
-            [Topic.Types.Type.DisableTestNotification] = global::Zenlavo.AsyncApi.Messages.DisableTestNotification.Parser,
-            [Topic.Types.Type.DisableTestNotificationResult] = global::Zenlavo.AsyncApi.Messages.DisableTestNotificationResult.Parser,
-            [Topic.Types.Type.DiscardFileRequestLinkFiles] = global::Zenlavo.AsyncApi.Messages.DiscardFileRequestLinkFiles.Parser,
-            [Topic.Types.Type.DiscardFileRequestLinkFilesResult] = global::Zenlavo.AsyncApi.Messages.DiscardFileRequestLinkFilesResult.Parser,
-            [Topic.Types.Type.DiskPathChildrenChange] = global::Zenlavo.AsyncApi.Messages.DirectoryChildrenChange.Parser,
-            [Topic.Types.Type.DismissSurvey] = global::Zenlavo.AsyncApi.Messages.Survey.Parser,
-            [Topic.Types.Type.DismissSurveyResult] = global::Zenlavo.AsyncApi.Messages.DismissSurveyResult.Parser,
-            [Topic.Types.Type.DomainDeviceAdded] = global::Zenlavo.AsyncApi.Messages.DomainDeviceState.Parser,
-            [Topic.Types.Type.DomainDeviceChanged] = global::Zenlavo.AsyncApi.Messages.DomainDeviceState.Parser,
-            [Topic.Types.Type.DomainDeviceRemoved] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.DomainDeviceStateUpdate] = global::Zenlavo.AsyncApi.Messages.DomainDeviceState.Parser,
-            [Topic.Types.Type.DomainGroupAdded] = global::Zenlavo.AsyncApi.Messages.DomainGroupState.Parser,
-            [Topic.Types.Type.DomainGroupChanged] = global::Zenlavo.AsyncApi.Messages.DomainGroupState.Parser,
-            [Topic.Types.Type.DomainGroupCreated] = global::Zenlavo.AsyncApi.Messages.CreateDomainGroupResult.Parser,
-            [Topic.Types.Type.DomainGroupRemoved] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.DomainGroupStateUpdate] = global::Zenlavo.AsyncApi.Messages.DomainGroupState.Parser,
-            [Topic.Types.Type.DomainMemberAdded] = global::Zenlavo.AsyncApi.Messages.DomainMemberState.Parser,
-            [Topic.Types.Type.DomainMemberChanged] = global::Zenlavo.AsyncApi.Messages.DomainMemberState.Parser,
-            [Topic.Types.Type.DomainMemberRemoved] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.DomainMemberStateUpdate] = global::Zenlavo.AsyncApi.Messages.DomainMemberState.Parser,
-            [Topic.Types.Type.DomainTresorAdded] = global::Zenlavo.AsyncApi.Messages.DomainTresorState.Parser,
-            [Topic.Types.Type.DomainTresorChanged] = global::Zenlavo.AsyncApi.Messages.DomainTresorState.Parser,
-            [Topic.Types.Type.DomainTresorRemoved] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.DomainTresorStateUpdate] = global::Zenlavo.AsyncApi.Messages.DomainTresorState.Parser,
-            [Topic.Types.Type.DownloadFile] = global::Zenlavo.AsyncApi.Messages.DownloadFile.Parser,
-            [Topic.Types.Type.DownloadFileFromUrl] = global::Zenlavo.AsyncApi.Messages.DownloadFileFromUrl.Parser,
-            [Topic.Types.Type.DownloadFileFromUrlResult] = global::Zenlavo.AsyncApi.Messages.DownloadFileFromUrlResult.Parser,
-            [Topic.Types.Type.DownloadFileRequestLinkFiles] = global::Zenlavo.AsyncApi.Messages.DownloadFileRequestLinkFiles.Parser,
-            [Topic.Types.Type.DownloadFileRequestLinkFilesResult] = global::Zenlavo.AsyncApi.Messages.DownloadFileRequestLinkFilesResult.Parser,
-            [Topic.Types.Type.DownloadFileResult] = global::Zenlavo.AsyncApi.Messages.DownloadFileResult.Parser,
-            [Topic.Types.Type.DownloadFileToMemory] = global::Zenlavo.AsyncApi.Messages.DownloadFileToMemory.Parser,
-            [Topic.Types.Type.DownloadFileToMemoryResponse] = global::Zenlavo.AsyncApi.Messages.DownloadFileToMemoryResult.Parser,
-            [Topic.Types.Type.DownloadFileToMemoryResult] = global::Zenlavo.AsyncApi.Messages.DownloadFileToMemoryResult.Parser,
-            [Topic.Types.Type.DownloadItems] = global::Zenlavo.AsyncApi.Messages.DownloadItems.Parser,
-            [Topic.Types.Type.DownloadItemsResult] = global::Zenlavo.AsyncApi.Messages.DownloadItemsResult.Parser,
-            [Topic.Types.Type.DownloadLiveLinkAccessLogs] = global::Zenlavo.AsyncApi.Messages.DownloadLiveLinkAccessLogs.Parser,
-            [Topic.Types.Type.DownloadLiveLinkAccessLogsResponse] = global::Zenlavo.AsyncApi.Messages.DownloadLiveLinkAccessLogsResult.Parser,
-            [Topic.Types.Type.DownloadLiveLinkAccessLogsResult] = global::Zenlavo.AsyncApi.Messages.DownloadLiveLinkAccessLogsResult.Parser,
-            [Topic.Types.Type.DownloadLiveLinkSignatures] = global::Zenlavo.AsyncApi.Messages.DownloadLiveLinkSignatures.Parser,
-            [Topic.Types.Type.DownloadLiveLinkSignaturesResult] = global::Zenlavo.AsyncApi.Messages.DownloadLiveLinkSignaturesResult.Parser,
-            [Topic.Types.Type.DownloadToSyncPath] = global::Zenlavo.AsyncApi.Messages.DownloadToSyncPath.Parser,
-            [Topic.Types.Type.DownloadToSyncPathResponse] = global::Zenlavo.AsyncApi.Messages.DownloadToSyncPathResult.Parser,
-            [Topic.Types.Type.DownloadToSyncPathResult] = global::Zenlavo.AsyncApi.Messages.DownloadToSyncPathResult.Parser,
-            [Topic.Types.Type.EmptyTrash] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.EmptyTrashResult] = global::Zenlavo.AsyncApi.Messages.EmptyTrashResult.Parser,
-            [Topic.Types.Type.EnableDomainRecovery] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.EnableDomainRecoveryResult] = global::Zenlavo.AsyncApi.Messages.EmptyResult.Parser,
-            [Topic.Types.Type.EnableDomainSsoResult] = global::Zenlavo.AsyncApi.Messages.EnableDomainSsoResult.Parser,
-            [Topic.Types.Type.EnableTestNotification] = global::Zenlavo.AsyncApi.Messages.EnableTestNotification.Parser,
-            [Topic.Types.Type.EnableTestNotificationResult] = global::Zenlavo.AsyncApi.Messages.EnableTestNotificationResult.Parser,
-            [Topic.Types.Type.EnableTresor] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.EnableTresorResult] = global::Zenlavo.AsyncApi.Messages.EmptyResult.Parser,
-            [Topic.Types.Type.EndSearchPath] = global::Zenlavo.AsyncApi.Messages.SearchPathQuery.Parser,
-            [Topic.Types.Type.EndSearchPathResult] = global::Zenlavo.AsyncApi.Messages.EndSearchPathResult.Parser,
-            [Topic.Types.Type.ExportHistoryResult] = global::Zenlavo.AsyncApi.Messages.ExportHistoryResult.Parser,
-            [Topic.Types.Type.ExportSyncSettings] = global::Zenlavo.AsyncApi.Messages.FSPath.Parser,
-            [Topic.Types.Type.ExportSyncSettingsResult] = global::Zenlavo.AsyncApi.Messages.ExportSyncSettingsResult.Parser,
-            [Topic.Types.Type.ExportTresorActivity] = global::Zenlavo.AsyncApi.Messages.ExportTresorActivity.Parser,
-            [Topic.Types.Type.ExportTresorActivityResponse] = global::Zenlavo.AsyncApi.Messages.ExportTresorActivityResult.Parser,
-            [Topic.Types.Type.ExportTresorActivityResult] = global::Zenlavo.AsyncApi.Messages.ExportTresorActivityResult.Parser,
-            [Topic.Types.Type.FileActivityGetRecentActivityState] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.FileActivityGetRecentActivityStateResult] = global::Zenlavo.AsyncApi.Messages.EmptyResult.Parser,
-            [Topic.Types.Type.FileActivityGetRecentChangeState] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.FileActivityGetRecentChangeStateResult] = global::Zenlavo.AsyncApi.Messages.EmptyResult.Parser,
-            [Topic.Types.Type.FileLockAdded] = global::Zenlavo.AsyncApi.Messages.FileLockState.Parser,
-            [Topic.Types.Type.FileLockRemoved] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.FileLockStateUpdate] = global::Zenlavo.AsyncApi.Messages.FileLockState.Parser,
-            [Topic.Types.Type.FileRequestLinkAdded] = global::Zenlavo.AsyncApi.Messages.FileRequestLinkState.Parser,
-            [Topic.Types.Type.FileRequestLinkFileAdded] = global::Zenlavo.AsyncApi.Messages.FileRequestLinkFileState.Parser,
-            [Topic.Types.Type.FileRequestLinkFileRemoved] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.FileRequestLinkFileStateUpdate] = global::Zenlavo.AsyncApi.Messages.FileRequestLinkFileState.Parser,
-            [Topic.Types.Type.FileRequestLinkRemoved] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.FileRequestLinkStateUpdate] = global::Zenlavo.AsyncApi.Messages.FileRequestLinkState.Parser,
-            [Topic.Types.Type.FileRequestLinkUploaderAdded] = global::Zenlavo.AsyncApi.Messages.FileRequestLinkUploaderState.Parser,
-            [Topic.Types.Type.FileRequestLinkUploaderRemoved] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.FileRequestLinkUploaderStateUpdate] = global::Zenlavo.AsyncApi.Messages.FileRequestLinkUploaderState.Parser,
-            [Topic.Types.Type.FileSystemGetRelPathInfo] = global::Zenlavo.AsyncApi.Messages.RelPathWithTrash.Parser,
-            [Topic.Types.Type.FileSystemGetRelPathInfoFromCache] = global::Zenlavo.AsyncApi.Messages.RelPathWithTrash.Parser,
-            [Topic.Types.Type.FileSystemGetRelPathInfoFromCacheResult] = global::Zenlavo.AsyncApi.Messages.GetRelPathInfoFromCacheResult.Parser,
-            [Topic.Types.Type.FileSystemGetRelPathInfoResult] = global::Zenlavo.AsyncApi.Messages.GetRelPathInfoResult.Parser,
-            [Topic.Types.Type.FileSystemGetRelPathInfoWithRefresh] = global::Zenlavo.AsyncApi.Messages.RelPathWithTrash.Parser,
-            [Topic.Types.Type.FileSystemGetRelPathInfoWithRefreshResult] = global::Zenlavo.AsyncApi.Messages.GetRelPathInfoWithRefreshResult.Parser,
-            [Topic.Types.Type.FileSystemGetThumbnail] = global::Zenlavo.AsyncApi.Messages.RelPathWithTrash.Parser,
-            [Topic.Types.Type.FileSystemGetThumbnailResult] = global::Zenlavo.AsyncApi.Messages.GetThumbnailResult.Parser,
-            [Topic.Types.Type.FileVersionsChange] = global::Zenlavo.AsyncApi.Messages.FileVersionsChange.Parser,
-            [Topic.Types.Type.ForceReadOnlyServerModeForUserResult] = global::Zenlavo.AsyncApi.Messages.ForceReadOnlyServerModeForUserResult.Parser,
-            [Topic.Types.Type.ForceRefreshTestUser] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.ForceRefreshTestUserResult] = global::Zenlavo.AsyncApi.Messages.EmptyResult.Parser,
-            [Topic.Types.Type.ForceUpdateCheck] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.ForceUpdateCheckResult] = global::Zenlavo.AsyncApi.Messages.EmptyResult.Parser,
-            [Topic.Types.Type.GenerateDeadlockGraph] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.GenerateDeadlockGraphResult] = global::Zenlavo.AsyncApi.Messages.EmptyResult.Parser,
-            [Topic.Types.Type.GenerateSupportFormUrlResult] = global::Zenlavo.AsyncApi.Messages.GenerateSupportFormUrlResult.Parser,
-            [Topic.Types.Type.GetAccountPortalUrl] = global::Zenlavo.AsyncApi.Messages.GetAccountPortalUrl.Parser,
-            [Topic.Types.Type.GetAccountPortalUrlResult] = global::Zenlavo.AsyncApi.Messages.GetAccountPortalUrlResult.Parser,
-            [Topic.Types.Type.GetActiveNotificationState] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.GetActiveNotificationStateResult] = global::Zenlavo.AsyncApi.Messages.EmptyResult.Parser,
-            [Topic.Types.Type.GetActivityGroup] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.GetActivityGroupResult] = global::Zenlavo.AsyncApi.Messages.EmptyResult.Parser,
-            [Topic.Types.Type.GetApiKey] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.GetApiKeyResult] = global::Zenlavo.AsyncApi.Messages.GetApiKeyResult.Parser,
-            [Topic.Types.Type.GetBandwidthSettingsResponse] = global::Zenlavo.AsyncApi.Messages.GetBandwidthSettingsResult.Parser,
-            [Topic.Types.Type.GetContact] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.GetContactResult] = global::Zenlavo.AsyncApi.Messages.EmptyResult.Parser,
-            [Topic.Types.Type.GetCurrentDateTime] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.GetCurrentDateTimeResult] = global::Zenlavo.AsyncApi.Messages.GetCurrentDateTimeResult.Parser,
-            [Topic.Types.Type.GetCustomSubdomain] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.GetCustomSubdomainResult] = global::Zenlavo.AsyncApi.Messages.GetCustomSubdomainResult.Parser,
-            [Topic.Types.Type.GetDeadlockGraph] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.GetDeadlockGraphResult] = global::Zenlavo.AsyncApi.Messages.GetDeadlockGraphResult.Parser,
-            [Topic.Types.Type.GetDirectFileOpenPath] = global::Zenlavo.AsyncApi.Messages.RelPath.Parser,
-            [Topic.Types.Type.GetDirectFileOpenPathResult] = global::Zenlavo.AsyncApi.Messages.GetDirectFileOpenPathResult.Parser,
-            [Topic.Types.Type.GetDirectoryChildren] = global::Zenlavo.AsyncApi.Messages.GetDirectoryChildren.Parser,
-            [Topic.Types.Type.GetDirectoryChildrenResult] = global::Zenlavo.AsyncApi.Messages.GetDirectoryChildrenResult.Parser,
-            [Topic.Types.Type.GetDomainDevice] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.GetDomainDeviceResult] = global::Zenlavo.AsyncApi.Messages.EmptyResult.Parser,
-            [Topic.Types.Type.GetDomainGroup] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.GetDomainGroupResult] = global::Zenlavo.AsyncApi.Messages.EmptyResult.Parser,
-            [Topic.Types.Type.GetDomainMember] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.GetDomainMemberResult] = global::Zenlavo.AsyncApi.Messages.EmptyResult.Parser,
-            [Topic.Types.Type.GetDomainMemberTresorPermission] = global::Zenlavo.AsyncApi.Messages.GetDomainMemberTresorPermission.Parser,
-            [Topic.Types.Type.GetDomainMemberTresorPermissionResult] = global::Zenlavo.AsyncApi.Messages.GetDomainMemberTresorPermissionResult.Parser,
-            [Topic.Types.Type.GetDomainTresor] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.GetDomainTresorResult] = global::Zenlavo.AsyncApi.Messages.EmptyResult.Parser,
-            [Topic.Types.Type.GetDriveLibraryStatus] = global::Zenlavo.AsyncApi.Messages.DriveType.Parser,
-            [Topic.Types.Type.GetDriveLibraryStatusResult] = global::Zenlavo.AsyncApi.Messages.GetDriveLibraryStatusResult.Parser,
-            [Topic.Types.Type.GetDrmCredentials] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.GetDrmCredentialsResult] = global::Zenlavo.AsyncApi.Messages.GetDrmCredentialsResult.Parser,
-            [Topic.Types.Type.GetDrmOffice2016TokenResponse] = global::Zenlavo.AsyncApi.Messages.GetDrmOffice2016TokenResult.Parser,
-            [Topic.Types.Type.GetEncryptedEmailInfo] = global::Zenlavo.AsyncApi.Messages.RemoveEncryptedEmail.Parser,
-            [Topic.Types.Type.GetEncryptedEmailInfoResult] = global::Zenlavo.AsyncApi.Messages.GetEncryptedEmailInfoResult.Parser,
-            [Topic.Types.Type.GetEsignScripts] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.GetEsignScriptsResult] = global::Zenlavo.AsyncApi.Messages.GetEsignScriptsResult.Parser,
-            [Topic.Types.Type.GetFileCollisionRenameName] = global::Zenlavo.AsyncApi.Messages.GetFileCollisionRenameName.Parser,
-            [Topic.Types.Type.GetFileCollisionRenameNameResult] = global::Zenlavo.AsyncApi.Messages.GetFileCollisionRenameNameResult.Parser,
-            [Topic.Types.Type.GetFileLockState] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.GetFileLockStateResult] = global::Zenlavo.AsyncApi.Messages.EmptyResult.Parser,
-            [Topic.Types.Type.GetFileRequestLinkFileState] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.GetFileRequestLinkFileStateResult] = global::Zenlavo.AsyncApi.Messages.EmptyResult.Parser,
-            [Topic.Types.Type.GetFileRequestLinkState] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.GetFileRequestLinkStateResult] = global::Zenlavo.AsyncApi.Messages.EmptyResult.Parser,
-            [Topic.Types.Type.GetFileRequestLinkUploaderState] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.GetFileRequestLinkUploaderStateResult] = global::Zenlavo.AsyncApi.Messages.EmptyResult.Parser,
-            [Topic.Types.Type.GetFileVersions] = global::Zenlavo.AsyncApi.Messages.RelPathWithTrash.Parser,
-            [Topic.Types.Type.GetFileVersionsResult] = global::Zenlavo.AsyncApi.Messages.GetFileVersionsResult.Parser,
-            [Topic.Types.Type.GetGlobalState] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.GetGlobalStateResult] = global::Zenlavo.AsyncApi.Messages.EmptyResult.Parser,
-            [Topic.Types.Type.GetGlobalVariable] = global::Zenlavo.AsyncApi.Messages.GetVariable.Parser,
-            [Topic.Types.Type.GetGlobalVariableResult] = global::Zenlavo.AsyncApi.Messages.GetGlobalVariableResult.Parser,
-            [Topic.Types.Type.GetInvitationLinkInfoFromUrl] = global::Zenlavo.AsyncApi.Messages.Url.Parser,
-            [Topic.Types.Type.GetInvitationLinkInfoFromUrlResult] = global::Zenlavo.AsyncApi.Messages.GetInvitationLinkInfoFromUrlResult.Parser,
-            [Topic.Types.Type.GetLiveLinkBrowserState] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.GetLiveLinkBrowserStateResult] = global::Zenlavo.AsyncApi.Messages.EmptyResult.Parser,
-            [Topic.Types.Type.GetLiveLinkState] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.GetLiveLinkStateResult] = global::Zenlavo.AsyncApi.Messages.EmptyResult.Parser,
-            [Topic.Types.Type.GetLocalDirectoryChildren] = global::Zenlavo.AsyncApi.Messages.FSPath.Parser,
-            [Topic.Types.Type.GetLocalDirectoryChildrenResult] = global::Zenlavo.AsyncApi.Messages.GetLocalDirectoryChildrenResult.Parser,
-            [Topic.Types.Type.GetLocalFileContents] = global::Zenlavo.AsyncApi.Messages.FSPath.Parser,
-            [Topic.Types.Type.GetLocalFileContentsResult] = global::Zenlavo.AsyncApi.Messages.GetLocalFileContentsResult.Parser,
-            [Topic.Types.Type.GetLocalFileStats] = global::Zenlavo.AsyncApi.Messages.FSPath.Parser,
-            [Topic.Types.Type.GetLocalFileStatsResult] = global::Zenlavo.AsyncApi.Messages.GetLocalFileStatsResult.Parser,
-            [Topic.Types.Type.GetLocallyInvalidPathElementFixSuggestion] = global::Zenlavo.AsyncApi.Messages.PathElement.Parser,
-            [Topic.Types.Type.GetLocallyInvalidPathElementFixSuggestionResult] = global::Zenlavo.AsyncApi.Messages.GetLocallyInvalidPathElementFixSuggestionResult.Parser,
-            [Topic.Types.Type.GetLogSettingsResponse] = global::Zenlavo.AsyncApi.Messages.GetLogSettingsResult.Parser,
-            [Topic.Types.Type.GetLoginHistory] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.GetLoginHistoryResult] = global::Zenlavo.AsyncApi.Messages.GetLoginHistoryResult.Parser,
-            [Topic.Types.Type.GetLoginStatus] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.GetLoginStatusResult] = global::Zenlavo.AsyncApi.Messages.GetLoginStatusResult.Parser,
-            [Topic.Types.Type.GetOwnPublicKeyFingerprints] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.GetOwnPublicKeyFingerprintsResult] = global::Zenlavo.AsyncApi.Messages.GetOwnPublicKeyFingerprintsResult.Parser,
-            [Topic.Types.Type.GetProxySettings] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.GetProxySettingsResponse] = global::Zenlavo.AsyncApi.Messages.GetProxySettingsResult.Parser,
-            [Topic.Types.Type.GetProxySettingsResult] = global::Zenlavo.AsyncApi.Messages.GetProxySettingsResult.Parser,
-            [Topic.Types.Type.GetPublicKeyFingerprintsInTresor] = global::Zenlavo.AsyncApi.Messages.RelPath.Parser,
-            [Topic.Types.Type.GetPublicKeyFingerprintsInTresorResult] = global::Zenlavo.AsyncApi.Messages.GetPublicKeyFingerprintsInTresorResult.Parser,
-            [Topic.Types.Type.GetRecentActivity] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.GetRecentActivityResult] = global::Zenlavo.AsyncApi.Messages.EmptyResult.Parser,
-            [Topic.Types.Type.GetServerTimeOffset] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.GetServerTimeOffsetResult] = global::Zenlavo.AsyncApi.Messages.GetServerTimeOffsetResult.Parser,
-            [Topic.Types.Type.GetSuggestedEmailFix] = global::Zenlavo.AsyncApi.Messages.Email.Parser,
-            [Topic.Types.Type.GetSuggestedEmailFixResult] = global::Zenlavo.AsyncApi.Messages.GetSuggestedEmailFixResult.Parser,
-            [Topic.Types.Type.GetTemporaryDirectory] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.GetTemporaryDirectoryResult] = global::Zenlavo.AsyncApi.Messages.GetTemporaryDirectoryResult.Parser,
-            [Topic.Types.Type.GetTestUserFileRequestLinkVerificationCode] = global::Zenlavo.AsyncApi.Messages.GetTestUserLiveLinkVerificationCode.Parser,
-            [Topic.Types.Type.GetTestUserFileRequestLinkVerificationCodeResult] = global::Zenlavo.AsyncApi.Messages.GetTestUserFileRequestLinkVerificationCodeResult.Parser,
-            [Topic.Types.Type.GetTestUserLiveLinkVerificationCode] = global::Zenlavo.AsyncApi.Messages.GetTestUserLiveLinkVerificationCode.Parser,
-            [Topic.Types.Type.GetTestUserLiveLinkVerificationCodeResult] = global::Zenlavo.AsyncApi.Messages.GetTestUserLiveLinkVerificationCodeResult.Parser,
-            [Topic.Types.Type.GetTestUserStatus] = global::Zenlavo.AsyncApi.Messages.Email.Parser,
-            [Topic.Types.Type.GetTestUserStatusResult] = global::Zenlavo.AsyncApi.Messages.GetTestUserStatusResult.Parser,
-            [Topic.Types.Type.GetTresorFingerprint] = global::Zenlavo.AsyncApi.Messages.RelPath.Parser,
-            [Topic.Types.Type.GetTresorFingerprintResult] = global::Zenlavo.AsyncApi.Messages.GetTresorFingerprintResult.Parser,
-            [Topic.Types.Type.GetTresorMemberState] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.GetTresorMemberStateResult] = global::Zenlavo.AsyncApi.Messages.EmptyResult.Parser,
-            [Topic.Types.Type.GetTresorState] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.GetTresorStateResult] = global::Zenlavo.AsyncApi.Messages.EmptyResult.Parser,
-            [Topic.Types.Type.GetTresorVariable] = global::Zenlavo.AsyncApi.Messages.GetVariable.Parser,
-            [Topic.Types.Type.GetTresorVariableResult] = global::Zenlavo.AsyncApi.Messages.GetTresorVariableResult.Parser,
-            [Topic.Types.Type.GetTwoFactorKey] = global::Zenlavo.AsyncApi.Messages.GetTwoFactorKey.Parser,
-            [Topic.Types.Type.GetTwoFactorKeyResult] = global::Zenlavo.AsyncApi.Messages.GetTwoFactorKeyResult.Parser,
-            [Topic.Types.Type.GetUserPublicKeyFingerprint] = global::Zenlavo.AsyncApi.Messages.Email.Parser,
-            [Topic.Types.Type.GetUserPublicKeyFingerprintResult] = global::Zenlavo.AsyncApi.Messages.GetUserPublicKeyFingerprintResult.Parser,
-            [Topic.Types.Type.GetUserTrackingId] = global::Zenlavo.AsyncApi.Messages.Email.Parser,
-            [Topic.Types.Type.GetUserTrackingIdResult] = global::Zenlavo.AsyncApi.Messages.GetUserTrackingIdResult.Parser,
-            [Topic.Types.Type.GetUserVariable] = global::Zenlavo.AsyncApi.Messages.GetVariable.Parser,
-            [Topic.Types.Type.GetUserVariableResult] = global::Zenlavo.AsyncApi.Messages.GetUserVariableResult.Parser,
-            [Topic.Types.Type.GetUserspaceState] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.GetUserspaceStateResult] = global::Zenlavo.AsyncApi.Messages.EmptyResult.Parser,
-            [Topic.Types.Type.GlobalState] = global::Zenlavo.AsyncApi.Messages.GlobalState.Parser,
-            [Topic.Types.Type.ImportSyncSettings] = global::Zenlavo.AsyncApi.Messages.FSPath.Parser,
-            [Topic.Types.Type.ImportSyncSettingsResult] = global::Zenlavo.AsyncApi.Messages.ImportSyncSettingsResult.Parser,
-            [Topic.Types.Type.InactivateLiveLink] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.InactivateLiveLinkResult] = global::Zenlavo.AsyncApi.Messages.EmptyResult.Parser,
-            [Topic.Types.Type.InitAndCreateDocumentSigningLiveLinkFromLocal] = global::Zenlavo.AsyncApi.Messages.InitAndCreateDocumentSigningLiveLinkFromLocal.Parser,
-            [Topic.Types.Type.InitAndCreateDocumentSigningLiveLinkFromLocalResult] = global::Zenlavo.AsyncApi.Messages.InitAndCreateDocumentSigningLiveLinkFromLocalResult.Parser,
-            [Topic.Types.Type.InitAndCreateDocumentSigningLiveLinkFromPreparedDocument] = global::Zenlavo.AsyncApi.Messages.InitAndCreateDocumentSigningLiveLinkFromPreparedDocument.Parser,
-            [Topic.Types.Type.InitAndCreateDocumentSigningLiveLinkFromPreparedDocumentResult] = global::Zenlavo.AsyncApi.Messages.InitAndCreateDocumentSigningLiveLinkFromPreparedDocumentResult.Parser,
-            [Topic.Types.Type.InitLiveLinkFromCloud] = global::Zenlavo.AsyncApi.Messages.InitLiveLinkFromCloud.Parser,
-            [Topic.Types.Type.InitLiveLinkFromCloudResult] = global::Zenlavo.AsyncApi.Messages.InitLiveLinkFromCloudResult.Parser,
-            [Topic.Types.Type.InitLiveLinkFromLocal] = global::Zenlavo.AsyncApi.Messages.InitLiveLinkFromLocal.Parser,
-            [Topic.Types.Type.InitLiveLinkFromLocalResult] = global::Zenlavo.AsyncApi.Messages.InitLiveLinkFromLocalResult.Parser,
-            [Topic.Types.Type.InviteDomainMembers] = global::Zenlavo.AsyncApi.Messages.InviteDomainMembers.Parser,
-            [Topic.Types.Type.InviteDomainMembersResult] = global::Zenlavo.AsyncApi.Messages.InviteDomainMembersResult.Parser,
-            [Topic.Types.Type.InviteTresorMemberResponse] = global::Zenlavo.AsyncApi.Messages.InviteTresorMembersResult.Parser,
-            [Topic.Types.Type.InviteTresorMembers] = global::Zenlavo.AsyncApi.Messages.InviteTresorMembers.Parser,
-            [Topic.Types.Type.InviteTresorMembersResult] = global::Zenlavo.AsyncApi.Messages.InviteTresorMembersResult.Parser,
-            [Topic.Types.Type.IsDevel] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.IsDevelResult] = global::Zenlavo.AsyncApi.Messages.IsDevelResult.Parser,
-            [Topic.Types.Type.IsFileNameIgnoredByDefault] = global::Zenlavo.AsyncApi.Messages.IsFileNameIgnoredByDefault.Parser,
-            [Topic.Types.Type.IsFileNameIgnoredByDefaultResult] = global::Zenlavo.AsyncApi.Messages.IsFileNameIgnoredByDefaultResult.Parser,
-            [Topic.Types.Type.IsIgnoredBySyncFilter] = global::Zenlavo.AsyncApi.Messages.RelPathWithDirectory.Parser,
-            [Topic.Types.Type.IsIgnoredBySyncFilterResult] = global::Zenlavo.AsyncApi.Messages.IsIgnoredBySyncFilterResult.Parser,
-            [Topic.Types.Type.LeaveTresor] = global::Zenlavo.AsyncApi.Messages.StopSyncing.Parser,
-            [Topic.Types.Type.LeaveTresorResult] = global::Zenlavo.AsyncApi.Messages.LeaveTresorResult.Parser,
-            [Topic.Types.Type.LiveLinkAccessLogChange] = global::Zenlavo.AsyncApi.Messages.LiveLinkAccessLogChange.Parser,
-            [Topic.Types.Type.LiveLinkAdded] = global::Zenlavo.AsyncApi.Messages.LiveLinkState.Parser,
-            [Topic.Types.Type.LiveLinkBrowserAdded] = global::Zenlavo.AsyncApi.Messages.LiveLinkBrowserState.Parser,
-            [Topic.Types.Type.LiveLinkBrowserRemoved] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.LiveLinkBrowserStateUpdate] = global::Zenlavo.AsyncApi.Messages.LiveLinkBrowserState.Parser,
-            [Topic.Types.Type.LiveLinkRemoved] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.LiveLinkStateUpdate] = global::Zenlavo.AsyncApi.Messages.LiveLinkState.Parser,
-            [Topic.Types.Type.Log] = global::Zenlavo.AsyncApi.Messages.Log.Parser,
-            [Topic.Types.Type.LogCrash] = global::Zenlavo.AsyncApi.Messages.LogCrash.Parser,
-            [Topic.Types.Type.LogCrashResult] = global::Zenlavo.AsyncApi.Messages.LogCrashResult.Parser,
-            [Topic.Types.Type.LogLiveLinkConsumptionEvent] = global::Zenlavo.AsyncApi.Messages.LogLiveLinkConsumptionEvent.Parser,
-            [Topic.Types.Type.LogLiveLinkConsumptionEventResult] = global::Zenlavo.AsyncApi.Messages.LogLiveLinkConsumptionEventResult.Parser,
-            [Topic.Types.Type.LogNotificationEvent] = global::Zenlavo.AsyncApi.Messages.NotificationEvent.Parser,
-            [Topic.Types.Type.LogNotificationEventResult] = global::Zenlavo.AsyncApi.Messages.LogNotificationEventResult.Parser,
-            [Topic.Types.Type.LogResult] = global::Zenlavo.AsyncApi.Messages.LogResult.Parser,
-            [Topic.Types.Type.Login] = global::Zenlavo.AsyncApi.Messages.Login.Parser,
-            [Topic.Types.Type.LoginResult] = global::Zenlavo.AsyncApi.Messages.LoginResult.Parser,
-            [Topic.Types.Type.Logout] = global::Zenlavo.AsyncApi.Messages.Logout.Parser,
-            [Topic.Types.Type.LogoutResult] = global::Zenlavo.AsyncApi.Messages.LogoutResult.Parser,
-            [Topic.Types.Type.MarkPendingFileRequestLinkFileAsSeen] = global::Zenlavo.AsyncApi.Messages.DiscardFileRequestLinkFiles.Parser,
-            [Topic.Types.Type.MarkPendingFileRequestLinkFileAsSeenResult] = global::Zenlavo.AsyncApi.Messages.MarkPendingFileRequestLinkFileAsSeenResult.Parser,
-            [Topic.Types.Type.ModifyFileRequestLink] = global::Zenlavo.AsyncApi.Messages.ModifyFileRequestLink.Parser,
-            [Topic.Types.Type.ModifyFileRequestLinkResult] = global::Zenlavo.AsyncApi.Messages.ModifyFileRequestLinkResult.Parser,
-            [Topic.Types.Type.ModifyLiveLink] = global::Zenlavo.AsyncApi.Messages.ModifyLiveLink.Parser,
-            [Topic.Types.Type.ModifyLiveLinkResult] = global::Zenlavo.AsyncApi.Messages.ModifyLiveLinkResult.Parser,
-            [Topic.Types.Type.MountDrive] = global::Zenlavo.AsyncApi.Messages.MountDrive.Parser,
-            [Topic.Types.Type.MountDriveResult] = global::Zenlavo.AsyncApi.Messages.MountDriveResult.Parser,
-            [Topic.Types.Type.Move] = global::Zenlavo.AsyncApi.Messages.Move.Parser,
-            [Topic.Types.Type.MoveBetweenTresors] = global::Zenlavo.AsyncApi.Messages.MoveBetweenTresors.Parser,
-            [Topic.Types.Type.MoveBetweenTresorsResult] = global::Zenlavo.AsyncApi.Messages.MoveBetweenTresorsResult.Parser,
-            [Topic.Types.Type.MoveResult] = global::Zenlavo.AsyncApi.Messages.MoveResult.Parser,
-            [Topic.Types.Type.PoliciesChecked] = global::Zenlavo.AsyncApi.Messages.EmptyResult.Parser,
-            [Topic.Types.Type.RESERVED119] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.RESERVED120] = global::Zenlavo.AsyncApi.Messages.EmptyResult.Parser,
-            [Topic.Types.Type.RESERVED121] = global::Zenlavo.AsyncApi.Messages.ReplyToDomainInvitation.Parser,
-            [Topic.Types.Type.RESERVED122] = global::Zenlavo.AsyncApi.Messages.ReplyToDomainInvitationResult.Parser,
-            [Topic.Types.Type.RESERVED134] = global::Zenlavo.AsyncApi.Messages.RevokeDevice.Parser,
-            [Topic.Types.Type.RESERVED135] = global::Zenlavo.AsyncApi.Messages.RevokeDeviceResult.Parser,
-            [Topic.Types.Type.RESERVED186] = global::Zenlavo.AsyncApi.Messages.TresorName.Parser,
-            [Topic.Types.Type.RESERVED187] = global::Zenlavo.AsyncApi.Messages.RenameTresorResult.Parser,
-            [Topic.Types.Type.RESERVED207] = global::Zenlavo.AsyncApi.Messages.RelPath.Parser,
-            [Topic.Types.Type.RESERVED208] = global::Zenlavo.AsyncApi.Messages.ReportFileSystemChangeResult.Parser,
-            [Topic.Types.Type.RESERVED265] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.RESERVED266] = global::Zenlavo.AsyncApi.Messages.EmptyResult.Parser,
-            [Topic.Types.Type.RESERVED298] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.RESERVED299] = global::Zenlavo.AsyncApi.Messages.EmptyResult.Parser,
-            [Topic.Types.Type.RESERVED347] = global::Zenlavo.AsyncApi.Messages.RevokeDomainDevice.Parser,
-            [Topic.Types.Type.RESERVED348] = global::Zenlavo.AsyncApi.Messages.RevokeDomainDeviceResult.Parser,
-            [Topic.Types.Type.RESERVED368] = global::Zenlavo.AsyncApi.Messages.TemporaryDirectoryWatchItem.Parser,
-            [Topic.Types.Type.RESERVED369] = global::Zenlavo.AsyncApi.Messages.RemoveTemporaryDirectoryWatchItemResult.Parser,
-            [Topic.Types.Type.RESERVED380] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.RESERVED381] = global::Zenlavo.AsyncApi.Messages.EmptyResult.Parser,
-            [Topic.Types.Type.RESERVED534] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.RESERVED535] = global::Zenlavo.AsyncApi.Messages.EmptyResult.Parser,
-            [Topic.Types.Type.RESERVED605] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.RESERVED606] = global::Zenlavo.AsyncApi.Messages.EmptyResult.Parser,
-            [Topic.Types.Type.RESERVED625] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.RESERVED626] = global::Zenlavo.AsyncApi.Messages.EmptyResult.Parser,
-            [Topic.Types.Type.RESERVED686] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.RESERVED687] = global::Zenlavo.AsyncApi.Messages.EmptyResult.Parser,
-            [Topic.Types.Type.RESERVED733] = global::Zenlavo.AsyncApi.Messages.RemoveEncryptedEmail.Parser,
-            [Topic.Types.Type.RESERVED734] = global::Zenlavo.AsyncApi.Messages.RemoveEncryptedEmailResult.Parser,
-            [Topic.Types.Type.RESERVED735] = global::Zenlavo.AsyncApi.Messages.FileRequestLinkSession.Parser,
-            [Topic.Types.Type.RESERVED736] = global::Zenlavo.AsyncApi.Messages.RemoveEncryptedEmailReplyResult.Parser,
-            [Topic.Types.Type.RESERVED83] = global::Zenlavo.AsyncApi.Messages.RequestTwoFactorCode.Parser,
-            [Topic.Types.Type.RESERVED84] = global::Zenlavo.AsyncApi.Messages.RequestTwoFactorCodeResult.Parser,
-            [Topic.Types.Type.RESERVED840] = global::Zenlavo.AsyncApi.Messages.RemoveTresorMemberByFingerprint.Parser,
-            [Topic.Types.Type.RESERVED841] = global::Zenlavo.AsyncApi.Messages.RemoveTresorMemberByFingerprintResult.Parser,
-            [Topic.Types.Type.RESERVED864] = global::Zenlavo.AsyncApi.Messages.RemoveEncryptedEmail.Parser,
-            [Topic.Types.Type.RESERVED865] = global::Zenlavo.AsyncApi.Messages.RevokeEncryptedEmailResult.Parser,
-            [Topic.Types.Type.RecentActivityAdded] = global::Zenlavo.AsyncApi.Messages.ActivityGroup.Parser,
-            [Topic.Types.Type.RecentActivityRemoved] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.RecentActivityStateUpdate] = global::Zenlavo.AsyncApi.Messages.ActivityGroup.Parser,
-            [Topic.Types.Type.RecentChangeAdded] = global::Zenlavo.AsyncApi.Messages.RecentChangeState.Parser,
-            [Topic.Types.Type.RecentChangeRemoved] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.RecentChangeState] = global::Zenlavo.AsyncApi.Messages.RecentChangeState.Parser,
-            [Topic.Types.Type.RecentChangeStateUpdate] = global::Zenlavo.AsyncApi.Messages.RecentChangeState.Parser,
-            [Topic.Types.Type.RecoverPasswordResponse] = global::Zenlavo.AsyncApi.Messages.RecoverPasswordResult.Parser,
-            [Topic.Types.Type.RelPathChange] = global::Zenlavo.AsyncApi.Messages.RelPathChanged.Parser,
-            [Topic.Types.Type.RemoveLocalDirectory] = global::Zenlavo.AsyncApi.Messages.FSPath.Parser,
-            [Topic.Types.Type.RemoveLocalDirectoryResult] = global::Zenlavo.AsyncApi.Messages.RemoveLocalDirectoryResult.Parser,
-            [Topic.Types.Type.RemoveLocalFile] = global::Zenlavo.AsyncApi.Messages.FSPath.Parser,
-            [Topic.Types.Type.RemoveLocalFileResult] = global::Zenlavo.AsyncApi.Messages.RemoveLocalFileResult.Parser,
-            [Topic.Types.Type.RenameLocalFileOrDirectory] = global::Zenlavo.AsyncApi.Messages.RenameLocalFileOrDirectory.Parser,
-            [Topic.Types.Type.RenameLocalFileOrDirectoryResult] = global::Zenlavo.AsyncApi.Messages.RenameLocalFileOrDirectoryResult.Parser,
-            [Topic.Types.Type.RequestNpsSurvey] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.RequestNpsSurveyResult] = global::Zenlavo.AsyncApi.Messages.RequestNpsSurveyResult.Parser,
-            [Topic.Types.Type.RevokeFileRequestLink] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.RevokeFileRequestLinkResult] = global::Zenlavo.AsyncApi.Messages.EmptyResult.Parser,
-            [Topic.Types.Type.SearchGetSearchPathMatchesResult] = global::Zenlavo.AsyncApi.Messages.GetSearchPathMatchesResult.Parser,
-            [Topic.Types.Type.SearchPath] = global::Zenlavo.AsyncApi.Messages.SearchPathQuery.Parser,
-            [Topic.Types.Type.SearchPathMatchesChange] = global::Zenlavo.AsyncApi.Messages.SearchPathMatchesChange.Parser,
-            [Topic.Types.Type.SearchPathResult] = global::Zenlavo.AsyncApi.Messages.SearchPathResult.Parser,
-            [Topic.Types.Type.SelectiveSyncGetSelectiveSyncRules] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.SelectiveSyncGetSelectiveSyncRulesResult] = global::Zenlavo.AsyncApi.Messages.GetSelectiveSyncRulesResult.Parser,
-            [Topic.Types.Type.SendABTestEvent] = global::Zenlavo.AsyncApi.Messages.SendABTestEvent.Parser,
-            [Topic.Types.Type.SendABTestEventResponse] = global::Zenlavo.AsyncApi.Messages.SendABTestEventResult.Parser,
-            [Topic.Types.Type.SendABTestEventResult] = global::Zenlavo.AsyncApi.Messages.SendABTestEventResult.Parser,
-            [Topic.Types.Type.SendDeletionEmail] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.SendDeletionEmailResult] = global::Zenlavo.AsyncApi.Messages.EmptyResult.Parser,
-            [Topic.Types.Type.SendDownloadReminderEmail] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.SendDownloadReminderEmailResult] = global::Zenlavo.AsyncApi.Messages.EmptyResult.Parser,
-            [Topic.Types.Type.SendLogs] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.SendLogsResult] = global::Zenlavo.AsyncApi.Messages.EmptyResult.Parser,
-            [Topic.Types.Type.SendMetrics] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.SendMetricsResult] = global::Zenlavo.AsyncApi.Messages.EmptyResult.Parser,
-            [Topic.Types.Type.SendTestQualifiedDocumentSigningTransactionStatus] = global::Zenlavo.AsyncApi.Messages.SendTestQualifiedDocumentSigningTransactionStatus.Parser,
-            [Topic.Types.Type.SendTestQualifiedDocumentSigningTransactionStatusResult] = global::Zenlavo.AsyncApi.Messages.SendTestQualifiedDocumentSigningTransactionStatusResult.Parser,
-            [Topic.Types.Type.SendUserRestartEmail] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.SendUserRestartEmailResult] = global::Zenlavo.AsyncApi.Messages.EmptyResult.Parser,
-            [Topic.Types.Type.SendVerificationEmail] = global::Zenlavo.AsyncApi.Messages.Email.Parser,
-            [Topic.Types.Type.SendVerificationEmailForFileRequestLink] = global::Zenlavo.AsyncApi.Messages.Email.Parser,
-            [Topic.Types.Type.SendVerificationEmailForFileRequestLinkResult] = global::Zenlavo.AsyncApi.Messages.SendVerificationEmailForFileRequestLinkResult.Parser,
-            [Topic.Types.Type.SendVerificationEmailForLiveLink] = global::Zenlavo.AsyncApi.Messages.Email.Parser,
-            [Topic.Types.Type.SendVerificationEmailForLiveLinkResult] = global::Zenlavo.AsyncApi.Messages.SendVerificationEmailForLiveLinkResult.Parser,
-            [Topic.Types.Type.SendVerificationEmailResult] = global::Zenlavo.AsyncApi.Messages.SendVerificationEmailResult.Parser,
-            [Topic.Types.Type.SetBandwidthSettings] = global::Zenlavo.AsyncApi.Messages.BandwidthSettings.Parser,
-            [Topic.Types.Type.SetBandwidthSettingsResult] = global::Zenlavo.AsyncApi.Messages.SetBandwidthSettingsResult.Parser,
-            [Topic.Types.Type.SetConnectionType] = global::Zenlavo.AsyncApi.Messages.SetConnectionType.Parser,
-            [Topic.Types.Type.SetConnectionTypeResult] = global::Zenlavo.AsyncApi.Messages.SetConnectionTypeResult.Parser,
-            [Topic.Types.Type.SetCustomSubdomain] = global::Zenlavo.AsyncApi.Messages.CustomSubdomain.Parser,
-            [Topic.Types.Type.SetCustomSubdomainResult] = global::Zenlavo.AsyncApi.Messages.SetCustomSubdomainResult.Parser,
-            [Topic.Types.Type.SetDataRoomState] = global::Zenlavo.AsyncApi.Messages.SetDataRoomState.Parser,
-            [Topic.Types.Type.SetDataRoomStateResult] = global::Zenlavo.AsyncApi.Messages.SetDataRoomStateResult.Parser,
-            [Topic.Types.Type.SetDefaultTwoFactorOption] = global::Zenlavo.AsyncApi.Messages.SetDefaultTwoFactorOption.Parser,
-            [Topic.Types.Type.SetDefaultTwoFactorOptionResult] = global::Zenlavo.AsyncApi.Messages.SetDefaultTwoFactorOptionResult.Parser,
-            [Topic.Types.Type.SetExcludedRecentsActions] = global::Zenlavo.AsyncApi.Messages.SetExcludedRecentsActions.Parser,
-            [Topic.Types.Type.SetExcludedRecentsActionsResult] = global::Zenlavo.AsyncApi.Messages.SetExcludedRecentsActionsResult.Parser,
-            [Topic.Types.Type.SetFileLock] = global::Zenlavo.AsyncApi.Messages.SetFileLock.Parser,
-            [Topic.Types.Type.SetFileLockResult] = global::Zenlavo.AsyncApi.Messages.SetFileLockResult.Parser,
-            [Topic.Types.Type.SetGlobalVariable] = global::Zenlavo.AsyncApi.Messages.SetVariable.Parser,
-            [Topic.Types.Type.SetGlobalVariableResult] = global::Zenlavo.AsyncApi.Messages.SetGlobalVariableResult.Parser,
-            [Topic.Types.Type.SetLanguage] = global::Zenlavo.AsyncApi.Messages.SetLanguage.Parser,
-            [Topic.Types.Type.SetLanguageForTestUser] = global::Zenlavo.AsyncApi.Messages.SetLanguage.Parser,
-            [Topic.Types.Type.SetLanguageForTestUserResult] = global::Zenlavo.AsyncApi.Messages.SetLanguageForTestUserResult.Parser,
-            [Topic.Types.Type.SetLanguageResult] = global::Zenlavo.AsyncApi.Messages.SetLanguageResult.Parser,
-            [Topic.Types.Type.SetLogSettings] = global::Zenlavo.AsyncApi.Messages.LogSettings.Parser,
-            [Topic.Types.Type.SetLogSettingsResult] = global::Zenlavo.AsyncApi.Messages.SetLogSettingsResult.Parser,
-            [Topic.Types.Type.SetMetricsInfo] = global::Zenlavo.AsyncApi.Messages.SetMetricsInfo.Parser,
-            [Topic.Types.Type.SetMetricsInfoResponse] = global::Zenlavo.AsyncApi.Messages.SetMetricsInfoResult.Parser,
-            [Topic.Types.Type.SetMetricsInfoResult] = global::Zenlavo.AsyncApi.Messages.SetMetricsInfoResult.Parser,
-            [Topic.Types.Type.SetMinimizeNetworkUsageResponse] = global::Zenlavo.AsyncApi.Messages.SetMinimizeNetworkUsageResult.Parser,
-            [Topic.Types.Type.SetMinimizeSyncDownload] = global::Zenlavo.AsyncApi.Messages.SetMinimizeSyncDownload.Parser,
-            [Topic.Types.Type.SetMinimizeSyncDownloadResult] = global::Zenlavo.AsyncApi.Messages.SetMinimizeSyncDownloadResult.Parser,
-            [Topic.Types.Type.SetNpsSurveyAvailableForTestUser] = global::Zenlavo.AsyncApi.Messages.Email.Parser,
-            [Topic.Types.Type.SetNpsSurveyAvailableForTestUserResult] = global::Zenlavo.AsyncApi.Messages.SetNpsSurveyAvailableForTestUserResult.Parser,
-            [Topic.Types.Type.SetPauseSyncResult] = global::Zenlavo.AsyncApi.Messages.SetPauseSyncResult.Parser,
-            [Topic.Types.Type.SetPolicyAllowedDataCenters] = global::Zenlavo.AsyncApi.Messages.SetPolicyAllowedDataCenters.Parser,
-            [Topic.Types.Type.SetPolicyAllowedDataCentersResult] = global::Zenlavo.AsyncApi.Messages.SetPolicyAllowedDataCentersResult.Parser,
-            [Topic.Types.Type.SetPolicyCanUseRememberMe] = global::Zenlavo.AsyncApi.Messages.SetPolicyCanUseRememberMe.Parser,
-            [Topic.Types.Type.SetPolicyCanUseRememberMeResult] = global::Zenlavo.AsyncApi.Messages.SetPolicyCanUseRememberMeResult.Parser,
-            [Topic.Types.Type.SetPolicyDesktopOutlookPluginInstall] = global::Zenlavo.AsyncApi.Messages.SetPolicyDesktopOutlookPluginInstall.Parser,
-            [Topic.Types.Type.SetPolicyDesktopOutlookPluginInstallResult] = global::Zenlavo.AsyncApi.Messages.SetPolicyDesktopOutlookPluginInstallResult.Parser,
-            [Topic.Types.Type.SetPolicyEmailDlp] = global::Zenlavo.AsyncApi.Messages.SetPolicyEmailDlp.Parser,
-            [Topic.Types.Type.SetPolicyEmailDlpResult] = global::Zenlavo.AsyncApi.Messages.SetPolicyEmailDlpResult.Parser,
-            [Topic.Types.Type.SetPolicyIpFilter] = global::Zenlavo.AsyncApi.Messages.SetPolicyIpFilter.Parser,
-            [Topic.Types.Type.SetPolicyIpFilterResult] = global::Zenlavo.AsyncApi.Messages.SetPolicyIpFilterResult.Parser,
-            [Topic.Types.Type.SetPolicyLiveLink] = global::Zenlavo.AsyncApi.Messages.SetPolicyLiveLink.Parser,
-            [Topic.Types.Type.SetPolicyLiveLinkAutoDeletion] = global::Zenlavo.AsyncApi.Messages.SetPolicyLiveLinkAutoDeletion.Parser,
-            [Topic.Types.Type.SetPolicyLiveLinkAutoDeletionResult] = global::Zenlavo.AsyncApi.Messages.SetPolicyLiveLinkAutoDeletionResult.Parser,
-            [Topic.Types.Type.SetPolicyLiveLinkDownloadProtection] = global::Zenlavo.AsyncApi.Messages.SetPolicyLiveLinkDownloadProtection.Parser,
-            [Topic.Types.Type.SetPolicyLiveLinkDownloadProtectionResult] = global::Zenlavo.AsyncApi.Messages.SetPolicyLiveLinkDownloadProtectionResult.Parser,
-            [Topic.Types.Type.SetPolicyLiveLinkExpiration] = global::Zenlavo.AsyncApi.Messages.SetPolicyLiveLinkExpiration.Parser,
-            [Topic.Types.Type.SetPolicyLiveLinkExpirationResult] = global::Zenlavo.AsyncApi.Messages.SetPolicyLiveLinkExpirationResult.Parser,
-            [Topic.Types.Type.SetPolicyLiveLinkOpenCount] = global::Zenlavo.AsyncApi.Messages.SetPolicyLiveLinkOpenCount.Parser,
-            [Topic.Types.Type.SetPolicyLiveLinkOpenCountResult] = global::Zenlavo.AsyncApi.Messages.SetPolicyLiveLinkOpenCountResult.Parser,
-            [Topic.Types.Type.SetPolicyLiveLinkPasswordProtection] = global::Zenlavo.AsyncApi.Messages.SetPolicyLiveLinkPasswordProtection.Parser,
-            [Topic.Types.Type.SetPolicyLiveLinkPasswordProtectionResult] = global::Zenlavo.AsyncApi.Messages.SetPolicyLiveLinkPasswordProtectionResult.Parser,
-            [Topic.Types.Type.SetPolicyLiveLinkResult] = global::Zenlavo.AsyncApi.Messages.SetPolicyLiveLinkResult.Parser,
-            [Topic.Types.Type.SetPolicyLiveLinkTracking] = global::Zenlavo.AsyncApi.Messages.SetPolicyLiveLinkTracking.Parser,
-            [Topic.Types.Type.SetPolicyLiveLinkTrackingResult] = global::Zenlavo.AsyncApi.Messages.SetPolicyLiveLinkTrackingResult.Parser,
-            [Topic.Types.Type.SetPolicyLoginTimeout] = global::Zenlavo.AsyncApi.Messages.SetPolicyLoginTimeout.Parser,
-            [Topic.Types.Type.SetPolicyLoginTimeoutResult] = global::Zenlavo.AsyncApi.Messages.SetPolicyLoginTimeoutResult.Parser,
-            [Topic.Types.Type.SetPolicyManagedContactsVisibility] = global::Zenlavo.AsyncApi.Messages.SetPolicyManagedContactsVisibility.Parser,
-            [Topic.Types.Type.SetPolicyManagedContactsVisibilityResult] = global::Zenlavo.AsyncApi.Messages.SetPolicyManagedContactsVisibilityResult.Parser,
-            [Topic.Types.Type.SetPolicyOutlook] = global::Zenlavo.AsyncApi.Messages.SetPolicyOutlook.Parser,
-            [Topic.Types.Type.SetPolicyOutlookResult] = global::Zenlavo.AsyncApi.Messages.SetPolicyOutlookResult.Parser,
-            [Topic.Types.Type.SetPolicyPermanentDeletion] = global::Zenlavo.AsyncApi.Messages.SetPolicyPermanentDeletion.Parser,
-            [Topic.Types.Type.SetPolicyPermanentDeletionResult] = global::Zenlavo.AsyncApi.Messages.SetPolicyPermanentDeletionResult.Parser,
-            [Topic.Types.Type.SetPolicyPlatformFilter] = global::Zenlavo.AsyncApi.Messages.SetPolicyPlatformFilter.Parser,
-            [Topic.Types.Type.SetPolicyPlatformFilterResult] = global::Zenlavo.AsyncApi.Messages.SetPolicyPlatformFilterResult.Parser,
-            [Topic.Types.Type.SetPolicySso] = global::Zenlavo.AsyncApi.Messages.SetPolicySso.Parser,
-            [Topic.Types.Type.SetPolicySsoResult] = global::Zenlavo.AsyncApi.Messages.SetPolicySsoResult.Parser,
-            [Topic.Types.Type.SetPolicySync] = global::Zenlavo.AsyncApi.Messages.SetPolicySync.Parser,
-            [Topic.Types.Type.SetPolicySyncResult] = global::Zenlavo.AsyncApi.Messages.SetPolicySyncResult.Parser,
-            [Topic.Types.Type.SetPolicyTresorCreation] = global::Zenlavo.AsyncApi.Messages.SetPolicyTresorCreation.Parser,
-            [Topic.Types.Type.SetPolicyTresorCreationResult] = global::Zenlavo.AsyncApi.Messages.SetPolicyTresorCreationResult.Parser,
-            [Topic.Types.Type.SetPolicyTresorSharing] = global::Zenlavo.AsyncApi.Messages.SetPolicyTresorSharing.Parser,
-            [Topic.Types.Type.SetPolicyTresorSharingResult] = global::Zenlavo.AsyncApi.Messages.SetPolicyTresorSharingResult.Parser,
-            [Topic.Types.Type.SetPolicyTwoFactor] = global::Zenlavo.AsyncApi.Messages.SetPolicyTwoFactor.Parser,
-            [Topic.Types.Type.SetPolicyTwoFactorResult] = global::Zenlavo.AsyncApi.Messages.SetPolicyTwoFactorResult.Parser,
-            [Topic.Types.Type.SetPolicyVisibleSubfolderHierarchy] = global::Zenlavo.AsyncApi.Messages.SetPolicyVisibleSubfolderHierarchy.Parser,
-            [Topic.Types.Type.SetPolicyVisibleSubfolderHierarchyResult] = global::Zenlavo.AsyncApi.Messages.SetPolicyVisibleSubfolderHierarchyResult.Parser,
-            [Topic.Types.Type.SetPolicyWritableLiveLink] = global::Zenlavo.AsyncApi.Messages.SetPolicyWritableLiveLink.Parser,
-            [Topic.Types.Type.SetPolicyWritableLiveLinkResult] = global::Zenlavo.AsyncApi.Messages.SetPolicyWritableLiveLinkResult.Parser,
-            [Topic.Types.Type.SetPrefetchType] = global::Zenlavo.AsyncApi.Messages.SetPrefetchType.Parser,
-            [Topic.Types.Type.SetPrefetchTypeResult] = global::Zenlavo.AsyncApi.Messages.SetPrefetchTypeResult.Parser,
-            [Topic.Types.Type.SetProxySettingsResult] = global::Zenlavo.AsyncApi.Messages.SetProxySettingsResult.Parser,
-            [Topic.Types.Type.SetRefreshRate] = global::Zenlavo.AsyncApi.Messages.RefreshRate.Parser,
-            [Topic.Types.Type.SetRefreshRateResult] = global::Zenlavo.AsyncApi.Messages.SetRefreshRateResult.Parser,
-            [Topic.Types.Type.SetSelectiveSyncRules] = global::Zenlavo.AsyncApi.Messages.SelectiveSyncRules.Parser,
-            [Topic.Types.Type.SetSelectiveSyncRulesResult] = global::Zenlavo.AsyncApi.Messages.SetSelectiveSyncRulesResult.Parser,
-            [Topic.Types.Type.SetTestExperimental] = global::Zenlavo.AsyncApi.Messages.SetTestExperimental.Parser,
-            [Topic.Types.Type.SetTestExperimentalByEmail] = global::Zenlavo.AsyncApi.Messages.SetTestExperimentalByEmail.Parser,
-            [Topic.Types.Type.SetTestExperimentalByEmailResult] = global::Zenlavo.AsyncApi.Messages.SetTestExperimentalByEmailResult.Parser,
-            [Topic.Types.Type.SetTestExperimentalResult] = global::Zenlavo.AsyncApi.Messages.SetTestExperimentalResult.Parser,
-            [Topic.Types.Type.SetTestUserBlockStatus] = global::Zenlavo.AsyncApi.Messages.SetTestUserBlockStatus.Parser,
-            [Topic.Types.Type.SetTestUserBlockStatusResult] = global::Zenlavo.AsyncApi.Messages.SetTestUserBlockStatusResult.Parser,
-            [Topic.Types.Type.SetTestUserConfig] = global::Zenlavo.AsyncApi.Messages.TestUserConfig.Parser,
-            [Topic.Types.Type.SetTestUserConfigResult] = global::Zenlavo.AsyncApi.Messages.SetTestUserConfigResult.Parser,
-            [Topic.Types.Type.SetTestUserSurvey] = global::Zenlavo.AsyncApi.Messages.SetTestUserSurvey.Parser,
-            [Topic.Types.Type.SetTestUserSurveyResult] = global::Zenlavo.AsyncApi.Messages.SetTestUserSurveyResult.Parser,
-            [Topic.Types.Type.SetTestUserSyncPolicyResponse] = global::Zenlavo.AsyncApi.Messages.SetTestUserSyncPolicyResult.Parser,
-            [Topic.Types.Type.SetTresorPinStatus] = global::Zenlavo.AsyncApi.Messages.SetTresorPinStatus.Parser,
-            [Topic.Types.Type.SetTresorPinStatusResult] = global::Zenlavo.AsyncApi.Messages.SetTresorPinStatusResult.Parser,
-            [Topic.Types.Type.SetTresorRecentsExclusion] = global::Zenlavo.AsyncApi.Messages.SetTresorRecentsExclusion.Parser,
-            [Topic.Types.Type.SetTresorRecentsExclusionResult] = global::Zenlavo.AsyncApi.Messages.SetTresorRecentsExclusionResult.Parser,
-            [Topic.Types.Type.SetTresorVariable] = global::Zenlavo.AsyncApi.Messages.SetVariable.Parser,
-            [Topic.Types.Type.SetTresorVariableResult] = global::Zenlavo.AsyncApi.Messages.SetTresorVariableResult.Parser,
-            [Topic.Types.Type.SetTwoFactor] = global::Zenlavo.AsyncApi.Messages.SetTwoFactor.Parser,
-            [Topic.Types.Type.SetTwoFactorResult] = global::Zenlavo.AsyncApi.Messages.SetTwoFactorResult.Parser,
-            [Topic.Types.Type.SetUserVariable] = global::Zenlavo.AsyncApi.Messages.SetVariable.Parser,
-            [Topic.Types.Type.SetUserVariableResult] = global::Zenlavo.AsyncApi.Messages.SetUserVariableResult.Parser,
-            [Topic.Types.Type.SetUsersStatus] = global::Zenlavo.AsyncApi.Messages.SetUsersStatus.Parser,
-            [Topic.Types.Type.SetUsersStatusResult] = global::Zenlavo.AsyncApi.Messages.SetUsersStatusResult.Parser,
-            [Topic.Types.Type.SetVerifiedEmailDomainForTestDomain] = global::Zenlavo.AsyncApi.Messages.SetVerifiedEmailDomainForTestDomain.Parser,
-            [Topic.Types.Type.SetVerifiedEmailDomainForTestDomainResult] = global::Zenlavo.AsyncApi.Messages.SetVerifiedEmailDomainForTestDomainResult.Parser,
-            [Topic.Types.Type.SetupAndVerifyPhoneNumber] = global::Zenlavo.AsyncApi.Messages.SetupAndVerifyPhoneNumber.Parser,
-            [Topic.Types.Type.SetupAndVerifyPhoneNumberResult] = global::Zenlavo.AsyncApi.Messages.SetupAndVerifyPhoneNumberResult.Parser,
-            [Topic.Types.Type.SetupTOTP] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.SetupTOTPResult] = global::Zenlavo.AsyncApi.Messages.SetupTOTPResult.Parser,
-            [Topic.Types.Type.SignLiveLinkDocument] = global::Zenlavo.AsyncApi.Messages.SignLiveLinkDocument.Parser,
-            [Topic.Types.Type.SignLiveLinkDocumentResult] = global::Zenlavo.AsyncApi.Messages.SignLiveLinkDocumentResult.Parser,
-            [Topic.Types.Type.StartElevatedSession] = global::Zenlavo.AsyncApi.Messages.StartElevatedSession.Parser,
-            [Topic.Types.Type.StartElevatedSessionResponse] = global::Zenlavo.AsyncApi.Messages.StartElevatedSessionResult.Parser,
-            [Topic.Types.Type.StartElevatedSessionResult] = global::Zenlavo.AsyncApi.Messages.StartElevatedSessionResult.Parser,
-            [Topic.Types.Type.StartSyncing] = global::Zenlavo.AsyncApi.Messages.FSPath.Parser,
-            [Topic.Types.Type.StartSyncingResult] = global::Zenlavo.AsyncApi.Messages.StartSyncingResult.Parser,
-            [Topic.Types.Type.StartTracing] = global::Zenlavo.AsyncApi.Messages.StartTracing.Parser,
-            [Topic.Types.Type.StartTracingResult] = global::Zenlavo.AsyncApi.Messages.StartTracingResult.Parser,
-            [Topic.Types.Type.StopElevatedSession] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.StopElevatedSessionResponse] = global::Zenlavo.AsyncApi.Messages.EmptyResult.Parser,
-            [Topic.Types.Type.StopElevatedSessionResult] = global::Zenlavo.AsyncApi.Messages.EmptyResult.Parser,
-            [Topic.Types.Type.StopSyncing] = global::Zenlavo.AsyncApi.Messages.StopSyncing.Parser,
-            [Topic.Types.Type.StopSyncingResponse] = global::Zenlavo.AsyncApi.Messages.StopSyncingResult.Parser,
-            [Topic.Types.Type.StopSyncingResult] = global::Zenlavo.AsyncApi.Messages.StopSyncingResult.Parser,
-            [Topic.Types.Type.StopTracing] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.StopTracingResult] = global::Zenlavo.AsyncApi.Messages.EmptyResult.Parser,
-            [Topic.Types.Type.SubmitDomainGroupPolicies] = global::Zenlavo.AsyncApi.Messages.SubmitDomainGroupPolicies.Parser,
-            [Topic.Types.Type.SubmitDomainGroupPoliciesResult] = global::Zenlavo.AsyncApi.Messages.SubmitDomainGroupPoliciesResult.Parser,
-            [Topic.Types.Type.SubmitMetric] = global::Zenlavo.AsyncApi.Messages.Metric.Parser,
-            [Topic.Types.Type.SubmitMetricResult] = global::Zenlavo.AsyncApi.Messages.SubmitMetricResult.Parser,
-            [Topic.Types.Type.SubmitTestUserPolicies] = global::Zenlavo.AsyncApi.Messages.SubmitTestUserPolicies.Parser,
-            [Topic.Types.Type.SubmitTestUserPoliciesResult] = global::Zenlavo.AsyncApi.Messages.SubmitTestUserPoliciesResult.Parser,
-            [Topic.Types.Type.SuggestValidPathElement] = global::Zenlavo.AsyncApi.Messages.PathElement.Parser,
-            [Topic.Types.Type.SuggestValidPathElementResult] = global::Zenlavo.AsyncApi.Messages.SuggestValidPathElementResult.Parser,
-            [Topic.Types.Type.SuggestValidWindowsFSPathElement] = global::Zenlavo.AsyncApi.Messages.PathElement.Parser,
-            [Topic.Types.Type.SuggestValidWindowsFSPathElementResult] = global::Zenlavo.AsyncApi.Messages.SuggestValidWindowsFSPathElementResult.Parser,
-            [Topic.Types.Type.SyncGetSyncRelPath] = global::Zenlavo.AsyncApi.Messages.RelPath.Parser,
-            [Topic.Types.Type.SyncGetSyncRelPathResult] = global::Zenlavo.AsyncApi.Messages.GetSyncRelPathResult.Parser,
-            [Topic.Types.Type.SyncNow] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.SyncNowResult] = global::Zenlavo.AsyncApi.Messages.EmptyResult.Parser,
-            [Topic.Types.Type.TakeOverTresor] = global::Zenlavo.AsyncApi.Messages.TakeOverTresor.Parser,
-            [Topic.Types.Type.TakeOverTresorResult] = global::Zenlavo.AsyncApi.Messages.TakeOverTresorResult.Parser,
-            [Topic.Types.Type.TestApiGetTestSsoResponse] = global::Zenlavo.AsyncApi.Messages.GetTestSsoResponse.Parser,
-            [Topic.Types.Type.TestApiGetTestSsoResponseResult] = global::Zenlavo.AsyncApi.Messages.GetTestSsoResponseResult.Parser,
-            [Topic.Types.Type.TestApiGetTestUserDeactivateSsoCode] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.TestApiGetTestUserDeactivateSsoCodeResult] = global::Zenlavo.AsyncApi.Messages.GetTestUserDeactivateSsoCodeResult.Parser,
-            [Topic.Types.Type.TestApiGetTestUserPasswordChangeCode] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.TestApiGetTestUserPasswordChangeCodeResult] = global::Zenlavo.AsyncApi.Messages.GetTestUserPasswordChangeCodeResult.Parser,
-            [Topic.Types.Type.TestGetPlatform] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.TestGetPlatformResult] = global::Zenlavo.AsyncApi.Messages.TestGetPlatformResult.Parser,
-            [Topic.Types.Type.TestLongTransaction] = global::Zenlavo.AsyncApi.Messages.TestLongTransaction.Parser,
-            [Topic.Types.Type.TestLongTransactionResult] = global::Zenlavo.AsyncApi.Messages.TestLongTransactionResult.Parser,
-            [Topic.Types.Type.TestMarkMessageBoundary] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.TestMarkMessageBoundaryResult] = global::Zenlavo.AsyncApi.Messages.EmptyResult.Parser,
-            [Topic.Types.Type.TestServerGenerateQueryId] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.TestServerGenerateQueryIdResult] = global::Zenlavo.AsyncApi.Messages.TestServerGenerateQueryIdResult.Parser,
-            [Topic.Types.Type.TransferAdded] = global::Zenlavo.AsyncApi.Messages.TransferState.Parser,
-            [Topic.Types.Type.TransferGroupAdded] = global::Zenlavo.AsyncApi.Messages.TransferGroupState.Parser,
-            [Topic.Types.Type.TransferGroupRemoved] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.TransferGroupState] = global::Zenlavo.AsyncApi.Messages.TransferGroupState.Parser,
-            [Topic.Types.Type.TransferGroupStateGet] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.TransferGroupStateGetResult] = global::Zenlavo.AsyncApi.Messages.EmptyResult.Parser,
-            [Topic.Types.Type.TransferGroupStateUpdate] = global::Zenlavo.AsyncApi.Messages.TransferGroupState.Parser,
-            [Topic.Types.Type.TransferRemoved] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.TransferState] = global::Zenlavo.AsyncApi.Messages.TransferState.Parser,
-            [Topic.Types.Type.TransferStateGetTransferState] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.TransferStateGetTransferStateResult] = global::Zenlavo.AsyncApi.Messages.EmptyResult.Parser,
-            [Topic.Types.Type.TransferStateUpdate] = global::Zenlavo.AsyncApi.Messages.TransferState.Parser,
-            [Topic.Types.Type.TransferTresorMembership] = global::Zenlavo.AsyncApi.Messages.TransferTresorMembership.Parser,
-            [Topic.Types.Type.TransferTresorMembershipResult] = global::Zenlavo.AsyncApi.Messages.TransferTresorMembershipResult.Parser,
-            [Topic.Types.Type.TresorAdded] = global::Zenlavo.AsyncApi.Messages.TresorState.Parser,
-            [Topic.Types.Type.TresorMemberAdded] = global::Zenlavo.AsyncApi.Messages.TresorMemberState.Parser,
-            [Topic.Types.Type.TresorMemberRemoved] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.TresorMemberStateUpdate] = global::Zenlavo.AsyncApi.Messages.TresorMemberState.Parser,
-            [Topic.Types.Type.TresorRemoved] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.TresorStateUpdate] = global::Zenlavo.AsyncApi.Messages.TresorState.Parser,
-            [Topic.Types.Type.UnmountDrive] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.UnmountDriveResult] = global::Zenlavo.AsyncApi.Messages.EmptyResult.Parser,
-            [Topic.Types.Type.UnseenRecentsCountCleared] = global::Zenlavo.AsyncApi.Messages.EmptyResult.Parser,
-            [Topic.Types.Type.UnwatchDirectory] = global::Zenlavo.AsyncApi.Messages.WatchDirectory.Parser,
-            [Topic.Types.Type.UnwatchDirectoryResult] = global::Zenlavo.AsyncApi.Messages.UnwatchDirectoryResult.Parser,
-            [Topic.Types.Type.UnwatchDomainDevices] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.UnwatchDomainDevicesResult] = global::Zenlavo.AsyncApi.Messages.EmptyResult.Parser,
-            [Topic.Types.Type.UnwatchFileVersions] = global::Zenlavo.AsyncApi.Messages.RelPathWithTrash.Parser,
-            [Topic.Types.Type.UnwatchFileVersionsResult] = global::Zenlavo.AsyncApi.Messages.UnwatchFileVersionsResult.Parser,
-            [Topic.Types.Type.UnwatchLiveLinkAccessLog] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.UnwatchLiveLinkAccessLogResult] = global::Zenlavo.AsyncApi.Messages.EmptyResult.Parser,
-            [Topic.Types.Type.UnwatchTresorActivity] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.UnwatchTresorActivityResult] = global::Zenlavo.AsyncApi.Messages.EmptyResult.Parser,
-            [Topic.Types.Type.UpdateLiveLinkConsumptionEvent] = global::Zenlavo.AsyncApi.Messages.UpdateLiveLinkConsumptionEvent.Parser,
-            [Topic.Types.Type.UpdateLiveLinkConsumptionEventResult] = global::Zenlavo.AsyncApi.Messages.UpdateLiveLinkConsumptionEventResult.Parser,
-            [Topic.Types.Type.UpdateMetricsInfo] = global::Zenlavo.AsyncApi.Messages.MetricsInfo.Parser,
-            [Topic.Types.Type.UpdateMetricsInfoResult] = global::Zenlavo.AsyncApi.Messages.UpdateMetricsInfoResult.Parser,
-            [Topic.Types.Type.UploadFileDirectlyResponse] = global::Zenlavo.AsyncApi.Messages.UploadFileDirectlyResult.Parser,
-            [Topic.Types.Type.UploadFileRequest] = global::Zenlavo.AsyncApi.Messages.UploadFileRequest.Parser,
-            [Topic.Types.Type.UploadFileRequestResult] = global::Zenlavo.AsyncApi.Messages.UploadFileRequestResult.Parser,
-            [Topic.Types.Type.UploadRequest] = global::Zenlavo.AsyncApi.Messages.Upload.Parser,
-            [Topic.Types.Type.UploadResult] = global::Zenlavo.AsyncApi.Messages.UploadResult.Parser,
-            [Topic.Types.Type.UserSettingGetSurveyUrlResult] = global::Zenlavo.AsyncApi.Messages.GetSurveyUrlResult.Parser,
-            [Topic.Types.Type.UserspaceAdded] = global::Zenlavo.AsyncApi.Messages.UserspaceState.Parser,
-            [Topic.Types.Type.UserspaceRemoved] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.UserspaceStateUpdate] = global::Zenlavo.AsyncApi.Messages.UserspaceState.Parser,
-            [Topic.Types.Type.ValidateDeviceName] = global::Zenlavo.AsyncApi.Messages.ValidateDeviceName.Parser,
-            [Topic.Types.Type.ValidateDeviceNameResult] = global::Zenlavo.AsyncApi.Messages.ValidateDeviceNameResult.Parser,
-            [Topic.Types.Type.ValidateDomain] = global::Zenlavo.AsyncApi.Messages.ValidateDomain.Parser,
-            [Topic.Types.Type.ValidateDomainResult] = global::Zenlavo.AsyncApi.Messages.ValidateDomainResult.Parser,
-            [Topic.Types.Type.ValidateEmail] = global::Zenlavo.AsyncApi.Messages.ValidateEmail.Parser,
-            [Topic.Types.Type.ValidateEmailResult] = global::Zenlavo.AsyncApi.Messages.ValidateEmailResult.Parser,
-            [Topic.Types.Type.ValidateFileSystemPath] = global::Zenlavo.AsyncApi.Messages.FSPath.Parser,
-            [Topic.Types.Type.ValidateFileSystemPathResult] = global::Zenlavo.AsyncApi.Messages.ValidateFileSystemPathResult.Parser,
-            [Topic.Types.Type.ValidatePassword] = global::Zenlavo.AsyncApi.Messages.ValidatePassword.Parser,
-            [Topic.Types.Type.ValidatePasswordResult] = global::Zenlavo.AsyncApi.Messages.ValidatePasswordResult.Parser,
-            [Topic.Types.Type.ValidatePathElement] = global::Zenlavo.AsyncApi.Messages.PathElement.Parser,
-            [Topic.Types.Type.ValidatePathElementResult] = global::Zenlavo.AsyncApi.Messages.ValidatePathElementResult.Parser,
-            [Topic.Types.Type.ValidateSyncPathForNewTresorRequest] = global::Zenlavo.AsyncApi.Messages.FSPath.Parser,
-            [Topic.Types.Type.ValidateSyncPathForNewTresorResult] = global::Zenlavo.AsyncApi.Messages.ValidateSyncPathForNewTresorResult.Parser,
-            [Topic.Types.Type.ValidateSyncPathRequest] = global::Zenlavo.AsyncApi.Messages.FSPath.Parser,
-            [Topic.Types.Type.ValidateSyncPathResult] = global::Zenlavo.AsyncApi.Messages.ValidateSyncPathResult.Parser,
-            [Topic.Types.Type.ValidateTestUserByEmail] = global::Zenlavo.AsyncApi.Messages.Email.Parser,
-            [Topic.Types.Type.ValidateTestUserByEmailResult] = global::Zenlavo.AsyncApi.Messages.ValidateTestUserByEmailResult.Parser,
-            [Topic.Types.Type.ValidateTestUserRequest] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.ValidateTestUserResult] = global::Zenlavo.AsyncApi.Messages.EmptyResult.Parser,
-            [Topic.Types.Type.ValidateTresorName] = global::Zenlavo.AsyncApi.Messages.TresorName.Parser,
-            [Topic.Types.Type.ValidateTresorNameResult] = global::Zenlavo.AsyncApi.Messages.ValidateTresorNameResult.Parser,
-            [Topic.Types.Type.ValidateTresornameResponse] = global::Zenlavo.AsyncApi.Messages.ValidateTresorNameResult.Parser,
-            [Topic.Types.Type.ValidateUserName] = global::Zenlavo.AsyncApi.Messages.ValidateUserName.Parser,
-            [Topic.Types.Type.ValidateUserNameResult] = global::Zenlavo.AsyncApi.Messages.ValidateUserNameResult.Parser,
-            [Topic.Types.Type.ValidateUsernameResponse] = global::Zenlavo.AsyncApi.Messages.ValidateUserNameResult.Parser,
-            [Topic.Types.Type.VerifyCodeSignature] = global::Zenlavo.AsyncApi.Messages.VerifyCodeSignature.Parser,
-            [Topic.Types.Type.VerifyCodeSignatureResult] = global::Zenlavo.AsyncApi.Messages.VerifyCodeSignatureResult.Parser,
-            [Topic.Types.Type.VerifyEmailForFileRequestLink] = global::Zenlavo.AsyncApi.Messages.VerifyEmailForLiveLink.Parser,
-            [Topic.Types.Type.VerifyEmailForFileRequestLinkResult] = global::Zenlavo.AsyncApi.Messages.VerifyEmailForFileRequestLinkResult.Parser,
-            [Topic.Types.Type.VerifyEmailForLiveLink] = global::Zenlavo.AsyncApi.Messages.VerifyEmailForLiveLink.Parser,
-            [Topic.Types.Type.VerifyEmailForLiveLinkResult] = global::Zenlavo.AsyncApi.Messages.VerifyEmailForLiveLinkResult.Parser,
-            [Topic.Types.Type.VerifyTresorFingerprintRequest] = global::Zenlavo.AsyncApi.Messages.VerifyTresorFingerprint.Parser,
-            [Topic.Types.Type.VerifyTresorFingerprintResult] = global::Zenlavo.AsyncApi.Messages.VerifyTresorFingerprintResult.Parser,
-            [Topic.Types.Type.WatchDirectoryRequest] = global::Zenlavo.AsyncApi.Messages.WatchDirectory.Parser,
-            [Topic.Types.Type.WatchDirectoryResult] = global::Zenlavo.AsyncApi.Messages.WatchDirectoryResult.Parser,
-            [Topic.Types.Type.WatchDomainDevicesRequest] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.WatchDomainDevicesResult] = global::Zenlavo.AsyncApi.Messages.EmptyResult.Parser,
-            [Topic.Types.Type.WatchFileVersionsRequest] = global::Zenlavo.AsyncApi.Messages.RelPathWithTrash.Parser,
-            [Topic.Types.Type.WatchFileVersionsResult] = global::Zenlavo.AsyncApi.Messages.WatchFileVersionsResult.Parser,
-            [Topic.Types.Type.WatchLiveLinkAccessLogRequest] = global::Zenlavo.AsyncApi.Messages.WatchLiveLinkAccessLog.Parser,
-            [Topic.Types.Type.WatchLiveLinkAccessLogResult] = global::Zenlavo.AsyncApi.Messages.WatchLiveLinkAccessLogResult.Parser,
-            [Topic.Types.Type.WatchTresorActivityRequest] = global::Zenlavo.AsyncApi.Messages.Empty.Parser,
-            [Topic.Types.Type.WatchTresorActivityResult] = global::Zenlavo.AsyncApi.Messages.EmptyResult.Parser,
-        };
-
         private void ParseFrom(byte[] messageBytes)
         {
-            // Reading Topic here is what forces the topic to be parsed before the payload.
-            if (Parsers.TryGetValue(Topic.Type, out var parser))
+            // Reading Topic here is what forces the topic to be parsed before the payload. Every
+            // case ends in break, so exactly one parser runs per instance.
+            switch (Topic.Type)
             {
-                _message = parser.ParseFrom(messageBytes);
-                return;
+                case TopicType.PingResult:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.CreateUserspace:
+                    _message = Zenlavo.AsyncApi.Messages.CreateUserspaceResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.CreateUserspaceAutoLogin:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.CreateUserspaceAutoLoginResult:
+                    _message = Zenlavo.AsyncApi.Messages.AutoLoginResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.UserspaceHandle:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.RemoveUserspaceHandleResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.NewGlobalState:
+                    _message = Zenlavo.AsyncApi.Messages.GlobalState.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.OnGlobalError:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.RemindToReportError:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.OnApiLog:
+                    _message = Zenlavo.AsyncApi.Messages.Log.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.OnApiLogResult:
+                    _message = Zenlavo.AsyncApi.Messages.LogResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.ReportError:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.ReportErrorResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetApiVariable:
+                    _message = Zenlavo.AsyncApi.Messages.SetVariable.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetApiVariableResult:
+                    _message = Zenlavo.AsyncApi.Messages.SetGlobalVariableResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetApiVariable:
+                    _message = Zenlavo.AsyncApi.Messages.GetVariable.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetApiVariableResult:
+                    _message = Zenlavo.AsyncApi.Messages.GetGlobalVariableResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.ValidateEmail:
+                    _message = Zenlavo.AsyncApi.Messages.ValidateEmail.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.ValidateEmailResult:
+                    _message = Zenlavo.AsyncApi.Messages.ValidateEmailResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.ValidateEmailDomain:
+                    _message = Zenlavo.AsyncApi.Messages.ValidateDomain.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.ValidateEmailDomainResult:
+                    _message = Zenlavo.AsyncApi.Messages.ValidateDomainResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.ValidatePassword:
+                    _message = Zenlavo.AsyncApi.Messages.ValidatePassword.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.ValidatePasswordResult:
+                    _message = Zenlavo.AsyncApi.Messages.ValidatePasswordResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.ValidateUserName:
+                    _message = Zenlavo.AsyncApi.Messages.ValidateUserName.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.ValidateUserNameResult:
+                    _message = Zenlavo.AsyncApi.Messages.ValidateUserNameResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.ValidateTresorName:
+                    _message = Zenlavo.AsyncApi.Messages.TresorName.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.ValidateTresorNameResult:
+                    _message = Zenlavo.AsyncApi.Messages.ValidateTresorNameResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.ValidateDeviceName:
+                    _message = Zenlavo.AsyncApi.Messages.ValidateDeviceName.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.ValidateDeviceNameResult:
+                    _message = Zenlavo.AsyncApi.Messages.ValidateDeviceNameResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.VerifyCodeSignature:
+                    _message = Zenlavo.AsyncApi.Messages.VerifyCodeSignature.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.VerifyCodeSignatureResult:
+                    _message = Zenlavo.AsyncApi.Messages.VerifyCodeSignatureResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetLanguage:
+                    _message = Zenlavo.AsyncApi.Messages.SetLanguage.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetLanguageResult:
+                    _message = Zenlavo.AsyncApi.Messages.SetLanguageResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetBandwidthSettings:
+                    _message = Zenlavo.AsyncApi.Messages.BandwidthSettings.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetBandwidthSettingsResult:
+                    _message = Zenlavo.AsyncApi.Messages.SetBandwidthSettingsResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetBandwidthSettings:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetBandwidthSettingsResult:
+                    _message = Zenlavo.AsyncApi.Messages.GetBandwidthSettingsResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetProxySettings:
+                    _message = Zenlavo.AsyncApi.Messages.ProxySettings.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetProxySettingsResult:
+                    _message = Zenlavo.AsyncApi.Messages.SetProxySettingsResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetProxySettings:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetProxySettingsResult:
+                    _message = Zenlavo.AsyncApi.Messages.GetProxySettingsResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetLogSettings:
+                    _message = Zenlavo.AsyncApi.Messages.LogSettings.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetLogSettingsResult:
+                    _message = Zenlavo.AsyncApi.Messages.SetLogSettingsResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetLogSettings:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetLogSettingsResult:
+                    _message = Zenlavo.AsyncApi.Messages.GetLogSettingsResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.MountDrive:
+                    _message = Zenlavo.AsyncApi.Messages.FSPath.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.MountDriveResult:
+                    _message = Zenlavo.AsyncApi.Messages.MountDriveResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.UnmountDrive:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.UnmountDriveResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.RequestNpsSurvey:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.RequestNpsSurveyResult:
+                    _message = Zenlavo.AsyncApi.Messages.RequestNpsSurveyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.CompleteNpsSurvey:
+                    _message = Zenlavo.AsyncApi.Messages.CompleteNpsSurvey.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.CompleteNpsSurveyResult:
+                    _message = Zenlavo.AsyncApi.Messages.CompleteNpsSurveyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetLiveLinkInfoFromUrl:
+                    _message = Zenlavo.AsyncApi.Messages.Url.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetLiveLinkInfoFromUrlResult:
+                    _message = Zenlavo.AsyncApi.Messages.GetLiveLinkInfoFromUrlResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DownloadLiveLink:
+                    _message = Zenlavo.AsyncApi.Messages.DownloadLiveLink.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DownloadLiveLinkResult:
+                    _message = Zenlavo.AsyncApi.Messages.DownloadLiveLinkResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SubmitMetric:
+                    _message = Zenlavo.AsyncApi.Messages.Metric.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SubmitMetricResult:
+                    _message = Zenlavo.AsyncApi.Messages.SubmitMetricResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetMetricsInfo:
+                    _message = Zenlavo.AsyncApi.Messages.SetMetricsInfo.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetMetricsInfoResult:
+                    _message = Zenlavo.AsyncApi.Messages.SetMetricsInfoResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetMinimizeNetworkUsage:
+                    _message = Zenlavo.AsyncApi.Messages.SetMinimizeNetworkUsage.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetMinimizeNetworkUsageResult:
+                    _message = Zenlavo.AsyncApi.Messages.SetMinimizeNetworkUsageResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StartTracing:
+                    _message = Zenlavo.AsyncApi.Messages.StartTracing.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StartTracingResult:
+                    _message = Zenlavo.AsyncApi.Messages.StartTracingResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StopTracing:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StopTracingResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.NewUserspaceState:
+                    _message = Zenlavo.AsyncApi.Messages.UserspaceState.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StartBackgroundSyncing:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StopBackgroundSyncing:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StopBackgroundSyncingResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.NewUserState:
+                    _message = Zenlavo.AsyncApi.Messages.UserspaceState.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.WaitUntilBackgroundSyncStopped:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.WaitUntilBackgroundSyncStoppedResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.Login:
+                    _message = Zenlavo.AsyncApi.Messages.Login.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.LoginResult:
+                    _message = Zenlavo.AsyncApi.Messages.LoginResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetAccountPortalUrl:
+                    _message = Zenlavo.AsyncApi.Messages.GetAccountPortalUrl.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetAccountPortalUrlResult:
+                    _message = Zenlavo.AsyncApi.Messages.GetAccountPortalUrlResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.RequestTwoFactorCode:
+                    _message = Zenlavo.AsyncApi.Messages.RequestTwoFactorCode.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.RequestTwoFactorCodeResult:
+                    _message = Zenlavo.AsyncApi.Messages.RequestTwoFactorCodeResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.Logout:
+                    _message = Zenlavo.AsyncApi.Messages.Logout.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.LogoutResult:
+                    _message = Zenlavo.AsyncApi.Messages.LogoutResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetUserVariable:
+                    _message = Zenlavo.AsyncApi.Messages.SetVariable.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetUserVariableResult:
+                    _message = Zenlavo.AsyncApi.Messages.SetUserVariableResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetUserVariable:
+                    _message = Zenlavo.AsyncApi.Messages.GetVariable.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetUserVariableResult:
+                    _message = Zenlavo.AsyncApi.Messages.GetUserVariableResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.CreateTresor:
+                    _message = Zenlavo.AsyncApi.Messages.CreateTresor.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.CreateTresorResult:
+                    _message = Zenlavo.AsyncApi.Messages.CreateTresorResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.CreateOrGetSpecialTresor:
+                    _message = Zenlavo.AsyncApi.Messages.CreateOrGetSpecialTresor.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.CreateOrGetSpecialTresorResult:
+                    _message = Zenlavo.AsyncApi.Messages.CreateOrGetSpecialTresorResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.WaitUntilUserLoggedOut:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.WaitUntilUserLoggedOutResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.RequestResyncUser:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.RequestResyncUserResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetInvitationLinkInfoFromUrl:
+                    _message = Zenlavo.AsyncApi.Messages.Url.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetInvitationLinkInfoFromUrlResult:
+                    _message = Zenlavo.AsyncApi.Messages.GetInvitationLinkInfoFromUrlResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.AcceptInvitationLink:
+                    _message = Zenlavo.AsyncApi.Messages.AcceptInvitationLink.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.AcceptInvitationLinkResult:
+                    _message = Zenlavo.AsyncApi.Messages.AcceptInvitationLinkResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.FileSystemPath:
+                    _message = Zenlavo.AsyncApi.Messages.FSPath.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.ValidateSyncPathForNewTresorResult:
+                    _message = Zenlavo.AsyncApi.Messages.ValidateSyncPathForNewTresorResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetupTwoFactor:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetupTwoFactorResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetSetupTwoFactorUrl:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetSetupTwoFactorUrlResult:
+                    _message = Zenlavo.AsyncApi.Messages.GetSetupTwoFactorUrlResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StartElevatedSession:
+                    _message = Zenlavo.AsyncApi.Messages.StartElevatedSession.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StartElevatedSessionResult:
+                    _message = Zenlavo.AsyncApi.Messages.StartElevatedSessionResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.EndElevatedSession:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.EndElevatedSessionResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.ChangePassword:
+                    _message = Zenlavo.AsyncApi.Messages.Password.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.ChangePasswordResult:
+                    _message = Zenlavo.AsyncApi.Messages.ChangePasswordResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.RecoverPassword:
+                    _message = Zenlavo.AsyncApi.Messages.RecoverPassword.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.RecoverPasswordResult:
+                    _message = Zenlavo.AsyncApi.Messages.RecoverPasswordResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.ResetPassword:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.ResetPasswordResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.ReplyToDomainInvitation:
+                    _message = Zenlavo.AsyncApi.Messages.ReplyToDomainInvitation.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.ReplyToDomainInvitationResult:
+                    _message = Zenlavo.AsyncApi.Messages.ReplyToDomainInvitationResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.WaitForBackgroundSyncComingToIdle:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetLoginHistory:
+                    _message = Zenlavo.AsyncApi.Messages.GetLoginHistoryResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.BeginSearch:
+                    _message = Zenlavo.AsyncApi.Messages.SearchPathQuery.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.BeginSearchResult:
+                    _message = Zenlavo.AsyncApi.Messages.SearchPathResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.UpdateSearch:
+                    _message = Zenlavo.AsyncApi.Messages.SearchPathQuery.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.EndSearch:
+                    _message = Zenlavo.AsyncApi.Messages.EndSearchPathResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetSearchPathMatches:
+                    _message = Zenlavo.AsyncApi.Messages.SearchPathQuery.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetSearchPathMatchesResult:
+                    _message = Zenlavo.AsyncApi.Messages.GetSearchPathMatchesResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SearchPathMatchesChange:
+                    _message = Zenlavo.AsyncApi.Messages.SearchPathMatchesChange.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StartWatchingDevices:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StartWatchingDevicesResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.RevokeDevice:
+                    _message = Zenlavo.AsyncApi.Messages.RevokeDevice.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.RevokeDeviceResult:
+                    _message = Zenlavo.AsyncApi.Messages.RevokeDeviceResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StopWatchingDevices:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StopWatchingDevicesResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetExcludedRecentsActions:
+                    _message = Zenlavo.AsyncApi.Messages.SetExcludedRecentsActions.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetExcludedRecentsActionsResult:
+                    _message = Zenlavo.AsyncApi.Messages.SetExcludedRecentsActionsResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.RecentsChange:
+                    _message = Zenlavo.AsyncApi.Messages.ContactState.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StartWatchingRecents:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StopWatchingRecents:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StopWatchingRecentsResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.ContactStateChange:
+                    _message = Zenlavo.AsyncApi.Messages.ContactState.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StartWatchingContacts:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StopWatchingContacts:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StopWatchingContactsResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.TresorStateChange:
+                    _message = Zenlavo.AsyncApi.Messages.TresorState.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StartWatchingTresors:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StartWatchingTresorsResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.TresorState:
+                    _message = Zenlavo.AsyncApi.Messages.TresorState.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StartSyncing:
+                    _message = Zenlavo.AsyncApi.Messages.FSPath.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StartSyncingResult:
+                    _message = Zenlavo.AsyncApi.Messages.StartSyncingResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StopSyncing:
+                    _message = Zenlavo.AsyncApi.Messages.StopSyncing.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StopSyncingResult:
+                    _message = Zenlavo.AsyncApi.Messages.StopSyncingResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.LeaveTresor:
+                    _message = Zenlavo.AsyncApi.Messages.StopSyncing.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.LeaveTresorResult:
+                    _message = Zenlavo.AsyncApi.Messages.LeaveTresorResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DeleteTresor:
+                    _message = Zenlavo.AsyncApi.Messages.StopSyncing.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DeleteTresorResult:
+                    _message = Zenlavo.AsyncApi.Messages.DeleteTresorResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.WatchOutgoingTresorInvitations:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.WatchOutgoingTresorInvitationsResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.InviteTresorMembers:
+                    _message = Zenlavo.AsyncApi.Messages.InviteTresorMembers.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.InviteTresorMembersResult:
+                    _message = Zenlavo.AsyncApi.Messages.InviteTresorMembersResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.CanInviteTresorMember:
+                    _message = Zenlavo.AsyncApi.Messages.CanInviteTresorMember.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.CanInviteTresorMemberResult:
+                    _message = Zenlavo.AsyncApi.Messages.CanInviteTresorMemberResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.CreateInvitationLink:
+                    _message = Zenlavo.AsyncApi.Messages.CreateInvitationLink.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.CreateInvitationLinkResult:
+                    _message = Zenlavo.AsyncApi.Messages.CreateInvitationLinkResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.InitLiveLinkFromCloud:
+                    _message = Zenlavo.AsyncApi.Messages.RelPath.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.InitLiveLinkFromCloudResult:
+                    _message = Zenlavo.AsyncApi.Messages.InitLiveLinkFromCloudResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.ValidateSyncPath:
+                    _message = Zenlavo.AsyncApi.Messages.FSPath.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.ValidateSyncPathResult:
+                    _message = Zenlavo.AsyncApi.Messages.ValidateSyncPathResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetSelectiveSyncRules:
+                    _message = Zenlavo.AsyncApi.Messages.SelectiveSyncRules.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetSelectiveSyncRulesResult:
+                    _message = Zenlavo.AsyncApi.Messages.SetSelectiveSyncRulesResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetSelectiveSyncRules:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetSelectiveSyncRulesResult:
+                    _message = Zenlavo.AsyncApi.Messages.GetSelectiveSyncRulesResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.WatchTresorActivity:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.WatchTresorActivityResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StopWatchingTresorActivity:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StopWatchingTresorActivityResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.ExportTresorActivity:
+                    _message = Zenlavo.AsyncApi.Messages.ExportTresorActivity.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.ExportTresorActivityResult:
+                    _message = Zenlavo.AsyncApi.Messages.ExportTresorActivityResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.FilePath:
+                    _message = Zenlavo.AsyncApi.Messages.RelPath.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetDirectFileOpenPathResult:
+                    _message = Zenlavo.AsyncApi.Messages.GetDirectFileOpenPathResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.RenameTresor:
+                    _message = Zenlavo.AsyncApi.Messages.TresorName.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.RenameTresorResult:
+                    _message = Zenlavo.AsyncApi.Messages.RenameTresorResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.AliasTresor:
+                    _message = Zenlavo.AsyncApi.Messages.TresorName.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.AliasTresorResult:
+                    _message = Zenlavo.AsyncApi.Messages.AliasTresorResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetTresorPinStatus:
+                    _message = Zenlavo.AsyncApi.Messages.SetTresorPinStatus.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetTresorPinStatusResult:
+                    _message = Zenlavo.AsyncApi.Messages.SetTresorPinStatusResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetTresorRecentsExclusion:
+                    _message = Zenlavo.AsyncApi.Messages.SetTresorRecentsExclusion.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetTresorRecentsExclusionResult:
+                    _message = Zenlavo.AsyncApi.Messages.SetTresorRecentsExclusionResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetTresorVariable:
+                    _message = Zenlavo.AsyncApi.Messages.SetVariable.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetTresorVariableResult:
+                    _message = Zenlavo.AsyncApi.Messages.SetTresorVariableResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetTresorVariable:
+                    _message = Zenlavo.AsyncApi.Messages.GetVariable.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetTresorVariableResult:
+                    _message = Zenlavo.AsyncApi.Messages.GetTresorVariableResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DownloadToSyncPath:
+                    _message = Zenlavo.AsyncApi.Messages.DownloadToSyncPath.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DownloadToSyncPathResult:
+                    _message = Zenlavo.AsyncApi.Messages.DownloadToSyncPathResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.OnDownloadToSyncPathTaskInterrupt:
+                    _message = Zenlavo.AsyncApi.Messages.RelPath.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetSyncRelPathResult:
+                    _message = Zenlavo.AsyncApi.Messages.GetSyncRelPathResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.ExportTresor:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.ExportTresorResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.ReportFileSystemChange:
+                    _message = Zenlavo.AsyncApi.Messages.RelPath.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.ReportFileSystemChangeResult:
+                    _message = Zenlavo.AsyncApi.Messages.ReportFileSystemChangeResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetDirectoryChildren:
+                    _message = Zenlavo.AsyncApi.Messages.GetDirectoryChildren.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetDirectoryChildrenResult:
+                    _message = Zenlavo.AsyncApi.Messages.GetDirectoryChildrenResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DownloadFile:
+                    _message = Zenlavo.AsyncApi.Messages.DownloadFile.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DownloadFileResult:
+                    _message = Zenlavo.AsyncApi.Messages.DownloadFileResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DownloadItems:
+                    _message = Zenlavo.AsyncApi.Messages.DownloadItems.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DownloadItemsResult:
+                    _message = Zenlavo.AsyncApi.Messages.DownloadItemsResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.Upload:
+                    _message = Zenlavo.AsyncApi.Messages.Upload.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.UploadResult:
+                    _message = Zenlavo.AsyncApi.Messages.UploadResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.CreateDirectory:
+                    _message = Zenlavo.AsyncApi.Messages.RelPath.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.CreateDirectoryResult:
+                    _message = Zenlavo.AsyncApi.Messages.CreateDirectoryResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DeleteChildrenPermanently:
+                    _message = Zenlavo.AsyncApi.Messages.DeleteChildren.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DeleteChildrenPermanentlyResult:
+                    _message = Zenlavo.AsyncApi.Messages.DeletePermanentlyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.RemoveChildren:
+                    _message = Zenlavo.AsyncApi.Messages.RemoveChildren.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.RemoveChildrenResult:
+                    _message = Zenlavo.AsyncApi.Messages.MoveToTrashResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.RestoreChildren:
+                    _message = Zenlavo.AsyncApi.Messages.RestoreChildren.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.RestoreChildrenResult:
+                    _message = Zenlavo.AsyncApi.Messages.MoveFromTrashResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.Copy:
+                    _message = Zenlavo.AsyncApi.Messages.Copy.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.CopyResult:
+                    _message = Zenlavo.AsyncApi.Messages.CopyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.Move:
+                    _message = Zenlavo.AsyncApi.Messages.Move.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.MoveResult:
+                    _message = Zenlavo.AsyncApi.Messages.MoveResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StartWatchingDirectory:
+                    _message = Zenlavo.AsyncApi.Messages.WatchDirectory.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StartWatchingDirectoryResult:
+                    _message = Zenlavo.AsyncApi.Messages.WatchDirectoryResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StopWatchingDirectory:
+                    _message = Zenlavo.AsyncApi.Messages.WatchDirectory.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StopWatchingDirectoryResult:
+                    _message = Zenlavo.AsyncApi.Messages.UnwatchDirectoryResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DirectoryChildrenChange:
+                    _message = Zenlavo.AsyncApi.Messages.DirectoryChildrenChange.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetThumbnail:
+                    _message = Zenlavo.AsyncApi.Messages.RelPathWithTrash.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetThumbnailResult:
+                    _message = Zenlavo.AsyncApi.Messages.GetThumbnailResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetFileVersions:
+                    _message = Zenlavo.AsyncApi.Messages.RelPathWithTrash.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetFileVersionsResult:
+                    _message = Zenlavo.AsyncApi.Messages.GetFileVersionsResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StartWatchingFileVersions:
+                    _message = Zenlavo.AsyncApi.Messages.RelPathWithTrash.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StartWatchingFileVersionsResult:
+                    _message = Zenlavo.AsyncApi.Messages.WatchFileVersionsResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StopWatchingFileVersions:
+                    _message = Zenlavo.AsyncApi.Messages.RelPathWithTrash.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StopWatchingFileVersionsResult:
+                    _message = Zenlavo.AsyncApi.Messages.UnwatchFileVersionsResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.FileVersionsChange:
+                    _message = Zenlavo.AsyncApi.Messages.FileVersionsChange.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StartWatchingTresorMemberList:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StartWatchingTresorMemberListResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.TresorMemberChange:
+                    _message = Zenlavo.AsyncApi.Messages.TresorMemberState.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StartWatchingTresorMember:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StopWatchingTresorMember:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StopWatchingTresorMemberResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.ChangeTresorMemberPermission:
+                    _message = Zenlavo.AsyncApi.Messages.ChangeTresorMemberPermission.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.ChangeTresorMemberPermissionResult:
+                    _message = Zenlavo.AsyncApi.Messages.ChangeTresorMemberPermissionResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.TresorMemberState:
+                    _message = Zenlavo.AsyncApi.Messages.TresorMemberState.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StopWatchingTresorMemberList:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StopWatchingTresorMemberListResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.LiveLinkState:
+                    _message = Zenlavo.AsyncApi.Messages.LiveLinkState.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StartWatchingLiveLinks:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StopWatchingLiveLinks:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StopWatchingLiveLinksResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.LiveLinkStateChange:
+                    _message = Zenlavo.AsyncApi.Messages.LiveLinkState.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.CreateLiveLink:
+                    _message = Zenlavo.AsyncApi.Messages.CreateLiveLink.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.CreateLiveLinkResult:
+                    _message = Zenlavo.AsyncApi.Messages.CreateLiveLinkResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.ModifyLiveLink:
+                    _message = Zenlavo.AsyncApi.Messages.ModifyLiveLink.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.ModifyLiveLinkResult:
+                    _message = Zenlavo.AsyncApi.Messages.ModifyLiveLinkResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.RemoveLiveLink:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.RemoveLiveLinkResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.ActionGroupState:
+                    _message = Zenlavo.AsyncApi.Messages.ActivityGroup.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StopMonitoringTresorActivity:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StartMonitoringTresorActivity:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StartMonitoringTresorActivityResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.NewActivities:
+                    _message = Zenlavo.AsyncApi.Messages.ActivityGroup.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.ActivityData:
+                    _message = Zenlavo.AsyncApi.Messages.ActivityGroup.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.RemoveUserFile:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.RemoveUserFileResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StopMonitoringUserActivity:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StartMonitoringUserActivity:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StartMonitoringUserActivityResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.NewUserActivities:
+                    _message = Zenlavo.AsyncApi.Messages.ActivityGroup.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StartMonitoringDomainMemberList:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StartMonitoringDomainMemberListResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.CreateDomainGroup:
+                    _message = Zenlavo.AsyncApi.Messages.CreateDomainGroup.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.CreateDomainGroupResult:
+                    _message = Zenlavo.AsyncApi.Messages.CreateDomainGroupResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DomainMemberState:
+                    _message = Zenlavo.AsyncApi.Messages.DomainMemberState.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StartWatchingDomainMembers:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StopWatchingDomainMembers:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StopWatchingDomainMembersResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DomainMemberStateChange:
+                    _message = Zenlavo.AsyncApi.Messages.DomainMemberState.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StopMonitoringDomainMemberList:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StopMonitoringDomainMemberListResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StartMonitoringDomainMember:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StartMonitoringDomainMemberResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StopMonitoringDomainMember:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StopMonitoringDomainMemberResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.ChangeDomainMemberPassword:
+                    _message = Zenlavo.AsyncApi.Messages.ChangeDomainMemberPassword.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.ChangeDomainMemberPasswordResult:
+                    _message = Zenlavo.AsyncApi.Messages.ChangeDomainMemberPasswordResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DisableDomainMember:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DisableDomainMemberResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.EnableDomainMember:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.EnableDomainMemberResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DomainGroupMemberState:
+                    _message = Zenlavo.AsyncApi.Messages.DomainGroupState.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StopMonitoringDomainGroupList:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StartMonitoringDomainGroup:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StartMonitoringDomainGroupResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DomainGroupState:
+                    _message = Zenlavo.AsyncApi.Messages.DomainGroupState.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.InviteDomainMembers:
+                    _message = Zenlavo.AsyncApi.Messages.InviteDomainMembers.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.InviteDomainMembersResult:
+                    _message = Zenlavo.AsyncApi.Messages.InviteDomainMembersResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DomainDeviceStateChange:
+                    _message = Zenlavo.AsyncApi.Messages.DomainDeviceState.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StartMonitoringDomainDevice:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StopMonitoringDomainDevice:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StopMonitoringDomainDeviceResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DomainDeviceState:
+                    _message = Zenlavo.AsyncApi.Messages.DomainDeviceState.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.RevokeDomainDevice:
+                    _message = Zenlavo.AsyncApi.Messages.RevokeDomainDevice.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.RevokeDomainDeviceResult:
+                    _message = Zenlavo.AsyncApi.Messages.RevokeDomainDeviceResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.OnLog:
+                    _message = Zenlavo.AsyncApi.Messages.Log.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.CreateLocalDirectory:
+                    _message = Zenlavo.AsyncApi.Messages.FSPath.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.CreateLocalDirectoryResult:
+                    _message = Zenlavo.AsyncApi.Messages.CreateLocalDirectoryResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.CheckLocalDirectory:
+                    _message = Zenlavo.AsyncApi.Messages.FSPath.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.CheckLocalDirectoryResult:
+                    _message = Zenlavo.AsyncApi.Messages.CheckLocalDirectoryResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.CreateLocalFile:
+                    _message = Zenlavo.AsyncApi.Messages.CreateLocalFile.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.CreateLocalFileResult:
+                    _message = Zenlavo.AsyncApi.Messages.CreateLocalFileResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.CheckLocalFile:
+                    _message = Zenlavo.AsyncApi.Messages.CheckLocalFile.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.CheckLocalFileResult:
+                    _message = Zenlavo.AsyncApi.Messages.CheckLocalFileResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.RemoveLocalDirectory:
+                    _message = Zenlavo.AsyncApi.Messages.FSPath.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.RemoveLocalDirectoryResult:
+                    _message = Zenlavo.AsyncApi.Messages.RemoveLocalDirectoryResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.RemoveLocalFile:
+                    _message = Zenlavo.AsyncApi.Messages.FSPath.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.RemoveLocalFileResult:
+                    _message = Zenlavo.AsyncApi.Messages.RemoveLocalFileResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StopMonitoringTresorMemberList:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StopMonitoringTresorMemberListResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.UploadFileDirectly:
+                    _message = Zenlavo.AsyncApi.Messages.UploadFileDirectly.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.UploadFileDirectlyResult:
+                    _message = Zenlavo.AsyncApi.Messages.UploadFileDirectlyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.AddTemporaryDirectoryWatchItem:
+                    _message = Zenlavo.AsyncApi.Messages.TemporaryDirectoryWatchItem.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.AddTemporaryDirectoryWatchItemResult:
+                    _message = Zenlavo.AsyncApi.Messages.AddTemporaryDirectoryWatchItemResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.RemoveTemporaryDirectoryWatchItem:
+                    _message = Zenlavo.AsyncApi.Messages.TemporaryDirectoryWatchItem.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.RemoveTemporaryDirectoryWatchItemResult:
+                    _message = Zenlavo.AsyncApi.Messages.RemoveTemporaryDirectoryWatchItemResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.InitLiveLinkFromLocal:
+                    _message = Zenlavo.AsyncApi.Messages.InitLiveLinkFromLocal.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.InitLiveLinkFromLocalResult:
+                    _message = Zenlavo.AsyncApi.Messages.InitLiveLinkFromLocalResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.LogoutAndRemoveUser:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.LogoutAndRemoveUserResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StartMonitoringTransferGroupList:
+                    _message = Zenlavo.AsyncApi.Messages.TransferGroupState.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StopMonitoringTransferGroupList:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StopMonitoringTransferGroupListResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.TransferGroupStateList:
+                    _message = Zenlavo.AsyncApi.Messages.TransferGroupState.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StartMonitoringTransferGroup:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StopMonitoringTransferGroup:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StopMonitoringTransferGroupResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.TransferDirectoryState:
+                    _message = Zenlavo.AsyncApi.Messages.TransferState.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StartMonitoringTransferDirectory:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StopMonitoringTransferDirectory:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StopMonitoringTransferDirectoryResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.TransferStateChange:
+                    _message = Zenlavo.AsyncApi.Messages.TransferState.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SendABTestEvent:
+                    _message = Zenlavo.AsyncApi.Messages.SendABTestEvent.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SendABTestEventResult:
+                    _message = Zenlavo.AsyncApi.Messages.SendABTestEventResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetRelPathInfo:
+                    _message = Zenlavo.AsyncApi.Messages.RelPathWithTrash.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetRelPathInfoResult:
+                    _message = Zenlavo.AsyncApi.Messages.GetRelPathInfoResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.RequestAuth:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.RequestAuthResult:
+                    _message = Zenlavo.AsyncApi.Messages.SetupTOTPResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetDrmOffice2016Token:
+                    _message = Zenlavo.AsyncApi.Messages.GetDrmOffice2016Token.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetDrmOffice2016TokenResult:
+                    _message = Zenlavo.AsyncApi.Messages.GetDrmOffice2016TokenResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetDrmCredentials:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetDrmCredentialsResult:
+                    _message = Zenlavo.AsyncApi.Messages.GetDrmCredentialsResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetApiKey:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetApiKeyResult:
+                    _message = Zenlavo.AsyncApi.Messages.GetApiKeyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetPauseSync:
+                    _message = Zenlavo.AsyncApi.Messages.SetPauseSync.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetPauseSyncResult:
+                    _message = Zenlavo.AsyncApi.Messages.SetPauseSyncResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.ValidateLocalPath:
+                    _message = Zenlavo.AsyncApi.Messages.FSPath.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.ValidateLocalPathResult:
+                    _message = Zenlavo.AsyncApi.Messages.ValidateFileSystemPathResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.CreateRecentChange:
+                    _message = Zenlavo.AsyncApi.Messages.RecentChangeState.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.RecentChange:
+                    _message = Zenlavo.AsyncApi.Messages.RecentChangeState.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StopWatchingRecentChanges:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StopWatchingRecentChangesResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.RecentChangeListChange:
+                    _message = Zenlavo.AsyncApi.Messages.RecentChangeState.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DownloadFileFromUrl:
+                    _message = Zenlavo.AsyncApi.Messages.DownloadFileFromUrl.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DownloadFileFromUrlResult:
+                    _message = Zenlavo.AsyncApi.Messages.DownloadFileFromUrlResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetTemporaryDirectory:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetTemporaryDirectoryResult:
+                    _message = Zenlavo.AsyncApi.Messages.GetTemporaryDirectoryResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DownloadFileToMemory:
+                    _message = Zenlavo.AsyncApi.Messages.DownloadFileToMemory.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DownloadFileToMemoryResult:
+                    _message = Zenlavo.AsyncApi.Messages.DownloadFileToMemoryResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.CancelDownloadFileToMemory:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.CancelDownloadFileToMemoryResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.CancelSyncDownload:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.CancelSyncDownloadResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetRelPathPlaceholderInfoFromCache:
+                    _message = Zenlavo.AsyncApi.Messages.RelPathWithTrash.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetRelPathPlaceholderInfoFromCacheResult:
+                    _message = Zenlavo.AsyncApi.Messages.GetRelPathInfoFromCacheResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetRefreshRate:
+                    _message = Zenlavo.AsyncApi.Messages.RefreshRate.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetRefreshRateResult:
+                    _message = Zenlavo.AsyncApi.Messages.SetRefreshRateResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.CreateSpecialDirectoryChild:
+                    _message = Zenlavo.AsyncApi.Messages.CreateSpecialDirectoryChild.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.CreateSpecialDirectoryChildResult:
+                    _message = Zenlavo.AsyncApi.Messages.CreateHalfDeletedDirectoryChildResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.CreateHalfUploadedDirectoryChild:
+                    _message = Zenlavo.AsyncApi.Messages.CreateSpecialDirectoryChild.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.CreateHalfUploadedDirectoryChildResult:
+                    _message = Zenlavo.AsyncApi.Messages.CreateHalfUploadedDirectoryChildResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.EmptyTrash:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.EmptyTrashResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyTrashResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.CreateIsolatedUserspace:
+                    _message = Zenlavo.AsyncApi.Messages.ZenlavoConfig.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.TestServerRestartResult:
+                    _message = Zenlavo.AsyncApi.Messages.TestServerRestartResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.TestServerCreateUserWithoutAuthentication:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.TestServerGenerateQueryIdResult:
+                    _message = Zenlavo.AsyncApi.Messages.TestServerGenerateQueryIdResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.WatchLoginStatus:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetLoginStatusResult:
+                    _message = Zenlavo.AsyncApi.Messages.GetLoginStatusResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DownloadTresor:
+                    _message = Zenlavo.AsyncApi.Messages.DownloadTresor.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DownloadTresorResult:
+                    _message = Zenlavo.AsyncApi.Messages.DownloadTresorResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StopWatchingLoginStatus:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StopWatchingLoginStatusResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.AddUsersToDirectoryGroup:
+                    _message = Zenlavo.AsyncApi.Messages.AddUsersToGroup.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.AddUsersToDirectoryGroupResult:
+                    _message = Zenlavo.AsyncApi.Messages.AddUsersToGroupResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetFileCollisionRenameName:
+                    _message = Zenlavo.AsyncApi.Messages.GetFileCollisionRenameName.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetFileCollisionRenameNameResult:
+                    _message = Zenlavo.AsyncApi.Messages.GetFileCollisionRenameNameResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.RequestEmailConfirmation:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.RequestEmailConfirmationResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetLocalDirectoryChildren:
+                    _message = Zenlavo.AsyncApi.Messages.FSPath.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetLocalDirectoryChildrenResult:
+                    _message = Zenlavo.AsyncApi.Messages.GetLocalDirectoryChildrenResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.CheckFileSystemStructure:
+                    _message = Zenlavo.AsyncApi.Messages.FileSystemStructure.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.CheckFileSystemStructureResult:
+                    _message = Zenlavo.AsyncApi.Messages.CheckFileSystemStructureResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.ChangeTestUserSubscription:
+                    _message = Zenlavo.AsyncApi.Messages.ChangeTestUserSubscription.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.ChangeTestUserSubscriptionResult:
+                    _message = Zenlavo.AsyncApi.Messages.ChangeTestUserSubscriptionResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetTestUserSyncPolicy:
+                    _message = Zenlavo.AsyncApi.Messages.SetTestUserSyncPolicy.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetTestUserSyncPolicyResult:
+                    _message = Zenlavo.AsyncApi.Messages.SetTestUserSyncPolicyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetLogDump:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.TestGetPlatformResult:
+                    _message = Zenlavo.AsyncApi.Messages.TestGetPlatformResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.TestRelaunchApp:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.TestRelaunchAppResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetLocallyInvalidPathElementFixSuggestion:
+                    _message = Zenlavo.AsyncApi.Messages.PathElement.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetLocallyInvalidPathElementFixSuggestionResult:
+                    _message = Zenlavo.AsyncApi.Messages.GetLocallyInvalidPathElementFixSuggestionResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.CalculateTOTPPassword:
+                    _message = Zenlavo.AsyncApi.Messages.TOTPSettings.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.CalculateTOTPPasswordResult:
+                    _message = Zenlavo.AsyncApi.Messages.CalculateTOTPPasswordResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.CreateLocalFileFromContent:
+                    _message = Zenlavo.AsyncApi.Messages.CreateLocalFileFromContent.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.CreateLocalFileFromContentResult:
+                    _message = Zenlavo.AsyncApi.Messages.CreateLocalFileFromContentResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.ValidateLocalPathElement:
+                    _message = Zenlavo.AsyncApi.Messages.PathElement.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.ValidateLocalPathElementResult:
+                    _message = Zenlavo.AsyncApi.Messages.ValidateLocalPathElementResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetTwoFactorKey:
+                    _message = Zenlavo.AsyncApi.Messages.GetTwoFactorKey.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetTwoFactorKeyResult:
+                    _message = Zenlavo.AsyncApi.Messages.GetTwoFactorKeyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetTwoFactor:
+                    _message = Zenlavo.AsyncApi.Messages.SetTwoFactor.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetTwoFactorResult:
+                    _message = Zenlavo.AsyncApi.Messages.SetTwoFactorResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetupAndVerifyPhoneNumber:
+                    _message = Zenlavo.AsyncApi.Messages.SetupAndVerifyPhoneNumber.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetupAndVerifyPhoneNumberResult:
+                    _message = Zenlavo.AsyncApi.Messages.SetupAndVerifyPhoneNumberResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StartWatchingLiveLinkAccessLogList:
+                    _message = Zenlavo.AsyncApi.Messages.WatchLiveLinkAccessLog.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StartWatchingLiveLinkAccessLogListResult:
+                    _message = Zenlavo.AsyncApi.Messages.WatchLiveLinkAccessLogResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StopWatchingLiveLinkAccessLogList:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StopWatchingLiveLinkAccessLogListResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.LiveLinkAccessLogListChange:
+                    _message = Zenlavo.AsyncApi.Messages.LiveLinkAccessLogChange.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DownloadLiveLinkAccessLogList:
+                    _message = Zenlavo.AsyncApi.Messages.DownloadLiveLinkAccessLogs.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DownloadLiveLinkAccessLogListResult:
+                    _message = Zenlavo.AsyncApi.Messages.DownloadLiveLinkAccessLogsResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.AcceptFileRequestLinkFiles:
+                    _message = Zenlavo.AsyncApi.Messages.AcceptFileRequestLinkFiles.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.AcceptFileRequestLinkFilesResult:
+                    _message = Zenlavo.AsyncApi.Messages.AcceptFileRequestLinkFilesResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.AcceptInvitation:
+                    _message = Zenlavo.AsyncApi.Messages.AcceptInvitation.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.AcceptInvitationResult:
+                    _message = Zenlavo.AsyncApi.Messages.AcceptInvitationResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.AckTresorTransferResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.ActivateUserSso:
+                    _message = Zenlavo.AsyncApi.Messages.ActivateUserSso.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.ActivateUserSsoResult:
+                    _message = Zenlavo.AsyncApi.Messages.ActivateUserSsoResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.ActiveNotificationStateChanged:
+                    _message = Zenlavo.AsyncApi.Messages.ActiveNotificationState.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.ActiveNotificationStateUpdate:
+                    _message = Zenlavo.AsyncApi.Messages.ActiveNotificationState.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.ActivityGroup:
+                    _message = Zenlavo.AsyncApi.Messages.ActivityGroup.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.ActivityGroupAdded:
+                    _message = Zenlavo.AsyncApi.Messages.ActivityGroup.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.ActivityGroupChanged:
+                    _message = Zenlavo.AsyncApi.Messages.ActivityGroup.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.ActivityGroupRemoved:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.ActivityGroupStateUpdate:
+                    _message = Zenlavo.AsyncApi.Messages.ActivityGroup.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.ActivityGroupUpdate:
+                    _message = Zenlavo.AsyncApi.Messages.ActivityGroup.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.AddDomainUserToTresor:
+                    _message = Zenlavo.AsyncApi.Messages.AddDomainUserToTresor.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.AddDomainUserToTresorResult:
+                    _message = Zenlavo.AsyncApi.Messages.AddDomainUserToTresorResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.AddUsersToGroup:
+                    _message = Zenlavo.AsyncApi.Messages.AddUsersToGroup.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.AddUsersToGroupResult:
+                    _message = Zenlavo.AsyncApi.Messages.AddUsersToGroupResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.AuthGetSetupTwoFactorUrl:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.AuthGetSetupTwoFactorUrlResult:
+                    _message = Zenlavo.AsyncApi.Messages.GetSetupTwoFactorUrlResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.AutoLogin:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.AutoLoginResult:
+                    _message = Zenlavo.AsyncApi.Messages.AutoLoginResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.CanSetEmailWhitelist:
+                    _message = Zenlavo.AsyncApi.Messages.CanSetEmailWhitelist.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.CanSetEmailWhitelistResult:
+                    _message = Zenlavo.AsyncApi.Messages.CanSetEmailWhitelistResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.CancelTestUserSubscriptionResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.ChangeDomainAdminResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.CheckFSPathsEqual:
+                    _message = Zenlavo.AsyncApi.Messages.FSPathPair.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.CheckFSPathsEqualResult:
+                    _message = Zenlavo.AsyncApi.Messages.CheckFSPathsEqualResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.CheckNetworkStatus:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.CheckNetworkStatusResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.CheckPolicies:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.CheckRelPathsEqual:
+                    _message = Zenlavo.AsyncApi.Messages.RelPathPair.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.CheckRelPathsEqualResult:
+                    _message = Zenlavo.AsyncApi.Messages.CheckRelPathsEqualResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.ClearUnseenRecentsCount:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.CompleteGamificationStep:
+                    _message = Zenlavo.AsyncApi.Messages.CompleteGamificationStep.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.CompleteGamificationStepResult:
+                    _message = Zenlavo.AsyncApi.Messages.CompleteGamificationStepResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.ContactAdded:
+                    _message = Zenlavo.AsyncApi.Messages.ContactState.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.ContactChanged:
+                    _message = Zenlavo.AsyncApi.Messages.ContactState.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.ContactRemoved:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.ContactStateUpdate:
+                    _message = Zenlavo.AsyncApi.Messages.ContactState.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.Copied:
+                    _message = Zenlavo.AsyncApi.Messages.CopyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.CopiedBetweenTresors:
+                    _message = Zenlavo.AsyncApi.Messages.CopyBetweenTresorsResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.CopyBetweenTresors:
+                    _message = Zenlavo.AsyncApi.Messages.CopyBetweenTresors.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.CrashMe:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.CrashMeResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.CreateDataRoomDeepLink:
+                    _message = Zenlavo.AsyncApi.Messages.CreateDataRoomDeepLink.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.CreateDirectoryHierarchy:
+                    _message = Zenlavo.AsyncApi.Messages.CreateDirectoryHierarchy.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.CreateDirectoryWithCollisionHandling:
+                    _message = Zenlavo.AsyncApi.Messages.CreateDirectory.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.CreateDomainGroupResponse:
+                    _message = Zenlavo.AsyncApi.Messages.CreateDomainGroupResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.CreateEncryptedEmail:
+                    _message = Zenlavo.AsyncApi.Messages.CreateEncryptedEmail.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.CreateEncryptedEmailReply:
+                    _message = Zenlavo.AsyncApi.Messages.CreateEncryptedEmailInner.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.CreateFileRequestLink:
+                    _message = Zenlavo.AsyncApi.Messages.CreateFileRequestLink.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.CreateFileRequestLinkResult:
+                    _message = Zenlavo.AsyncApi.Messages.CreateFileRequestLinkResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.CreateFileRequestLinkUploader:
+                    _message = Zenlavo.AsyncApi.Messages.Url.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.CreateFileRequestLinkUploaderResult:
+                    _message = Zenlavo.AsyncApi.Messages.CreateFileRequestLinkUploaderResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.CreateHalfDeletedDirectoryChild:
+                    _message = Zenlavo.AsyncApi.Messages.CreateSpecialDirectoryChild.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.CreateHalfDeletedDirectoryChildResult:
+                    _message = Zenlavo.AsyncApi.Messages.CreateHalfDeletedDirectoryChildResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.CreateLiveLinkBrowser:
+                    _message = Zenlavo.AsyncApi.Messages.Url.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.CreateLiveLinkBrowserResult:
+                    _message = Zenlavo.AsyncApi.Messages.CreateLiveLinkBrowserResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.CreateLocalLockedFile:
+                    _message = Zenlavo.AsyncApi.Messages.FSPath.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.CreateLocalLockedFileResult:
+                    _message = Zenlavo.AsyncApi.Messages.CreateLocalLockedFileResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.CreateUserspaceResult:
+                    _message = Zenlavo.AsyncApi.Messages.CreateUserspaceResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.CreateZenlavoPath:
+                    _message = Zenlavo.AsyncApi.Messages.RelPath.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.CreateZenlavoPathResult:
+                    _message = Zenlavo.AsyncApi.Messages.CreateZenlavoPathResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.CreatedDataRoomDeepLink:
+                    _message = Zenlavo.AsyncApi.Messages.CreateDataRoomDeepLinkResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.CreatedDirectory:
+                    _message = Zenlavo.AsyncApi.Messages.CreateDirectoryResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.CreatedDirectoryHierarchy:
+                    _message = Zenlavo.AsyncApi.Messages.CreateDirectoryHierarchyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.CreatedDirectoryWithCollisionHandling:
+                    _message = Zenlavo.AsyncApi.Messages.CreateDirectoryWithCollisionHandlingResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.CreatedEncryptedEmail:
+                    _message = Zenlavo.AsyncApi.Messages.CreateEncryptedEmailResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.CreatedEncryptedEmailReply:
+                    _message = Zenlavo.AsyncApi.Messages.CreateEncryptedEmailReplyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DaemonInitConnection:
+                    _message = Zenlavo.AsyncApi.Messages.DaemonInitConnection.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DaemonInitConnectionResult:
+                    _message = Zenlavo.AsyncApi.Messages.DaemonInitConnectionResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DaemonPostponeRestart:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DaemonPostponeRestartResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DaemonReinit:
+                    _message = Zenlavo.AsyncApi.Messages.ZenlavoConfig.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DaemonReinitResult:
+                    _message = Zenlavo.AsyncApi.Messages.DaemonReinitResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DaemonRestartRequired:
+                    _message = Zenlavo.AsyncApi.Messages.DaemonRestartRequired.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DaemonShutdown:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DaemonShutdownResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DaemonTestRestart:
+                    _message = Zenlavo.AsyncApi.Messages.DaemonTestRestart.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DaemonTestRestartResult:
+                    _message = Zenlavo.AsyncApi.Messages.DaemonTestRestartResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DeactivateUserSso:
+                    _message = Zenlavo.AsyncApi.Messages.RecoverPassword.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DeactivateUserSsoResult:
+                    _message = Zenlavo.AsyncApi.Messages.DeactivateUserSsoResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DecodeEncryptedEmail:
+                    _message = Zenlavo.AsyncApi.Messages.DecodeEncryptedEmail.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DecodeEncryptedEmailAttachmentsFromLink:
+                    _message = Zenlavo.AsyncApi.Messages.DecodeEncryptedEmailAttachmentFromLink.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DecodeEncryptedEmailAttachmentsFromLinkResult:
+                    _message = Zenlavo.AsyncApi.Messages.DecodeEncryptedEmailAttachmentsFromLinkResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DecodeEncryptedEmailBodyFromLink:
+                    _message = Zenlavo.AsyncApi.Messages.DecodeEncryptedEmailFromLink.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DecodeEncryptedEmailBodyFromLinkResult:
+                    _message = Zenlavo.AsyncApi.Messages.DecodeEncryptedEmailBodyFromLinkResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DecodeEncryptedEmailFromLink:
+                    _message = Zenlavo.AsyncApi.Messages.DecodeEncryptedEmailFromLink.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DecodeEncryptedEmailFromLinkResult:
+                    _message = Zenlavo.AsyncApi.Messages.DecodeEncryptedEmailFromLinkResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DecodeEncryptedEmailInlineAttachmentsFromLink:
+                    _message = Zenlavo.AsyncApi.Messages.DecodeEncryptedEmailAttachmentFromLink.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DecodeEncryptedEmailInlineAttachmentsFromLinkResult:
+                    _message = Zenlavo.AsyncApi.Messages.DecodeEncryptedEmailInlineAttachmentsFromLinkResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DecodeEncryptedEmailReplyAttachments:
+                    _message = Zenlavo.AsyncApi.Messages.DecodeEncryptedEmailReplyAttachment.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DecodeEncryptedEmailReplyAttachmentsResult:
+                    _message = Zenlavo.AsyncApi.Messages.DecodeEncryptedEmailReplyAttachmentsResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DecodeEncryptedEmailReplyBody:
+                    _message = Zenlavo.AsyncApi.Messages.DecodeEncryptedEmailReply.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DecodeEncryptedEmailReplyBodyResult:
+                    _message = Zenlavo.AsyncApi.Messages.DecodeEncryptedEmailReplyBodyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DecodeEncryptedEmailReplyInlineAttachments:
+                    _message = Zenlavo.AsyncApi.Messages.DecodeEncryptedEmailReplyAttachment.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DecodeEncryptedEmailReplyInlineAttachmentsResult:
+                    _message = Zenlavo.AsyncApi.Messages.DecodeEncryptedEmailReplyInlineAttachmentsResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DecodeEncryptedEmailReplyResult:
+                    _message = Zenlavo.AsyncApi.Messages.DecodeEncryptedEmailReplyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DecodeEncryptedEmailResult:
+                    _message = Zenlavo.AsyncApi.Messages.DecodeEncryptedEmailResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DeleteContact:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DeleteContactResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DeletePermanently:
+                    _message = Zenlavo.AsyncApi.Messages.DeleteChildren.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DeletePermanentlyResult:
+                    _message = Zenlavo.AsyncApi.Messages.DeletePermanentlyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DeleteTestUser:
+                    _message = Zenlavo.AsyncApi.Messages.Email.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DeleteTestUserResult:
+                    _message = Zenlavo.AsyncApi.Messages.DeleteTestUserResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DemoteRecoveryAdmin:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DemoteRecoveryAdminResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DestroyUserspace:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DestroyUserspaceResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DisableDomainRecovery:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DisableDomainRecoveryResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DisableDomainSso:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DisableDomainSsoResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DisableTestNotification:
+                    _message = Zenlavo.AsyncApi.Messages.DisableTestNotification.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DisableTestNotificationResult:
+                    _message = Zenlavo.AsyncApi.Messages.DisableTestNotificationResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DiscardFileRequestLinkFiles:
+                    _message = Zenlavo.AsyncApi.Messages.DiscardFileRequestLinkFiles.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DiscardFileRequestLinkFilesResult:
+                    _message = Zenlavo.AsyncApi.Messages.DiscardFileRequestLinkFilesResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DiskPathChildrenChange:
+                    _message = Zenlavo.AsyncApi.Messages.DirectoryChildrenChange.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DismissSurvey:
+                    _message = Zenlavo.AsyncApi.Messages.Survey.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DismissSurveyResult:
+                    _message = Zenlavo.AsyncApi.Messages.DismissSurveyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DomainDeviceAdded:
+                    _message = Zenlavo.AsyncApi.Messages.DomainDeviceState.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DomainDeviceChanged:
+                    _message = Zenlavo.AsyncApi.Messages.DomainDeviceState.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DomainDeviceRemoved:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DomainDeviceStateUpdate:
+                    _message = Zenlavo.AsyncApi.Messages.DomainDeviceState.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DomainGroupAdded:
+                    _message = Zenlavo.AsyncApi.Messages.DomainGroupState.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DomainGroupChanged:
+                    _message = Zenlavo.AsyncApi.Messages.DomainGroupState.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DomainGroupRemoved:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DomainGroupStateUpdate:
+                    _message = Zenlavo.AsyncApi.Messages.DomainGroupState.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DomainMemberAdded:
+                    _message = Zenlavo.AsyncApi.Messages.DomainMemberState.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DomainMemberChanged:
+                    _message = Zenlavo.AsyncApi.Messages.DomainMemberState.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DomainMemberRemoved:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DomainMemberStateUpdate:
+                    _message = Zenlavo.AsyncApi.Messages.DomainMemberState.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DomainTresorAdded:
+                    _message = Zenlavo.AsyncApi.Messages.DomainTresorState.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DomainTresorChanged:
+                    _message = Zenlavo.AsyncApi.Messages.DomainTresorState.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DomainTresorRemoved:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DomainTresorStateUpdate:
+                    _message = Zenlavo.AsyncApi.Messages.DomainTresorState.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DownloadFileRequestLinkFiles:
+                    _message = Zenlavo.AsyncApi.Messages.DownloadFileRequestLinkFiles.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DownloadFileRequestLinkFilesResult:
+                    _message = Zenlavo.AsyncApi.Messages.DownloadFileRequestLinkFilesResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DownloadLiveLinkAccessLogs:
+                    _message = Zenlavo.AsyncApi.Messages.DownloadLiveLinkAccessLogs.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DownloadLiveLinkAccessLogsResponse:
+                    _message = Zenlavo.AsyncApi.Messages.DownloadLiveLinkAccessLogsResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DownloadLiveLinkAccessLogsResult:
+                    _message = Zenlavo.AsyncApi.Messages.DownloadLiveLinkAccessLogsResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DownloadLiveLinkSignatures:
+                    _message = Zenlavo.AsyncApi.Messages.DownloadLiveLinkSignatures.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.DownloadLiveLinkSignaturesResult:
+                    _message = Zenlavo.AsyncApi.Messages.DownloadLiveLinkSignaturesResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.EnableDomainRecovery:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.EnableDomainRecoveryResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.EnableDomainSsoResult:
+                    _message = Zenlavo.AsyncApi.Messages.EnableDomainSsoResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.EnableTestNotification:
+                    _message = Zenlavo.AsyncApi.Messages.EnableTestNotification.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.EnableTestNotificationResult:
+                    _message = Zenlavo.AsyncApi.Messages.EnableTestNotificationResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.EnableTresor:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.EnableTresorResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.EndSearchPath:
+                    _message = Zenlavo.AsyncApi.Messages.SearchPathQuery.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.EndSearchPathResult:
+                    _message = Zenlavo.AsyncApi.Messages.EndSearchPathResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.ExportHistoryResult:
+                    _message = Zenlavo.AsyncApi.Messages.ExportHistoryResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.ExportSyncSettings:
+                    _message = Zenlavo.AsyncApi.Messages.FSPath.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.ExportSyncSettingsResult:
+                    _message = Zenlavo.AsyncApi.Messages.ExportSyncSettingsResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.ExportTresorActivityResponse:
+                    _message = Zenlavo.AsyncApi.Messages.ExportTresorActivityResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.FileActivityGetRecentActivityState:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.FileActivityGetRecentActivityStateResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.FileActivityGetRecentChangeState:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.FileActivityGetRecentChangeStateResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.FileLockAdded:
+                    _message = Zenlavo.AsyncApi.Messages.FileLockState.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.FileLockRemoved:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.FileLockStateUpdate:
+                    _message = Zenlavo.AsyncApi.Messages.FileLockState.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.FileRequestLinkAdded:
+                    _message = Zenlavo.AsyncApi.Messages.FileRequestLinkState.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.FileRequestLinkFileAdded:
+                    _message = Zenlavo.AsyncApi.Messages.FileRequestLinkFileState.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.FileRequestLinkFileRemoved:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.FileRequestLinkFileStateUpdate:
+                    _message = Zenlavo.AsyncApi.Messages.FileRequestLinkFileState.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.FileRequestLinkRemoved:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.FileRequestLinkStateUpdate:
+                    _message = Zenlavo.AsyncApi.Messages.FileRequestLinkState.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.FileRequestLinkUploaderAdded:
+                    _message = Zenlavo.AsyncApi.Messages.FileRequestLinkUploaderState.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.FileRequestLinkUploaderRemoved:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.FileRequestLinkUploaderStateUpdate:
+                    _message = Zenlavo.AsyncApi.Messages.FileRequestLinkUploaderState.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.FileSystemGetRelPathInfo:
+                    _message = Zenlavo.AsyncApi.Messages.RelPathWithTrash.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.FileSystemGetRelPathInfoFromCache:
+                    _message = Zenlavo.AsyncApi.Messages.RelPathWithTrash.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.FileSystemGetRelPathInfoFromCacheResult:
+                    _message = Zenlavo.AsyncApi.Messages.GetRelPathInfoFromCacheResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.FileSystemGetRelPathInfoResult:
+                    _message = Zenlavo.AsyncApi.Messages.GetRelPathInfoResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.FileSystemGetRelPathInfoWithRefresh:
+                    _message = Zenlavo.AsyncApi.Messages.RelPathWithTrash.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.FileSystemGetRelPathInfoWithRefreshResult:
+                    _message = Zenlavo.AsyncApi.Messages.GetRelPathInfoWithRefreshResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.FileSystemGetThumbnail:
+                    _message = Zenlavo.AsyncApi.Messages.RelPathWithTrash.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.FileSystemGetThumbnailResult:
+                    _message = Zenlavo.AsyncApi.Messages.GetThumbnailResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.ForceReadOnlyServerModeForUserResult:
+                    _message = Zenlavo.AsyncApi.Messages.ForceReadOnlyServerModeForUserResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.ForceRefreshTestUser:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.ForceRefreshTestUserResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.ForceUpdateCheck:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.ForceUpdateCheckResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GenerateDeadlockGraph:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GenerateDeadlockGraphResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GenerateSupportFormUrlResult:
+                    _message = Zenlavo.AsyncApi.Messages.GenerateSupportFormUrlResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetActiveNotificationState:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetActiveNotificationStateResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetActivityGroup:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetActivityGroupResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetBandwidthSettingsResponse:
+                    _message = Zenlavo.AsyncApi.Messages.GetBandwidthSettingsResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetContact:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetContactResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetCurrentDateTime:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetCurrentDateTimeResult:
+                    _message = Zenlavo.AsyncApi.Messages.GetCurrentDateTimeResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetCustomSubdomain:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetCustomSubdomainResult:
+                    _message = Zenlavo.AsyncApi.Messages.GetCustomSubdomainResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetDeadlockGraph:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetDeadlockGraphResult:
+                    _message = Zenlavo.AsyncApi.Messages.GetDeadlockGraphResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetDirectFileOpenPath:
+                    _message = Zenlavo.AsyncApi.Messages.RelPath.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetDomainDevice:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetDomainDeviceResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetDomainGroup:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetDomainGroupResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetDomainMember:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetDomainMemberResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetDomainMemberTresorPermission:
+                    _message = Zenlavo.AsyncApi.Messages.GetDomainMemberTresorPermission.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetDomainMemberTresorPermissionResult:
+                    _message = Zenlavo.AsyncApi.Messages.GetDomainMemberTresorPermissionResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetDomainTresor:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetDomainTresorResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetDriveLibraryStatus:
+                    _message = Zenlavo.AsyncApi.Messages.DriveType.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetDriveLibraryStatusResult:
+                    _message = Zenlavo.AsyncApi.Messages.GetDriveLibraryStatusResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetDrmOffice2016TokenResponse:
+                    _message = Zenlavo.AsyncApi.Messages.GetDrmOffice2016TokenResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetEncryptedEmailInfo:
+                    _message = Zenlavo.AsyncApi.Messages.RemoveEncryptedEmail.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetEncryptedEmailInfoResult:
+                    _message = Zenlavo.AsyncApi.Messages.GetEncryptedEmailInfoResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetEsignScripts:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetEsignScriptsResult:
+                    _message = Zenlavo.AsyncApi.Messages.GetEsignScriptsResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetFileLockState:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetFileLockStateResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetFileRequestLinkFileState:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetFileRequestLinkFileStateResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetFileRequestLinkState:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetFileRequestLinkStateResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetFileRequestLinkUploaderState:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetFileRequestLinkUploaderStateResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetGlobalState:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetGlobalStateResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetGlobalVariable:
+                    _message = Zenlavo.AsyncApi.Messages.GetVariable.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetGlobalVariableResult:
+                    _message = Zenlavo.AsyncApi.Messages.GetGlobalVariableResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetLiveLinkBrowserState:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetLiveLinkBrowserStateResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetLiveLinkState:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetLiveLinkStateResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetLocalFileContents:
+                    _message = Zenlavo.AsyncApi.Messages.FSPath.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetLocalFileContentsResult:
+                    _message = Zenlavo.AsyncApi.Messages.GetLocalFileContentsResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetLocalFileStats:
+                    _message = Zenlavo.AsyncApi.Messages.FSPath.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetLocalFileStatsResult:
+                    _message = Zenlavo.AsyncApi.Messages.GetLocalFileStatsResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetLogSettingsResponse:
+                    _message = Zenlavo.AsyncApi.Messages.GetLogSettingsResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetLoginHistoryResult:
+                    _message = Zenlavo.AsyncApi.Messages.GetLoginHistoryResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetLoginStatus:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetOwnPublicKeyFingerprints:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetOwnPublicKeyFingerprintsResult:
+                    _message = Zenlavo.AsyncApi.Messages.GetOwnPublicKeyFingerprintsResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetProxySettingsResponse:
+                    _message = Zenlavo.AsyncApi.Messages.GetProxySettingsResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetPublicKeyFingerprintsInTresor:
+                    _message = Zenlavo.AsyncApi.Messages.RelPath.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetPublicKeyFingerprintsInTresorResult:
+                    _message = Zenlavo.AsyncApi.Messages.GetPublicKeyFingerprintsInTresorResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetRecentActivity:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetRecentActivityResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetServerTimeOffset:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetServerTimeOffsetResult:
+                    _message = Zenlavo.AsyncApi.Messages.GetServerTimeOffsetResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetSuggestedEmailFix:
+                    _message = Zenlavo.AsyncApi.Messages.Email.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetSuggestedEmailFixResult:
+                    _message = Zenlavo.AsyncApi.Messages.GetSuggestedEmailFixResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetTestUserFileRequestLinkVerificationCode:
+                    _message = Zenlavo.AsyncApi.Messages.GetTestUserLiveLinkVerificationCode.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetTestUserFileRequestLinkVerificationCodeResult:
+                    _message = Zenlavo.AsyncApi.Messages.GetTestUserFileRequestLinkVerificationCodeResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetTestUserLiveLinkVerificationCode:
+                    _message = Zenlavo.AsyncApi.Messages.GetTestUserLiveLinkVerificationCode.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetTestUserLiveLinkVerificationCodeResult:
+                    _message = Zenlavo.AsyncApi.Messages.GetTestUserLiveLinkVerificationCodeResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetTestUserStatus:
+                    _message = Zenlavo.AsyncApi.Messages.Email.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetTestUserStatusResult:
+                    _message = Zenlavo.AsyncApi.Messages.GetTestUserStatusResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetTresorFingerprint:
+                    _message = Zenlavo.AsyncApi.Messages.RelPath.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetTresorFingerprintResult:
+                    _message = Zenlavo.AsyncApi.Messages.GetTresorFingerprintResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetTresorMemberState:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetTresorMemberStateResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetTresorState:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetTresorStateResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetUserPublicKeyFingerprint:
+                    _message = Zenlavo.AsyncApi.Messages.Email.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetUserPublicKeyFingerprintResult:
+                    _message = Zenlavo.AsyncApi.Messages.GetUserPublicKeyFingerprintResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetUserTrackingId:
+                    _message = Zenlavo.AsyncApi.Messages.Email.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetUserTrackingIdResult:
+                    _message = Zenlavo.AsyncApi.Messages.GetUserTrackingIdResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetUserspaceState:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GetUserspaceStateResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.GlobalState:
+                    _message = Zenlavo.AsyncApi.Messages.GlobalState.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.ImportSyncSettings:
+                    _message = Zenlavo.AsyncApi.Messages.FSPath.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.ImportSyncSettingsResult:
+                    _message = Zenlavo.AsyncApi.Messages.ImportSyncSettingsResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.InactivateLiveLink:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.InactivateLiveLinkResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.InitAndCreateDocumentSigningLiveLinkFromLocal:
+                    _message = Zenlavo.AsyncApi.Messages.InitAndCreateDocumentSigningLiveLinkFromLocal.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.InitAndCreateDocumentSigningLiveLinkFromLocalResult:
+                    _message = Zenlavo.AsyncApi.Messages.InitAndCreateDocumentSigningLiveLinkFromLocalResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.InitAndCreateDocumentSigningLiveLinkFromPreparedDocument:
+                    _message = Zenlavo.AsyncApi.Messages.InitAndCreateDocumentSigningLiveLinkFromPreparedDocument.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.InitAndCreateDocumentSigningLiveLinkFromPreparedDocumentResult:
+                    _message = Zenlavo.AsyncApi.Messages.InitAndCreateDocumentSigningLiveLinkFromPreparedDocumentResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.InviteTresorMemberResponse:
+                    _message = Zenlavo.AsyncApi.Messages.InviteTresorMembersResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.IsDevel:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.IsDevelResult:
+                    _message = Zenlavo.AsyncApi.Messages.IsDevelResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.IsFileNameIgnoredByDefault:
+                    _message = Zenlavo.AsyncApi.Messages.IsFileNameIgnoredByDefault.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.IsFileNameIgnoredByDefaultResult:
+                    _message = Zenlavo.AsyncApi.Messages.IsFileNameIgnoredByDefaultResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.IsIgnoredBySyncFilter:
+                    _message = Zenlavo.AsyncApi.Messages.RelPathWithDirectory.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.IsIgnoredBySyncFilterResult:
+                    _message = Zenlavo.AsyncApi.Messages.IsIgnoredBySyncFilterResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.LiveLinkAccessLogChange:
+                    _message = Zenlavo.AsyncApi.Messages.LiveLinkAccessLogChange.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.LiveLinkAdded:
+                    _message = Zenlavo.AsyncApi.Messages.LiveLinkState.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.LiveLinkBrowserAdded:
+                    _message = Zenlavo.AsyncApi.Messages.LiveLinkBrowserState.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.LiveLinkBrowserRemoved:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.LiveLinkBrowserStateUpdate:
+                    _message = Zenlavo.AsyncApi.Messages.LiveLinkBrowserState.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.LiveLinkRemoved:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.Log:
+                    _message = Zenlavo.AsyncApi.Messages.Log.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.LogCrash:
+                    _message = Zenlavo.AsyncApi.Messages.LogCrash.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.LogCrashResult:
+                    _message = Zenlavo.AsyncApi.Messages.LogCrashResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.LogLiveLinkConsumptionEvent:
+                    _message = Zenlavo.AsyncApi.Messages.LogLiveLinkConsumptionEvent.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.LogLiveLinkConsumptionEventResult:
+                    _message = Zenlavo.AsyncApi.Messages.LogLiveLinkConsumptionEventResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.LogNotificationEvent:
+                    _message = Zenlavo.AsyncApi.Messages.NotificationEvent.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.LogNotificationEventResult:
+                    _message = Zenlavo.AsyncApi.Messages.LogNotificationEventResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.LogResult:
+                    _message = Zenlavo.AsyncApi.Messages.LogResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.MarkPendingFileRequestLinkFileAsSeen:
+                    _message = Zenlavo.AsyncApi.Messages.DiscardFileRequestLinkFiles.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.MarkPendingFileRequestLinkFileAsSeenResult:
+                    _message = Zenlavo.AsyncApi.Messages.MarkPendingFileRequestLinkFileAsSeenResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.ModifyFileRequestLink:
+                    _message = Zenlavo.AsyncApi.Messages.ModifyFileRequestLink.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.ModifyFileRequestLinkResult:
+                    _message = Zenlavo.AsyncApi.Messages.ModifyFileRequestLinkResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.MoveBetweenTresors:
+                    _message = Zenlavo.AsyncApi.Messages.MoveBetweenTresors.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.MoveBetweenTresorsResult:
+                    _message = Zenlavo.AsyncApi.Messages.MoveBetweenTresorsResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.PoliciesChecked:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.RESERVED119:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.RESERVED120:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.RESERVED265:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.RESERVED266:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.RESERVED380:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.RESERVED381:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.RESERVED534:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.RESERVED535:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.RESERVED605:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.RESERVED606:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.RESERVED625:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.RESERVED626:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.RESERVED686:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.RESERVED687:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.RESERVED733:
+                    _message = Zenlavo.AsyncApi.Messages.RemoveEncryptedEmail.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.RESERVED734:
+                    _message = Zenlavo.AsyncApi.Messages.RemoveEncryptedEmailResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.RESERVED735:
+                    _message = Zenlavo.AsyncApi.Messages.FileRequestLinkSession.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.RESERVED736:
+                    _message = Zenlavo.AsyncApi.Messages.RemoveEncryptedEmailReplyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.RESERVED840:
+                    _message = Zenlavo.AsyncApi.Messages.RemoveTresorMemberByFingerprint.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.RESERVED841:
+                    _message = Zenlavo.AsyncApi.Messages.RemoveTresorMemberByFingerprintResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.RESERVED864:
+                    _message = Zenlavo.AsyncApi.Messages.RemoveEncryptedEmail.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.RESERVED865:
+                    _message = Zenlavo.AsyncApi.Messages.RevokeEncryptedEmailResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.RecentActivityAdded:
+                    _message = Zenlavo.AsyncApi.Messages.ActivityGroup.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.RecentActivityRemoved:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.RecentActivityStateUpdate:
+                    _message = Zenlavo.AsyncApi.Messages.ActivityGroup.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.RecentChangeAdded:
+                    _message = Zenlavo.AsyncApi.Messages.RecentChangeState.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.RecentChangeRemoved:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.RecentChangeState:
+                    _message = Zenlavo.AsyncApi.Messages.RecentChangeState.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.RecentChangeStateUpdate:
+                    _message = Zenlavo.AsyncApi.Messages.RecentChangeState.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.RecoverPasswordResponse:
+                    _message = Zenlavo.AsyncApi.Messages.RecoverPasswordResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.RelPathChange:
+                    _message = Zenlavo.AsyncApi.Messages.RelPathChanged.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.RenameLocalFileOrDirectory:
+                    _message = Zenlavo.AsyncApi.Messages.RenameLocalFileOrDirectory.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.RenameLocalFileOrDirectoryResult:
+                    _message = Zenlavo.AsyncApi.Messages.RenameLocalFileOrDirectoryResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.RevokeFileRequestLink:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.RevokeFileRequestLinkResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SearchGetSearchPathMatchesResult:
+                    _message = Zenlavo.AsyncApi.Messages.GetSearchPathMatchesResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SearchPath:
+                    _message = Zenlavo.AsyncApi.Messages.SearchPathQuery.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SearchPathResult:
+                    _message = Zenlavo.AsyncApi.Messages.SearchPathResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SelectiveSyncGetSelectiveSyncRules:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SelectiveSyncGetSelectiveSyncRulesResult:
+                    _message = Zenlavo.AsyncApi.Messages.GetSelectiveSyncRulesResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SendABTestEventResponse:
+                    _message = Zenlavo.AsyncApi.Messages.SendABTestEventResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SendDeletionEmail:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SendDeletionEmailResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SendDownloadReminderEmail:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SendDownloadReminderEmailResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SendLogs:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SendLogsResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SendMetrics:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SendMetricsResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SendTestQualifiedDocumentSigningTransactionStatus:
+                    _message = Zenlavo.AsyncApi.Messages.SendTestQualifiedDocumentSigningTransactionStatus.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SendTestQualifiedDocumentSigningTransactionStatusResult:
+                    _message = Zenlavo.AsyncApi.Messages.SendTestQualifiedDocumentSigningTransactionStatusResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SendUserRestartEmail:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SendUserRestartEmailResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SendVerificationEmail:
+                    _message = Zenlavo.AsyncApi.Messages.Email.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SendVerificationEmailForFileRequestLink:
+                    _message = Zenlavo.AsyncApi.Messages.Email.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SendVerificationEmailForFileRequestLinkResult:
+                    _message = Zenlavo.AsyncApi.Messages.SendVerificationEmailForFileRequestLinkResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SendVerificationEmailForLiveLink:
+                    _message = Zenlavo.AsyncApi.Messages.Email.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SendVerificationEmailForLiveLinkResult:
+                    _message = Zenlavo.AsyncApi.Messages.SendVerificationEmailForLiveLinkResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SendVerificationEmailResult:
+                    _message = Zenlavo.AsyncApi.Messages.SendVerificationEmailResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetConnectionType:
+                    _message = Zenlavo.AsyncApi.Messages.SetConnectionType.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetConnectionTypeResult:
+                    _message = Zenlavo.AsyncApi.Messages.SetConnectionTypeResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetCustomSubdomain:
+                    _message = Zenlavo.AsyncApi.Messages.CustomSubdomain.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetCustomSubdomainResult:
+                    _message = Zenlavo.AsyncApi.Messages.SetCustomSubdomainResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetDataRoomState:
+                    _message = Zenlavo.AsyncApi.Messages.SetDataRoomState.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetDataRoomStateResult:
+                    _message = Zenlavo.AsyncApi.Messages.SetDataRoomStateResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetDefaultTwoFactorOption:
+                    _message = Zenlavo.AsyncApi.Messages.SetDefaultTwoFactorOption.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetDefaultTwoFactorOptionResult:
+                    _message = Zenlavo.AsyncApi.Messages.SetDefaultTwoFactorOptionResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetFileLock:
+                    _message = Zenlavo.AsyncApi.Messages.SetFileLock.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetFileLockResult:
+                    _message = Zenlavo.AsyncApi.Messages.SetFileLockResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetGlobalVariable:
+                    _message = Zenlavo.AsyncApi.Messages.SetVariable.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetGlobalVariableResult:
+                    _message = Zenlavo.AsyncApi.Messages.SetGlobalVariableResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetLanguageForTestUser:
+                    _message = Zenlavo.AsyncApi.Messages.SetLanguage.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetLanguageForTestUserResult:
+                    _message = Zenlavo.AsyncApi.Messages.SetLanguageForTestUserResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetMinimizeSyncDownload:
+                    _message = Zenlavo.AsyncApi.Messages.SetMinimizeSyncDownload.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetMinimizeSyncDownloadResult:
+                    _message = Zenlavo.AsyncApi.Messages.SetMinimizeSyncDownloadResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetNpsSurveyAvailableForTestUser:
+                    _message = Zenlavo.AsyncApi.Messages.Email.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetNpsSurveyAvailableForTestUserResult:
+                    _message = Zenlavo.AsyncApi.Messages.SetNpsSurveyAvailableForTestUserResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetPolicyAllowedDataCenters:
+                    _message = Zenlavo.AsyncApi.Messages.SetPolicyAllowedDataCenters.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetPolicyAllowedDataCentersResult:
+                    _message = Zenlavo.AsyncApi.Messages.SetPolicyAllowedDataCentersResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetPolicyCanUseRememberMe:
+                    _message = Zenlavo.AsyncApi.Messages.SetPolicyCanUseRememberMe.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetPolicyCanUseRememberMeResult:
+                    _message = Zenlavo.AsyncApi.Messages.SetPolicyCanUseRememberMeResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetPolicyDesktopOutlookPluginInstall:
+                    _message = Zenlavo.AsyncApi.Messages.SetPolicyDesktopOutlookPluginInstall.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetPolicyDesktopOutlookPluginInstallResult:
+                    _message = Zenlavo.AsyncApi.Messages.SetPolicyDesktopOutlookPluginInstallResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetPolicyEmailDlp:
+                    _message = Zenlavo.AsyncApi.Messages.SetPolicyEmailDlp.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetPolicyEmailDlpResult:
+                    _message = Zenlavo.AsyncApi.Messages.SetPolicyEmailDlpResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetPolicyIpFilter:
+                    _message = Zenlavo.AsyncApi.Messages.SetPolicyIpFilter.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetPolicyIpFilterResult:
+                    _message = Zenlavo.AsyncApi.Messages.SetPolicyIpFilterResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetPolicyLiveLink:
+                    _message = Zenlavo.AsyncApi.Messages.SetPolicyLiveLink.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetPolicyLiveLinkAutoDeletion:
+                    _message = Zenlavo.AsyncApi.Messages.SetPolicyLiveLinkAutoDeletion.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetPolicyLiveLinkAutoDeletionResult:
+                    _message = Zenlavo.AsyncApi.Messages.SetPolicyLiveLinkAutoDeletionResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetPolicyLiveLinkDownloadProtection:
+                    _message = Zenlavo.AsyncApi.Messages.SetPolicyLiveLinkDownloadProtection.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetPolicyLiveLinkDownloadProtectionResult:
+                    _message = Zenlavo.AsyncApi.Messages.SetPolicyLiveLinkDownloadProtectionResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetPolicyLiveLinkExpiration:
+                    _message = Zenlavo.AsyncApi.Messages.SetPolicyLiveLinkExpiration.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetPolicyLiveLinkExpirationResult:
+                    _message = Zenlavo.AsyncApi.Messages.SetPolicyLiveLinkExpirationResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetPolicyLiveLinkOpenCount:
+                    _message = Zenlavo.AsyncApi.Messages.SetPolicyLiveLinkOpenCount.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetPolicyLiveLinkOpenCountResult:
+                    _message = Zenlavo.AsyncApi.Messages.SetPolicyLiveLinkOpenCountResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetPolicyLiveLinkPasswordProtection:
+                    _message = Zenlavo.AsyncApi.Messages.SetPolicyLiveLinkPasswordProtection.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetPolicyLiveLinkPasswordProtectionResult:
+                    _message = Zenlavo.AsyncApi.Messages.SetPolicyLiveLinkPasswordProtectionResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetPolicyLiveLinkResult:
+                    _message = Zenlavo.AsyncApi.Messages.SetPolicyLiveLinkResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetPolicyLiveLinkTracking:
+                    _message = Zenlavo.AsyncApi.Messages.SetPolicyLiveLinkTracking.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetPolicyLiveLinkTrackingResult:
+                    _message = Zenlavo.AsyncApi.Messages.SetPolicyLiveLinkTrackingResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetPolicyLoginTimeout:
+                    _message = Zenlavo.AsyncApi.Messages.SetPolicyLoginTimeout.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetPolicyLoginTimeoutResult:
+                    _message = Zenlavo.AsyncApi.Messages.SetPolicyLoginTimeoutResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetPolicyManagedContactsVisibility:
+                    _message = Zenlavo.AsyncApi.Messages.SetPolicyManagedContactsVisibility.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetPolicyManagedContactsVisibilityResult:
+                    _message = Zenlavo.AsyncApi.Messages.SetPolicyManagedContactsVisibilityResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetPolicyOutlook:
+                    _message = Zenlavo.AsyncApi.Messages.SetPolicyOutlook.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetPolicyOutlookResult:
+                    _message = Zenlavo.AsyncApi.Messages.SetPolicyOutlookResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetPolicyPermanentDeletion:
+                    _message = Zenlavo.AsyncApi.Messages.SetPolicyPermanentDeletion.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetPolicyPermanentDeletionResult:
+                    _message = Zenlavo.AsyncApi.Messages.SetPolicyPermanentDeletionResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetPolicyPlatformFilter:
+                    _message = Zenlavo.AsyncApi.Messages.SetPolicyPlatformFilter.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetPolicyPlatformFilterResult:
+                    _message = Zenlavo.AsyncApi.Messages.SetPolicyPlatformFilterResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetPolicySso:
+                    _message = Zenlavo.AsyncApi.Messages.SetPolicySso.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetPolicySsoResult:
+                    _message = Zenlavo.AsyncApi.Messages.SetPolicySsoResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetPolicySync:
+                    _message = Zenlavo.AsyncApi.Messages.SetPolicySync.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetPolicySyncResult:
+                    _message = Zenlavo.AsyncApi.Messages.SetPolicySyncResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetPolicyTresorCreation:
+                    _message = Zenlavo.AsyncApi.Messages.SetPolicyTresorCreation.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetPolicyTresorCreationResult:
+                    _message = Zenlavo.AsyncApi.Messages.SetPolicyTresorCreationResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetPolicyTresorSharing:
+                    _message = Zenlavo.AsyncApi.Messages.SetPolicyTresorSharing.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetPolicyTresorSharingResult:
+                    _message = Zenlavo.AsyncApi.Messages.SetPolicyTresorSharingResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetPolicyTwoFactor:
+                    _message = Zenlavo.AsyncApi.Messages.SetPolicyTwoFactor.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetPolicyTwoFactorResult:
+                    _message = Zenlavo.AsyncApi.Messages.SetPolicyTwoFactorResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetPolicyVisibleSubfolderHierarchy:
+                    _message = Zenlavo.AsyncApi.Messages.SetPolicyVisibleSubfolderHierarchy.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetPolicyVisibleSubfolderHierarchyResult:
+                    _message = Zenlavo.AsyncApi.Messages.SetPolicyVisibleSubfolderHierarchyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetPolicyWritableLiveLink:
+                    _message = Zenlavo.AsyncApi.Messages.SetPolicyWritableLiveLink.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetPolicyWritableLiveLinkResult:
+                    _message = Zenlavo.AsyncApi.Messages.SetPolicyWritableLiveLinkResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetPrefetchType:
+                    _message = Zenlavo.AsyncApi.Messages.SetPrefetchType.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetPrefetchTypeResult:
+                    _message = Zenlavo.AsyncApi.Messages.SetPrefetchTypeResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetTestExperimental:
+                    _message = Zenlavo.AsyncApi.Messages.SetTestExperimental.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetTestExperimentalByEmail:
+                    _message = Zenlavo.AsyncApi.Messages.SetTestExperimentalByEmail.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetTestExperimentalByEmailResult:
+                    _message = Zenlavo.AsyncApi.Messages.SetTestExperimentalByEmailResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetTestExperimentalResult:
+                    _message = Zenlavo.AsyncApi.Messages.SetTestExperimentalResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetTestUserBlockStatus:
+                    _message = Zenlavo.AsyncApi.Messages.SetTestUserBlockStatus.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetTestUserBlockStatusResult:
+                    _message = Zenlavo.AsyncApi.Messages.SetTestUserBlockStatusResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetTestUserConfig:
+                    _message = Zenlavo.AsyncApi.Messages.TestUserConfig.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetTestUserConfigResult:
+                    _message = Zenlavo.AsyncApi.Messages.SetTestUserConfigResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetTestUserSurvey:
+                    _message = Zenlavo.AsyncApi.Messages.SetTestUserSurvey.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetTestUserSurveyResult:
+                    _message = Zenlavo.AsyncApi.Messages.SetTestUserSurveyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetTestUserSyncPolicyResponse:
+                    _message = Zenlavo.AsyncApi.Messages.SetTestUserSyncPolicyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetUsersStatus:
+                    _message = Zenlavo.AsyncApi.Messages.SetUsersStatus.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetUsersStatusResult:
+                    _message = Zenlavo.AsyncApi.Messages.SetUsersStatusResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetVerifiedEmailDomainForTestDomain:
+                    _message = Zenlavo.AsyncApi.Messages.SetVerifiedEmailDomainForTestDomain.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetVerifiedEmailDomainForTestDomainResult:
+                    _message = Zenlavo.AsyncApi.Messages.SetVerifiedEmailDomainForTestDomainResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetupTOTP:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SetupTOTPResult:
+                    _message = Zenlavo.AsyncApi.Messages.SetupTOTPResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SignLiveLinkDocument:
+                    _message = Zenlavo.AsyncApi.Messages.SignLiveLinkDocument.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SignLiveLinkDocumentResult:
+                    _message = Zenlavo.AsyncApi.Messages.SignLiveLinkDocumentResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StartElevatedSessionResponse:
+                    _message = Zenlavo.AsyncApi.Messages.StartElevatedSessionResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StopElevatedSession:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StopElevatedSessionResponse:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.StopElevatedSessionResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SubmitDomainGroupPolicies:
+                    _message = Zenlavo.AsyncApi.Messages.SubmitDomainGroupPolicies.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SubmitDomainGroupPoliciesResult:
+                    _message = Zenlavo.AsyncApi.Messages.SubmitDomainGroupPoliciesResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SubmitTestUserPolicies:
+                    _message = Zenlavo.AsyncApi.Messages.SubmitTestUserPolicies.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SubmitTestUserPoliciesResult:
+                    _message = Zenlavo.AsyncApi.Messages.SubmitTestUserPoliciesResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SuggestValidPathElement:
+                    _message = Zenlavo.AsyncApi.Messages.PathElement.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SuggestValidPathElementResult:
+                    _message = Zenlavo.AsyncApi.Messages.SuggestValidPathElementResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SuggestValidWindowsFSPathElement:
+                    _message = Zenlavo.AsyncApi.Messages.PathElement.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SuggestValidWindowsFSPathElementResult:
+                    _message = Zenlavo.AsyncApi.Messages.SuggestValidWindowsFSPathElementResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SyncGetSyncRelPath:
+                    _message = Zenlavo.AsyncApi.Messages.RelPath.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SyncGetSyncRelPathResult:
+                    _message = Zenlavo.AsyncApi.Messages.GetSyncRelPathResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SyncNow:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.SyncNowResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.TakeOverTresor:
+                    _message = Zenlavo.AsyncApi.Messages.TakeOverTresor.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.TakeOverTresorResult:
+                    _message = Zenlavo.AsyncApi.Messages.TakeOverTresorResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.TestApiGetTestSsoResponse:
+                    _message = Zenlavo.AsyncApi.Messages.GetTestSsoResponse.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.TestApiGetTestSsoResponseResult:
+                    _message = Zenlavo.AsyncApi.Messages.GetTestSsoResponseResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.TestApiGetTestUserDeactivateSsoCode:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.TestApiGetTestUserDeactivateSsoCodeResult:
+                    _message = Zenlavo.AsyncApi.Messages.GetTestUserDeactivateSsoCodeResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.TestApiGetTestUserPasswordChangeCode:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.TestApiGetTestUserPasswordChangeCodeResult:
+                    _message = Zenlavo.AsyncApi.Messages.GetTestUserPasswordChangeCodeResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.TestGetPlatform:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.TestLongTransaction:
+                    _message = Zenlavo.AsyncApi.Messages.TestLongTransaction.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.TestLongTransactionResult:
+                    _message = Zenlavo.AsyncApi.Messages.TestLongTransactionResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.TestMarkMessageBoundary:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.TestMarkMessageBoundaryResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.TestServerGenerateQueryId:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.TransferAdded:
+                    _message = Zenlavo.AsyncApi.Messages.TransferState.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.TransferGroupAdded:
+                    _message = Zenlavo.AsyncApi.Messages.TransferGroupState.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.TransferGroupRemoved:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.TransferGroupState:
+                    _message = Zenlavo.AsyncApi.Messages.TransferGroupState.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.TransferGroupStateGet:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.TransferGroupStateGetResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.TransferGroupStateUpdate:
+                    _message = Zenlavo.AsyncApi.Messages.TransferGroupState.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.TransferRemoved:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.TransferState:
+                    _message = Zenlavo.AsyncApi.Messages.TransferState.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.TransferStateGetTransferState:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.TransferStateGetTransferStateResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.TransferStateUpdate:
+                    _message = Zenlavo.AsyncApi.Messages.TransferState.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.TransferTresorMembership:
+                    _message = Zenlavo.AsyncApi.Messages.TransferTresorMembership.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.TransferTresorMembershipResult:
+                    _message = Zenlavo.AsyncApi.Messages.TransferTresorMembershipResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.TresorAdded:
+                    _message = Zenlavo.AsyncApi.Messages.TresorState.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.TresorMemberAdded:
+                    _message = Zenlavo.AsyncApi.Messages.TresorMemberState.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.TresorMemberRemoved:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.TresorRemoved:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.UnseenRecentsCountCleared:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.UnwatchDirectory:
+                    _message = Zenlavo.AsyncApi.Messages.WatchDirectory.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.UnwatchDirectoryResult:
+                    _message = Zenlavo.AsyncApi.Messages.UnwatchDirectoryResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.UnwatchDomainDevices:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.UnwatchDomainDevicesResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.UnwatchFileVersions:
+                    _message = Zenlavo.AsyncApi.Messages.RelPathWithTrash.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.UnwatchFileVersionsResult:
+                    _message = Zenlavo.AsyncApi.Messages.UnwatchFileVersionsResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.UnwatchLiveLinkAccessLog:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.UnwatchLiveLinkAccessLogResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.UnwatchTresorActivity:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.UnwatchTresorActivityResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.UpdateLiveLinkConsumptionEvent:
+                    _message = Zenlavo.AsyncApi.Messages.UpdateLiveLinkConsumptionEvent.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.UpdateLiveLinkConsumptionEventResult:
+                    _message = Zenlavo.AsyncApi.Messages.UpdateLiveLinkConsumptionEventResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.UpdateMetricsInfo:
+                    _message = Zenlavo.AsyncApi.Messages.MetricsInfo.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.UpdateMetricsInfoResult:
+                    _message = Zenlavo.AsyncApi.Messages.UpdateMetricsInfoResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.UploadFileDirectlyResponse:
+                    _message = Zenlavo.AsyncApi.Messages.UploadFileDirectlyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.UploadFileRequest:
+                    _message = Zenlavo.AsyncApi.Messages.UploadFileRequest.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.UploadFileRequestResult:
+                    _message = Zenlavo.AsyncApi.Messages.UploadFileRequestResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.UploadRequest:
+                    _message = Zenlavo.AsyncApi.Messages.Upload.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.UserSettingGetSurveyUrlResult:
+                    _message = Zenlavo.AsyncApi.Messages.GetSurveyUrlResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.UserspaceAdded:
+                    _message = Zenlavo.AsyncApi.Messages.UserspaceState.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.UserspaceRemoved:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.ValidateDomain:
+                    _message = Zenlavo.AsyncApi.Messages.ValidateDomain.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.ValidateDomainResult:
+                    _message = Zenlavo.AsyncApi.Messages.ValidateDomainResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.ValidateFileSystemPath:
+                    _message = Zenlavo.AsyncApi.Messages.FSPath.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.ValidateFileSystemPathResult:
+                    _message = Zenlavo.AsyncApi.Messages.ValidateFileSystemPathResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.ValidatePathElement:
+                    _message = Zenlavo.AsyncApi.Messages.PathElement.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.ValidatePathElementResult:
+                    _message = Zenlavo.AsyncApi.Messages.ValidatePathElementResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.ValidateSyncPathForNewTresorRequest:
+                    _message = Zenlavo.AsyncApi.Messages.FSPath.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.ValidateSyncPathRequest:
+                    _message = Zenlavo.AsyncApi.Messages.FSPath.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.ValidateTestUserByEmail:
+                    _message = Zenlavo.AsyncApi.Messages.Email.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.ValidateTestUserByEmailResult:
+                    _message = Zenlavo.AsyncApi.Messages.ValidateTestUserByEmailResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.ValidateTestUserRequest:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.ValidateTestUserResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.ValidateTresornameResponse:
+                    _message = Zenlavo.AsyncApi.Messages.ValidateTresorNameResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.ValidateUsernameResponse:
+                    _message = Zenlavo.AsyncApi.Messages.ValidateUserNameResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.VerifyEmailForFileRequestLink:
+                    _message = Zenlavo.AsyncApi.Messages.VerifyEmailForLiveLink.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.VerifyEmailForFileRequestLinkResult:
+                    _message = Zenlavo.AsyncApi.Messages.VerifyEmailForFileRequestLinkResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.VerifyEmailForLiveLink:
+                    _message = Zenlavo.AsyncApi.Messages.VerifyEmailForLiveLink.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.VerifyEmailForLiveLinkResult:
+                    _message = Zenlavo.AsyncApi.Messages.VerifyEmailForLiveLinkResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.VerifyTresorFingerprintRequest:
+                    _message = Zenlavo.AsyncApi.Messages.VerifyTresorFingerprint.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.VerifyTresorFingerprintResult:
+                    _message = Zenlavo.AsyncApi.Messages.VerifyTresorFingerprintResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.WatchDirectoryRequest:
+                    _message = Zenlavo.AsyncApi.Messages.WatchDirectory.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.WatchDirectoryResult:
+                    _message = Zenlavo.AsyncApi.Messages.WatchDirectoryResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.WatchDomainDevicesRequest:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.WatchDomainDevicesResult:
+                    _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.WatchFileVersionsRequest:
+                    _message = Zenlavo.AsyncApi.Messages.RelPathWithTrash.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.WatchFileVersionsResult:
+                    _message = Zenlavo.AsyncApi.Messages.WatchFileVersionsResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.WatchLiveLinkAccessLogRequest:
+                    _message = Zenlavo.AsyncApi.Messages.WatchLiveLinkAccessLog.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.WatchLiveLinkAccessLogResult:
+                    _message = Zenlavo.AsyncApi.Messages.WatchLiveLinkAccessLogResult.Parser.ParseFrom(messageBytes);
+                    break;
+                case TopicType.WatchTresorActivityRequest:
+                    _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
+                    break;
+                // Reached by any enum value without a case, including numeric values the core
+                // sends that this enum does not name. Protobuf keeps such values rather than
+                // rejecting them, so they arrive here instead of failing in the topic parse. The
+                // exception is cached by the Lazy, so every later read of Message throws it again.
+                default:
+                    // Formats the whole Topic message, not only its type, so the exception text
+                    // shows every field the core sent.
+                    throw new InvalidOperationException(string.Format("Unknown topic received: {0}", Topic));
             }
-            // Reached by any topic without a parser, including numeric values the core sends that
-            // the enum does not name. The exception is cached by the Lazy, so every later read of
-            // Message throws it again.
-            // Formats the whole Topic message, not only its type, so the exception text shows
-            // every field the core sent.
-            throw new InvalidOperationException(string.Format("Unknown topic received: {0}", Topic));
         }
 
         /// <summary>
@@ -881,7 +3056,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper.Native
         /// </summary>
         public override string ToString()
         {
-            // The "NULL" fallback only comes into play if Message is null, and the entries above
+            // The "NULL" fallback only comes into play if Message is null, and the cases above
             // always assign a parsed message. The trailing space inside the format string is part
             // of the output.
             return string.Format("Topic: {0}, Message: {1} ", Topic, Message?.ToString() ?? "NULL");
