@@ -140,6 +140,33 @@ namespace WinGuiV5.Utilities
         }
     }
 
+    // Left out of the build: it sorts the older generation's CommonTresorViewModel, which is left out (README),
+    // and nothing built uses it. OLDER_GENERATION is never defined.
+#if OLDER_GENERATION
+    public class AlphanumComparatorTresor : AlphanumComparatorFast, IComparer
+    {
+        public AlphanumComparatorTresor(ListSortDirection sortDirection) : base(sortDirection)
+        {}
+
+        public int Compare(object x, object y)
+        {
+            if (!(x is CommonTresorViewModel vm1))
+                return 0;
+
+            if (!(y is CommonTresorViewModel vm2))
+                return 0;
+
+            var desc = (int)SortDirection == 0 ? 1 : -1;
+            // Tresor type grouping ignores the sort direction; only names within a type are
+            // reversed.
+            var sortType = vm1.TresorVmType.CompareTo(vm2.TresorVmType);
+            sortType = sortType != 0 ? sortType : AlphanumComparatorFast.Compare(vm1.Name, vm2.Name) * desc;
+
+            return sortType;
+        }
+    }
+#endif
+
     public class AlphanumComparatorLink : AlphanumComparatorFast, IComparer
     {
         public AlphanumComparatorLink(ListSortDirection sortDirection) : base(sortDirection)
