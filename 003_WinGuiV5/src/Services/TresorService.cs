@@ -295,7 +295,7 @@ namespace WinGuiV5.Services
             StopSyncViewModel stopSyncVm = SimpleIoc.Default.GetNewInstance<StopSyncViewModel>();
             var result = await _dialogService.ShowDialogAsync(stopSyncVm, new DialogParameters(), stopSyncNavigationParameter);
 
-            if (result == false)
+            if (result != true)
                 return;
 
             // Local files are deleted only if deleting was offered and the user also ticked it.
@@ -363,7 +363,7 @@ namespace WinGuiV5.Services
                 cancelText: Resources.Invitation_DeclineConfirmCancel,
                 iconType: MessageBoxIconTypes.Warning);
 
-            if (dialogResult == false) //we care only 1 options
+            if (dialogResult != true) //we care only 1 options
                 return;
 
             if (!_coreService.Cache.Tresors.TryGetValue(tresorId, out var tresorState))
