@@ -306,6 +306,12 @@ namespace WinGuiV5.ViewModel
             AutodetectingProxy = false;
             // When opened from the settings screen, the mode choice is locked.
             IsModeSettable = !isFromSettings;
+            // Opened from the login or the tray, the saved mode is shown (no saved settings read as
+            // autodetection); from the settings the dialog is for the manual proxy.
+            var mode = isFromSettings ? ProxySettingTypes.Manual : conf?.ProxySetting ?? ProxySettingTypes.Autodetect;
+            NoProxySelected = mode == ProxySettingTypes.None;
+            AutodetectProxySelected = mode == ProxySettingTypes.Autodetect;
+            ManualProxySelected = mode == ProxySettingTypes.Manual;
             if (conf != null)
             {
                 ProxyType = conf.ProxyType;
@@ -336,8 +342,7 @@ namespace WinGuiV5.ViewModel
         }
 
         /// <summary>
-        /// Starts true. Initialize never changes it, so manual mode is selected until the view sets
-        /// otherwise.
+        /// Starts true; Initialize sets it from the saved mode.
         /// </summary>
         bool manualProxySelected = true;
     }
