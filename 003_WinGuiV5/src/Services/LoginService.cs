@@ -1127,10 +1127,13 @@ namespace WinGuiV5.Services
                 await _proxyDetector.ResetSavedAndSetProxyAsync(true);
             }
 
-            // Autodetection and no proxy were applied above (a reset here would undo them).
             if (pVm.ManualProxySelected)
             {
                 await _proxyDetector.SetProxyAsync(installedProxy, pVm.AuthenticationRequired, true, pVm.ProxyUserName, pVm.ProxyPassword);
+            }
+            else
+            {
+                await _proxyDetector.ResetSavedAndSetProxyAsync(false);
             }
         }
 
