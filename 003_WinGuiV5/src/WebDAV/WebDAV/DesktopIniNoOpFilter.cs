@@ -2,7 +2,7 @@ namespace WinGuiV5.WebDAV.WebDAV
 {
     /// <summary>
     /// A NoOpFilter for the desktop.ini files Explorer writes into folders: their writes are
-    /// accepted and dropped.
+    /// kept here, not written to the tresor.
     /// </summary>
     public class DesktopIniNoOpFilter : NoOpFilter
     {

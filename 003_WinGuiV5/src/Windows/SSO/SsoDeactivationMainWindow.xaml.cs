@@ -10,7 +10,7 @@ namespace WinGuiV5.Windows.SSO
     public partial class SsoDeactivationMainWindow : UserControl
     {
         /// <summary>
-        /// The markup is empty; the constructor only runs InitializeComponent for the XAML.
+        /// The markup hosts the current step; the constructor only runs InitializeComponent for the XAML.
         /// </summary>
         public SsoDeactivationMainWindow()
         {

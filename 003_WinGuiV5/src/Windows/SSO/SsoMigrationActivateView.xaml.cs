@@ -11,7 +11,7 @@ namespace WinGuiV5.Windows.SSO
         #region CTOR
 
         /// <summary>
-        /// Only loads the XAML, whose sole element is an empty MainGrid.
+        /// Only loads the XAML, whose MainGrid shows the wait and its Cancel.
         /// </summary>
         public SsoMigrationActivateView()
         {

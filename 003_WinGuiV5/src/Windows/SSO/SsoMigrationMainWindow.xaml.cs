@@ -10,7 +10,7 @@ namespace WinGuiV5.Windows.SSO
     public partial class SsoMigrationMainWindow : UserControl
     {
         /// <summary>
-        /// The constructor just loads the XAML, which declares no elements of its own.
+        /// The constructor just loads the XAML, which hosts the current step.
         /// </summary>
         public SsoMigrationMainWindow()
         {

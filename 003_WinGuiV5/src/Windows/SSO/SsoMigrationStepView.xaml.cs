@@ -12,7 +12,7 @@ namespace WinGuiV5.Windows.SSO
         #region CTOR
 
         /// <summary>
-        /// Only loads the XAML markup; the MainGrid declared there holds no children.
+        /// Only loads the XAML markup; the MainGrid declared there shows the step's texts and buttons.
         /// </summary>
         public SsoMigrationStepView()
         {
