@@ -218,46 +218,14 @@ namespace WinGuiV5.WebDAV.WebDAV
         }
 
         /// <summary>
-        /// Starts a transfer (start gives its group id) and waits until the core reports the group
-        /// finished; a group that failed throws.
+        /// Waits (the transfer service's wait: until the group is finished and removable, then it
+        /// is removed) for the core's transfer group; a failed transfer throws.
         /// </summary>
-        private void WaitForTransfer(Func<ulong> start, string virtualPath)
+        private static void WaitForTransfer(TresorId tresorId, ulong groupId, string virtualPath)
         {
-            // Finished groups are kept by id, so a group that finishes before the call has
-            // returned its id is still found.
-            var finished = new ConcurrentDictionary<Id, TransferGroupState>();
-            var done = new TaskCompletionSource<TransferGroupState>();
-            ulong groupId = 0;
-            CoreEventDelegate<TransferGroupState> handler = (core, wrapper) =>
+            if (SimpleIoc.Default.GetInstance<ITransferService>().WaitTransferResultSlimAsync(tresorId, (Id)groupId).AsSync().IsError())
             {
-                if (wrapper.Proto.IsFinished())
-                {
-                    finished[wrapper.Id] = wrapper.Proto;
-                    if (groupId != 0 && wrapper.Id == new Id(groupId))
-                    {
-                        done.TrySetResult(wrapper.Proto);
-                    }
-                }
-            };
-
-            Core.TransferGroupStateEvent += handler;
-            try
-            {
-                groupId = start();
-                if (finished.TryGetValue(new Id(groupId), out var finishedState))
-                {
-                    done.TrySetResult(finishedState);
-                }
-
-                var state = done.Task.AsSync();
-                if (state.Error.IsError() || state.SuccessfulItems < state.AllItems)
-                {
-                    throw new IOException("Transfer failed: " + virtualPath);
-                }
-            }
-            finally
-            {
-                Core.TransferGroupStateEvent -= handler;
+                throw new IOException("Transfer failed: " + virtualPath);
             }
         }
 
@@ -282,7 +250,7 @@ namespace WinGuiV5.WebDAV.WebDAV
             var targetDir = Path.Combine(_tempRoot, Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(targetDir);
 
-            WaitForTransfer(() => Call(() => Core.DownloadItemsAsync(tresor.Key, Parent(parts.RelPath), false,
+            WaitForTransfer(tresor.Key, Call(() => Core.DownloadItemsAsync(tresor.Key, Parent(parts.RelPath), false,
                 new[] { new Move.Types.Item { SourceName = Name(parts.RelPath), TargetName = Name(parts.RelPath) } },
                 targetDir, fileCollisionHandling: Move.Types.FileCollisionHandling.OverwriteFile), virtualPath).Result, virtualPath);
 
@@ -325,7 +293,7 @@ namespace WinGuiV5.WebDAV.WebDAV
                 fileWriterAction(file);
             }
 
-            WaitForTransfer(() => Call(() => Core.UploadAsync(tresor.Key, Parent(parts.RelPath),
+            WaitForTransfer(tresor.Key, Call(() => Core.UploadAsync(tresor.Key, Parent(parts.RelPath),
                 new[] { new Upload.Types.Item { SourcePath = sourceFile, TargetName = Name(parts.RelPath) } },
                 fileCollisionHandling: Move.Types.FileCollisionHandling.OverwriteFile), virtualPath).Result, virtualPath);
             _downloads.TryRemove(virtualPath, out _);
