@@ -1283,7 +1283,7 @@ namespace WinGuiV5.ViewModel
         /// </summary>
         private async Task CancelAsync(object arg)
         {
-            _dialogService.CloseLastDialog();
+            _dialogService.CloseLastDialog<MoveCopyViewModel>(vmId: VmId);
             if (arg is bool isLogged && isLogged)
             {
                 if (_currentTranferGroudId != default(Id))
@@ -1376,7 +1376,7 @@ namespace WinGuiV5.ViewModel
                 // OnNavigatedFromAsync then sees a finished transfer and doesn't log a cancel.
                 LogMetric("success");
                 _isFinished = true;
-                await DispatcherExtensions.RunOnGuiAsync(() => _dialogService.CloseLastDialog(true),
+                await DispatcherExtensions.RunOnGuiAsync(() => _dialogService.CloseLastDialog<MoveCopyViewModel>(true, VmId),
                     DispatcherPriority.ApplicationIdle);
 
                 ShowToast();
@@ -1930,7 +1930,7 @@ namespace WinGuiV5.ViewModel
             // This is set before the dialog closes, so navigating away doesn't log a cancel on
             // top.
             _isFinished = true;
-            DispatcherExtensions.RunOnGui(() => _dialogService.CloseLastDialog(false));
+            DispatcherExtensions.RunOnGui(() => _dialogService.CloseLastDialog<MoveCopyViewModel>(false, VmId));
             var errorTitle = IsCopy ? Resources.Copy_FailedToCopy : Resources.Toast_FailedToMoveFiles;
             // A CryptoConflict on any item gets the deletion-rule toast instead of the error
             // dialog.
