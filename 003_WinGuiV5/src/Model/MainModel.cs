@@ -72,6 +72,7 @@ namespace WinGuiV5.Model
 
             CoreBase.GlobalStateEvent += Core_GlobalStateEvent;
             SimpleIoc.Default.GetInstance<IMainService>().Initialize(this);
+            SimpleIoc.Default.GetInstance<IAdditionalContentSwitcherService>().Initialize(ContentSwitcher);
             // Started once Main opens after login: the drive (CBFS / WebDAV) once the global state is known, the
             // what's-new / promotion check and the migration offer.
             InitializeDriveAsync().FireAndForgetQuietAsync();

@@ -119,7 +119,7 @@ namespace WinGuiV5.ViewModel
 
         public bool CanDownloadFromTrash { get; set; }
 
-        public SelectedContentType GetContentType() => IsDirectory ? SelectedContentType.Directory : SelectedContentType.File;
+        public SelectedContentType GetContentType() => SelectedContentType.RecentItem;
 
         public virtual bool IsSingleItem => true;
 

@@ -17,6 +17,7 @@ namespace WinGuiV5.Windows.SignRequest
             InitializeComponent();
             IsSubPage = true;
             DataContext = SimpleIoc.Default.GetInstance<SignRequestViewModel>();
+            VM.OnInit();
         }
     }
 }
