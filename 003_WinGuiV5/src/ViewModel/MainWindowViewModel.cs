@@ -194,7 +194,8 @@ namespace WinGuiV5.ViewModel
         }
 
         /// <summary>
-        /// Called by the file-request list and the debug console; no built view shows either state.
+        /// This one is called by the file-request list, UpdateServerInReadOnlyMode by the debug console;
+        /// no built view shows either state, so both keep nothing.
         /// </summary>
         public void UpdateShowAllUsersFrls(bool showAllUsers)
         {
