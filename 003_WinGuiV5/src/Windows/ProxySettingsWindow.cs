@@ -139,20 +139,8 @@ namespace WinGuiV5.Windows
             await this.configureProxyMode(ProxySettingTypes.Manual);
         }
 
-        /// <summary>
-        /// Selects the clicked mode on the view model, unless the mode is locked (opened from the
-        /// settings).
-        /// </summary>
         private async Task configureProxyMode(ProxySettingTypes mode)
         {
-            if (!(this.DataContext is ProxySettingsViewModel vm) || !vm.IsModeSettable)
-            {
-                return;
-            }
-
-            vm.NoProxySelected = mode == ProxySettingTypes.None;
-            vm.AutodetectProxySelected = mode == ProxySettingTypes.Autodetect;
-            vm.ManualProxySelected = mode == ProxySettingTypes.Manual;
         }
     }
 }
