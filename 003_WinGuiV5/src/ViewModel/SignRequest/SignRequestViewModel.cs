@@ -833,6 +833,8 @@ namespace WinGuiV5.ViewModel.SignRequest
 
         public void OnInit()
         {
+            // This view model outlives a logout: the previous main window's switcher is dropped.
+            SelectionChanged = null;
             _additionalContentSwitcherService.Selectioner.RegisterSelectable(this);
             _additionalContentSwitcherService.Selectioner.ChangeSelected(_globalAdditionalContent);
         }
