@@ -180,7 +180,7 @@ namespace WinGuiV5.WebDAV
 
         private const int RESOURCETYPE_DISK = 1;
 
-        [StructLayout(LayoutKind.Sequential)]
+        [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
         private class NetResource
         {
             public int dwScope;

@@ -32,6 +32,12 @@ namespace WinGuiV5.WebDAV.HttpServer
         public Dictionary<string, string> Headers { get; }
 
         /// <summary>
+        /// The request as the client sent it, when a filter handed on a rewritten copy (null
+        /// otherwise).
+        /// </summary>
+        public HttpRequest Original { get; set; }
+
+        /// <summary>
         /// The request body; empty when there is none.
         /// </summary>
         public byte[] GetData()

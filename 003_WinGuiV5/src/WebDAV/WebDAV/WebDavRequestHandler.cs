@@ -6,6 +6,7 @@ using System.Linq;
 using System.Net;
 using System.Text;
 using System.Xml.Linq;
+using IxveVex;
 using WinGuiV5.WebDAV.HttpServer;
 using Severity = Zenlavo.AsyncApi.Messages.Log.Types.Severity;
 
@@ -17,7 +18,8 @@ namespace WinGuiV5.WebDAV.WebDAV
     /// COPY, LOCK, UNLOCK. The request path, unescaped, is the store's virtual path. Store errors
     /// become status codes: not found 404, refused or unsupported 403, other I/O 409, anything else
     /// 500 (logged). The store keeps no locks (IWebDavFileSystem has only Unlock): the handler holds
-    /// the WebDAV locks and refuses writes to a path locked under another token (423).
+    /// the WebDAV locks and refuses writes to a path locked under another token (423); locks are
+    /// looked up on the path the client sent, before a filter's rewrite (HttpRequest.Original).
     /// </summary>
     public class WebDavRequestHandler : IHttpRequestHandler
     {
@@ -45,11 +47,13 @@ namespace WinGuiV5.WebDAV.WebDAV
         public HttpResponse ProcessRequest(HttpRequest request)
         {
             var path = VirtualPath(request.Url);
+            var sent = request.Original ?? request;
+            var lockPath = VirtualPath(sent.Url);
             try
             {
                 var method = request.Method.ToUpperInvariant();
-                if ((method == "PUT" || method == "DELETE" || method == "MOVE" || method == "PROPPATCH") && IsLockedByOther(request, path)
-                    || (method == "MOVE" || method == "COPY") && request.Headers.TryGetValue("Destination", out var lockedDestination) && IsLockedByOther(request, VirtualPath(lockedDestination)))
+                if ((method == "PUT" || method == "DELETE" || method == "MOVE" || method == "PROPPATCH") && IsLockedByOther(request, lockPath)
+                    || (method == "MOVE" || method == "COPY") && sent.Headers.TryGetValue("Destination", out var lockedDestination) && IsLockedByOther(request, VirtualPath(lockedDestination)))
                 {
                     return new HttpResponse { StatusCode = 423 };
                 }
@@ -73,12 +77,12 @@ namespace WinGuiV5.WebDAV.WebDAV
                         return new HttpResponse { StatusCode = 201 };
                     case "DELETE":
                         _store.Delete(path);
-                        _locks.TryRemove(path, out _);
+                        _locks.TryRemove(lockPath, out _);
                         return new HttpResponse { StatusCode = 204 };
                     case "MOVE":
-                        return CopyMove(request, path, true);
+                        return CopyMove(request, path, true, lockPath);
                     case "COPY":
-                        return CopyMove(request, path, false);
+                        return CopyMove(request, path, false, lockPath);
                     case "LOCK":
                         return Lock(request, path);
                     case "UNLOCK":
@@ -119,7 +123,8 @@ namespace WinGuiV5.WebDAV.WebDAV
         }
 
         /// <summary>
-        /// The unescaped path of a request target ("/a%20b?x" gives "/a b"), or of an absolute URI.
+        /// The unescaped path of a request target ("/a%20b?x" gives "/a b"), or of an absolute URI;
+        /// names are decoded as the Windows WebDAV client encodes them (WebDavEncodingHelper).
         /// </summary>
         private static string VirtualPath(string url)
         {
@@ -129,12 +134,12 @@ namespace WinGuiV5.WebDAV.WebDAV
             }
 
             var query = url.IndexOf('?');
-            return Uri.UnescapeDataString(query < 0 ? url : url.Substring(0, query));
+            return WebDavEncodingHelper.UrlDecode(query < 0 ? url : url.Substring(0, query));
         }
 
         private static string Href(string virtualPath)
         {
-            return string.Join("/", virtualPath.Split('/').Select(Uri.EscapeDataString));
+            return string.Join("/", virtualPath.Split('/').Select(WebDavEncodingHelper.UrlEncode));
         }
 
         private static HttpResponse Xml(int statusCode, XElement root)
@@ -280,7 +285,7 @@ namespace WinGuiV5.WebDAV.WebDAV
             return response;
         }
 
-        private HttpResponse CopyMove(HttpRequest request, string path, bool isMove)
+        private HttpResponse CopyMove(HttpRequest request, string path, bool isMove, string lockPath)
         {
             if (!request.Headers.TryGetValue("Destination", out var destination) || string.IsNullOrEmpty(destination))
             {
@@ -298,7 +303,7 @@ namespace WinGuiV5.WebDAV.WebDAV
             _store.CopyMove(path, destinationPath, overwrite, isMove);
             if (isMove)
             {
-                _locks.TryRemove(path, out _);
+                _locks.TryRemove(lockPath, out _);
             }
 
             return new HttpResponse { StatusCode = existed ? 204 : 201 };

@@ -49,7 +49,7 @@ namespace WinGuiV5.WebDAV.WebDAV
                 };
             }
 
-            return _inner.ProcessRequest(new HttpRequest(request.Method, AddPrefix(request.Url), request.Version, headers, request.GetData()));
+            return _inner.ProcessRequest(new HttpRequest(request.Method, AddPrefix(request.Url), request.Version, headers, request.GetData()) { Original = request });
         }
 
         private string AddPrefix(string url)

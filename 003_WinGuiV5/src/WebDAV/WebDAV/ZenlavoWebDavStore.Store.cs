@@ -16,7 +16,7 @@ namespace WinGuiV5.WebDAV.WebDAV
 {
     /// <summary>
     /// The drive's file store: the tresors of the user as a WebDAV file system. A virtual path is
-    /// "/&lt;tresor name&gt;/&lt;path in the tresor&gt;"; "/" lists the tresors. Reads and writes go
+    /// "/&lt;tresor's drive name&gt;/&lt;path in the tresor&gt;"; "/" lists the tresors. Reads and writes go
     /// through the core (GetRelPathInfo, GetDirectoryChildren, DownloadItems, Upload,
     /// CreateDirectory, Move/Copy, MoveToTrash); downloaded and uploaded content is kept in a
     /// temporary folder of the store, removed on Dispose. (The progress reporters of the drive are
@@ -57,15 +57,25 @@ namespace WinGuiV5.WebDAV.WebDAV
 
         private CoreBase Core => _coreService.Core;
 
+        /// <summary>
+        /// The tresor under its drive name (the cache's map: DriveRelPath or the name with invalid
+        /// characters replaced, duplicates numbered, hidden and not loaded tresors left out); the
+        /// exact name first, else the name in another case.
+        /// </summary>
         private KeyValuePair<TresorId, TresorState> FindTresor(string tresorName)
         {
-            var tresor = _coreService.Cache.Tresors.FirstOrDefault(x => x.Value?.Proto != null && string.Equals(x.Value.Proto.Name, tresorName, StringComparison.OrdinalIgnoreCase));
-            if (tresor.Value == null)
+            var tresors = _coreService.Cache.GetTresorsForDrive();
+            if (!tresors.TryGetValue(tresorName, out var tresorId))
+            {
+                tresorId = tresors.FirstOrDefault(x => string.Equals(x.Key, tresorName, StringComparison.OrdinalIgnoreCase)).Value;
+            }
+
+            if (!tresorId.HasValue || !_coreService.Cache.Tresors.TryGetValue(tresorId, out var tresor) || tresor?.Proto == null)
             {
                 throw new DirectoryNotFoundException(tresorName);
             }
 
-            return new KeyValuePair<TresorId, TresorState>(tresor.Key, tresor.Value.Proto);
+            return new KeyValuePair<TresorId, TresorState>(tresorId, tresor.Proto);
         }
 
         /// <summary>
@@ -177,7 +187,7 @@ namespace WinGuiV5.WebDAV.WebDAV
                 result.Add(Folder(string.Empty));
                 if (depth > 0)
                 {
-                    result.AddRange(_coreService.Cache.Tresors.Values.Where(x => x?.Proto != null && x.Proto.CanBrowse).Select(x => Folder(x.Proto.Name)));
+                    result.AddRange(_coreService.Cache.GetTresorsForDrive().Where(x => _coreService.Cache.Tresors.TryGetValue(x.Value, out var t) && t?.Proto != null && t.Proto.CanBrowse).Select(x => Folder(x.Key)));
                 }
 
                 return result.ToArray();
@@ -185,7 +195,7 @@ namespace WinGuiV5.WebDAV.WebDAV
 
             var tresor = FindTresor(parts.TresorName);
             var info = parts.RelPath.Length == 0 ? null : GetInfo(tresor.Key, parts.RelPath);
-            result.Add(info == null ? Folder(tresor.Value.Name) : ToResponse(Name(parts.RelPath), info));
+            result.Add(info == null ? Folder(_coreService.Cache.GetTresorNameForDrive(tresor.Key)) : ToResponse(Name(parts.RelPath), info));
 
             if (depth > 0 && (info == null || info.IsDirectory))
             {
@@ -219,11 +229,12 @@ namespace WinGuiV5.WebDAV.WebDAV
 
         /// <summary>
         /// Waits (the transfer service's wait: until the group is finished and removable, then it
-        /// is removed) for the core's transfer group; a failed transfer throws.
+        /// is removed) for the core's transfer group; a failed transfer throws, an engine error as
+        /// Call maps it.
         /// </summary>
         private static void WaitForTransfer(TresorId tresorId, ulong groupId, string virtualPath)
         {
-            if (SimpleIoc.Default.GetInstance<ITransferService>().WaitTransferResultSlimAsync(tresorId, (Id)groupId).AsSync().IsError())
+            if (Call(() => SimpleIoc.Default.GetInstance<ITransferService>().WaitTransferResultSlimAsync(tresorId, (Id)groupId), virtualPath).IsError())
             {
                 throw new IOException("Transfer failed: " + virtualPath);
             }
@@ -366,12 +377,13 @@ namespace WinGuiV5.WebDAV.WebDAV
         /// </summary>
         public void RemoveTresor(TresorId tresorId)
         {
-            if (!_coreService.Cache.Tresors.TryGetValue(tresorId, out var tresor) || tresor?.Proto == null)
+            var tresorName = _coreService.Cache.GetTresorNameForDrive(tresorId);
+            if (tresorName == null)
             {
                 return;
             }
 
-            var prefix = "/" + tresor.Proto.Name + "/";
+            var prefix = "/" + tresorName + "/";
             foreach (var key in _downloads.Keys.Where(x => x.StartsWith(prefix, StringComparison.OrdinalIgnoreCase)).ToList())
             {
                 _downloads.TryRemove(key, out _);
