@@ -792,22 +792,17 @@ namespace WinGuiV5.Services
 
         private async Task Core_UserspaceStateEventAsync(ProtoWrapper<UserspaceState> user)
         {
-            // The SSO action can change while the state stays the same, so it is looked at first:
-            // Activate opens the SSO migration dialog, Deactivate the SSO deactivation dialog, on
-            // the GUI thread (this handler runs on the engine's message thread).
-            if (user.Proto.SsoAction != previousSsoAction)
-            {
-                previousSsoAction = user.Proto.SsoAction;
-                if (previousSsoAction == UserspaceState.Types.SsoAction.Activate)
-                    DispatcherExtensions.RunOnGuiAsync(() => _dialogService.ShowDialogMigration().FireAndForgetQuietAsync()).FireAndForgetQuietAsync();
-                else if (previousSsoAction == UserspaceState.Types.SsoAction.Deactivate)
-                    DispatcherExtensions.RunOnGuiAsync(() => _dialogService.ShowDialogDeactivation().FireAndForgetQuietAsync()).FireAndForgetQuietAsync();
-            }
-
             // Only state changes are acted on. Without this check, every repeated UserspaceReady
             // event would navigate to Main again.
             if (user.Proto.State == previousState)
             {
+                // The SSO action can change while the state stays the same; the Main navigation of
+                // UserspaceReady is queued before this.
+                if (previousState == UserspaceState.Types.State.UserspaceReady)
+                {
+                    ShowSsoDialog(user.Proto.SsoAction);
+                }
+
                 return;
             }
 
@@ -836,6 +831,7 @@ namespace WinGuiV5.Services
                         if (!_isVerificationNeeded)
                         {
                             await NavigateToMainAsync(false, IsLogin);
+                            ShowSsoDialog(user.Proto.SsoAction);
                         }
                     }, DispatcherPriority.ApplicationIdle);
                     break;
@@ -844,10 +840,34 @@ namespace WinGuiV5.Services
                     if (user.Proto.State == UserspaceState.Types.State.NotLoggedIn)
                     {
                         _isVerificationNeeded = false;
+                        previousSsoAction = default;
                     }
 
                     break;
             }
+        }
+
+        /// <summary>
+        /// On the GUI thread (the state handler runs on the engine's message thread): a changed SSO
+        /// action opens the SSO migration dialog (Activate) or the deactivation dialog (Deactivate).
+        /// Both read the user's objects, which NavigateToMainAsync sets: until then nothing opens
+        /// and the action is not recorded, so a later call opens it.
+        /// </summary>
+        private void ShowSsoDialog(UserspaceState.Types.SsoAction ssoAction)
+        {
+            DispatcherExtensions.RunOnGuiAsync(() =>
+            {
+                if (ssoAction == previousSsoAction || SimpleIoc.Default.GetInstance<IUserSpecificObjectsService>().UserSpecificObjects == null)
+                {
+                    return;
+                }
+
+                previousSsoAction = ssoAction;
+                if (ssoAction == UserspaceState.Types.SsoAction.Activate)
+                    _dialogService.ShowDialogMigration().FireAndForgetQuietAsync();
+                else if (ssoAction == UserspaceState.Types.SsoAction.Deactivate)
+                    _dialogService.ShowDialogDeactivation().FireAndForgetQuietAsync();
+            }).FireAndForgetQuietAsync();
         }
 
         /// <summary>
