@@ -1,3 +1,4 @@
+using System;
 using System.Windows.Controls;
 using WinGuiV5.ViewModel.Share.Refactor;
 
@@ -12,19 +13,22 @@ namespace WinGuiV5.Windows.Share
         public InviteUsersView()
         {
             this.InitializeComponent();
-            // Sending forces the e-mail box to tokenize what is still typed; text the box refused stays untokenized.
+            // Sending forces the e-mail box to tokenize what is still typed; one handler per view model.
             DataContextChanged += (_, e) =>
             {
+                if (e.OldValue is InviteUsersViewModel old)
+                    old.TriggerForceTokenization -= ForceTokenization;
                 if (e.NewValue is InviteUsersViewModel vm)
-                {
-                    vm.TriggerForceTokenization += (__, ___) =>
-                    {
-                        EmailsBox.ForceTokenize();
-                        vm.IsLastTokenizationFailed = !string.IsNullOrEmpty(vm.TextNotYetTokenized);
-                    };
-                }
+                    vm.TriggerForceTokenization += ForceTokenization;
             };
         }
         #endregion
+
+        // The box sets HasLastTokenizationFailed while it tokenizes; the typed text is cleared only later.
+        private void ForceTokenization(object sender, EventArgs e)
+        {
+            EmailsBox.ForceTokenize();
+            ((InviteUsersViewModel)sender).IsLastTokenizationFailed = EmailsBox.HasLastTokenizationFailed;
+        }
     }
 }
