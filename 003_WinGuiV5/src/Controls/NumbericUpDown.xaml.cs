@@ -230,9 +230,9 @@ namespace WinGuiV5.Controls
 
         public static readonly DependencyProperty ValueProperty =
             DependencyProperty.Register("Value", typeof(string), typeof(NumbericUpDown),
-                new PropertyMetadata("0", (d, e) =>
+                new PropertyMetadata(null, (d, e) =>
                 {
-                    // A bound value reaches the text box; the text handler writes it back.
+                    // A bound value reaches the text box, 0 included (the default is null); the text handler writes it back.
                     var numericUpDown = (NumbericUpDown)d;
                     if (int.TryParse((string)e.NewValue, out var value) && numericUpDown.txtNum.Text != (string)e.NewValue)
                         numericUpDown.NumValue = value;
