@@ -49,12 +49,9 @@ namespace WinGuiV5.Windows
             if (vm == null)
                 return;
 
-            // The dialog closes with Yes right after the command runs, whatever the command did.
+            // The command closes the dialog itself once TheFinalFolderPath is set, also after the
+            // temp-folder error and its fallback to the default location.
             vm.CreateTresorCommand.Execute(this);
-            
-                
-            CloseTheDialog(ModalDialogResult.Yes);
-            
         }
 
         private void Window_KeyDown(object sender, KeyEventArgs e)
