@@ -131,6 +131,10 @@ namespace WinGuiV5.View.Components
 
                 var selectedItems = _viewModel.GetSelectedItems();
                 var startIndex = IndexOfListViewItem(listView, listViewItem);
+                // The ListView's own click selection runs after this handler and reaches the view
+                // models through the TwoWay IsSelected binding: it would toggle a Ctrl+click back and
+                // narrow a multi-selection pressed for a drag, so it is stopped in those two cases.
+                e.Handled = (Keyboard.Modifiers & ModifierKeys.Control) != 0 || (dataContext.IsSelected && selectedItems.Count > 1);
 
                 if (selectedItems.Count == 0)
                 {
@@ -267,6 +271,20 @@ namespace WinGuiV5.View.Components
                 DragDrop.DoDragDrop(listView, dragObj, DragDropEffects.Copy);
             }));
         }
+
+        // The rename box of a file or folder row hands its events to the row's view model, which
+        // fills and selects it when shown, leaves on Escape and renames on a newline or lost focus.
+        protected void RenameTextBox_OnIsVisibleChanged(object sender, DependencyPropertyChangedEventArgs e)
+        {
+            if ((bool)e.NewValue)
+                RenamedEntry(sender)?.RenameTextBoxIsVisibleChangedCommand.Execute(sender);
+        }
+
+        protected void RenameTextBox_OnPreviewKeyDown(object sender, KeyEventArgs e) => RenamedEntry(sender)?.RenameTextBoxPreviewKeyDownCommand.Execute(e);
+
+        protected void RenameTextBox_OnLostFocus(object sender, RoutedEventArgs e) => RenamedEntry(sender)?.RenameTextBoxLostFocusCommand.Execute(e);
+
+        private static FsEntryViewModel RenamedEntry(object textBox) => (textBox as FrameworkElement)?.DataContext as FsEntryViewModel;
 
         private void SetLastSelectedListItem(ListViewItem listViewItem, bool isMouseUp = false)
         {
