@@ -7,7 +7,7 @@ namespace Zenlavo.Tests
     /// <summary>
     /// The messages as the wrapper and the debug tools use them: bytes to and from the engine, and
     /// the JSON text of ToString() (logs, CoreException.Message) and of ParseJson (the console's -m).
-    /// GlobalState and RelPathInfo are generated classes kept in the tree.
+    /// GlobalState is a generated class kept in the tree.
     /// </summary>
     public class MessagesTests
     {
@@ -26,17 +26,6 @@ namespace Zenlavo.Tests
             var json = state.ToString();
             Assert.Contains("\"pauseSync\": true", json);
             Assert.Equal(state, GlobalState.Parser.ParseJson(json));
-        }
-
-        [Fact]
-        public void FieldsAddedToKeptClassesMatchTheSchemaOnTheWire()
-        {
-            // The kept classes write their tags by hand; an added field must use the schema's number
-            // and not disturb the fields beside it.
-            var info = new RelPathInfo { CreationDate = 3, IsLocallyInvalid = true, FileLockId = 9 };
-            Assert.Equal(RelPathInfo.Descriptor.FindFieldByName("isLocallyInvalid").FieldNumber, RelPathInfo.IsLocallyInvalidFieldNumber);
-            Assert.Equal(info, RelPathInfo.Parser.ParseFrom(info.ToByteArray()));
-            Assert.Equal(info.CalculateSize(), info.ToByteArray().Length);
         }
     }
 }

@@ -20,27 +20,5 @@ namespace WinGuiV5.ViewModel
         public string TresorName { get; }
 
         public string SourceTresorName { get; }
-
-        /// <summary>
-        /// The full local path of a dropped file; null for items already in a tresor.
-        /// </summary>
-        public string FullPath { get; set; }
-
-        private bool isTooLongText;
-
-        public bool IsTooLongText
-        {
-            get => isTooLongText;
-            set
-            {
-                if (isTooLongText == value)
-                {
-                    return;
-                }
-
-                isTooLongText = value;
-                NotifyPropertyChanged();
-            }
-        }
     }
 }

@@ -27,6 +27,7 @@ namespace WinGuiV5.WebDAV
         public Action<string> OnHijackDetected { get; set; }
         public Action<string, bool> OnHijackStateChanged { get; set; }
         public Action<Exception> OnException { get; set; }
+        public Action<string> LogString { get; set; }
 
         void LogException(Exception e)
         {
@@ -63,6 +64,8 @@ namespace WinGuiV5.WebDAV
                 // IPv6 result against IPv4 bytes, counts as hijacked. An empty result counts as
                 // true.
                 var allGood = ips.All(x => x.GetAddressBytes().SequenceEqual(goodAddr));
+                if (!allGood)
+                    LogString.SafeInvoke(domain + " resolves to " + string.Join(", ", ips.Select(x => x.ToString())));
                 return allGood;
             }
             catch (System.Net.Sockets.SocketException ex) when (ex.ErrorCode == 11001 || ex.ErrorCode == 11004 || ex.ErrorCode == 11002)

@@ -90,7 +90,7 @@ namespace WinGuiV5.ZenlavoModel
 
             // ReSharper disable once ImplicitlyCapturedClosure
             Action<string, Exception> logDebug =
-                (str, e) => WebDavUtils.CoreLog("Could not mount drive " + localName + " to path '" + location + "', " + str, Zenlavo.AsyncApi.Messages.Log.Types.Severity.Info, e);
+                (str, e) => WebDavUtils.CoreLog("Could not mount drive " + localName + " to path '" + location + "', " + str, Zenlavo.AsyncApi.Messages.Log.Types.Severity.Information, e);
 
             bool IsDriveExists(string driveLetterWithColonAndSlash)
             {

@@ -196,7 +196,7 @@ namespace WinGuiV5.ZenlavoModel
                 Log = (mess, sev, exc) =>
                 {
                     httpLogger.GlobalLog(mess);
-                    if (sev != Severity.Debug)
+                    if (sev != Severity.Unspecified)
                     {
                         CoreLog(mess, sev, exc);
                     }
@@ -262,7 +262,8 @@ namespace WinGuiV5.ZenlavoModel
                 { "drive.zenlavo.com", new byte[] { 127, 0, 0, 1 } }
             }, TimeSpan.FromSeconds(5))
             {
-                OnException = exc => CoreLog("Exception while checking DNS hijack", Severity.Error, exc)
+                OnException = exc => CoreLog("Exception while checking DNS hijack", Severity.Error, exc),
+                LogString = str => CoreLog("DNS hijack: " + str, Severity.Warning)
             };
         }
 
@@ -281,7 +282,7 @@ namespace WinGuiV5.ZenlavoModel
                 {
                     // A null local name connects the share without assigning a drive letter.
                     var ret = WebDavUtils.LogTime(() => WebDavUtils.AddNetworkConnection(null, ServerNetworkPath), "PathCheck AddNetworkConnection");
-                    CoreLog($"AddNetworkConnection result: {ret}", Severity.Info);
+                    CoreLog($"AddNetworkConnection result: {ret}", Severity.Information);
 
                     result = WebDavUtils.LogTime(() => Directory.Exists(ServerNetworkPath), "PathCheck DirectoryExists");
                     if (result || proxyUsed)

@@ -92,7 +92,7 @@ namespace WinGuiV5.ViewModel.NotificationFramework
             // view model always stands for a visible button.
             if (button.IsVisible)
             {
-                Type = button.Type.ToButtonType();
+                Type = button.Type;
                 Text = button.Label;
                 LinkTarget = button.Target;
                 SourceType = sourceType;

@@ -4,8 +4,8 @@ using Zenlavo.AsyncApi.Messages;
 namespace WinGuiV5.ViewModel.NotificationFramework
 {
     /// <summary>
-    /// The notification state names its button type and ribbon colour as text; these turn that
-    /// text (enum names, case-insensitive) and the icon into what the view models show.
+    /// The notification state names its ribbon colour as text; these turn that text (enum names,
+    /// case-insensitive) and the icon into what the view models show.
     /// </summary>
     public static class NotificationFrameworkExtensions
     {
@@ -23,14 +23,6 @@ namespace WinGuiV5.ViewModel.NotificationFramework
         public static NotificationFrameworkRibbonColor ToRibbonColor(this string color)
         {
             return Enum.TryParse(color, true, out NotificationFrameworkRibbonColor result) ? result : NotificationFrameworkRibbonColor.Blue;
-        }
-
-        /// <summary>
-        /// Unknown text gives the zero value of ButtonType.
-        /// </summary>
-        public static ActiveNotificationState.Types.ButtonType ToButtonType(this string type)
-        {
-            return Enum.TryParse(type, true, out ActiveNotificationState.Types.ButtonType result) ? result : default;
         }
     }
 }

@@ -273,6 +273,7 @@ namespace Zenlavo.AsyncApi.Messages {
         [global::Google.Protobuf.Reflection.OriginalName("Medium", PreferredAlias = false)] Medium = 1,
         [global::Google.Protobuf.Reflection.OriginalName("High", PreferredAlias = false)] High = 3,
         [global::Google.Protobuf.Reflection.OriginalName("VeryHigh", PreferredAlias = false)] VeryHigh = 4,
+        [global::Google.Protobuf.Reflection.OriginalName("Unspecified", PreferredAlias = false)] Unspecified = 0,
       }
     }
   }
