@@ -143,13 +143,13 @@ namespace Zenlavo.AsyncCore.ManagedWrapper.Console
 
             public void Dispose()
             {
-                // Release first, to wake a blocked MoveNext, which then sees EOM and returns
-                // false. Sync is nulled, so later calls skip it.
+                // EOM first, then Release wakes a blocked MoveNext, which then sees EOM and
+                // returns false. Sync is nulled, so later calls skip it.
                 using (Sync)
                 {
+                    EOM = true;
                     Release();
                     Sync = null;
-                    EOM = true;
                     CoreBase.MessageReceivedEvent -= Core_MessageReceivedEvent;
                 }
             }

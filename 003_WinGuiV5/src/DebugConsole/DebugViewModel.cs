@@ -1301,20 +1301,20 @@ namespace WinGuiV5.DebugConsole {
         }
 
         /// <summary>
-        /// Pipe messages skip the hidden, paused and CanBeDisplayed checks. They go into both
-        /// _messages and MessageItems on the raising thread, not through the dispatcher.
+        /// Pipe messages skip the hidden, paused and CanBeDisplayed checks. They go into
+        /// _messages on the raising thread and into MessageItems through the dispatcher.
         /// </summary>
         private void ShellCommunicator_MessageArrived(object sender, string message)
         {
             var listItem = new NamedPipeMessageViewModel(message, MessageType.NamedPipeIn, this, true);
             TouchMessages(x => x.Add(listItem));
-            MessageItems.Add(listItem);
+            TaskUtilities.FireAndForgetQuietAsync(Utilities.DispatcherExtensions.RunOnGuiAsync(() => MessageItems.Add(listItem), DispatcherPriority.ApplicationIdle));
         }
 
         private void ShellCommunicator_MessageSent(bool sent, string message) {
             var listItem = new NamedPipeMessageViewModel(message, MessageType.NamedPipeOut, this, sent);
             TouchMessages(x => x.Add(listItem));
-            MessageItems.Add(listItem);
+            TaskUtilities.FireAndForgetQuietAsync(Utilities.DispatcherExtensions.RunOnGuiAsync(() => MessageItems.Add(listItem), DispatcherPriority.ApplicationIdle));
         }
 
         /// <summary>
@@ -1837,14 +1837,20 @@ namespace WinGuiV5.DebugConsole {
 
                 // Anything else is an engine console command (send, listen ...) for ConsoleManager;
                 // as in the older console (Model/DebugModel.cs), only a result whose first range is
-                // red is echoed back, the replies themselves arrive as engine messages.
-                IConsoleResult result = ConsoleManager.Send(SendMessageText);
-                if (result.FirstOrDefault()?.FirstOrDefault()?.Color?.R > 200) {
-                    var sb = "### ConsoleError ###: " + string.Join(Environment.NewLine, result.Select(line => string.Concat(line.Select(range => range.Data))));
-                    var errorMsg = new SimpleMessageViewModel(sb, this);
-                    TouchMessages(x => x.Add(errorMsg));
-                    HandleReceiveMessage(errorMsg);
-                }
+                // red is echoed back, the replies themselves arrive as engine messages. The first
+                // line waits for the engine (a send's reply, a listen's next message), so it is read
+                // off the GUI thread, and the result is disposed after it, which ends a listen.
+                var commandText = SendMessageText;
+                TaskUtilities.FireAndForgetQuietAsync(Task.Run(() => {
+                    using (IConsoleResult result = ConsoleManager.Send(commandText)) {
+                        if (result.FirstOrDefault()?.FirstOrDefault()?.Color?.R > 200) {
+                            var sb = "### ConsoleError ###: " + string.Join(Environment.NewLine, result.Select(line => string.Concat(line.Select(range => range.Data))));
+                            var errorMsg = new SimpleMessageViewModel(sb, this);
+                            TouchMessages(x => x.Add(errorMsg));
+                            HandleReceiveMessage(errorMsg);
+                        }
+                    }
+                }));
             } catch(Exception ex) {
                 var msg = new SimpleMessageViewModel("### UnexpectedError ###: " + ex.Message, this);
                 TouchMessages(x => x.Add(msg));
