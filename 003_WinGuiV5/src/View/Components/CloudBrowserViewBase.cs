@@ -280,7 +280,14 @@ namespace WinGuiV5.View.Components
                 RenamedEntry(sender)?.RenameTextBoxIsVisibleChangedCommand.Execute(sender);
         }
 
-        protected void RenameTextBox_OnPreviewKeyDown(object sender, KeyEventArgs e) => RenamedEntry(sender)?.RenameTextBoxPreviewKeyDownCommand.Execute(e);
+        protected void RenameTextBox_OnPreviewKeyDown(object sender, KeyEventArgs e)
+        {
+            // The newline of Enter goes after the name, not over the part of it selected when the
+            // box was shown (F2 then Enter would rename "a.txt" to ".txt").
+            if (e.Key == Key.Return && sender is TextBox textBox)
+                textBox.CaretIndex = textBox.Text.Length;
+            RenamedEntry(sender)?.RenameTextBoxPreviewKeyDownCommand.Execute(e);
+        }
 
         protected void RenameTextBox_OnLostFocus(object sender, RoutedEventArgs e) => RenamedEntry(sender)?.RenameTextBoxLostFocusCommand.Execute(e);
 
