@@ -831,7 +831,6 @@ namespace WinGuiV5.Services
                         if (!_isVerificationNeeded)
                         {
                             await NavigateToMainAsync(false, IsLogin);
-                            ShowSsoDialog(user.Proto.SsoAction);
                         }
                     }, DispatcherPriority.ApplicationIdle);
                     break;
@@ -1000,6 +999,8 @@ namespace WinGuiV5.Services
                 {
                     await _navigationService.NavigateAsync("Tresors", null);
                 }
+
+                ShowSsoDialog(userspaceState.SsoAction);
             }
             catch (Exception e)
             {
