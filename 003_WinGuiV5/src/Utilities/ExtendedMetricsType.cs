@@ -539,6 +539,7 @@ namespace WinGuiV5.Utilities
         ExtendedMetrics_v2_LLM_LinkInactivateDialogShown,                                   // Inactivate-link dialog shown
         ExtendedMetrics_v2_LLM_LinkRevokeDialogShown,                                       // Revoke-link dialog shown
         ShareFilePage_RevokeLink,                                                           // Revoke chosen in the links page context menu
-        ShareFilePage_PermanextlyRevokeLink                                                 // Permanently revoke chosen in the links page context menu
+        ShareFilePage_PermanextlyRevokeLink,                                                // Permanently revoke chosen in the links page context menu
+        ExtendedMetrics_v3_MoveCopyRename_Rename                                            // Inline rename started (EditableTextBox)
 	}
 }
