@@ -83,6 +83,7 @@ namespace WinGuiV5.Services
 			// with the current state without waiting for the first core event.
 			SystrayIcon = new ZenlavoNotifyIcon(new System.Drawing.Icon(ContextEnvironment.GetSystrayLoggedOut(false)), Resources.Systray_NotLoggedIn);
 			SystrayIcon.TrayLeftMouseDown += SystrayIcon_TrayLeftMouseDown;
+			SystrayIcon.ToolTipClicked += SystrayIcon_ToolTipClicked;
 
 			_coreService.Core.UserspaceStateEvent += Core_UserspaceStateEvent;
 			CoreBase.GlobalStateEvent += Core_GlobalStateEvent;
@@ -203,6 +204,11 @@ namespace WinGuiV5.Services
 		private void SystrayIcon_TrayLeftMouseDown(Object sender, EventArgs e)
 		{
 			ErrorHandlerUtils.HandleExceptions(OpenZenlavo);
+		}
+
+		private void SystrayIcon_ToolTipClicked(Object sender, EventArgs e)
+		{
+			ErrorHandlerUtils.HandleExceptions(() => BalloonTipClickAction?.Invoke());
 		}
 
 		/// <summary>
