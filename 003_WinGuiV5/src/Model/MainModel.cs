@@ -11,6 +11,7 @@ using WinGuiV5.Services;
 using WinGuiV5.Utilities;
 using WinGuiV5.Utilities.AsyncApiExtensions;
 using WinGuiV5.ViewModel;
+using WinGuiV5.ViewModel.NotificationFramework;
 using WinGuiV5.ZenlavoModel;
 
 namespace WinGuiV5.Model
@@ -24,6 +25,7 @@ namespace WinGuiV5.Model
     {
         private GlobalSyncStatusModel _globalSyncStatusModel;
         private GlobalState _globalState;
+        private NotificationFrameworkModel _notificationFramework;
 
         public event PropertyChangedEventHandler PropertyChanged;
 
@@ -71,6 +73,7 @@ namespace WinGuiV5.Model
             MainWindowVm.GlobalSyncStatus = _globalSyncStatusModel.GlobalSyncStatusVm;
 
             CoreBase.GlobalStateEvent += Core_GlobalStateEvent;
+            TheCore.ActiveNotificationStateEvent += Core_ActiveNotificationStateEvent;
             SimpleIoc.Default.GetInstance<IMainService>().Initialize(this);
             SimpleIoc.Default.GetInstance<IAdditionalContentSwitcherService>().Initialize(ContentSwitcher);
             // Started once Main opens after login: the drive (CBFS / WebDAV) once the global state is known, the
@@ -97,6 +100,7 @@ namespace WinGuiV5.Model
         public void Dispose()
         {
             CoreBase.GlobalStateEvent -= Core_GlobalStateEvent;
+            if (TheCore != null) TheCore.ActiveNotificationStateEvent -= Core_ActiveNotificationStateEvent;
             _globalSyncStatusModel?.Dispose();
         }
 
@@ -201,6 +205,25 @@ namespace WinGuiV5.Model
                 OnPropertyChanged(nameof(SyncEnabled));
                 RaiseSyncStateChanged();
             }
+        }
+
+        /// <summary>
+        /// Each state from the engine replaces the notification model: its ribbon goes to the main window, and a
+        /// notification dialog still open for the previous state is closed without dismissing it.
+        /// </summary>
+        private void Core_ActiveNotificationStateEvent(CoreBase core, ProtoWrapper<ActiveNotificationState> arg)
+        {
+            DispatcherExtensions.RunOnGuiAsync(async () =>
+            {
+                var wasDialogOpen = SimpleIoc.Default.GetInstance<IDialogService>().IsLastDialogHavingViewModelType(typeof(NotificationDialogViewModel));
+                if (wasDialogOpen)
+                {
+                    _notificationFramework?.Dispose();
+                }
+                _notificationFramework = new NotificationFrameworkModel(arg.Proto, wasDialogOpen);
+                MainWindowVm.Notification = _notificationFramework.NotificationVm;
+                await _notificationFramework.InitializeAsync();
+            }).FireAndForgetQuietAsync();
         }
 
         private void OnPropertyChanged([CallerMemberName] string propertyName = null)

@@ -28,6 +28,7 @@ namespace WinGuiV5.ViewModel
         private ISelectedContentOperator _selectedContentOperator;
         private UserControl _selectedContentOperations;
         private GlobalSyncStatusViewModel _globalSyncStatus;
+        private NotificationFramework.NotificationFrameworkViewModel _notification;
 
         public MainWindowViewModel()
         {
@@ -128,6 +129,15 @@ namespace WinGuiV5.ViewModel
         {
             get => _globalSyncStatus;
             set => SetField(ref _globalSyncStatus, value);
+        }
+
+        /// <summary>
+        /// The engine's active notification; its Ribbon shows above the main window's content.
+        /// </summary>
+        public NotificationFramework.NotificationFrameworkViewModel Notification
+        {
+            get => _notification;
+            set => SetField(ref _notification, value);
         }
 
         public bool NetworkError
