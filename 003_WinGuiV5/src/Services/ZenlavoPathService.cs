@@ -118,7 +118,7 @@ public class ZenlavoPathService : IZenlavoPathService
 
     private void HandleEmptyFragments()
     {
-        _windowService.ShowAndActivate();
+        DispatcherExtensions.RunOnGui(_windowService.ShowAndActivate);
 
         var properties = new Dictionary<string, string> { ["type"] = "open_zenlavo_app" };
         UserSessionLogger.Instance.LogMetricAlways(ExtendedMetricsType.FeatureDeepLink, properties, false);
