@@ -1749,7 +1749,7 @@ public class OutlookService : IOutlookService, IDisposable
             }
             catch { }
 
-            var response = new CreateEncryptedLinkResponse { Success = false, ErrorTitle = Properties.Resources.Outlook_UnknownErrorHeader, ErrorMessage = Properties.Resources.Outlook_UnknownErrorDescription, FsPaths = createRequest.FsPaths };
+            var response = new ModifyEncryptedLinkResponse { Success = false, ErrorTitle = Properties.Resources.Outlook_UnknownErrorHeader, ErrorMessage = Properties.Resources.Outlook_UnknownErrorDescription, FsPaths = createRequest.FsPaths };
             _messageQueue.SendMessage(c, response);
 
             new LiveLinkMetrics.Types.Modified_Live_Link_Failure
