@@ -617,7 +617,7 @@ namespace WinGuiV5.Services.Communication
                                 // Read when the GUI work runs, not when the command arrives.
                                 var remaining = lockViewModel.RemainingTime;
                                 var initial = lockViewModel.InitialTime;
-                                await _lockService.UnlockFileAsync(tresorId, relativePath, remaining, initial);
+                                await _lockService.UnlockFileAsync(tresorId, relativePath, initial, remaining);
                             }));
                         }
                         break;
