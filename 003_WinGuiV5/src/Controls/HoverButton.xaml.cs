@@ -427,6 +427,13 @@ namespace WinGuiV5.Controls
         }
 
         /// <summary>
+        /// Raised when the inner button is clicked (the recents filter buttons open their popups on it).
+        /// </summary>
+        public event RoutedEventHandler Click;
+
+        private void btn_Click(object sender, RoutedEventArgs e) => Click?.Invoke(this, e);
+
+        /// <summary>
         /// Opens the drop-down menu when the left button is released over the control. With no
         /// menu, or for another button, the event is left unhandled and keeps routing.
         /// </summary>
