@@ -37,8 +37,13 @@ namespace WinGuiV5.DebugConsole
             Host = new WeakReference(host);
             MessageType = MessageType.Core;
             _topic = msg.Topic?.ToString() ?? string.Empty;
-            _rawMessage = FilterSensitiveData(msg.ToString());
-            _message = FilterSensitiveData(msg.Message?.ToString() ?? string.Empty);
+            // A payload that MessageResult cannot decode (a topic its switch does not list, such as
+            // the reply to a console send of a ...Request topic) shows the decoding error: a throw
+            // here would leave the async void handler in DebugViewModel and end the program.
+            string text;
+            try { text = msg.Message?.ToString() ?? string.Empty; } catch (Exception ex) { text = ex.Message; }
+            _rawMessage = FilterSensitiveData($"Topic: {_topic}, Message: {text} ");
+            _message = FilterSensitiveData(text);
 
             _hasError = _message.Contains("error");
             _hasFinishedProgress = _message.Contains("\"progress\": 1");
