@@ -393,6 +393,9 @@ public class OutlookService : IOutlookService, IDisposable
         {
             await _navigationService.OpenSettingsAsync(MetricsSource.Outlook);
         }
+
+        // The window may sit in the tray: it is shown, as the tray's Settings entry does.
+        _windowService.ShowAndActivate();
     }
 
     /// <summary>
