@@ -171,7 +171,7 @@ namespace Zenlavo.AsyncApi.Messages
 				[pbr::OriginalName("DeviceUnlinkedWithRemoteWipe")] DeviceUnlinkedWithRemoteWipe = 11,
 				[pbr::OriginalName("DatabaseCorrupt")] DatabaseCorrupt = 12,
 				[pbr::OriginalName("UserIsBlocked")] UserIsBlocked = 13,
-				[pbr::OriginalName("RestrictionState_Active")] Active = 14,
+				[pbr::OriginalName("RestrictionState_Active", PreferredAlias = false)] Active = 0,
 				[pbr::OriginalName("AdminAccountUserspaceLockRestrictedI")] AdminAccountUserspaceLockRestrictedI = 15,
 				[pbr::OriginalName("AdminAccountUserspaceLockRestrictedII")] AdminAccountUserspaceLockRestrictedII = 16,
 				[pbr::OriginalName("CurrentVersionTooOld")] CurrentVersionTooOld = 18,
