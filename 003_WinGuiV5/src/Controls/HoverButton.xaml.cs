@@ -424,6 +424,8 @@ namespace WinGuiV5.Controls
         public HoverButton()
         {
             InitializeComponent();
+            // The inner Button marks the left release handled (ButtonBase), so the drop-down handler takes handled events too.
+            btn.AddHandler(MouseUpEvent, new MouseButtonEventHandler(Button_MouseUp), true);
         }
 
         /// <summary>
