@@ -240,9 +240,10 @@ namespace WinGuiV5.Services
 
                 await _userSpecificObjectsService.UserSpecificObjects.OsManager.SetFolderTresorIconAsync(path, false, true);
 
-                if (!result.IsError() && string.IsNullOrEmpty(tresor.ParentPath))
+                if (!result.IsError())
                 {
-                    await UpdateDefaultMountPath(dialogRes.ChosenFolderPath);
+                    if (string.IsNullOrEmpty(tresor.ParentPath))
+                        await UpdateDefaultMountPath(dialogRes.ChosenFolderPath);
                     return true;
                 }
 
