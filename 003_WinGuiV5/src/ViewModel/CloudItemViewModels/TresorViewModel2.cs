@@ -1041,11 +1041,12 @@ namespace WinGuiV5.ViewModel.CloudItemViewModels
         }
 
         /// <summary>
-        /// Returns without doing anything unless sync is on.
+        /// Returns without doing anything unless sync is on or a drive is mounted (the menu offers
+        /// the entry in both cases, and the service opens the drive path when sync is off).
         /// </summary>
         private async Task OpenInFileManagerAsync(object metricsSource)
         {
-            if (!IsSyncOn)
+            if (!IsSyncOn && SimpleIoc.Default.GetInstance<Services.Drive.IDriveService>().GetCurrentDriveType() == null)
             {
                 return;
             }
