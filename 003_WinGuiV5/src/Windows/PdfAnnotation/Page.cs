@@ -23,4 +23,14 @@ public class Page
     public double HeightOriginal => PdfPage.Height.Point;
 
     public double WidthOriginal => PdfPage.Width.Point;
+
+    /// <summary>
+    /// The page's web view size at ZoomFactor, with the gap below it that GetPageFromY counts (a
+    /// web view has no size of its own).
+    /// </summary>
+    public double Width => WidthOriginal * ZoomFactor;
+
+    public double Height => HeightOriginal * ZoomFactor;
+
+    public System.Windows.Thickness Margin => new(0, 0, 0, SignRequestPdfAnnotationWindow.PdfGapBetweenPages * ZoomFactor);
 }
