@@ -31,6 +31,8 @@ namespace WinGuiV5.View.Components
         public CloudBrowserToolbar()
         {
             InitializeComponent();
+            // The HoverButton's inner Button marks the left release handled, so the menu handler takes handled events too.
+            GroupByButton.AddHandler(MouseLeftButtonUpEvent, new MouseButtonEventHandler(ContextMenuButton_MouseLeftButtonUp), true);
         }
 
         public void OpenButtonContextMenu(object sender, InputEventArgs e)
