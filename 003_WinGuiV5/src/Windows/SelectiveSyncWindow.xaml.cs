@@ -20,7 +20,7 @@ namespace WinGuiV5.Windows
 			tree.Focus();
 		}
 
-		private async void Button_Click(object sender, RoutedEventArgs e)
+		private void Button_Click(object sender, RoutedEventArgs e)
 		{
 			var dc = this.DataContext as SelectiveSyncViewModel;
 			// Without a view model there is nothing to save, so the dialog closes as Exit.
@@ -30,12 +30,9 @@ namespace WinGuiV5.Windows
 				return;
 			}
 
-			// The selection is applied only after the path passes validation; on failure the
-			// dialog stays open.
-			if (await dc.ValidatePathAsync())
-			{
-				dc.SetSelectiveSyncCommand.Execute(this);
-			}
+			// SetSelectiveSyncCommand checks the path itself where one is needed (sync not yet on,
+			// something selected); on failure the dialog stays open. A syncing tresor keeps its folder.
+			dc.SetSelectiveSyncCommand.Execute(this);
 		}
 
 		private void Button_Click_1(object sender, RoutedEventArgs e)
