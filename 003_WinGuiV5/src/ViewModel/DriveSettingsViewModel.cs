@@ -307,6 +307,8 @@ namespace WinGuiV5.ViewModel
             }
 
             NotifyPropertyChanged(nameof(DriveType));
+            NotifyPropertyChanged(nameof(IsDriveOn));
+            NotifyPropertyChanged(nameof(CanUpgradeToCbfs));
         }
 
         private void ResetDriveType()
@@ -317,6 +319,7 @@ namespace WinGuiV5.ViewModel
             _previousDriveType = null;
             NotifyPropertyChanged(nameof(DriveType));
             NotifyPropertyChanged(nameof(IsDriveOn));
+            NotifyPropertyChanged(nameof(CanUpgradeToCbfs));
         }
 
         private async Task UpdateDriveStatusAsync()
