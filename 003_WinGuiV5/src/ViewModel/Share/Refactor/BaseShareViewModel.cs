@@ -527,9 +527,10 @@ namespace WinGuiV5.ViewModel.Share.Refactor
             ErrorHandlerUtils.HandleExceptions(
                 () =>
                 {
-                    // The panel closes when its tresor is removed.
+                    // The panel closes when its tresor is removed; the event comes from the engine's
+                    // reader, and closing the dialog window must run on the GUI thread.
                     if (arg.TresorId == TresorStateWrapper)
-                        _host.Cancel();
+                        DispatcherExtensions.RunOnGuiSafe(_host.Cancel);
                 }, handler: null);
         }
 
