@@ -293,6 +293,17 @@ namespace WinGuiV5.View.Components
 
         private static FsEntryViewModel RenamedEntry(object textBox) => (textBox as FrameworkElement)?.DataContext as FsEntryViewModel;
 
+        // The new folder or tresor box hands its events to its row's view model, which selects the
+        // default name when shown and cancels the creation on Escape.
+        protected void NewFolderTextBox_OnIsVisibleChanged(object sender, DependencyPropertyChangedEventArgs e)
+        {
+            if ((bool)e.NewValue)
+                ((sender as FrameworkElement)?.DataContext as CreateFolderViewModel)?.NameTextBoxIsVisibleChangedCommand.Execute(sender);
+        }
+
+        protected void NewFolderTextBox_OnPreviewKeyDown(object sender, KeyEventArgs e) =>
+            ((sender as FrameworkElement)?.DataContext as CreateFolderViewModel)?.PreviewKeyDownCommand.Execute(e);
+
         private void SetLastSelectedListItem(ListViewItem listViewItem, bool isMouseUp = false)
         {
             if (isMouseUp)
