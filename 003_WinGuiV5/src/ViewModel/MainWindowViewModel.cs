@@ -34,6 +34,7 @@ namespace WinGuiV5.ViewModel
         {
             AccountPortalCommand = new AsyncDelegateCommand(_ => SimpleIoc.Default.GetInstance<ILoginService>().NavigateToAccountPortalAsync(GetAccountPortalUrl.Types.Subpage.Main));
             AdminPortalCommand = new AsyncDelegateCommand(_ => SimpleIoc.Default.GetInstance<ILoginService>().NavigateToAccountPortalAsync(GetAccountPortalUrl.Types.Subpage.Management));
+            HelpCenterCommand = new DelegateCommand(_ => CommonUtils.NavigateToWebsite(Consts.HelpCenterLink));
             InitEdrCommand = new AsyncDelegateCommand(_ => SimpleIoc.Default.GetInstance<INavigationService>().NavigateAsync(Pages.Edx, null));
             // The navigation bar passes its MetricsSource (Sidebar) as the parameter.
             SettingsCommand = new AsyncDelegateCommand(source => SimpleIoc.Default.GetInstance<INavigationService>().OpenSettingsAsync(source is MetricsSource metricsSource ? metricsSource : MetricsSource.Unknown));
@@ -44,6 +45,8 @@ namespace WinGuiV5.ViewModel
         public ICommand AccountPortalCommand { get; }
 
         public ICommand AdminPortalCommand { get; }
+
+        public ICommand HelpCenterCommand { get; }
 
         public ICommand InitEdrCommand { get; }
 
