@@ -38,8 +38,7 @@ namespace WinGuiV5.DebugConsole
             MessageType = MessageType.Core;
             _topic = msg.Topic?.ToString() ?? string.Empty;
             // A payload that MessageResult cannot decode (a topic its switch does not list, such as
-            // the reply to a console send of a ...Request topic) shows the decoding error: a throw
-            // here would leave the async void handler in DebugViewModel and end the program.
+            // the reply to a console send of a ...Request topic) shows the decoding error as its text.
             string text;
             try { text = msg.Message?.ToString() ?? string.Empty; } catch (Exception ex) { text = ex.Message; }
             _rawMessage = FilterSensitiveData($"Topic: {_topic}, Message: {text} ");

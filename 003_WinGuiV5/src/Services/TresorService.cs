@@ -240,12 +240,14 @@ namespace WinGuiV5.Services
 
                 await _userSpecificObjectsService.UserSpecificObjects.OsManager.SetFolderTresorIconAsync(path, false, true);
 
-                if (!result.IsError())
+                if (!result.IsError() && string.IsNullOrEmpty(tresor.ParentPath))
                 {
-                    if (string.IsNullOrEmpty(tresor.ParentPath))
-                        await UpdateDefaultMountPath(dialogRes.ChosenFolderPath);
+                    await UpdateDefaultMountPath(dialogRes.ChosenFolderPath);
                     return true;
                 }
+
+                if (!result.IsError())
+                    return true;
 
                 await App.Current.Logger.LogErrorAsync("StartSyncingResult error", result);
 

@@ -52,6 +52,9 @@ namespace WinGuiV5.Windows
             // The command closes the dialog itself once TheFinalFolderPath is set, also after the
             // temp-folder error and its fallback to the default location.
             vm.CreateTresorCommand.Execute(this);
+            
+                
+            
         }
 
         private void Window_KeyDown(object sender, KeyEventArgs e)

@@ -283,7 +283,7 @@ namespace WinGuiV5.View.Components
         protected void RenameTextBox_OnPreviewKeyDown(object sender, KeyEventArgs e)
         {
             // The newline of Enter goes after the name, not over the part of it selected when the
-            // box was shown (F2 then Enter would rename "a.txt" to ".txt").
+            // box was shown.
             if (e.Key == Key.Return && sender is TextBox textBox)
                 textBox.CaretIndex = textBox.Text.Length;
             RenamedEntry(sender)?.RenameTextBoxPreviewKeyDownCommand.Execute(e);

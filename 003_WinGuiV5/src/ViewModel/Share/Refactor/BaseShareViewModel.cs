@@ -527,8 +527,8 @@ namespace WinGuiV5.ViewModel.Share.Refactor
             ErrorHandlerUtils.HandleExceptions(
                 () =>
                 {
-                    // The panel closes when its tresor is removed; the event comes from the engine's
-                    // reader, and closing the dialog window must run on the GUI thread.
+                    // The panel closes when its tresor is removed.
+                    // The event comes from the engine's reader; the dialog window closes on the GUI thread.
                     if (arg.TresorId == TresorStateWrapper)
                         DispatcherExtensions.RunOnGuiSafe(_host.Cancel);
                 }, handler: null);
