@@ -1,7 +1,10 @@
 using System.Windows;
 using System.Windows.Controls;
 using WinGuiV5.Model;
+using WinGuiV5.Model.ErrorHandlers;
 using WinGuiV5.Properties;
+using WinGuiV5.Utilities;
+using WinGuiV5.Utilities.Timed;
 using WinGuiV5.ViewModel;
 
 namespace WinGuiV5.View
@@ -69,6 +72,17 @@ namespace WinGuiV5.View
             {
                 languageSelector.SelectedIndex = vm.FindSelectedLanguageIndex();
             };
+        }
+
+        /// <summary>
+        /// The proxy radios apply their mode through the model, as on the settings page; manual
+        /// opens the proxy dialog first.
+        /// </summary>
+        private void chckProxy_Click(object sender, RoutedEventArgs e)
+        {
+            var mode = sender == chckManual ? ProxySettingTypes.Manual : sender == chckNoProxy ? ProxySettingTypes.None : ProxySettingTypes.Autodetect;
+            if (Model is IntegratedSettingsModel settingsModel)
+                TaskUtilities.FireAndForgetQuietAsync(ErrorHandlerUtils.HandleExceptionsAsync(() => settingsModel.SetProxyModeAsync(mode)));
         }
     }
 }
