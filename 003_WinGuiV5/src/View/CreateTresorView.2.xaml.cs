@@ -52,7 +52,7 @@ namespace WinGuiV5.View
         {
             VM.ChooseSyncedModeCommand.Execute(this);
 
-            nonSyncedRadio.IsChecked = false;
+            nonSyncedRadio.SetCurrentValue(RadioButton.IsCheckedProperty, false); // keeps its IsTresorNameModify binding
         }
 
         private void createTresorButton_Click(object sender, RoutedEventArgs e)
