@@ -3,8 +3,8 @@ using System.Windows;
 namespace WinGuiV5.DebugConsole
 {
     /// <summary>
-    /// Stands in for the debug console's Lottie animation preview (console command "lottie"): the
-    /// preview needs a Lottie renderer, which is not rebuilt, so this is a plain empty window.
+    /// The debug console's Lottie animation preview (console command "lottie"): a plain empty
+    /// window; the program has no Lottie renderer to play an animation with.
     /// </summary>
     public class LottiePreviewWindow : Window
     {

@@ -38,8 +38,8 @@ namespace WinGuiV5.View
         {
             VM.ChooseNonSyncedModeCommand.Execute(this);
 
-            // Clearing the other radio by hand keeps the pair exclusive, since the two buttons are
-            // cleared here rather than by a shared group; SetCurrentValue keeps its IsBrowsable binding.
+            // Clearing the other radio by hand keeps the pair exclusive; SetCurrentValue keeps its
+            // IsBrowsable binding.
             syncedRadio.SetCurrentValue(RadioButton.IsCheckedProperty, false);
 
             // Both calls are made so the name box gets logical and keyboard focus, letting the

@@ -24,7 +24,8 @@ namespace WinGuiV5.Windows.Share
         }
         #endregion
 
-        // The box sets HasLastTokenizationFailed while it tokenizes; the typed text is cleared only later.
+        // Tokenizes what is still typed in the box and hands the view model the box's
+        // HasLastTokenizationFailed, which that tokenization sets.
         private void ForceTokenization(object sender, EventArgs e)
         {
             EmailsBox.ForceTokenize();
