@@ -849,14 +849,15 @@ namespace WinGuiV5.Services
         /// <summary>
         /// On the GUI thread (the state handler runs on the engine's message thread): a changed SSO
         /// action opens the SSO migration dialog (Activate) or the deactivation dialog (Deactivate).
-        /// Both read the user's objects, which NavigateToMainAsync sets: until then nothing opens
-        /// and the action is not recorded, so a later call opens it.
+        /// Both read the user's objects, which NavigateToMainAsync sets: until they are the signed-in
+        /// user's (a sign-out leaves the previous user's) nothing opens and the action is not
+        /// recorded, so a later call opens it.
         /// </summary>
         private void ShowSsoDialog(UserspaceState.Types.SsoAction ssoAction)
         {
             DispatcherExtensions.RunOnGuiAsync(() =>
             {
-                if (ssoAction == previousSsoAction || SimpleIoc.Default.GetInstance<IUserSpecificObjectsService>().UserSpecificObjects == null)
+                if (ssoAction == previousSsoAction || SimpleIoc.Default.GetInstance<IUserSpecificObjectsService>().UserSpecificObjects?.Email != _coreService.Cache.UserspaceState?.Email)
                 {
                     return;
                 }

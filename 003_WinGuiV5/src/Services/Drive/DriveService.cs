@@ -356,8 +356,14 @@ namespace WinGuiV5.Services.Drive
                     return null;
                 }
                 
-                // just to be sure
-                string tresorName = MyPath.ReplaceInvalidCharactersForWebDAV(_coreService.Cache.Tresors[tresorId].Proto.Name, ' ');
+                // The name the drive's store finds the tresor under (DriveRelPath or the cleaned
+                // name, duplicates numbered). A tresor the drive doesn't list has no DFO path, and
+                // the caller downloads the file.
+                string tresorName = _coreService.Cache.GetTresorNameForDrive(tresorId);
+                if (tresorName == null)
+                {
+                    return null;
+                }
 
                 // '#' is escaped before slashes are converted; for example "a/#1.txt" becomes
                 // "a\%231.txt".
