@@ -567,7 +567,7 @@ namespace Zenlavo.AsyncApi.Messages {
         [pbr::OriginalName("Administrator", PreferredAlias = false)] Administrator = 3,
         [pbr::OriginalName("Manage", PreferredAlias = false)] Manage = 3,
         [pbr::OriginalName("Previewer")] Previewer = 5,
-        [pbr::OriginalName("User")] User = 6,
+        [pbr::OriginalName("User", PreferredAlias = false)] User = 2,
       }
 
     }
