@@ -53,12 +53,12 @@ public sealed class RelPathInfo : pb::IMessage<RelPathInfo>
       [pbr::OriginalName("MovingTo")] MovingTo = 8,
       [pbr::OriginalName("Temporary")] Temporary = 9,
       [pbr::OriginalName("AcceptingTo")] AcceptingTo = 10,
-      [pbr::OriginalName("Exists")] Exists = 11,
-      [pbr::OriginalName("NotExists")] NotExists = 12,
+      [pbr::OriginalName("Exists", PreferredAlias = false)] Exists = 0,
+      [pbr::OriginalName("NotExists", PreferredAlias = false)] NotExists = 1,
       [pbr::OriginalName("PathDoesNotExist")] PathDoesNotExist = 13,
       [pbr::OriginalName("Placeholder")] Placeholder = 14,
-      [pbr::OriginalName("StatusProcessed")] StatusProcessed = 15,
-      [pbr::OriginalName("Success")] Success = 16,
+      [pbr::OriginalName("StatusProcessed", PreferredAlias = false)] StatusProcessed = 0,
+      [pbr::OriginalName("Success", PreferredAlias = false)] Success = 0,
     }
 
     /// <summary>

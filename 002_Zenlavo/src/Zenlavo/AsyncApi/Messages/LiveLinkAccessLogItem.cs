@@ -542,9 +542,9 @@ namespace Zenlavo.AsyncApi.Messages {
         [pbr::OriginalName("OpenFile", PreferredAlias = false)] OpenFile = 0,
         [pbr::OriginalName("Renamed")] Renamed = 18,
         [pbr::OriginalName("SaveToTresorFile", PreferredAlias = false)] SaveToTresorFile = 6,
-        [pbr::OriginalName("SignRequestFinalized")] SignRequestFinalized = 19,
+        [pbr::OriginalName("SignRequestFinalized", PreferredAlias = false)] SignRequestFinalized = 7,
         [pbr::OriginalName("Event_Unknown")] Unknown = 20,
-        [pbr::OriginalName("Uploaded")] Uploaded = 21,
+        [pbr::OriginalName("Uploaded", PreferredAlias = false)] Uploaded = 6,
       }
 
       /// <summary>

@@ -430,7 +430,7 @@ namespace Zenlavo.AsyncApi.Messages {
         [pbr::OriginalName("FlattenedAll")] FlattenedAll = 1,
         [pbr::OriginalName("Flattened", PreferredAlias = false)] Flattened = 1,
         [pbr::OriginalName("RemovedSomeWithoutAppearance")] RemovedSomeWithoutAppearance = 2,
-        [pbr::OriginalName("FormsRemovedOtherwiseFieldsFlattened")] FormsRemovedOtherwiseFieldsFlattened = 3,
+        [pbr::OriginalName("FormsRemovedOtherwiseFieldsFlattened", PreferredAlias = false)] FormsRemovedOtherwiseFieldsFlattened = 2,
       }
 
       [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
