@@ -66,6 +66,7 @@ namespace WinGuiV5.Model
                     totalCount = 1;
                     break;
 
+                case TransferGroupState.Types.Type.PermanentDelete:
                 case TransferGroupState.Types.Type.Delete:
                     DeleteChildren deleteQuery = transferGroup.Proto.DeleteQuery;
 

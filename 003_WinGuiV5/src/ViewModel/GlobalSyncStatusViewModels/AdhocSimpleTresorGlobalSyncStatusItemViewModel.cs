@@ -286,6 +286,7 @@ namespace WinGuiV5.ViewModel.GlobalSyncStatusViewModels
                             return Smart.Format(WinGuiV5.Properties.Resources.GlobalSyncStatus_AdhocDesc_Error_Upload, TargetName);
                         case TransferGroupState.Types.Type.Wipe:
                             return Smart.Format(WinGuiV5.Properties.Resources.GlobalSyncStatus_AdhocDesc_Error_PermanentDelete, TargetName);
+                        case TransferGroupState.Types.Type.Remove:
                         case TransferGroupState.Types.Type.Delete:
                             return Smart.Format(WinGuiV5.Properties.Resources.GlobalSyncStatus_AdhocDesc_Error_Delete, TargetName);
                         case TransferGroupState.Types.Type.Restore:
@@ -340,6 +341,7 @@ namespace WinGuiV5.ViewModel.GlobalSyncStatusViewModels
                             return Smart.Format(WinGuiV5.Properties.Resources.GlobalSyncStatus_AdhocDesc_Success_Upload, TargetName);
                         case TransferGroupState.Types.Type.Wipe:
                             return Smart.Format(WinGuiV5.Properties.Resources.GlobalSyncStatus_AdhocDesc_Success_PermanentDelete, TargetName);
+                        case TransferGroupState.Types.Type.Remove:
                         case TransferGroupState.Types.Type.Delete:
                             return Smart.Format(WinGuiV5.Properties.Resources.GlobalSyncStatus_AdhocDesc_Success_Delete, TargetName);
                         case TransferGroupState.Types.Type.Restore:
@@ -383,6 +385,7 @@ namespace WinGuiV5.ViewModel.GlobalSyncStatusViewModels
                         return Smart.Format(WinGuiV5.Properties.Resources.GlobalSyncStatus_AdhocDesc_Progress_Upload, TargetName);
                     case TransferGroupState.Types.Type.Wipe:
                         return Smart.Format(WinGuiV5.Properties.Resources.GlobalSyncStatus_AdhocDesc_Progress_PermanentDelete, TargetName);
+                    case TransferGroupState.Types.Type.Remove:
                     case TransferGroupState.Types.Type.Delete:
                         return Smart.Format(WinGuiV5.Properties.Resources.GlobalSyncStatus_AdhocDesc_Progress_Delete, TargetName);
                     case TransferGroupState.Types.Type.Restore:
@@ -478,6 +481,7 @@ namespace WinGuiV5.ViewModel.GlobalSyncStatusViewModels
                                 return new MultiDpiExtension("../Images/badge/globalsyncstatus/download-13px.png").MyProvideValue();
                             case TransferGroupState.Types.Type.Encryption:
                                 return new MultiDpiExtension("../Images/badge/globalsyncstatus/upload-13px.png").MyProvideValue();
+                            case TransferGroupState.Types.Type.Remove:
                             case TransferGroupState.Types.Type.Delete:
                                 return new MultiDpiExtension("../Images/badge/globalsyncstatus/trash-13px.png").MyProvideValue();
                             case TransferGroupState.Types.Type.Restore:

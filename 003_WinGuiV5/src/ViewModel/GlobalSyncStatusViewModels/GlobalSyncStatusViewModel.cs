@@ -681,6 +681,7 @@ namespace WinGuiV5.ViewModel.GlobalSyncStatusViewModels
                             return GlobalSyncState.Downloading;
                         case TransferGroupState.Types.Type.PermanentDelete:
                             return GlobalSyncState.DeletingPermanently;
+                        case TransferGroupState.Types.Type.Remove:
                         case TransferGroupState.Types.Type.Delete:
                             return GlobalSyncState.Deleting;
                         case TransferGroupState.Types.Type.Restore:

@@ -151,7 +151,7 @@ namespace WinGuiV5.WebDAV.WebDAV
         private RelPathInfo GetInfo(TresorId tresorId, string relPath)
         {
             var result = Call(() => Core.GetRelPathInfoAsync(tresorId, relPath), relPath);
-            if (result.Result == null || result.Result.Status == RelPathInfo.Types.Status.NotExists || result.Result.Status == RelPathInfo.Types.Status.PathDoesNotExist)
+            if (result.Result == null || result.Result.Status == RelPathInfo.Types.Status.PathDoesNotExist)
             {
                 throw new FileNotFoundException(relPath);
             }
