@@ -971,9 +971,9 @@ namespace Zenlavo.AsyncApi.Messages {
         [pbr::OriginalName("Degraded")] Degraded = 1,
         [pbr::OriginalName("Lost")] Lost = 2,
         [pbr::OriginalName("Offline", PreferredAlias = false)] Offline = 2,
-        [pbr::OriginalName("ServerUnreachableSincePaused")] ServerUnreachableSincePaused = 3,
-        [pbr::OriginalName("TimedOut")] TimedOut = 4,
-        [pbr::OriginalName("NtConnected")] NtConnected = 5,
+        [pbr::OriginalName("ServerUnreachableSincePaused", PreferredAlias = false)] ServerUnreachableSincePaused = 2,
+        [pbr::OriginalName("TimedOut", PreferredAlias = false)] TimedOut = 2,
+        [pbr::OriginalName("NtConnected", PreferredAlias = false)] NtConnected = 0,
       }
 
       /// <summary>

@@ -829,7 +829,7 @@ namespace Zenlavo.AsyncApi.Messages {
             [pbr::OriginalName("NotAllowed")] NotAllowed = 0,
             [pbr::OriginalName("Allowed")] Allowed = 1,
             [pbr::OriginalName("DefaultAllowed")] DefaultAllowed = 2,
-            [pbr::OriginalName("Current")] Current = 3,
+            [pbr::OriginalName("Current", PreferredAlias = false)] Current = 2,
           }
         }
       }
