@@ -71,7 +71,7 @@ namespace Zenlavo.AsyncApi.Messages
 			/// </summary>
 			public enum SharingPolicy {
 				[pbr::OriginalName("NoRestriction")] NoRestriction = 0,
-				[pbr::OriginalName("Disabled", PreferredAlias = false)] Disabled = 0,
+				[pbr::OriginalName("SharingPolicy__Disabled", PreferredAlias = false)] Disabled = 0,
 				[pbr::OriginalName("SpPermitted", PreferredAlias = false)] SpPermitted = 0,
 				[pbr::OriginalName("DomainOnly")] DomainOnly = 1,
 				[pbr::OriginalName("NoShare")] NoShare = 2,
@@ -202,7 +202,7 @@ namespace Zenlavo.AsyncApi.Messages
 			public enum SsoAction {
 				[pbr::OriginalName("NoAction")] NoAction = 0,
 				[pbr::OriginalName("Default", PreferredAlias = false)] Default = 0,
-				[pbr::OriginalName("None", PreferredAlias = false)] None = 0,
+				[pbr::OriginalName("SsoAction__None", PreferredAlias = false)] None = 0,
 				[pbr::OriginalName("Activate")] Activate = 1,
 				[pbr::OriginalName("Deactivate")] Deactivate = 2,
 			}
