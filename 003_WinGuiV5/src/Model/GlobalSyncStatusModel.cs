@@ -100,6 +100,9 @@ namespace WinGuiV5.Model
 
         private async Task DismissTransferAsync(AdhocSimpleTresorGlobalSyncStatusItemViewModel vm)
         {
+            // A dismissed row is no longer active, so the filter below takes it off the list even
+            // when its group is already gone (an errored row outlives its group).
+            vm.IsDismissed = true;
             try
             {
                 await TheCore.RemoveTransferGroupAsync(vm.TransferGroupId);
@@ -107,6 +110,7 @@ namespace WinGuiV5.Model
             catch
             {
             }
+            GlobalSyncStatusVm.UpdateFilter(true);
         }
 
         private bool TryGetLocalSyncStatusModelSafe(UInt64 key, out AGlobalGenericSyncStatusItemModel value)
