@@ -1314,6 +1314,14 @@ namespace WinGuiV5.Services
             // A DispatcherTimer ticks on the dispatcher of the thread that creates it. This runs
             // from the constructor, so the service must be built on the GUI thread for the ticks
             // and the dialogs they open to work.
+            // The first GetInstance is often LoginService's root-tresor task on a pool thread,
+            // whose dispatcher never runs; the timer is then made on the GUI thread instead.
+            if (App.Current?.Dispatcher?.CheckAccess() == false)
+            {
+                TaskUtilities.FireAndForgetQuietAsync(DispatcherExtensions.RunOnGuiAsync(InitPolicyHandling));
+                return;
+            }
+
             _policyHandlingtimer = new System.Windows.Threading.DispatcherTimer
             {
                 Interval = Consts.SyncPolicyHandlingFrequency
