@@ -19,9 +19,9 @@ namespace WinGuiV5.Model
         public bool IsRoot { get; }
 
         /// <summary>
-        /// Needs ITresorService registered in SimpleIoc. A missing id or the root id marks the
-        /// state as root, and a default id is replaced by the root id so that both forms compare
-        /// equal.
+        /// Needs ITresorService registered in SimpleIoc. A missing id or the root id with no path
+        /// marks the state as root, and a default id is replaced by the root id so that both forms
+        /// compare equal.
         /// </summary>
         public CloudBrowserState(TresorId tresorId = default(TresorId), string relPath = null, bool isTrash = false)
         {
@@ -39,6 +39,8 @@ namespace WinGuiV5.Model
                     TresorId = tresorService.GetRootTresorId();
                 }
             }
+            // A folder inside the root tresor is browsed as a folder of that tresor.
+            IsRoot = IsRoot && string.IsNullOrEmpty(relPath);
         }
 
         /// <summary>

@@ -109,12 +109,9 @@ namespace WinGuiV5.ViewModel.SignRequest
                 }
                 else
                 {
-                    // Root-tresor children are built with an empty relPath (see InitializeAsync),
-                    // so they are identified by name. For example, "a.pdf" in the root gives path
-                    // "a.pdf". Items elsewhere use RelPath.
-                    var path = item.TresorId == rootTresorId
-                        ? item.OnlyName
-                        : item.RelPath;
+                    // Root-tresor children carry their name as relPath (see InitializeAsync), so
+                    // every item, at any depth, is chosen by its RelPath.
+                    var path = item.RelPath;
                     ItemChosen(item.TresorId, path);
                 }
             });
@@ -237,8 +234,8 @@ namespace WinGuiV5.ViewModel.SignRequest
             // are added.
             foreach (var directoryChild in response?.Child?.Where(ChildSelector) ?? new Google.Protobuf.Collections.RepeatedField<DirectoryChild>())
             {
-                // Children of the root tresor get an empty relPath, and the name identifies them.
-                var child = CreateItem(rootItem, rootTresorId, directoryChild.Name, string.Empty, directoryChild.IsDirectory,
+                // Children of the root tresor get their name as relPath, as IsItemEnabled is given.
+                var child = CreateItem(rootItem, rootTresorId, directoryChild.Name, directoryChild.Name, directoryChild.IsDirectory,
                     IsItemEnabled(rootItem, rootTresorId, directoryChild.Name, directoryChild.IsDirectory));
 
                 rootItem.Children.AddOnGui(child);
