@@ -1181,8 +1181,9 @@ public sealed class TresorsPage2ViewModel : ViewModelBase, IDisposable
             return;
         }
 
-        // At the top of a tresor or container, going up means the root list.
-        if (string.IsNullOrEmpty(RelPath))
+        // At the top of a tresor or container (a container's top is its first path element),
+        // going up means the root list.
+        if (string.IsNullOrEmpty(RelPath) || !string.IsNullOrEmpty(State.ContainerId) && string.IsNullOrEmpty(PathUtilities.RelPathUtils.GetParentRelPathOrEmpty(RelPath)))
         {
             await OpenRootAsync(arg);
             return;
@@ -1675,12 +1676,13 @@ public sealed class TresorsPage2ViewModel : ViewModelBase, IDisposable
     {
         TaskUtilities.FireAndForgetQuietAsync(DispatcherExtensions.RunOnGuiAsync<Task>(async () =>
         {
-            // The Root special tresor is never listed. While no tresor is open, it is used to
-            // adopt the root tresor id once it reports Loaded, and then the directory is loaded.
-            // With a tresor open, only CanUpload is refreshed.
+            // The Root special tresor is never listed. While no tresor is open (the root page
+            // before the root id is known), it is used to adopt the root tresor id once it reports
+            // Loaded, and then the directory is loaded. With a tresor or a container open, only
+            // CanUpload is refreshed.
             if (arg.Proto.SpecialTresorType == TresorState.Types.SpecialTresorType.Root)
             {
-                if (TresorId != default)
+                if (TresorId != default || !IsRoot)
                 {
                     NotifyPropertyChanged(nameof(CanUpload));
                     return;

@@ -24,9 +24,9 @@ namespace WinGuiV5.ViewModel.CloudItemViewModels
 
         public ICloudBrowserContextViewModel CreateContextViewModel(TresorId? tresorId, string relPath, bool isTrash)
         {
-            // With no shared folder there is nothing to track, so a default context is returned
-            // and nothing is cached.
-            if (tresorId == null)
+            // With no shared folder (none given, or a default id such as a container's) there is
+            // nothing to track, so a default context is returned and nothing is cached.
+            if (tresorId == null || !tresorId.Value.HasValue)
             {
                 return new DefaultCloudBrowserContextViewModel();
             }
