@@ -460,6 +460,7 @@ namespace WinGuiV5.ViewModel
                 case TresorState.Types.State.Expired:
                     StateString = Resources.Members_Notification_ExpiredFromInviter.FormatSmart(InviterName);
                     break;
+                case TresorState.Types.State.Invited:
                 case TresorState.Types.State.Normal:
                     break;
                 default:
