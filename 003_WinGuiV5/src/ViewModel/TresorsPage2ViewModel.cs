@@ -1435,6 +1435,9 @@ public sealed class TresorsPage2ViewModel : ViewModelBase, IDisposable
         // tresor. The type chooser is offered only when V3 creation is not forced. Cancelling the
         // chooser creates nothing.
         bool isTresor = TresorId == _tresorService.GetRootTresorId() || TresorId == default;
+        // A folder inside the root tresor is not the root page (IsRoot needs an empty path): a
+        // folder is created there, as in any tresor.
+        isTresor &= IsRoot || TresorId == default;
         bool isV3TresorCreationForced = _coreService.Cache.UserspaceState.IsV3TresorCreationForced;
         bool isV3 = isV3TresorCreationForced;
 
