@@ -294,9 +294,9 @@ namespace WinGuiV5.View.ContextMenuFactory.CloudBrowserImplementation
                 return;
             }
 
-            // CanDelete equal to Unknown is what allows permanent deletion, as AddPermanentDelete
+            // CanDelete equal to Ok is what allows permanent deletion, as AddPermanentDelete
             // also requires. The closest parent folder link must exist and be in state No.
-            if (tresor.Proto.CanDelete == Zenlavo.AsyncApi.Messages.Error.Types.ErrorCode.Unknown && file.IsInAutoDeletedFolderLink())
+            if (tresor.Proto.CanDelete == Zenlavo.AsyncApi.Messages.Error.Types.ErrorCode.Ok && file.IsInAutoDeletedFolderLink())
             {
                 var liveLink = _liveLinkService.GetClosestParentFolderLink(file.TresorId, file.RelPath);
                 if (liveLink != null && liveLink.Proto.State == Zenlavo.AsyncApi.Messages.LiveLinkState.Types.State.No)
@@ -326,7 +326,7 @@ namespace WinGuiV5.View.ContextMenuFactory.CloudBrowserImplementation
                 return;
             }
 
-            if (tresor.Proto.CanDelete != Zenlavo.AsyncApi.Messages.Error.Types.ErrorCode.Unknown)
+            if (tresor.Proto.CanDelete != Zenlavo.AsyncApi.Messages.Error.Types.ErrorCode.Ok)
             {
                 return;
             }
