@@ -686,9 +686,9 @@ public abstract class LinkSettingsViewModelBase : LinkViewModelBase
         IsEmailNotificationTurnedOn = state.Proto.EmailNotification;
         HasDomainOnlyLiveLinkSharePolicy = userspaceState.LiveLinkSharingPolicy == UserspaceState.Types.SharingPolicy.DomainOnly;
         IsLinkCreatorNotMeAndHasDomainOnlyPolicy = !state.Proto.Creator.IsMe && HasDomainOnlyLiveLinkSharePolicy;
-        // The whitelist is available only when the check returns ErrorCode.Unknown. Any other code
+        // The whitelist is available only when the check returns ErrorCode.Ok. Any other code
         // marks it unavailable.
-        IsWhiteListAvailable = userspaceState.CanUseEmailWhitelistForLiveLinks == ErrorCode.Unknown;
+        IsWhiteListAvailable = userspaceState.CanUseEmailWhitelistForLiveLinks == ErrorCode.Ok;
         IsWhiteListEnabled = userspaceState.AvailableLiveLinkTrackingState.Contains(TrackingState.EmailVerify);
         // This runs in the background and is not awaited. LoadLiveLinkStateAsync returns before
         // the flag is known, and ShouldFixWhitelistTypeBeforeLinkModify stays at its earlier value
