@@ -161,11 +161,11 @@ namespace WinGuiV5.ViewModel.FileRequestLink
 
             // Directories directly under the root (parent with no container and no tresor) are
             // tresors. They are enabled only when found in the cache with CanCreateFileRequestLink
-            // equal to ErrorCode.Unknown. A tresor missing from the cache is disabled. Deeper
+            // equal to ErrorCode.Ok. A tresor missing from the cache is disabled. Deeper
             // items take their parent's state.
             if ((string.IsNullOrEmpty(parent.ContainerId) && !parent.TresorId.HasValue) && isDirectory)
             {
-                return _coreService.Cache.Tresors.TryGetValue(tresorId, out var tresor) && tresor.Proto.CanCreateFileRequestLink == Error.Types.ErrorCode.Unknown;
+                return _coreService.Cache.Tresors.TryGetValue(tresorId, out var tresor) && tresor.Proto.CanCreateFileRequestLink == Error.Types.ErrorCode.Ok;
             }
 
             return parent.IsEnabled;
