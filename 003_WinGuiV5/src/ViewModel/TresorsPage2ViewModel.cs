@@ -1431,13 +1431,10 @@ public sealed class TresorsPage2ViewModel : ViewModelBase, IDisposable
 
     private async Task CreateFolderAsync(object arg)
     {
-        // At the root, meaning either no id or the root tresor id, creating a folder creates a
-        // tresor. The type chooser is offered only when V3 creation is not forced. Cancelling the
-        // chooser creates nothing.
-        bool isTresor = TresorId == _tresorService.GetRootTresorId() || TresorId == default;
-        // A folder inside the root tresor is not the root page (IsRoot needs an empty path): a
-        // folder is created there, as in any tresor.
-        isTresor &= IsRoot || TresorId == default;
+        // At the root page or in a container (no id), creating a folder creates a tresor; inside
+        // the root tresor's folders it creates a folder. The type chooser is offered only when V3
+        // creation is not forced. Cancelling the chooser creates nothing.
+        bool isTresor = IsRoot || TresorId == default;
         bool isV3TresorCreationForced = _coreService.Cache.UserspaceState.IsV3TresorCreationForced;
         bool isV3 = isV3TresorCreationForced;
 
