@@ -90,7 +90,6 @@ namespace WinGuiV5.ViewModel.SignRequest
             _tresorService = tresorService;
 
             IsModifyEnabled = false;
-            var rootTresorId = _tresorService.GetRootTresorId();
 
             ChooseCommand = new DelegateCommand(arg =>
             {
