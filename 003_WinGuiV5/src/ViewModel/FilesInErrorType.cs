@@ -558,7 +558,7 @@ namespace WinGuiV5.ViewModel
                     // the subscription type>". An Enterprise user gets "<desc1>." with no upgrade
                     // hint and no upgrade button.
                     ErrorDescription = Smart.Format(Resources.FilesInError_FileSizeDesc1, CommonUtils.FormatBytes(_userspaceState.MaximumUploadFileSize, "MB", true, true, false)) +
-                        ((_userspaceState.SubscriptionType == UserspaceState.Types.SubscriptionType.Enterprise) ? "." : " " + Smart.Format(Resources.FilesInError_FileSizeDesc2, _userspaceState.SubscriptionType));
+                        ((_userspaceState.SubscriptionType == UserspaceState.Types.SubscriptionType.Enterprise) ? "." : " " + Smart.Format(Resources.FilesInError_FileSizeDesc2, UserspaceState.Descriptor.FindDescriptor<Google.Protobuf.Reflection.EnumDescriptor>("SubscriptionType").FindValueByNumber((int) _userspaceState.SubscriptionType).Name));
 
                     // The balloon appears only when the caller marks this group as newly added to
                     // its host.

@@ -104,7 +104,7 @@ namespace WinGuiV5.Utilities.AsyncApiExtensions
                 UserName = us.FirstName + " " + us.LastName,
                 FirstName = us.FirstName,
                 LastName = us.LastName,
-                UserType = us.SubscriptionType.ToString(),
+                UserType = UserspaceState.Descriptor.FindDescriptor<Google.Protobuf.Reflection.EnumDescriptor>("SubscriptionType").FindValueByNumber((int) us.SubscriptionType).Name,
                 DefaultExpirationDays =
                     (uint) Math.Round(TimeSpan.FromSeconds(us.DefaultLiveLinkExpirationTime).TotalDays, 0),
                 DefaultDownloadLimit = us.DefaultLiveLinkOpenLimit,
