@@ -228,7 +228,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
 			// contexts are appended to its Context collection afterwards. Any handling of a null
 			// or empty sequence belongs to SafeAddRange; this method passes the argument on
 			// unchanged.
-			var msg = new Zenlavo.AsyncApi.Messages.LogCrash { Dump = dump };
+			var msg = new Zenlavo.AsyncApi.Messages.LogCrash { Dump = dump ?? Google.Protobuf.ByteString.Empty };
 			ProtoBufExtensions.SafeAddRange(msg.Context, contexts);
 			return LogCrashAsync(msg, cancellationToken);
 		}
@@ -446,9 +446,9 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
 		/// </summary>
 		public static System.Threading.Tasks.Task<Zenlavo.AsyncApi.Messages.SetGlobalVariableResult> SetGlobalVariableAsync(string name = null, Google.Protobuf.ByteString value = null, bool useLegacyVersion = false, System.Threading.CancellationToken cancellationToken = default(System.Threading.CancellationToken))
 		{
-			// The value is raw bytes and is passed on without conversion. Only the name goes
-			// through ToProtobufString.
-			return SetGlobalVariableAsync(new Zenlavo.AsyncApi.Messages.SetVariable { Name = ProtoBufExtensions.ToProtobufString(name), Value = value, UseLegacyVersion = useLegacyVersion }, cancellationToken);
+			// The value is raw bytes and is passed on without conversion, a null value as empty.
+			// Only the name goes through ToProtobufString.
+			return SetGlobalVariableAsync(new Zenlavo.AsyncApi.Messages.SetVariable { Name = ProtoBufExtensions.ToProtobufString(name), Value = value ?? Google.Protobuf.ByteString.Empty, UseLegacyVersion = useLegacyVersion }, cancellationToken);
 		}
 
 		/// <summary>

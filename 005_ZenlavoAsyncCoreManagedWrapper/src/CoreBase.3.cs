@@ -601,8 +601,8 @@ namespace Zenlavo.AsyncCore.ManagedWrapper {
                 nameof(CreateLocalFileFromContentAsync));
 
         /// <summary>
-        /// Writes the given bytes instead of seed-generated content. Content is assigned directly
-        /// and not converted, so the null default is passed straight to the protobuf setter.
+        /// Writes the given bytes instead of seed-generated content. A null content is sent as
+        /// empty, since the protobuf setter rejects null.
         /// </summary>
         public static Task<CreateLocalFileFromContentResult> CreateLocalFileFromContentAsync(
             string filePath = null,
@@ -611,7 +611,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper {
             CancellationToken cancellationToken = default
         ) => CreateLocalFileFromContentAsync(new CreateLocalFileFromContent {
             FilePath = filePath.ToProtobufString(),
-            Content = content,
+            Content = content ?? ByteString.Empty,
             OverwriteIfExists = overwriteIfExists
         }, cancellationToken);
 

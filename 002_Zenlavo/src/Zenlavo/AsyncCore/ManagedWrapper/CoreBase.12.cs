@@ -114,11 +114,11 @@ namespace Zenlavo.AsyncCore.ManagedWrapper {
         /// <param name="cancellationToken">Optional CancellationToken to cancel the asynchronous operation</param>
         /// <returns>Instance of SetTresorVariableResult class</returns>
         public virtual async Task<Garrimex.Asyncapi.Messages.SetTresorVariableResult> SetTresorVariableAsync(TresorId tresorId, string name = null, Google.Protobuf.ByteString value = null, bool useLegacyVersion = false, CancellationToken cancellationToken = default(CancellationToken)) {
-            // A null name goes through Helpers.ToProtobufString, and a null value is assigned as
-            // given, so both defaults reach the message setter unchanged in meaning.
+            // A null name goes through Helpers.ToProtobufString, and a null value is sent as
+            // empty, so neither default reaches the message setter as null.
             var message = new Garrimex.Asyncapi.Messages.SetVariable {
                 Name = Helpers.ToProtobufString(name),
-                Value = value,
+                Value = value ?? Google.Protobuf.ByteString.Empty,
                 UseLegacyVersion = useLegacyVersion,
             };
             // Defaults of null name and value are forwarded as they are; this overload adds no
@@ -246,7 +246,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper {
             // the defaults.
             var message = new Garrimex.Asyncapi.Messages.SetVariable {
                 Name = Helpers.ToProtobufString(name),
-                Value = value,
+                Value = value ?? Google.Protobuf.ByteString.Empty,
                 UseLegacyVersion = useLegacyVersion,
             };
             // Validation is left to the message overload.

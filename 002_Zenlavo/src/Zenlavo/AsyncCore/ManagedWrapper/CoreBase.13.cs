@@ -160,12 +160,12 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
         }
 
         /// <summary>
-        /// An originalSize of 0 and a null content are sent as given. No check is made on them
-        /// here.
+        /// An originalSize of 0 is sent as given, and a null content is sent as empty. No check
+        /// is made on them here.
         /// </summary>
         public virtual async Task<UploadFileDirectlyResult> UploadFileDirectlyAsync(TresorId tresorId, string fileId = null, string etag = null, ulong originalSize = 0, ByteString content = null, CancellationToken cancellationToken = default(CancellationToken))
         {
-            var msg = new UploadFileDirectly { FileId = fileId.ToProtobufString(), Etag = etag.ToProtobufString(), OriginalSize = originalSize, Content = content };
+            var msg = new UploadFileDirectly { FileId = fileId.ToProtobufString(), Etag = etag.ToProtobufString(), OriginalSize = originalSize, Content = content ?? ByteString.Empty };
 
             return await UploadFileDirectlyAsync(tresorId, msg, cancellationToken);
         }

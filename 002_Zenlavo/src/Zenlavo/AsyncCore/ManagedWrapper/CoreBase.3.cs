@@ -78,13 +78,13 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
         public static async System.Threading.Tasks.Task<Garrimex.Asyncapi.Messages.SetGlobalVariableResult> SetGlobalVariableAsync(string name = null, Google.Protobuf.ByteString value = null, bool useLegacyVersion = false, System.Threading.CancellationToken cancellationToken = default (System.Threading.CancellationToken))
         {
             // Google.Protobuf string setters reject null. The name therefore goes through the
-            // helper instead of being assigned directly. The ByteString value is assigned as
-            // given.
+            // helper instead of being assigned directly. A null ByteString value is sent as
+            // empty.
             return await
                 SetGlobalVariableAsync(new Garrimex.Asyncapi.Messages.SetVariable
                 {
                     Name = Native.Helpers.ToProtobufString(name),
-                    Value = value,
+                    Value = value ?? Google.Protobuf.ByteString.Empty,
                     UseLegacyVersion = useLegacyVersion
                 }, cancellationToken);
         }
