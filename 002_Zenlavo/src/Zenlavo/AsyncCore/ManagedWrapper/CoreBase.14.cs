@@ -45,16 +45,18 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
                 cancellationToken
             );
 
-            Zenlavo.AsyncCore.ManagedWrapper.Native.NativeCore.SendMessage(new Topic
+            var topic = new Topic
             {
                 Type = messageTopic,
 
-                QueryId = queryId.Value.Value,
-                UserspaceId = userspaceId.Value,
-                TresorId = tresorId.Value,
-                Id = id.Value,
-                Id2 = id2.Value
-            }, message);
+                QueryId = queryId.Value.Value
+            };
+            if (userspaceId != null) topic.UserspaceId = userspaceId.Value;
+            if (tresorId != null) topic.TresorId = tresorId.Value;
+            if (id != null) topic.Id = id.Value;
+            if (id2 != null) topic.Id2 = id2.Value;
+
+            Zenlavo.AsyncCore.ManagedWrapper.Native.NativeCore.SendMessage(topic, message);
 
             var response = await resultTask;
 
