@@ -229,7 +229,7 @@ namespace WinGuiV5
             // can return and the dispatcher keeps pumping. An exception from InitializeCore or the
             // proxy lookup ends up in the TaskScheduler.UnobservedTaskException handler and stops
             // startup there.
-            Task t = new Task(async () =>
+            Task t = new Task<Task>(async () =>
             {
                     migrateAutologinIfNeeded();
                     try
