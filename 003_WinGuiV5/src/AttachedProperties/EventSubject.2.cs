@@ -107,7 +107,7 @@ namespace WinGuiV5.AttachedProperties
                     .Select(___ => toggleButton.IsChecked.GetValueOrDefault())
                     .Subscribe(observer);
 
-            toggleButton.Unloaded += (_, __) => subscription.Dispose();
+            toggleButton.Unloaded += (_, __) => subscription?.Dispose();
         }
 
         public static void SetCheckChangedObserver(DependencyObject element, IObserver<bool> value)
