@@ -1,3 +1,5 @@
+using System;
+using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Controls.Primitives;
 using GalaSoft.MvvmLight.Ioc;
@@ -17,6 +19,11 @@ namespace WinGuiV5.AttachedProperties
             typeof(StaysOpenUntilDialog),
             new PropertyMetadata(false, PropertyChangedCallback)
         );
+
+        /// <summary>
+        /// Handlers attached to the dialog for each popup, so they can be detached later.
+        /// </summary>
+        private static readonly ConditionalWeakTable<DependencyObject, EventHandler[]> _handlers = new ConditionalWeakTable<DependencyObject, EventHandler[]>();
 
         private static void PropertyChangedCallback(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
@@ -44,32 +51,32 @@ namespace WinGuiV5.AttachedProperties
             if (v)
             {
                 // The flag is read again when the event fires, so the popup reopens only while it
-                // is still true. Each change to true adds another pair of handlers.
-                dialog.Activated += (sender, args) =>
+                // is still true.
+                EventHandler activated = (sender, args) =>
                 {
                     var value = GetStaysOpenUntilDialog(d);
                     popup.StaysOpen = value;
                     popup.IsOpen = value;
                 };
-                dialog.Deactivated += (sender, args) =>
+                EventHandler deactivated = (sender, args) =>
                 {
                     popup.StaysOpen = false;
                     popup.IsOpen = false;
                 };
+                dialog.Activated += activated;
+                dialog.Deactivated += deactivated;
+                _handlers.Remove(d);
+                _handlers.Add(d, new[] { activated, deactivated });
             }
             else
             {
-                dialog.Activated -= (sender, args) =>
+                // A new lambda never matches the subscribed one, so the stored handlers are removed.
+                if (_handlers.TryGetValue(d, out var handlers))
                 {
-                    var value = GetStaysOpenUntilDialog(d);
-                    popup.StaysOpen = value;
-                    popup.IsOpen = value;
-                };
-                dialog.Deactivated -= (sender, args) =>
-                {
-                    popup.StaysOpen = false;
-                    popup.IsOpen = false;
-                };
+                    dialog.Activated -= handlers[0];
+                    dialog.Deactivated -= handlers[1];
+                    _handlers.Remove(d);
+                }
             }
         }
 

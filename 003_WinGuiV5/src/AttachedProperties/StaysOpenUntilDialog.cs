@@ -1,3 +1,5 @@
+using System;
+using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Controls.Primitives;
 using GalaSoft.MvvmLight.Ioc;
@@ -13,6 +15,11 @@ namespace WinGuiV5.AttachedProperties
         public static readonly DependencyProperty StaysOpenUntilDialogProperty =
             DependencyProperty.RegisterAttached("StaysOpenUntilDialog", typeof(bool), typeof(StaysOpenUntilDialog),
             new PropertyMetadata(false, PropertyChangedCallback));
+
+        /// <summary>
+        /// Handlers attached to the dialog for each popup, so they can be detached later.
+        /// </summary>
+        private static readonly ConditionalWeakTable<DependencyObject, EventHandler[]> _handlers = new ConditionalWeakTable<DependencyObject, EventHandler[]>();
 
         private static void PropertyChangedCallback(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
@@ -37,31 +44,31 @@ namespace WinGuiV5.AttachedProperties
             {
                 // Activation restores the property's current value. Deactivation always closes the
                 // popup.
-                dialog.Activated += (sender, args) =>
+                EventHandler activated = (sender, args) =>
                 {
                     var backup = GetStaysOpenUntilDialog(d);
                     popup.StaysOpen = backup;
                     popup.IsOpen = backup;
                 };
-                dialog.Deactivated += (sender, args) =>
+                EventHandler deactivated = (sender, args) =>
                 {
                     popup.StaysOpen = false;
                     popup.IsOpen = false;
                 };
+                dialog.Activated += activated;
+                dialog.Deactivated += deactivated;
+                _handlers.Remove(d);
+                _handlers.Add(d, new[] { activated, deactivated });
             }
             else
             {
-                dialog.Activated -= (sender, args) =>
+                // A new lambda never matches the subscribed one, so the stored handlers are removed.
+                if (_handlers.TryGetValue(d, out var handlers))
                 {
-                    var backup = GetStaysOpenUntilDialog(d);
-                    popup.StaysOpen = backup;
-                    popup.IsOpen = backup;
-                };
-                dialog.Deactivated -= (sender, args) =>
-                {
-                    popup.StaysOpen = false;
-                    popup.IsOpen = false;
-                };
+                    dialog.Activated -= handlers[0];
+                    dialog.Deactivated -= handlers[1];
+                    _handlers.Remove(d);
+                }
             }
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows;
@@ -23,6 +24,11 @@ namespace WinGuiV5.AttachedProperties
         private static CancellationTokenSource _cts;
 
         /// <summary>
+        /// Handlers attached to the main window for each popup, so they can be detached later.
+        /// </summary>
+        private static readonly ConditionalWeakTable<DependencyObject, EventHandler[]> _handlers = new ConditionalWeakTable<DependencyObject, EventHandler[]>();
+
+        /// <summary>
         /// Reopens after 500 ms, but only if the main window is active and the property is still
         /// true at that moment.
         /// </summary>
@@ -30,11 +36,14 @@ namespace WinGuiV5.AttachedProperties
         {
             _cts?.Cancel();                      // Cancel previous
             _cts = new CancellationTokenSource();
+            var token = _cts.Token;
             Task.Run(async () =>
             {
                 await Task.Delay(500);           // wait 0.5s
                 DispatcherExtensions.RunOnGui(() =>
                 {
+                    if (token.IsCancellationRequested)
+                        return;
                     if (d is not Popup popup)
                         return;
                     if (App.Current.MainWindow?.IsActive != true)
@@ -69,44 +78,39 @@ namespace WinGuiV5.AttachedProperties
             {
                 // A popup does not follow its window. It is closed during a move and reopened once
                 // the moves stop for 500 ms.
-                mw.LocationChanged += (sender, args) =>
+                EventHandler moved = (sender, args) =>
                 {
                     popup.StaysOpen = false;
                     popup.IsOpen = false;
                     ScheduleReOpen(d);
                 };
                 // Applies the property's current value, not the value captured here.
-                mw.Activated += (sender, args) =>
+                EventHandler activated = (sender, args) =>
                 {
                     var backup = GetStaysOpenUntilWindow(d);
                     popup.StaysOpen = backup;
                     popup.IsOpen = backup;
                 };
-                mw.Deactivated += (sender, args) =>
+                EventHandler deactivated = (sender, args) =>
                 {
                     popup.StaysOpen = false;
                     popup.IsOpen = false;
                 };
+                mw.LocationChanged += moved;
+                mw.Activated += activated;
+                mw.Deactivated += deactivated;
+                _handlers.Remove(d);
+                _handlers.Add(d, new[] { moved, activated, deactivated });
             }
             else
             {
-                mw.LocationChanged -= (sender, args) =>
+                if (_handlers.TryGetValue(d, out var handlers))
                 {
-                    popup.StaysOpen = false;
-                    popup.IsOpen = false;
-                    ScheduleReOpen(d);
-                };
-                mw.Activated -= (sender, args) =>
-                {
-                    var backup = GetStaysOpenUntilWindow(d);
-                    popup.StaysOpen = backup;
-                    popup.IsOpen = backup;
-                };
-                mw.Deactivated -= (sender, args) =>
-                {
-                    popup.StaysOpen = false;
-                    popup.IsOpen = false;
-                };
+                    mw.LocationChanged -= handlers[0];
+                    mw.Activated -= handlers[1];
+                    mw.Deactivated -= handlers[2];
+                    _handlers.Remove(d);
+                }
             }
         }
 
