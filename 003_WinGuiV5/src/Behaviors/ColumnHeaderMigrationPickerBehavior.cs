@@ -57,12 +57,15 @@ internal class ColumnHeaderMigrationPickerBehavior : Behavior<Border>
         checkbox.IsChecked = states.GetOrNull(behavior.NameOfGroup!);
     }
 
+    private MouseButtonEventHandler? mouseUpHandler;
+
     private void OnLoaded(object sender, RoutedEventArgs e)
     {
         if (sender is not Border border) return;
         var namedObject = border.FindName("CheckBox");
         if (namedObject is not CheckBox checkBox) return;
-        border.MouseLeftButtonUp += (o, args) =>
+        if (this.mouseUpHandler != null) border.MouseLeftButtonUp -= this.mouseUpHandler;
+        this.mouseUpHandler = (o, args) =>
         {
             // Null and false both become true, and only true becomes false, so clicking a partly
             // selected group selects it fully.
@@ -71,6 +74,7 @@ internal class ColumnHeaderMigrationPickerBehavior : Behavior<Border>
             // state after the toggle.
             this.CommandGroupSelectionChanged!.Execute(new GroupViewModel(this.NameOfGroup).Also(a => a.IsSelected = checkBox.IsChecked == true));
         };
+        border.MouseLeftButtonUp += this.mouseUpHandler;
     }
 
     protected override void OnAttached()
@@ -91,5 +95,7 @@ internal class ColumnHeaderMigrationPickerBehavior : Behavior<Border>
 
     private void OnUnloaded(object sender, RoutedEventArgs e)
     {
+        if (sender is Border border && this.mouseUpHandler != null) border.MouseLeftButtonUp -= this.mouseUpHandler;
+        this.mouseUpHandler = null;
     }
 }
