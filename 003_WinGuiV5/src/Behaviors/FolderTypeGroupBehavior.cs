@@ -111,6 +111,8 @@ namespace WinGuiV5.Behaviors
             set { SetValue(IsGridViewProperty, value); }
         }
 
+        private MouseButtonEventHandler _emptyClickHandler;
+
         protected override void OnAttached()
         {
             base.OnAttached();
@@ -167,6 +169,8 @@ namespace WinGuiV5.Behaviors
             var empty = container.FindName("EmptyView");
             var emptyControl = empty as FrameworkElement;
             if (emptyControl == null) return;
+            emptyControl.PreviewMouseLeftButtonUp -= _emptyClickHandler;
+            _emptyClickHandler = null;
 
             var iconEmptyView = container.FindName("IconEmptyView") as Image;
             if (iconEmptyView == null) return;
@@ -282,10 +286,11 @@ namespace WinGuiV5.Behaviors
                 };
                 closeControl.PreviewMouseLeftButtonUp += closeHandler;
 
-                emptyControl.PreviewMouseLeftButtonUp += (o, args) =>
+                _emptyClickHandler = (o, args) =>
                 {
                     CommandClickEmptyNewType?.Execute(null);
                 };
+                emptyControl.PreviewMouseLeftButtonUp += _emptyClickHandler;
             }
             else if (IsOldTypePlaceHolder)
             {
@@ -302,10 +307,11 @@ namespace WinGuiV5.Behaviors
                         .MyProvideValue();
                 textEmptyView.Text = Resources.Subfolder_EmptyView_OldType_Label;
 
-                emptyControl.PreviewMouseLeftButtonUp += (o, args) =>
+                _emptyClickHandler = (o, args) =>
                 {
                     CommandClickEmptyOldType?.Execute(null);
                 };
+                emptyControl.PreviewMouseLeftButtonUp += _emptyClickHandler;
             }
             else if (IsNewFolder || IsNewTypeReal || IsOldTypeReal)
             {
