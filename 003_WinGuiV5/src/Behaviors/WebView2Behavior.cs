@@ -69,6 +69,7 @@ namespace WinGuiV5.Behaviors
             if (e.NewValue is not string script) return;
             if (behavior.AssociatedObject is not WebView2 webView) return;
             if (!webView.IsLoaded) return;
+            if (webView.CoreWebView2 == null) return;
             // The script's result is not read.
             webView.CoreWebView2.ExecuteScriptAsync(script).FireAndForgetQuietAsync(null);
         }
@@ -82,6 +83,7 @@ namespace WinGuiV5.Behaviors
             if (d is not WebView2Behavior behavior) return;
             if (behavior.AssociatedObject is not WebView2 webView) return;
             if (!webView.IsLoaded) return;
+            if (webView.CoreWebView2 == null) return;
             if (e.NewValue == null) return;
             webView.CoreWebView2.AddHostObjectToScript("bridge", e.NewValue);
         }
@@ -125,6 +127,7 @@ namespace WinGuiV5.Behaviors
             // The page cannot post web messages to the host, so the host object is the only script
             // bridge.
             webView2.CoreWebView2.Settings.IsWebMessageEnabled = false;
+            if (HostObject != null) webView2.CoreWebView2.AddHostObjectToScript("bridge", HostObject);
             // The command must be bound by now. It runs once per Loaded event.
             CommandOnWebView2CoreInitialized.Execute(null);
         }
