@@ -89,8 +89,7 @@ namespace WinGuiV5.Controls
         }
 
         /// <summary>
-        /// Handlers are detached on unload, so an element that is loaded again does not get them
-        /// back unless the property changes once more.
+        /// Handlers are detached on unload and attached again when the element is next loaded.
         /// </summary>
         private static void FrameworkElement_Unload(object sender, EventArgs ea) {
             var frameworkElement = sender as FrameworkElement;
@@ -101,6 +100,25 @@ namespace WinGuiV5.Controls
 
             frameworkElement.MouseLeftButtonUp -= FrameworkElement_MouseUp;
             frameworkElement.Unloaded -= FrameworkElement_Unload;
+            frameworkElement.Loaded -= FrameworkElement_Load;
+            frameworkElement.Loaded += FrameworkElement_Load;
+        }
+
+        private static void FrameworkElement_Load(object sender, EventArgs ea) {
+            var frameworkElement = sender as FrameworkElement;
+
+            if (frameworkElement == null)
+                return;
+
+            frameworkElement.Loaded -= FrameworkElement_Load;
+
+            if (!GetIsClickableToolTip(frameworkElement))
+                return;
+
+            frameworkElement.MouseLeftButtonUp -= FrameworkElement_MouseUp;
+            frameworkElement.MouseLeftButtonUp += FrameworkElement_MouseUp;
+            frameworkElement.Unloaded -= FrameworkElement_Unload;
+            frameworkElement.Unloaded += FrameworkElement_Unload;
         }
 
 

@@ -110,10 +110,30 @@ namespace WinGuiV5.Controls
             if (fe == null)
                 return;
 
-            // Unhooking on Unloaded is final. The callback runs only when the value changes, so a
-            // reloaded element stays unhooked.
+            // The callback runs only when the value changes, so the element is hooked again when
+            // it is next loaded.
             fe.MouseLeftButtonUp -= FrameworkElement_MouseUp;
             fe.Unloaded -= FrameworkElement_Unload;
+            fe.Loaded -= FrameworkElement_Load;
+            fe.Loaded += FrameworkElement_Load;
+        }
+
+        private static void FrameworkElement_Load(object sender, EventArgs ea)
+        {
+            FrameworkElement fe = sender as FrameworkElement;
+
+            if (fe == null)
+                return;
+
+            fe.Loaded -= FrameworkElement_Load;
+
+            if (!GetIsClickableToolTip(fe))
+                return;
+
+            fe.MouseLeftButtonUp -= FrameworkElement_MouseUp;
+            fe.MouseLeftButtonUp += FrameworkElement_MouseUp;
+            fe.Unloaded -= FrameworkElement_Unload;
+            fe.Unloaded += FrameworkElement_Unload;
         }
 
         private static void Callback(DependencyObject d, DependencyPropertyChangedEventArgs e)
