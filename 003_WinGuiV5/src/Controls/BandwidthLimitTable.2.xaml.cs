@@ -446,9 +446,9 @@ namespace WinGuiV5.Controls
 							var fPy = nPy + offsetOverride[i].y;
 							if(T[fPx, fPy] == 0) {
 								bool cont = false;
-								for(int j = 0; j < offsetOverride.Length; ++j) {
-									int jfPx = oldPx + offsetOverride[j].x;
-									int jfPy = oldPy + offsetOverride[j].y;
+								for(int j = 0; j < offsets.Length; ++j) {
+									int jfPx = oldPx + offsets[j].x;
+									int jfPy = oldPy + offsets[j].y;
 
 									if(fPx == jfPx && fPy == jfPy) {
 										cont = true;
@@ -621,6 +621,7 @@ namespace WinGuiV5.Controls
 
 				timer = new System.Windows.Threading.DispatcherTimer(TimeSpan.FromMilliseconds(speed), System.Windows.Threading.DispatcherPriority.ApplicationIdle, timer_tick, bt.Dispatcher);
 				App.Current.MainWindow.PreviewKeyDown += Bt_KeyDown;
+				bt.Loaded += Bt_Loaded;
 
 				Tact(((x, y) => {
 					bt.T[x, y] = 1;
@@ -714,10 +715,12 @@ namespace WinGuiV5.Controls
 						++gotPonts;
 						for(int arow = j; arow > 0; --arow) {
 							for(int i = 0; i < 7; ++i) {
-								// Row 0 is not cleared by this shift and keeps its previous
-								// contents.
+								// Row 0 is not moved by this shift; it is emptied below.
 								T[i, arow] = T[i, arow - 1];
 							}
+						}
+						for(int i = 0; i < 7; ++i) {
+							T[i, 0] = 1;
 						}
 						++j;
 					}
@@ -753,6 +756,13 @@ namespace WinGuiV5.Controls
 
 			internal void clear() {
 				App.Current.MainWindow.PreviewKeyDown -= Bt_KeyDown;
+				timer.Stop();
+			}
+
+			private void Bt_Loaded(object sender, System.Windows.RoutedEventArgs e) {
+				App.Current.MainWindow.PreviewKeyDown -= Bt_KeyDown;
+				App.Current.MainWindow.PreviewKeyDown += Bt_KeyDown;
+				timer.Start();
 			}
 		}
 	}

@@ -83,6 +83,7 @@ namespace WinGuiV5.Controls
 
         private void BandwidthLimitTable_Loaded(object sender, RoutedEventArgs e)
         {
+            rage?.resume();
             PaintAsync().FireAndForgetQuietAsync();
         }
 
@@ -967,6 +968,18 @@ namespace WinGuiV5.Controls
                 {
                     App.Current.MainWindow.PreviewKeyDown -= Bt_KeyDown;
                 }
+                // The started timer would keep ticking and repainting the unloaded control.
+                this.timer.Stop();
+            }
+
+            internal void resume()
+            {
+                if (App.Current?.MainWindow != null)
+                {
+                    App.Current.MainWindow.PreviewKeyDown -= Bt_KeyDown;
+                    App.Current.MainWindow.PreviewKeyDown += Bt_KeyDown;
+                }
+                this.timer.Start();
             }
 
             public int getscore()
