@@ -655,6 +655,8 @@ namespace WinGuiV5.Controls
 					case Key.Space:
 						nextOp = operation.drop;
 						break;
+					default:
+						return;
 				}
 				// tryMove erases and redraws the piece itself; a repaint is only needed when the
 				// move succeeded.

@@ -828,6 +828,8 @@ namespace WinGuiV5.Controls
                     case Key.Space:
                         nextOp = operation.drop;
                         break;
+                    default:
+                        return;
                 }
                 if (akti.tryMove(bt.T, nextOp))
                 {
@@ -862,7 +864,8 @@ namespace WinGuiV5.Controls
                     }
                     catch ( meghaltal )
                     {
-                        this.settopscore(this.ponts);
+                        if (this.ponts > this.gettopscore())
+                            this.settopscore(this.ponts);
                         restart();
                     }
                 }
@@ -904,13 +907,17 @@ namespace WinGuiV5.Controls
                     {
 
                         ++olne;
-                        // Every row above moves down by one; row 0 keeps its previous contents.
+                        // Every row above moves down by one; row 0 becomes empty.
                         for (int k = jj; k > 0; k--)
                         {
                             for (int kk = 0; kk < 7; ++kk)
                             {
                                 T[kk, k] = T[kk, k - 1];
                             }
+                        }
+                        for (int kk = 0; kk < 7; ++kk)
+                        {
+                            T[kk, 0] = 1;
                         }
                         // Cancels the loop's decrement so the same row index, which now holds the
                         // row from above, is checked again.
