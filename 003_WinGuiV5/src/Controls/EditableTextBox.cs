@@ -79,6 +79,7 @@ namespace WinGuiV5.Controls
                     if (editableTextBlock.IsInEditMode)
                     {
                         UserSessionLogger.Instance.LogMetricAlways(ExtendedMetricsType.ExtendedMetrics_v3_MoveCopyRename_Rename, false);
+                        editableTextBlock.IsEditExited = false;
 
                         // One adorner is built per block and reused; later edits only refresh its
                         // text and reset the selection.
