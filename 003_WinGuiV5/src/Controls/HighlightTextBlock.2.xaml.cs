@@ -177,7 +177,7 @@ namespace WinGuiV5.Controls
 							// set.
 							if(!sectionInString.Contains('/') && (IsRelpath || !sectionInString.Contains('\\')))
 							{
-								processedSections.Add(new Tuple<string, DetailedHighlightedString.Types.Validity>(sectionInString, DetailedHighlightedString.Types.Validity.Ok));
+								processedSections.Add(new Tuple<string, DetailedHighlightedString.Types.Validity>(sectionInString, currSection.Item2));
 								currentSection--;
 							}
 							else
@@ -186,14 +186,14 @@ namespace WinGuiV5.Controls
 								if(IsRelpath && pos < 0)
 									pos = sectionInString.LastIndexOf('\\');
 								pos++;
-								processedSections.Add(new Tuple<string, DetailedHighlightedString.Types.Validity>(sectionInString.Substring(pos), DetailedHighlightedString.Types.Validity.Ok));
+								processedSections.Add(new Tuple<string, DetailedHighlightedString.Types.Validity>(sectionInString.Substring(pos), currSection.Item2));
 								break;
 							}
 							completeString = completeString.Substring(0, completeString.Length - len);
 						}
 						else if(sectionInString.EndsWith(completeString))
 						{
-							processedSections.Add(new Tuple<string, DetailedHighlightedString.Types.Validity>(completeString, DetailedHighlightedString.Types.Validity.Ok));
+							processedSections.Add(new Tuple<string, DetailedHighlightedString.Types.Validity>(completeString, currSection.Item2));
 							break;
 						}
 						else
