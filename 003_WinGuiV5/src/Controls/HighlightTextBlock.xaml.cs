@@ -153,7 +153,7 @@ namespace WinGuiV5.Controls {
                                                               // path part border is '/', but in case of relative path it can be '/' or '\\' also
                             if (!hlSectionTuple.Contains('/') &&
                                     (IsRelpath || !hlSectionTuple.Contains('\\'))) { // there is no path part -> cut hlSectionTuple Element one from the end
-                                elements.Add(new Tuple<string, Validity>(hlSectionTuple, Validity.Valid));
+                                elements.Add(new Tuple<string, Validity>(hlSectionTuple, hlSections[elementsReverseIndex].Item2));
                                 elementsReverseIndex--;
                             } else { // there is a path part -> add from hlSectionTuple the file name
                                 // A section with a path part keeps only the name after the last
@@ -163,12 +163,12 @@ namespace WinGuiV5.Controls {
                                     pathBorder = hlSectionTuple.LastIndexOf('\\');
                                 }
                                 pathBorder += 1;
-                                elements.Add(new Tuple<string, Validity>(hlSectionTuple.Substring(pathBorder), Validity.Valid));
+                                elements.Add(new Tuple<string, Validity>(hlSectionTuple.Substring(pathBorder), hlSections[elementsReverseIndex].Item2));
                                 break;
                             }
                             input = input.Substring(0, input.Length - hlSectionTupleLength);
                         } else if (hlSectionTuple.EndsWith(input)) {
-                            elements.Add(new Tuple<string, Validity>(input, Validity.Valid));
+                            elements.Add(new Tuple<string, Validity>(input, hlSections[elementsReverseIndex].Item2));
                             break;
                         } else {
                             // On a mismatch only the sections already matched from the end are
