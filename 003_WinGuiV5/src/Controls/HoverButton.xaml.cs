@@ -148,7 +148,7 @@ namespace WinGuiV5.Controls
         /// no disabled variant.
         /// </summary>
         public static readonly DependencyProperty InnerCheckedImageProperty = DependencyProperty.Register(
-            "InnerInactiveImage",
+            "InnerCheckedImage",
             typeof(string),
             typeof(HoverButton),
             new PropertyMetadata(string.Empty, (DependencyObject dependencyObject, DependencyPropertyChangedEventArgs dependencyPropertyChangedEventArgs) =>
