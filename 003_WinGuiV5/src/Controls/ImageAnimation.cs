@@ -289,7 +289,10 @@ namespace WinGuiV5.Controls
             if (that == null)
                 return;
             if (e.NewValue is string path && !string.IsNullOrEmpty(path))
+            {
+                that.ImagesNow.Clear();
                 that.Initialize();
+            }
             else
                 that.DeInitialize();
         }
