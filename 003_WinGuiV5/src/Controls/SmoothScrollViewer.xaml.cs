@@ -38,11 +38,25 @@ namespace WinGuiV5.Controls
             SizeChanged += FadingScrollViewer_SizeChanged;
 
             Unloaded += SmoothScrollViewer_Unloaded;
+            Loaded += SmoothScrollViewer_Loaded;
+        }
+
+        private void SmoothScrollViewer_Loaded(object sender, RoutedEventArgs e)
+        {
+            PreviewMouseWheel -= TresorSmoothScrollViewer_PreviewMouseWheel;
+            PreviewMouseWheel += TresorSmoothScrollViewer_PreviewMouseWheel;
+
+            ScrollChanged -= FadingScrollViewer_ScrollChanged;
+            ScrollChanged += FadingScrollViewer_ScrollChanged;
+            SizeChanged -= FadingScrollViewer_SizeChanged;
+            SizeChanged += FadingScrollViewer_SizeChanged;
+
+            Unloaded -= SmoothScrollViewer_Unloaded;
+            Unloaded += SmoothScrollViewer_Unloaded;
         }
 
         /// <summary>
-        /// All handlers are detached on unload and never re-attached, so the control does not
-        /// scroll smoothly or fade again if it is loaded a second time.
+        /// All handlers are detached on unload and re-attached when the control is loaded again.
         /// </summary>
         private void SmoothScrollViewer_Unloaded(object sender, RoutedEventArgs e)
         {
@@ -215,7 +229,8 @@ namespace WinGuiV5.Controls
             e.Handled = true;
 
 
-            if (wheelCountdown == null)
+            CountdownEvent countdown = wheelCountdown;
+            if (countdown == null)
             {
                 // A new burst is ignored if it starts within 150 ms of the last animation start.
                 if ((lastAnimationStarted != null) && ((DateTime.Now - lastAnimationStarted)?.TotalMilliseconds <= repeatAvoidTimeLimit))
@@ -237,11 +252,11 @@ namespace WinGuiV5.Controls
                 Storyboard sb = calculateWheel((direction == WheelDirection.Down) ? -smallestOffset : smallestOffset);
                 sb?.Begin(this, true);
             }
-            else if ((wheelCountdown != null) && !wheelCountdown.IsSet)
+            else if ((countdown != null) && !countdown.IsSet)
             {
                 // ha véletlenül rossz irányba lassítaná le
                 if (direction == ((e.Delta < 0) ? WheelDirection.Down : WheelDirection.Up))
-                    wheelCountdown.Signal();
+                    countdown.Signal();
             }
         }
 
