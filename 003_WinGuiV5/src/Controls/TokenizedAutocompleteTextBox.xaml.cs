@@ -391,6 +391,11 @@ namespace WinGuiV5.Controls
                             HasLastTokenizationFailed = true;
                     }
                 }
+                else
+                {
+                    foreach (var a in adresses)
+                        AddedTexts.Add(a);
+                }
                 // Clearing is queued at ApplicationIdle, so it runs after the dispatcher work
                 // already pending from this tokenization.
                 TaskUtilities.FireAndForgetQuietAsync(DispatcherExtensions.RunOnGuiAsync(() =>
@@ -496,6 +501,8 @@ namespace WinGuiV5.Controls
             {
                 // Chip layout is Border > Grid > [TextBlock holding one Run, Canvas]. Any other
                 // shape yields "".
+                if ((element as Border)?.Tag is string tagged)
+                    return tagged;
                 UIElementCollection col = (((element as Border)?.Child as Grid))?.Children;
                 if (col != null && col.Count > 0)
                     return (((col[0] as TextBlock)?.Inlines.First() as Run))?.Text;
@@ -514,6 +521,12 @@ namespace WinGuiV5.Controls
             {
                 try
                 {
+                    if ((element as Border)?.Tag is string tagged)
+                    {
+                        if (tagged == text)
+                            return element;
+                        continue;
+                    }
                     UIElementCollection col = (((element as Border)?.Child as Grid))?.Children;
                     if (col != null && col.Count > 0)
                     {
@@ -540,15 +553,16 @@ namespace WinGuiV5.Controls
         {
             var result = await InvokeValidatorAsync(text);
             // The validator may rewrite the text; the chip shows the rewritten text.
-            text = result.Item2;
+            var displayText = result.Item2;
             bool valid = result.Item1;
             var border = new Border() { BorderThickness = new Thickness(valid ? 0 : 1), Margin = new Thickness(1), CornerRadius = new CornerRadius(0), BorderBrush = valid ? (Brush)Application.Current.Resources["ZenlavoDarkerLightGray"] : (Brush)Application.Current.Resources["ZenlavoRed"], Background = valid ? (Brush)Application.Current.Resources["ZenlavoLightBlue"] : Brushes.White };
             border.MouseLeftButtonDown += Border_OnMouseLeftButtonDown;
+            border.Tag = text;
             var grid = new Grid() { Margin = new Thickness(0) };
             // An invalid chip has a 1px border, so its left margin drops from 4 to 3 to keep the
             // text at the same spot. The right margin of 15 leaves room for the 7px close mark
             // plus its 3px margins on both sides (13).
-            var textBlock = new TextBlock(new Run(text)) { Foreground = (Brush)Application.Current.Resources["ZenlavoDarkGray"], FontSize = 14, Margin = new Thickness(valid ? 4 : 3, 0, 15, 2), HorizontalAlignment = HorizontalAlignment.Left, VerticalAlignment = VerticalAlignment.Center };
+            var textBlock = new TextBlock(new Run(displayText)) { Foreground = (Brush)Application.Current.Resources["ZenlavoDarkGray"], FontSize = 14, Margin = new Thickness(valid ? 4 : 3, 0, 15, 2), HorizontalAlignment = HorizontalAlignment.Left, VerticalAlignment = VerticalAlignment.Center };
             var xmark_1 = new Path() { Data = new LineGeometry() { StartPoint = new Point(0, 0), EndPoint = new Point(7, 7) }, Stroke = (Brush)Application.Current.Resources["ZenlavoBlue"], StrokeThickness = 1 };
             var xmark_2 = new Path() { Data = new LineGeometry() { StartPoint = new Point(0, 7), EndPoint = new Point(7, 0) }, Stroke = (Brush)Application.Current.Resources["ZenlavoBlue"], StrokeThickness = 1 };
             var canvas = new Canvas() { HorizontalAlignment = HorizontalAlignment.Right, VerticalAlignment = VerticalAlignment.Center, Margin = new Thickness(3), Background = Brushes.Transparent, Width = 7, Height = 7 };
