@@ -216,15 +216,16 @@ namespace WinGuiV5.Controls
       var box = sender as TextBox;
 
       int index = Root.Children.IndexOf(box);
+      var code = Code ?? "";
       // Focus on any other box moves to the first empty one. Once all six digits are in, any box
       // may keep focus.
-      if (index == Code.Length)
+      if (index == code.Length)
         return; // Next empty box
       
       // Do not allow focus on an empty box if it is not the first one.
-      if (Code.Length < 6)
+      if (code.Length < 6)
       {
-        Root.Children[Code.Length].Focus();
+        Root.Children[code.Length].Focus();
       }
     }
   }
