@@ -43,9 +43,9 @@ namespace WinGuiV5.Controls
             ZenlavoClickablePath tcp = d as ZenlavoClickablePath;
             if (tcp == null) return;
             // Splits on every known separator, so "a\b/c" becomes three fragments; a leading
-            // separator yields an empty first fragment, removed below. A null new value would
-            // throw here.
-            string[] sn = e.NewValue.ToString().Split(tcp.KnownRelPathSeparatorCharacters);
+            // separator yields an empty first fragment, removed below. A null new value counts as
+            // an empty path.
+            string[] sn = (e.NewValue?.ToString() ?? "").Split(tcp.KnownRelPathSeparatorCharacters);
             // A fresh collection replaces the old one instead of clearing it, so the ItemsSource
             // binding sees a new reference and rebuilds every item.
             tcp.RelPathFragments = new ObservableCollection<RelPathFragment>();

@@ -73,7 +73,7 @@ namespace WinGuiV5.Controls
             // Example: "/a/b" splits into "", "a" and "b" with indexes 0 to 2. Only a leading
             // empty entry is dropped below, leaving "a" and "b", and "b" is marked last. An empty
             // path leaves no fragments.
-            string[] fragments = e.NewValue.ToString().Split(tcp.KnownRelPathSeparatorCharacters);
+            string[] fragments = (e.NewValue?.ToString() ?? "").Split(tcp.KnownRelPathSeparatorCharacters);
 
             // A new instance each time, so the reference check in the setter passes and
             // PropertyChanged is raised.
