@@ -249,7 +249,7 @@ namespace WinGuiV5.Controls
         /// </summary>
         private void InnerLink_KeyUp(object sender, KeyEventArgs e)
         {
-            if (e.Key == Key.Space || e.Key == Key.Return)
+            if ((e.Key == Key.Space || e.Key == Key.Return) && ClickCommand != null && ClickCommand.CanExecute(null))
             {
                 ClickCommand.Execute(null);
             }
