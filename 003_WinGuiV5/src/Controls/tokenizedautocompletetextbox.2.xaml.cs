@@ -155,6 +155,7 @@ namespace WinGuiV5.Controls
             if (canAddText(text))
             {
                 var newGrid = getGrid(text);
+                newGrid.Tag = text;
                 innerWrapper.Children.Insert(index, newGrid);
 
                 addedTexts.Add(text);
@@ -180,7 +181,7 @@ namespace WinGuiV5.Controls
             {
                 actb.ForceTokenize();
             }
-            var text = getTextFromBlock(child);
+            var text = child.Tag as string ?? getTextFromBlock(child);
             // When the token text can't be read, the token stays in place.
             if (string.IsNullOrEmpty(text)) return;
             actb.Text = text;
@@ -321,7 +322,7 @@ namespace WinGuiV5.Controls
             if (canvas == null) return;
             if (!(canvas.Parent is Grid)) return;
             var parent = (canvas.Parent as Grid).Parent;
-            var toRemoveText = getTextFromBlock(parent as Border);
+            var toRemoveText = (parent as Border)?.Tag as string ?? getTextFromBlock(parent as Border);
             // Removing from addedTexts first restores the user to the suggestions before the
             // visual token disappears.
             addedTexts.Remove(toRemoveText);
