@@ -117,12 +117,12 @@ namespace WinGuiV5.Converters
                         if (isFirExceDec) result *= -1.0;
                         if ((parsFirst ? operators[1] : operators[0]) != '_')
                         {
-                            switch (operators[1])
+                            switch (parsFirst ? operators[1] : operators[0])
                             {
                                 case '*': result *= stack[2].Value; break;
-                                // With "+" the third term is subtracted here, while the y+z and
+                                // With "+" the third term is added here, as the y+z and
                                 // x+z branches add the remaining term.
-                                case '+': result -= stack[2].Value; break;
+                                case '+': result += stack[2].Value; break;
                             }
                         }
                     }
@@ -160,22 +160,24 @@ namespace WinGuiV5.Converters
                 {
                     // Without parentheses the terms are folded left to right with no precedence:
                     // "x+y*z" yields (x+y)*z. For example, with 2, 3, 4 the result is 20.
+                    int seen = 0;
                     for (int i = 0; i < stack.Length; ++i )
                     {
                         if (stack[i].HasValue)
                         {
-                            if (i == 0)
+                            if (seen == 0)
                             {
                                 result = stack[i].Value;
                             }
                             else
                             {
-                                switch (operators[i - 1])
+                                switch (operators[seen - 1])
                                 {
                                     case '*': result *= stack[i].Value; break;
                                     case '+': result += stack[i].Value; break;
                                 }
                             }
+                            ++seen;
                         }
                     }
                     return result;
