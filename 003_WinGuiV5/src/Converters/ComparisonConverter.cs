@@ -31,8 +31,13 @@ namespace WinGuiV5.Converters
                 return false;
             }
 
-            // A string parameter from XAML stays a string, so CompareTo against an int value
-            // throws instead of comparing numerically.
+            // A string parameter from XAML stays a string, so it is converted to the value's type
+            // before comparing, which lets CompareTo work numerically.
+            if (parameter is IConvertible && value is IConvertible && parameter.GetType() != value.GetType())
+            {
+                parameter = System.Convert.ChangeType(parameter, value.GetType(), CultureInfo.InvariantCulture);
+            }
+
             if (!(parameter is IComparable second))
             {
                 return false;
