@@ -53,9 +53,9 @@ namespace WinGuiV5.Converters
                     return invisible;
 
                 if ((VisibleValue is Boolean) && (Boolean)VisibleValue == true)
-                    return (triBool == TriBool.False) ? visible : invisible;
+                    return (triBool == TriBool.True) ? visible : invisible;
                 else if ((VisibleValue is Boolean) && (Boolean)VisibleValue == false)
-                    return (triBool == TriBool.False) ? invisible : visible;
+                    return (triBool == TriBool.True) ? invisible : visible;
             }
 
             // With a bool input only one setting is consulted, VisibleValue first. A non-match
