@@ -123,9 +123,9 @@ namespace WinGuiV5.DRM
 
         public static async Task<DrmInitErrorCode> Init(string email, string password, string rmsHost, DrmInitMode initMode = DrmInitMode.ReinitNeeded, bool forceO2010TotallyFullInit = false, Action<double> progressEvent = null)
         {
-            // The async lambda resolves to the Func<T> overload with T = Task, and that Task is
-            // awaited here.
-            await LogAction("DRM initialization", async () =>
+            // The async lambda resolves to the Func<Task> overload of LogActionAsync, and that
+            // Task is awaited here.
+            await LogActionAsync("DRM initialization", async () =>
             {
                 RmsAuthHelper.TemplateContentResolver = templateName => FileResources.ResourceManager.GetString(templateName);
 
