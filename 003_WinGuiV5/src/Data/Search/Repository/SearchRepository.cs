@@ -94,10 +94,28 @@ namespace WinGuiV5.Data.Search.Repository
                     //Subscription 2: send searchPath
                     disposables.Add(connectableSearchPathQuery
                         .ScanPrevious()
-                        .Do(async holder => await CancelPreviousSearch(holder))
+                        .Do(async holder =>
+                        {
+                            try
+                            {
+                                await CancelPreviousSearch(holder);
+                            }
+                            catch (Exception)
+                            {
+                            }
+                        })
                         .Select(GetCurrentSearchPath)
                         .Where(IsQueryNotEmpty)
-                        .Subscribe(async query => await SearchPath(query)));
+                        .Subscribe(async query =>
+                        {
+                            try
+                            {
+                                await SearchPath(query);
+                            }
+                            catch (Exception)
+                            {
+                            }
+                        }));
 
                     // Disposing the subscription sends no end request directly. It takes the
                     // current query once (the BehaviorSubject replays it right away), ends that
@@ -113,9 +131,15 @@ namespace WinGuiV5.Data.Search.Repository
                                     .Subscribe(
                                         async query =>
                                         {
-                                            if (IsQueryNotEmpty(query))
+                                            try
                                             {
-                                                await FinishSearchPath(query);
+                                                if (IsQueryNotEmpty(query))
+                                                {
+                                                    await FinishSearchPath(query);
+                                                }
+                                            }
+                                            catch (Exception)
+                                            {
                                             }
 
                                             disposables.Dispose();
