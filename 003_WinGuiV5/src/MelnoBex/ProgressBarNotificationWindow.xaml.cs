@@ -367,7 +367,8 @@ namespace MelnoBex
                             hideTimerAction = () =>
                             {
                                 CurrentState = WindowShowState.SingleToHidden;
-                                Operations.RemoveAll(x => x.IsFinished);
+                                lock (Operations)
+                                    Operations.RemoveAll(x => x.IsFinished);
                                 if (IsVisible)
                                 {
                                     WndHideAnimation.Begin();
@@ -430,7 +431,8 @@ namespace MelnoBex
                         hideTimerAction = () =>
                         {
                             CurrentState = WindowShowState.SingleToHidden;
-                            Operations?.RemoveAll(x => x.IsFinished);
+                            lock (Operations)
+                                Operations?.RemoveAll(x => x.IsFinished);
                             if (IsVisible)
                             {
                                 WndHideAnimation.Begin();
