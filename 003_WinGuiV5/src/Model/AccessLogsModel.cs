@@ -203,8 +203,8 @@ namespace WinGuiV5.Model
         }
 
         /// <summary>
-        /// Initialize does not await this task, so a rethrown core error surfaces only on the
-        /// unobserved task.
+        /// Initialize does not await this task; load errors are reported through the view
+        /// model.
         /// </summary>
         private async System.Threading.Tasks.Task loadData()
         {
@@ -220,7 +220,7 @@ namespace WinGuiV5.Model
             {
                 // FILE_IS_NOT_SHARED is not shown as an error: the view falls back to the link's
                 // own open count (zero for folders) and a special message, and any other core
-                // error is rethrown.
+                // error is shown as a load error.
                 if (ex.Error.Code == Garrimex.Asyncapi.Messages.Error.Types.ErrorCode.FILE_IS_NOT_SHARED)
                 {
                     if (link.IsDirectory)
@@ -246,7 +246,10 @@ namespace WinGuiV5.Model
 
                     return;
                 }
-                throw;
+                AccessLogsVM.IsLoading = false;
+                AccessLogsVM.IsLoadError = true;
+
+                App.Current.Logger.LogError("Failed to get access logs!", ex);
             }
             catch (Exception ex)
             {
