@@ -423,6 +423,8 @@ namespace WinGuiV5.Model
 
             // The aggregator is disabled and detached before it is removed from the scheduler, so
             // it cannot fire HandleCollectedActivityGroups after the view is cleared.
+            if (activityWallEventsAggregator == null)
+                return;
             activityWallEventsAggregator.IsEnabled = false;
             activityWallEventsAggregator.OnChanged -= HandleCollectedActivityGroups;
             if (!App.Current.Global.Scheduler.TryRemoveTask(activityWallEventsAggregator))
