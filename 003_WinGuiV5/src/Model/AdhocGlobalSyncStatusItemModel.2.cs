@@ -196,8 +196,8 @@ namespace WinGuiV5.Model
             else
             {
                 var ftm = new SyncFileItemViewModel(arg.Proto);
-                AdhocProgressFiles.TryAdd(arg.Id2, ftm);
-                Vm.AdhocFiles.Add(ftm);
+                if (AdhocProgressFiles.TryAdd(arg.Id2, ftm))
+                    Vm.AdhocFiles.Add(ftm);
             }
 
             // More than two visible rows makes the first row that is close to finishing drop out.

@@ -187,9 +187,10 @@ namespace WinGuiV5.Model
             else
             {
                 var vm = new SyncFileItemViewModel(arg.Proto);
-                AdhocProgressFiles.TryAdd(arg.Id2, vm);
-
-                Vm.AdhocFiles.Add(vm);
+                if (AdhocProgressFiles.TryAdd(arg.Id2, vm))
+                {
+                    Vm.AdhocFiles.Add(vm);
+                }
             }
 
             // we no longer display the progress of already finished files
