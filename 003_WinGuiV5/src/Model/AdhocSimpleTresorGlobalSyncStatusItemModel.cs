@@ -18,10 +18,9 @@ namespace WinGuiV5.Model
     {
         #region fields
         /// <summary>
-        /// Static, so all instances share one base, multiplier and maximum; nothing here resets
-        /// them between groups.
+        /// Per instance, so each group keeps its own base, multiplier and maximum.
         /// </summary>
-        private static double bas = 0.0, mult = 1.0, maxProgress = -1.0;
+        private double bas = 0.0, mult = 1.0, maxProgress = -1.0;
         #endregion
 
         internal TransferGroupState.Types.Type Type { get; }
@@ -125,7 +124,7 @@ namespace WinGuiV5.Model
 
             Vm.FinishedCount = (int)arg.Proto.CompletedItems;
 
-            // Keeps the bar from moving back. Example: maxProgress 0.6 from an earlier group, bas
+            // Keeps the bar from moving back. Example: maxProgress 0.6 from an earlier event, bas
             // 0, mult 1; 1 of 5 gives 0.2, below 0.6, so bas becomes 0.6, mult 0.4 and p = 0.6 +
             // 0.2 * 0.4 = 0.68.
             double p = bas + (((double)arg.Proto.CompletedItems / (double)arg.Proto.AllItems) * mult);
