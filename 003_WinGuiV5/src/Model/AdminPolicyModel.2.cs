@@ -78,9 +78,9 @@ namespace WinGuiV5.Model
 
             AdminPolicyVM.LogBackInCommand = new AsyncDelegateCommand(async a =>
             {
-                // The policy check is requested only while the userspace is logged out. In any
+                // The policy check is requested only while the userspace is logged in. In any
                 // other state the request is just logged.
-                if (TheCore.UserspaceState?.State == UserspaceState.Types.State.Loggedout)
+                if (TheCore.UserspaceState?.State == UserspaceState.Types.State.Loggedin)
                 {
                     await TheCore.CheckPoliciesAsync();
                 }
