@@ -103,6 +103,7 @@ namespace WinGuiV5.Model
                 if (children.Any(child => ((isFile && !child.IsDirectory && child.Name == Path.GetFileName(droppedFileFullPath)) || (isDirectory && child.IsDirectory && child.Name == Path.GetFileName(droppedFileFullPath)))))
                 {
                     conFiles.Add(droppedFileFullPath);
+                    correctDroppedListWithOverwrite.Add(droppedFileFullPath);
                     conflictingFileCounter++;
 
                 }
