@@ -105,8 +105,10 @@ namespace WinGuiV5.Model
                         }
                         else if (error.IsError())
                         {
-                            // Other errors only close the progress dialog; the listing keeps the
-                            // new name.
+                            // Other errors are logged, restore the old name in the listing and
+                            // close the progress dialog.
+                            App.Current.Logger.LogError($"Rename item failed: {error.Code}");
+                            item.GuiName = from;
                             tryCloseModalWindow()(null);
                         }
                         else
@@ -129,6 +131,8 @@ namespace WinGuiV5.Model
                     }
                     catch (Exception ex)
                     {
+                        App.Current.Logger.LogError($"Rename item failed: {ex}");
+                        item.GuiName = from;
                         tryCloseModalWindow()(ex);
                     }
                     finally
