@@ -177,7 +177,7 @@ namespace WinGuiV5.Model {
                 if (fsSharedTresor.LinkId != changedItem.LinkId) continue;
                 var fsEntryViewModel = fsSharedTresor as FsEntryViewModel;
                 var shouldUpdateLinkInfo = false;
-                await Task.Factory.StartNew(async () => {
+                await ((Func<Task>)(async () => {
                     try {
                         var linkState = await TheCore.GetLiveLinkStateAsync(changedItem.LiveLinkIdWrapper);
                         // An empty or null URL leaves the entry's current LinkUrl unchanged.
@@ -188,7 +188,7 @@ namespace WinGuiV5.Model {
                     }
                     catch (Exception) {
                     }
-                });
+                }))();
                 updateFileThumbnail(fsEntryViewModel as FsFileViewModel);
                 break;
             }
