@@ -80,7 +80,7 @@ namespace WinGuiV5.Model
 						CurrentUser = CurrentUser,
 						RelPath = relPath,
 						TresorProto = tresorProto,
-						SmallFileImage = file.FileImage
+						SmallFileImage = file?.FileImage
 					});
 			}
 		}
