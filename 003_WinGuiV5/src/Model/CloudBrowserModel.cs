@@ -1,6 +1,8 @@
 using System;
 using System.Linq;
 using System.Threading.Tasks;
+using System.Threading;
+using System.Collections.Generic;
 using Garrimex.Asyncapi.Messages;
 using Garrimex.Protoapi.Messages;
 using WinGuiV5.Model;
@@ -219,11 +221,14 @@ namespace WinGuiV5.Model
             Task.Run(async () => { await updateSelectiveSyncRules(false); });
         }
 
+        private int selectiveSyncRulesVersion;
+
         private async Task updateSelectiveSyncRules(bool onlyClear = false)
         {
+            int version = Interlocked.Increment(ref selectiveSyncRulesVersion);
             // Clear first so checks made during the fetch see no rules, which means "all
             // included", instead of stale ones. A failed fetch also leaves the dictionary empty.
-            selectiveSyncRulesDict.Clear();
+            selectiveSyncRulesDict = new Dictionary<string, bool>();
 
             if (onlyClear) return;
             try
@@ -233,7 +238,8 @@ namespace WinGuiV5.Model
                 if (ssrRes?.Result?.Rule == null) return;
                 // A duplicate RelPath in the returned rules would make ToDictionary throw, and the
                 // catch below would only log it.
-                selectiveSyncRulesDict = ssrRes.Result.Rule.Select(x => { return new {RelPath = x.RelPath, IsIncluded = x.IsIncluded }; }).ToDictionary(x=>x.RelPath, x=>x.IsIncluded);
+                var newRules = ssrRes.Result.Rule.Select(x => { return new {RelPath = x.RelPath, IsIncluded = x.IsIncluded }; }).ToDictionary(x=>x.RelPath, x=>x.IsIncluded);
+                if (version == Volatile.Read(ref selectiveSyncRulesVersion)) selectiveSyncRulesDict = newRules;
             }
             catch (Exception ex)
             {
@@ -245,14 +251,15 @@ namespace WinGuiV5.Model
         {
             // The root, a null item, or a tresor with sync off is never reported as included.
             if (item == null || item.IsRoot || !tresor.SyncIsOn()) return false;
+            var rulesDict = selectiveSyncRulesDict;
 
             // A tresor that syncs everything, or has no rules cached yet, treats every non-root
             // folder as included.
-            if (!tresor.SyncIsSelective || selectiveSyncRulesDict.Count == 0) return true;
+            if (!tresor.SyncIsSelective || rulesDict.Count == 0) return true;
 
-            if (selectiveSyncRulesDict.ContainsKey(item.RelPath))
+            if (rulesDict.ContainsKey(item.RelPath))
             {
-                return selectiveSyncRulesDict[item.RelPath];
+                return rulesDict[item.RelPath];
             }
 
             string parent = MyPath.GetDirectoryName(item.RelPath, false);
@@ -262,9 +269,9 @@ namespace WinGuiV5.Model
             // the first one found.
             do
             {
-                if (selectiveSyncRulesDict.ContainsKey(parent))
+                if (rulesDict.ContainsKey(parent))
                 {
-                    return selectiveSyncRulesDict[parent];
+                    return rulesDict[parent];
                 }
                 parent = MyPath.GetDirectoryName(parent, false);
             }
