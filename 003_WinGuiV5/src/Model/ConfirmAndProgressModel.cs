@@ -459,8 +459,7 @@ namespace WinGuiV5.Model
                     List<string> nonTrashed = selectedItems.Where(x => !x.IsTrashed).Select(item => item.Name).ToList();
                     
                     // Starts as a non-error, so a run in which every group was cancelled is not
-                    // reported as a failure. When both groups run, only the second group's result
-                    // is kept.
+                    // reported as a failure. When both groups run, the first error is kept.
                     Garrimex.Asyncapi.Messages.Error err = new Garrimex.Asyncapi.Messages.Error()
                     {
                         Code = Garrimex.Asyncapi.Messages.Error.Types.ErrorCode.None
@@ -497,7 +496,9 @@ namespace WinGuiV5.Model
                         }
                         else
                         {
-                            err = await WaitTransferResultSlim(tresorId, deletePermanentlyResult.Result.GroupIdWrapper);
+                            var nonTrashedErr = await WaitTransferResultSlim(tresorId, deletePermanentlyResult.Result.GroupIdWrapper);
+                            if (!err.IsError())
+                                err = nonTrashedErr;
                         }
                     }
 
@@ -512,6 +513,17 @@ namespace WinGuiV5.Model
                             ToastManager.Instance.ShowToastNotification(Smart.Format(Resources.Trash_ItemsPermanentlyDeleted, sic),
                                 MessageBoxIconTypes.Success
                             );
+                        }
+                        else
+                        {
+                            App.Current.Logger.LogError("DeleteFolder error", err);
+                            await MessageBoxShows.ShowUnknownErrorDialogAsync(Resources.CloudBrowser_DirectoryDelete_UnknownError,
+                                Resources.MessageBox_OK,
+                                MessageBoxIconTypes.Error, true, "");
+
+                            DeleteConfirmVM.CloseDialog(ModalDialogResult.Exit);
+                            closed = true;
+                            return;
                         }
                     }
                 }
