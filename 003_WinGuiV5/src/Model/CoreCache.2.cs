@@ -201,8 +201,8 @@ namespace WinGuiV5.Model
         }
 
         /// <summary>
-        /// Maps each active folder to a unique drive name. A generated " (n)" name can match
-        /// another folder's real name; the later write wins and an entry can be lost.
+        /// Maps each active folder to a unique drive name. A generated " (n)" name skips numbers
+        /// whose name is already taken, so it never matches another folder's real name.
         /// </summary>
         public Dictionary<string, TresorId> GetTresorsForDrive()
         {
@@ -248,11 +248,19 @@ namespace WinGuiV5.Model
                 // Only names with two or more active folders reach this point; the lowest id keeps
                 // the bare name.
                 result[keyValuePair.Key ?? string.Empty] = tresorIds[0];
+                var suffix = 1;
                 for (var i = 1; i < tresorIds.Count; i++)
                 {
                     // Later duplicates get a " (n)" suffix numbered from 2, e.g. ids 5, 3, 9 all
-                    // named "Docs" give "Docs" -> 3, "Docs (2)" -> 5, "Docs (3)" -> 9.
-                    result[$"{keyValuePair.Key} ({i+1})"] = tresorIds[i];
+                    // named "Docs" give "Docs" -> 3, "Docs (2)" -> 5, "Docs (3)" -> 9. A number
+                    // whose name is already taken is skipped.
+                    string candidate;
+                    do
+                    {
+                        suffix++;
+                        candidate = $"{keyValuePair.Key} ({suffix})";
+                    } while (result.ContainsKey(candidate) || names.ContainsKey(candidate));
+                    result[candidate] = tresorIds[i];
                 }
             }
             return result;

@@ -266,12 +266,19 @@ namespace WinGuiV5.Model
                 else
                 {
                     names[tresorListWithName.Key ?? ""] = tresorListWithName.Value[0];
-                    // The lowest id keeps the plain name and the rest are numbered from 2. For
-                    // example, three tresors called "Docs" become "Docs", "Docs (2)" and "Docs
-                    // (3)".
+                    // The lowest id keeps the plain name and the rest are numbered from 2, skipping
+                    // numbers whose name is already taken. For example, three tresors called "Docs"
+                    // become "Docs", "Docs (2)" and "Docs (3)".
+                    int suffix = 1;
                     for (int i = 1; i < tresorListWithName.Value.Count; i++)
                     {
-                        names[$"{tresorListWithName.Key} ({i + 1})"] = tresorListWithName.Value[i];
+                        string candidate;
+                        do
+                        {
+                            suffix++;
+                            candidate = $"{tresorListWithName.Key} ({suffix})";
+                        } while (names.ContainsKey(candidate) || splittedTresorNames.ContainsKey(candidate));
+                        names[candidate] = tresorListWithName.Value[i];
                     }
                 }
             }
