@@ -252,11 +252,18 @@ namespace WinGuiV5.Model
                 async void TresorStateEvent(CoreBase core, ProtoWrapper<TresorState> wrapper)
                 {
                     TresorId id = wrapper.TresorId;
-                    var createTresorResult = await createTresorTaskLazy.Value;
-                    if (id == createTresorResult.Result &&
-                        wrapper.Proto.State == TresorState.Types.State.Approved)
+                    try
                     {
-                        semaphore.Release();
+                        var createTresorResult = await createTresorTaskLazy.Value;
+                        if (id == createTresorResult.Result &&
+                            wrapper.Proto.State == TresorState.Types.State.Approved)
+                        {
+                            semaphore.Release();
+                        }
+                    }
+                    catch (Exception)
+                    {
+                        // A failed creation is reported by the main path, which awaits the same task.
                     }
                 }
 
