@@ -213,7 +213,7 @@ namespace WinGuiV5.Model
 				var selectedLinkIndex = -1;
 				// The index is remembered only when the revoked link was selected, so after
 				// removal the selection moves to the same position or the last link.
-				if (EncryptedLinksVM.SelectedLink.Id.Equals(lvm.Id))
+				if (EncryptedLinksVM.SelectedLink?.Id.Equals(lvm.Id) == true)
 				{
 					selectedLinkIndex = EncryptedLinksVM.SelectedIndex;
 				}
@@ -242,7 +242,7 @@ namespace WinGuiV5.Model
 					return;
 
 				// Revoking the selected invitation puts the global content back in the pane first.
-				if (EncryptedLinksVM.SelectedLink.Id.Equals(linkToDelete.Id))
+				if (EncryptedLinksVM.SelectedLink?.Id.Equals(linkToDelete.Id) == true)
 				{
 					selectedSwitcher.ChangeSelected(GlobalAdditionalContent);
 				}
@@ -461,8 +461,8 @@ namespace WinGuiV5.Model
 			var tresKvp = link.TresorId != default(TresorId)
 				? CurrentUser?.Tresors?.FirstOrDefault(tres => tres.Key == link.TresorId)
 				: null;
-			var tresorName = tresKvp?.Value.Name ?? "";
-			var type = tresKvp != null ? tresKvp.Value.Value.SpecialTresorType : default(TresorState.Types.SpecialTresorType);
+			var tresorName = tresKvp?.Value?.Name ?? "";
+			var type = tresKvp?.Value != null ? tresKvp.Value.Value.SpecialTresorType : default(TresorState.Types.SpecialTresorType);
 			var tonight = DateTime.Now;
 			// The midnight at the start of today; days left are counted from there, so a link
 			// expiring at 18:00 tomorrow gives 1.8 days, truncated to 1, and one expiring later

@@ -163,8 +163,8 @@ namespace WinGuiV5.Model
                 }
 
                 // -1 unless the revoked link is the selected one. Only then is the selection moved
-                // after revoking.
-                int selectedIndex = (EncryptedLinksVm.GetSelectedLink().Id.Equals(param.Item1.Id) ? EncryptedLinksVm.SelectedIndex : -1);
+                // after revoking. No single selected link also gives -1.
+                int selectedIndex = (EncryptedLinksVm.GetSelectedLink()?.Id.Equals(param.Item1.Id) == true ? EncryptedLinksVm.SelectedIndex : -1);
 
                 if (await liveLinkService.RevokeLiveLinkAsync(param.Item1.Id, param.Item2))
                 {
