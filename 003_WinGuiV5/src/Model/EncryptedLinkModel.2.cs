@@ -664,8 +664,8 @@ namespace WinGuiV5.Model
 
         /// <summary>
         /// With onlyUpdate the list is merged in place without the loading indicator; otherwise it
-        /// is rebuilt from scratch. On failure an empty list is passed on, so a full rebuild then
-        /// shows no links.
+        /// is rebuilt from scratch. On failure an update keeps the current list, and a full rebuild
+        /// gets an empty list, so it then shows no links.
         /// </summary>
         internal async Task UpdateLinksList(bool onlyUpdate = false)
         {
@@ -710,6 +710,10 @@ namespace WinGuiV5.Model
                     EncryptedLinksVM.IsFileListLoadFailed = true;
                 }
                 await App.Current.Logger.LogError("Error while GetLiveLinkStatesAsync", ex);
+                if (onlyUpdate)
+                {
+                    return;
+                }
             }
 
             

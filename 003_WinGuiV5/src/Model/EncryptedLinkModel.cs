@@ -466,6 +466,10 @@ namespace WinGuiV5.Model
                     EncryptedLinksVm.IsFileListLoadFailed = true;
                 }
                 await App.Current.Logger.LogErrorAsync($"Error while GetLiveLinkStatesAsync", E);
+                if (onlyUpdate)
+                {
+                    return;
+                }
             }
             finally
             {
