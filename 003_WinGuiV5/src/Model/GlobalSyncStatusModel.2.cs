@@ -218,8 +218,8 @@ namespace WinGuiV5.Model
             NotifyIconManager.Instance.ShowBalloonTip("Zenlavo", noti, () =>
             {
                 App.Current.MainWindow.ShowAndActivate();
-                // With no path to show, the click only brings the window forward.
-                if (string.IsNullOrEmpty(gss.ChangedFile[0].Change.RelPath))
+                // With no changed file or no path to show, the click only brings the window forward.
+                if (gss.ChangedFile.Count == 0 || string.IsNullOrEmpty(gss.ChangedFile[0].Change.RelPath))
                     return;
 
                 var tr = (TresorId)gss.ChangedFile[0].TresorId;
@@ -291,24 +291,33 @@ namespace WinGuiV5.Model
                 if (!_coreService.Cache.Tresors.TryGetValue(proto.TresorId, out var tresor))
                     return null;
 
+                newItem = SyncStatusItemFactory.Create(proto, tresor.Proto, this, GlobalSyncStatusVm);
+                if (newItem == null)
+                    return null;
+
+                // Initialised outside the thread-affine lock, which must be released on the
+                // thread that took it.
+                await newItem.InitAsync();
+
+                AGlobalGenericSyncStatusItemModel existing = null;
                 try
                 {
                     _itemsLock.AcquireWriterLock(RwLockDefaultTimeout);
 
-                    newItem = SyncStatusItemFactory.Create(proto, tresor.Proto, this, GlobalSyncStatusVm);
-                    if (newItem == null)
-                        return null;
-
-                    await newItem.InitAsync();
-
-                    // The indexer replaces an existing entry for the same group id, so a repeated
-                    // create does not throw. AddCustomUserGlobalSyncStatusItem uses Add instead,
-                    // which throws on a duplicate id.
-                    LocalSyncStatusModels[proto.Id.Value] = newItem;
+                    // When another event already stored an item for this group, that item is kept
+                    // and the new one is disposed, so no duplicate view model is listed.
+                    if (!LocalSyncStatusModels.TryGetValue(proto.Id.Value, out existing))
+                        LocalSyncStatusModels[proto.Id.Value] = newItem;
                 }
                 finally
                 {
                     _itemsLock.ReleaseWriterLock();
+                }
+
+                if (existing != null)
+                {
+                    newItem.Dispose();
+                    return existing as AGlobalSyncStatusItemModel;
                 }
 
                 CheckAdhocEvents(newItem);

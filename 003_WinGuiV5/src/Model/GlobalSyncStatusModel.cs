@@ -272,7 +272,7 @@ namespace WinGuiV5.Model
 
                 App.Current.MainWindow.ShowAndActivate();
 
-                if (string.IsNullOrEmpty(gss.ChangedFile[0].Change.RelPath))
+                if (gss.ChangedFile.Count == 0 || string.IsNullOrEmpty(gss.ChangedFile[0].Change.RelPath))
                 {
                     return;
                 }
@@ -366,23 +366,33 @@ namespace WinGuiV5.Model
                     return null;
                 }
 
+                newItem = SyncStatusItemFactory.Create(proto, tresor.Proto, this, GlobalSyncStatusVm);
+                if (newItem == null)
+                {
+                    return null;
+                }
+
+                // The item is stored only after InitAsync completes, so readers never see an
+                // uninitialised item; a null from the factory stores nothing.
+                await newItem.InitAsync();
+                AGlobalGenericSyncStatusItemModel existing = null;
                 try
                 {
                     _itemsLock.AcquireWriterLock(RwLockDefaultTimeout);
-                    newItem = SyncStatusItemFactory.Create(proto, tresor.Proto, this, GlobalSyncStatusVm);
-                    if (newItem == null)
+                    if (!LocalSyncStatusModels.TryGetValue(proto.Id.Value, out existing))
                     {
-                        return null;
+                        LocalSyncStatusModels[proto.Id.Value] = newItem;
                     }
-
-                    // The item is stored only after InitAsync completes, so readers never see an
-                    // uninitialised item; a null from the factory stores nothing.
-                    await newItem.InitAsync();
-                    LocalSyncStatusModels[proto.Id.Value] = newItem;
                 }
                 finally
                 {
                     _itemsLock.ReleaseWriterLock();
+                }
+
+                if (existing != null)
+                {
+                    newItem.Dispose();
+                    return existing as AGlobalSyncStatusItemModel;
                 }
 
                 // Listeners hear about the adhoc state before the view model appears in the list.
