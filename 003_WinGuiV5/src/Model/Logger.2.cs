@@ -189,9 +189,9 @@ namespace WinGuiV5.Model
         /// <param name="message">Message that is sent to the log targets</param>
         public async Task LogError(string message, Error e)
         {
-            // Throws NullReferenceException if e or e.Cause is null, since neither is checked
-            // here.
-            await sendLog(message + "; " + e.Cause.Message, e.Code, LogSeverity.Error);
+            // Throws NullReferenceException if e is null, since it is not checked here. A missing
+            // cause is written as "no-cause".
+            await sendLog(message + "; " + (e.Cause?.Message ?? "no-cause"), e.Code, LogSeverity.Error);
         }
 
         /// <summary>
