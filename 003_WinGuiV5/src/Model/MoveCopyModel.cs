@@ -200,7 +200,9 @@ namespace WinGuiV5.Model
                             {
                                 stopwatch.Stop();
                                 App.Current.Logger.LogError("MoveFile exception", ex);
-                                break;
+                                // Rethrown so the outer catch shows the failure toast, as the copy
+                                // path does.
+                                throw;
                             }
 
                             var transfers = transferResult.Item2;
