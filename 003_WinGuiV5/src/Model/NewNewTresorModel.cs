@@ -102,6 +102,8 @@ namespace WinGuiV5.Model
                         if (string.IsNullOrEmpty(NewNewTresorVM.TresorName))
                         {
                             MessageBoxShows.ShowUnknownErrorDialog(Properties.Resources.NewTresor_EmptyTresorName, Properties.Resources.MessageBox_OK, MessageBoxIconTypes.Error);
+                            NewNewTresorVM.CreatingTresor = false;
+                            NewNewTresorVM.CreatingAndSharingTresor = false;
                             return;
                         }
 
@@ -183,12 +185,15 @@ namespace WinGuiV5.Model
             RunOnGui(async () =>
             {
                 NewNewTresorVM.CreatingTresor = false;
-                NewNewTresorVM.CloseDialog(ModalDialogResult.Yes);
+                if (tresorId != default(TresorId))
+                {
+                    NewNewTresorVM.CloseDialog(ModalDialogResult.Yes);
 
-                ToastManager.Instance.ShowToastNotification(Smart.Format(Properties.Resources.Toast_TresorCreated, NewNewTresorVM.TresorName), MessageBoxIconTypes.Success);
+                    ToastManager.Instance.ShowToastNotification(Smart.Format(Properties.Resources.Toast_TresorCreated, NewNewTresorVM.TresorName), MessageBoxIconTypes.Success);
+                }
 
-                // default(TresorId) marks a failed or missing creation, so no share dialog or
-                // browser opens for it.
+                // default(TresorId) marks a failed or missing creation, so no toast, share dialog
+                // or browser opens for it.
                 if (tresorId != default(TresorId))
                 {
                     if (needsShare)
@@ -270,7 +275,7 @@ namespace WinGuiV5.Model
             await Task.Run(async () =>
             {
                 var result = await TheCore.CreateTresorAsync(name: name, path: null, isRmsEnabled: isRmsEnabled);
-                if (isMounting && !string.IsNullOrEmpty(path))
+                if (isMounting && !string.IsNullOrEmpty(path) && result.Result != null && !result.Error.IsError())
                 {
                     // Syncing is skipped when policy forbids it or the path starts with "UNC"; the
                     // folder is then still created, just not attached to the local path.
@@ -308,7 +313,7 @@ namespace WinGuiV5.Model
 
                         // The error check only runs when StartSyncingAsync returned or threw a
                         // CoreException; a plain exception leaves startSyncResult null here.
-                        if (startSyncResult.Error.IsError())
+                        if (startSyncResult != null && startSyncResult.Error.IsError())
                         {
                             await App.Current.Logger.LogError("StartSyncingResult error", startSyncResult.Error);
                             switch (startSyncResult.Error.Code)
@@ -374,9 +379,9 @@ namespace WinGuiV5.Model
                     }, DispatcherPriority.ApplicationIdle);
                 }
 
-                // afterDone always runs, even after a creation error; on a missing id it gets
-                // default(TresorId), which afterCreation treats as "nothing to share or browse".
-                afterDone?.Invoke(newTresorId == null ? default(TresorId) : (TresorId)newTresorId.TresorId_);
+                // afterDone always runs, even after a creation error; on an error or a missing id it
+                // gets default(TresorId), which afterCreation treats as "nothing to share or browse".
+                afterDone?.Invoke(newTresorId == null || result.Error.IsError() ? default(TresorId) : (TresorId)newTresorId.TresorId_);
 
             });
         }
