@@ -249,6 +249,7 @@ namespace WinGuiV5.Model
 
         public void Dispose()
         {
+            Messenger.Default.Unregister<LogoutCanceledMessage>(this);
             CloseDialogWithoutDismiss();
         }
         #endregion
