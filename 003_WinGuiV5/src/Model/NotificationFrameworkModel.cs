@@ -254,11 +254,15 @@ namespace WinGuiV5.Model
             {
                 vm.SkipDismissOnClosed = true;
             }
-            _dialogService.CloseLastDialog(false);
+            if (_dialogService.IsLastDialogHavingViewModelType(typeof(NotificationDialogViewModel)))
+            {
+                _dialogService.CloseLastDialog(false);
+            }
         }
 
         public void Dispose()
         {
+            Messenger.Default.Unregister<LogoutCanceledMessage>(this);
             CloseDialogWithoutDismiss();
         }
     }
