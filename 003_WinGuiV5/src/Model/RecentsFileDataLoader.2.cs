@@ -54,6 +54,15 @@ namespace WinGuiV5.Model
 
             try
             {
+                await TheCore.WatchDirectoryAsync(tresorId, parentRelPath);
+            }
+            catch (Exception ex)
+            {
+                await App.Current.Logger.LogError("WatchDirectoryAsync exception", ex);
+            }
+
+            try
+            {
                 // Looked up by vm.RelPath and the trash flag, not by the prp and fn arguments;
                 // those only drive the change-event match.
                 var res = await TheCore.GetRelPathInfoAsync(tresorId, vm.RelPath, vm.IsTrashed);
