@@ -247,8 +247,7 @@ namespace WinGuiV5.Model
                        }
 
                        // Groups whose shape resolveOneItemGroup does not accept, such as zero
-                       // objects or one object with several activities, return null here and are
-                       // not added.
+                       // objects or no activities, return null here and are not added.
                        ActivityGroup.Types.Activity activity = resolveOneItemGroup(insertedItemHost);
                        if (activity == null)
                            return;
@@ -373,7 +372,7 @@ namespace WinGuiV5.Model
                                           RecentsVM.PinnedTresorsFilterSelected = treLis.All(x => !x.Tresor.Proto.IsPinned || (x.IsSelected && x.Tresor.Proto.IsPinned));
                                           RecentsVM.OnlyPinnedTresorsFilterSelected = treLis.All(x => (!x.Tresor.Proto.IsPinned && !x.IsSelected) || (x.IsSelected && x.Tresor.Proto.IsPinned));
 
-                                          RecentsVM.MyTresorsFilterSelected = treLis.All(x => (!x.IsSelected) || (x.IsSelected && x.Tresor.YourTresor()));
+                                          RecentsVM.MyTresorsFilterSelected = treLis.All(x => (!x.Tresor.YourTresor()) || (x.IsSelected && x.Tresor.YourTresor()));
                                           RecentsVM.OnlyMyTresorsFilterSelected = treLis.All(x => (!x.Tresor.YourTresor() && !x.IsSelected) || (x.IsSelected && x.Tresor.YourTresor()));
 
                                           RecentsVM.TresorsSharedWithMeSelected = treLis.All(x => (x.Tresor.YourTresor()) || (x.IsSelected && !x.Tresor.YourTresor()));
@@ -477,9 +476,9 @@ namespace WinGuiV5.Model
         {
             try
             {
-                // Only a group with exactly one object and one activity resolves. Any exception
-                // while reading the proto also yields null.
-                if (group.Proto.DifferentObjectCount == 1 && group.Proto.Activity.Count == 1)
+                // Only a group with exactly one object and at least one activity resolves. Any
+                // exception while reading the proto also yields null.
+                if (group.Proto.DifferentObjectCount == 1 && group.Proto.Activity.Count >= 1)
                     return group.Proto.Activity[0];
             }
             catch (Exception) { return null; }
