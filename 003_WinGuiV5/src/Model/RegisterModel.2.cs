@@ -291,10 +291,9 @@ namespace WinGuiV5.Model
                 // placeholders.
                 if (e.ErrorProto.ErrorCode == Error.Types.ErrorCode.Unspecified || e.ErrorProto.ErrorCode == Error.Types.ErrorCode.LogicalError)
                 {
-                    // new Uri throws on text that is not a valid absolute URI, and that exception
-                    // leaves this catch block.
-                    var serverErrorMessage = new Uri(e.ErrorProto.SrvMessage);
-                    if (serverErrorMessage.Segments.Length > 2 && serverErrorMessage.Segments[1] == "Userspace" && serverErrorMessage.Segments[2] == "RegisterAsync")
+                    // Text that is not a valid absolute URI is not parsed further here.
+                    Uri serverErrorMessage;
+                    if (Uri.TryCreate(e.ErrorProto.SrvMessage, UriKind.Absolute, out serverErrorMessage) && serverErrorMessage.Segments.Length > 2 && serverErrorMessage.Segments[1] == "Userspace" && serverErrorMessage.Segments[2] == "RegisterAsync")
                     {
                         var args = Smart.Parse(serverErrorMessage.Query).GetVariable<Dictionary<string, object>>("Variable");
                         object s;
@@ -340,9 +339,10 @@ namespace WinGuiV5.Model
                 }
                 else
                 {
-                    // For any other core error there is no return, so the code goes on to save
-                    // auto-login and initialize the user even though register or login failed.
+                    // For any other core error the failure is handled and the method returns
+                    // without saving auto-login or initializing the user.
                     await ZenlavoModelBase.HandleCoreExceptionAsync("RegisterAsync", e);
+                    return;
                 }
             }
 
