@@ -217,9 +217,9 @@ namespace WinGuiV5.Model
             var ret = new List<InvalidItemNameViewModel>();
             var waitForMePkz = new List<Task>();
 
-            // The outer await gets the inner task from Task.Run; the inner await waits until the
-            // loop has filled both lists.
-            await await Task.Run(async () =>
+            // Task.Run returns the unwrapped task, so this await waits until the loop has filled
+            // both lists.
+            await Task.Run(async () =>
             {
                 var res = await TheCore.GetTransferStatesAsync(tresorId, CurrentUser.Tresors[tresorId].SyncTransferGroupIdWrapper);
                 // Only validation errors count as invalid names; other transfer errors are left
