@@ -775,10 +775,9 @@ namespace WinGuiV5.Model
                         }
                     }
                 }
-                else
+                else if (arg.Id == ActualGroupId)
                 {
-                    // Any error in any group's event fails the flow, not only errors from the
-                    // current group.
+                    // An error in the current group's event fails the flow.
                     uploading = false;
                     setFailed();
                     string mainReason = Properties.Resources.LL_FailedToActivateDescription;
@@ -1283,12 +1282,13 @@ namespace WinGuiV5.Model
             } catch (Exception e)
             {
                 MessageBoxShows.ShowUnknownErrorDialog(string.Format("link not created ,reason: {0}", e.Message), "OK", MessageBoxIconTypes.Error);
+                res = new CreateInvitationLinkResult() { Error = new Error() { Code = Error.Types.ErrorCode.GenericError1 } };
             }
 
             ShareVM.InviteMembersVM.IsLinkGenerating = false;
             ShareVM.InviteMembersVM.IsLinkCopied = true;
 
-            // If the call threw, res is still null here.
+            // If the call threw, res carries a generic error here.
             if (res.Error.IsError())
             {
                 App.Current.Logger.LogError("Failed to create invitation link!", res.Error.Code);
@@ -1972,10 +1972,10 @@ namespace WinGuiV5.Model
                             ShowErrorState(Properties.Resources.LL_EditLinkFailedHeader, description, false,
                                 "", Properties.Resources.MessageBox_Cancel, null, ShareVM.CloseDialog);
                         });
+                        return;
                     }
 
-                    // This runs even after an error state was shown, and it replaces that state
-                    // with the edit screen.
+                    // This runs only when editing is allowed.
                     ShareVM.CurrentShareState = ShareState.EditLiveLink;
                 });
             
