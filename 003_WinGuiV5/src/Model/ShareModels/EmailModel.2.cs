@@ -120,8 +120,8 @@ namespace WinGuiV5.Model.ShareModels
                     subject = Properties.Resources.FRL_Email_Subject.FormatSmart(SubjectName);
                     break;
 
-                // The item URLs are appended as they are; the rest of the body is not encoded in
-                // this branch either, unlike the File, Folder and Tresor cases where only the URL
+                // The item URLs are appended as they are; for the web providers the whole body is
+                // encoded at once, unlike the File, Folder and Tresor cases where only the URL
                 // is.
                 case EmailableLinkType.ManualEmailNotification:
                     StringBuilder sb = new StringBuilder();
@@ -146,13 +146,13 @@ namespace WinGuiV5.Model.ShareModels
                         sb.AppendLine();
                     }
 
-                    mailBody = sb.ToString();
+                    mailBody = isOutlookApp ? sb.ToString() : WebUtility.UrlEncode(sb.ToString());
                     subject = Resources.LL_MailSubject_ManualEmailNotification;
                     break;
             }
 
             // Outlook works without encoding & OWA url doesn't work with it
-            if (!isOutlookApp && this.type != EmailableLinkType.InvitationLink)
+            if (!isOutlookApp)
             {
                 // UrlEncode of a null subject returns null, so an unmatched type leaves the
                 // subject empty and the callers drop the parameter.
