@@ -1956,20 +1956,21 @@ namespace WinGuiV5.Model
 			{
 				//
 			}
-			// A folder is created for any non-empty final path and directoryCreated is set even
-			// when creation fails.
+			// A folder is created for any non-empty final path; directoryCreated is set only when
+			// the folder did not exist before and creation succeeded.
 			if (!string.IsNullOrEmpty(ntvm.TheFinalFolderPath))
 			{
+				var existedBefore = Directory.Exists(ntvm.TheFinalFolderPath);
 				try
 				{
 					Directory.CreateDirectory(ntvm.TheFinalFolderPath);
+					directoryCreated = !existedBefore;
 					UserSessionLogger.Instance.LogMetricAlways(ExtendedMetricsType.ExtendedMetrics_v2_NewTresor_Location_FolderCreated);
 				}
 				catch (Exception e)
 				{
 					await App.Current.Logger.LogError("Failed to create folder for new tresor!", e);
 				}
-				directoryCreated = true;
 			}
 			return new Tuple<NewTresorDialogResult_OLD, bool>(new NewTresorDialogResult_OLD(ntvm.TheFinalFolderPath, false,
 										  ntvm.TresorName, resultOfNewTresorDialog.IsTrue(), ntvm.TresorCreationEnabled),
