@@ -201,6 +201,10 @@ namespace WinGuiV5.Model
                     // own busy flag from here on.
                     await changePasswordWithElevatedSession();
                 }
+                else
+                {
+                    TwoFactorAuthVM.Verifying = false;
+                }
             }
             catch (CoreException coreEx)
             {
@@ -365,9 +369,12 @@ namespace WinGuiV5.Model
                 return true;
             }
 
-            // The boolean result is the only failure signal; no dialog is shown here.
+            // A failed request shows an error dialog and returns false.
             if (result != Error.Types.ErrorCode.None)
+            {
+                await MessageBoxShows.ShowUnknownErrorDialogAsync(Resources.TwoFactor, Resources.MessageBox_OK, MessageBoxIconTypes.Error, true);
                 return false;
+            }
 
             return true;
         }

@@ -637,6 +637,14 @@ namespace WinGuiV5.Model
             }
             else if (error != default)
             {
+                // Every caller ignores the result, so a failed code request is shown here.
+                await MessageBoxShows.ShowUnknownErrorDialogAsync(
+                    Properties.Resources.TwoFactor_FailedToSelectOption,
+                    Properties.Resources.MessageBox_OK,
+                    MessageBoxIconTypes.Error,
+                    error,
+                    true
+                ).ConfigureAwait(false);
                 return false;
             }
 
