@@ -164,7 +164,7 @@ namespace WinGuiV5.Model
                 var id = user.Id;
                 // The selection moves to the global view before the delete, so the detail pane
                 // never stays bound to a contact that is being deleted.
-                if (UsersVM.SelectedUser.Id.Equals(id))
+                if (UsersVM.SelectedUser != null && UsersVM.SelectedUser.Id.Equals(id))
                     selectedSwitcher.ChangeSelected(GlobalAdditionalContent);
                 try
                 {
@@ -330,8 +330,7 @@ namespace WinGuiV5.Model
 
             try
             {
-                // If fetching contacts fails, usersTemp stays empty or partial and processing
-                // continues. The list is then updated with whatever was collected.
+                // If fetching contacts fails, the reload stops and the current list is kept.
                 var contactStatess = await TheCore.GetContactStatesAsync();
                 foreach (var item in contactStatess)
                 {
@@ -351,6 +350,12 @@ namespace WinGuiV5.Model
             catch (Exception ex)
             {
                 App.Current.Logger.LogError("Failed to init contacts loading!", ex);
+                if (!silent)
+                {
+                    UsersVM.IsUserListLoading = false;
+                    UsersVM.IsUserListLoadFailed = true;
+                }
+                return;
             }
             try
             {
