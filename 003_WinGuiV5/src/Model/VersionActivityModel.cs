@@ -210,7 +210,7 @@ namespace WinGuiV5.Model
 			{
 				// The unwatch runs on its own task without being awaited, so Dispose does not
 				// block on the core.
-				var watcher = new System.Threading.Tasks.Task(async () => await TheCore.UnwatchFileVersionsAsync(tresor.TresorId, RelPath, false));
+				var watcher = new System.Threading.Tasks.Task(async () => { try { await TheCore.UnwatchFileVersionsAsync(tresor.TresorId, RelPath, false); } catch { } });
 				watcher.Start();
 			}
 			catch
