@@ -21,9 +21,15 @@ namespace WinGuiV5.NamedPipe
             // negative length is not caught here.
             if (msgLen >= 10_485_760) { return null; }
             byte[] msgBuf = new byte[msgLen];
-            // A single ReadAsync must return the whole body; a body split across reads is treated
-            // as a failed message.
-            int len2 = await intfObj.Stream.ReadAsync(msgBuf, 0, msgLen);
+            // The body is read over as many reads as needed; a stream that ends before the whole
+            // body arrives is treated as a failed message.
+            int len2 = 0;
+            while (len2 < msgLen)
+            {
+                int n = await intfObj.Stream.ReadAsync(msgBuf, len2, msgLen - len2);
+                if (n == 0) { break; }
+                len2 += n;
+            }
             if (len2 != msgLen) { return null; }
             return msgBuf;
         }
