@@ -8,8 +8,9 @@ namespace WinGuiV5.NamedPipe
     public static class MessageStreamImplementation
     {
         /// <summary>
-        /// A frame is a 4-byte length in BitConverter byte order followed by the payload. Each part
-        /// must arrive in a single ReadAsync; a short read returns null.
+        /// A frame is a 4-byte length in BitConverter byte order followed by the payload. The
+        /// length must arrive in a single ReadAsync, while the payload may arrive in several; a short
+        /// read of the length, or the stream ending before the payload is complete, returns null.
         /// </summary>
         public static async Task<byte[]> ReadMessageAsync(this IMessageStream intfObj)
         {
@@ -28,9 +29,16 @@ namespace WinGuiV5.NamedPipe
             }
 
             var msgBuf = new byte[msgLen];
-            if (await intfObj.Stream.ReadAsync(msgBuf, 0, msgLen) != msgLen)
+            var readLen = 0;
+            while (readLen < msgLen)
             {
-                return null;
+                var chunkLen = await intfObj.Stream.ReadAsync(msgBuf, readLen, msgLen - readLen);
+                if (chunkLen == 0)
+                {
+                    return null;
+                }
+
+                readLen += chunkLen;
             }
 
             return msgBuf;
