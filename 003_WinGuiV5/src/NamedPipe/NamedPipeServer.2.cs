@@ -47,9 +47,8 @@ namespace WinGuiV5.NamedPipe
         {
             if (IsRunning) { return; }
             stopEvent = new CancellationTokenSource();
-            // An async lambda passed to new Task completes at its first await, so Task finishing
-            // does not mean ThreadAction has finished.
-            Task = new Task(async () =>
+            // Task is the unwrapped inner task, so it finishes only when ThreadAction has finished.
+            var task = new Task<Task>(async () =>
             {
                 try
                 {
@@ -62,7 +61,8 @@ namespace WinGuiV5.NamedPipe
                 stopEvent = null;
                 Task = null;
             });
-            Task.Start();
+            Task = task.Unwrap();
+            task.Start();
         }
 
         public async Task ThreadAction()
@@ -70,11 +70,13 @@ namespace WinGuiV5.NamedPipe
             // Maps each pending task to its continuation and to the restart action of the pipe
             // instance it belongs to.
             Dictionary<Task, Tuple<Func<Task>, Action>> waitEvents = new Dictionary<Task, Tuple<Func<Task>, Action>>();
+            List<Action> disposers = new List<Action>();
             int maxClientCount = 25;
             for (int i = 0; i < maxClientCount; i++)
             {
                 Client client = null;
                 Action restartClient = null;
+                disposers.Add(() => client?.Dispose());
                 // Captures restartClient by variable, so each entry gets the restart closure for
                 // its own pipe instance.
                 var genAction = new Func<Func<Task>, Tuple<Func<Task>, Action>>(a => new Tuple<Func<Task>, Action>(
@@ -156,31 +158,39 @@ namespace WinGuiV5.NamedPipe
                 restartClient();
             }
 
-            while (true)
+            try
             {
-                var arr = waitEvents.Keys.ToArray();
-                // Throws OperationCanceledException when Stop cancels, which ends the loop through
-                // Start's catch.
-                var ind = Task.WaitAny(arr, stopEvent.Token);
-                var ev = arr[ind];
-                if (stopEvent.IsCancellationRequested) { break; }
-                waitEvents.TryGetValue(ev, out var actions);
-                // Each task is removed before its continuation runs, because the continuation may
-                // add new entries to waitEvents.
-                waitEvents.Remove(ev);
-                if (actions != null)
+                while (true)
                 {
-                    try
+                    var arr = waitEvents.Keys.ToArray();
+                    // Throws OperationCanceledException when Stop cancels, which ends the loop through
+                    // Start's catch.
+                    var ind = Task.WaitAny(arr, stopEvent.Token);
+                    var ev = arr[ind];
+                    if (stopEvent.IsCancellationRequested) { break; }
+                    waitEvents.TryGetValue(ev, out var actions);
+                    // Each task is removed before its continuation runs, because the continuation may
+                    // add new entries to waitEvents.
+                    waitEvents.Remove(ev);
+                    if (actions != null)
                     {
-                        await actions.Item1();
-                    }
-                    catch (Exception)
-                    {
-                        // Only exceptions from the continuation itself lead to a restart of that
-                        // instance.
-                        actions.Item2();
+                        try
+                        {
+                            await actions.Item1();
+                        }
+                        catch (Exception)
+                        {
+                            // Only exceptions from the continuation itself lead to a restart of that
+                            // instance.
+                            actions.Item2();
+                        }
                     }
                 }
+            }
+            finally
+            {
+                // Closes every open pipe instance so a later Start can create new ones.
+                foreach (var dispose in disposers) { dispose(); }
             }
         }
 
