@@ -112,10 +112,13 @@ namespace WinGuiV5.NamedPipe
                         var gotMessageEvent = client.ReadMessageAsync();
                         waitEvents[gotMessageEvent] = genAction(async () =>
                         {
-                            // A faulted or canceled read returns without restarting, so that slot
-                            // gets no further entry in waitEvents.
+                            // A faulted or canceled read replaces this slot's instance.
                             if (gotMessageEvent.Status == TaskStatus.Faulted ||
-                                gotMessageEvent.Status == TaskStatus.Canceled) { return; }
+                                gotMessageEvent.Status == TaskStatus.Canceled)
+                            {
+                                restartClient?.Invoke();
+                                return;
+                            }
                             var msg = gotMessageEvent.Result;
                             // Null means a short read or oversize frame; the instance is reset
                             // instead of trying to resynchronize the stream.

@@ -28,6 +28,7 @@ namespace WinGuiV5.NamedPipe
 
         private CancellationTokenSource loopToken;
         private Task _loop;
+        private readonly List<Client> openClients = new List<Client>();
         public bool IsRunning => _loop != null && _loop.Status != TaskStatus.RanToCompletion;
 
         /// <summary>
@@ -64,6 +65,9 @@ namespace WinGuiV5.NamedPipe
                 // setup failing. The lines below still run.
                 ExtensionMethods.SafeInvoke(LoopErrorHandler, exc);
             }
+            foreach (var openClient in openClients)
+                openClient.Dispose();
+            openClients.Clear();
             // Clearing both fields makes IsRunning false, so Start can launch a new loop.
             loopToken = null;
             _loop = null;
@@ -100,9 +104,12 @@ namespace WinGuiV5.NamedPipe
                     var gotMessageEvent = MessageStreamImplementation.ReadMessageAsync(client);
                     waitEvents[gotMessageEvent] = new Tuple<Func<Task>, Action>(async () =>
                     {
-                        // A faulted or canceled read schedules nothing further for this slot.
+                        // A faulted or canceled read replaces this slot's instance.
                         if (gotMessageEvent.Status == TaskStatus.Faulted || gotMessageEvent.Status == TaskStatus.Canceled)
+                        {
+                            restartClient?.Invoke();
                             return;
+                        }
                         var data = gotMessageEvent.AsSync();
                         // Null data means the peer is gone, so this slot's instance is replaced.
                         if (data == null)
@@ -135,6 +142,7 @@ namespace WinGuiV5.NamedPipe
                         
                     // The old instance is disposed before its replacement is created, so the
                     // instance count stays within 25.
+                    openClients.Remove(client);
                     client?.Dispose();
 
                     // Buffer sizes of 0 use the system default. The ACL is applied at creation,
@@ -144,6 +152,7 @@ namespace WinGuiV5.NamedPipe
                         PipeOptions.Asynchronous, 0, 0, pipeSecurity);
 
                     client = new Client(pipe);
+                    openClients.Add(client);
 
                     // If EndWaitForConnection throws, the task faults. The continuation then sees
                     // no connection and replaces the instance.
@@ -166,15 +175,15 @@ namespace WinGuiV5.NamedPipe
                 restartClient();
             }
 
+            var cancelEvent = Task.Delay(Timeout.Infinite, loopToken.Token);
             while (true)
             {
-                var wEvents = waitEvents.Keys.ToArray();
-                // If no slot has a pending task, WhenAny gets an empty array and throws, which
-                // ends the loop.
+                var wEvents = waitEvents.Keys.Concat(new[] { cancelEvent }).ToArray();
+                // If no slot has a pending task, WhenAny waits only for cancellation.
                 var t = await Task.WhenAny(wEvents);
 
-                // Cancellation is only noticed after some pending connection or read completes.
-                // Stop's Wait lasts until then.
+                // Cancellation completes cancelEvent, so it is noticed without waiting for a
+                // pending connection or read.
                 if (loopToken.IsCancellationRequested)
                     break;
 
