@@ -270,7 +270,7 @@ namespace WinGuiV5.Services.AddIns
             {
                 return false;
             }
-            return true;
+            return await VerifyInstallerAsync(path);
         }
 
         private string GetInstallerExtractPath()

@@ -229,7 +229,7 @@ namespace WinGuiV5.Services.AddIns
             var isExtracted = await ExtractInstallerAsync(path);
             if (!isExtracted) return false;
 
-            return true;
+            return await VerifyInstallerAsync(path);
         }
 
         private string GetInstallerExtractPath()
