@@ -165,12 +165,9 @@ namespace WinGuiV5.Services
             GetRelPathInfoResult relativePathInfoResult = null;
             try
             {
-                // For trashed items the path is looked up in the trash first and then outside it,
-                // and only the second result decides whether the file is shown. A thrown lookup
-                // leaves the result null, so nothing opens.
+                // Trashed items are looked up in the trash only; a second lookup outside it would
+                // overwrite the result. A thrown lookup leaves the result null, so nothing opens.
                 relativePathInfoResult = await Core.Master.GetRelPathInfoAsync(tresorId, relativePath, isTrashed);
-                if (isTrashed)
-                    relativePathInfoResult = await Core.Master.GetRelPathInfoAsync(tresorId, relativePath, false);
             }
             catch
             {

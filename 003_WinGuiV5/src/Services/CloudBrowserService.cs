@@ -192,11 +192,6 @@ namespace WinGuiV5.Services
             try
             {
                 relativePathInfoResult = await Core.Master.GetRelPathInfoAsync(tresorId, relativePath, isTrashed);
-                if (isTrashed)
-                {
-                   relativePathInfoResult = await Core.Master.GetRelPathInfoAsync(tresorId, relativePath);
-                }
-                
             }
             catch
             {
