@@ -393,7 +393,7 @@ namespace WinGuiV5.Services.Communication
                 {
                     status = await PrepareShareFileSilentAsync(linkRequest, async prog =>
                     {
-                        await MessageStreamImplementation.SendMessageAsync(c, UploadProgressPrefix + prog.Serialize());
+                        await TrySendAsync(c, UploadProgressPrefix + prog.Serialize());
                     });
                 }
                 catch
@@ -818,15 +818,24 @@ namespace WinGuiV5.Services.Communication
                 var coreService = SimpleIoc.Default.GetInstance<ICoreService>();
 
                 GroupId? groupId = null;
+                var sync = new object();
+                var pending = new List<ProtoWrapper<TransferGroupState>>();
                 var taskCompletionSource = new TaskCompletionSource<DecodeEncryptedEmailResultInner>();
 
                 void TransferGroupStateHandler(CoreBase core, ProtoWrapper<TransferGroupState> wrapper)
                 {
-                    // Events before the group id is known are ignored, so only the id returned for
-                    // this request can complete it.
-                    if (groupId == null)
+                    // Completed events before the group id is known are kept and checked once it
+                    // is, so only the id returned for this request can complete it.
+                    lock (sync)
                     {
-                        return;
+                        if (groupId == null)
+                        {
+                            if (wrapper.Proto.Type == transferGroupType && wrapper.Proto.State == TransferGroupState.Types.State.Completed)
+                            {
+                                pending.Add(wrapper);
+                            }
+                            return;
+                        }
                     }
 
                     if (wrapper.Proto.Type != transferGroupType)
@@ -868,7 +877,16 @@ namespace WinGuiV5.Services.Communication
                 coreService.Core.TransferGroupStateEvent += TransferGroupStateHandler;
 
                 var getGroupIdResult = await getGroupIdTask;
-                groupId = getGroupIdResult;
+                List<ProtoWrapper<TransferGroupState>> early;
+                lock (sync)
+                {
+                    groupId = getGroupIdResult;
+                    early = pending.ToList();
+                }
+                foreach (var earlyWrapper in early)
+                {
+                    TransferGroupStateHandler(coreService.Core, earlyWrapper);
+                }
 
                 try
                 {
@@ -1216,7 +1234,7 @@ namespace WinGuiV5.Services.Communication
             data["has_watermark_statictext"] = (createEncryptedLinkRequest.HasWatermark && createEncryptedLinkRequest.HasStaticText).ToMetricsBool();
             data["has_watermark_dynamicfield"] = (createEncryptedLinkRequest.HasWatermark && createEncryptedLinkRequest.HasDynamicField).ToMetricsBool();
             data["special_tresor_type"] = "other_upload";
-            data["is_pinned"] = tresor.Proto.IsPinned.ToMetricsBool();
+            data["is_pinned"] = (tresor?.Proto.IsPinned ?? false).ToMetricsBool();
             data["allow_list_type"] = createEncryptedLinkRequest.WhiteListAllowedUsersList.Count > 0 ? "only_allowed" : "anyone";
             data["allow_list_users_count"] = createEncryptedLinkRequest.WhiteListAllowedUsersList.Count.ToString();
             data["allow_list_email_domains_count"] = "0";
