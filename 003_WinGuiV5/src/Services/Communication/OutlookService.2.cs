@@ -1077,8 +1077,8 @@ namespace WinGuiV5.Services.Communication
         }
 
         /// <summary>
-        /// Edits the link stored for the same path list. The indexer throws before the login check
-        /// when the list was never prepared, and the exception reaches the caller.
+        /// Edits the link stored for the same path list. A list that was never prepared leaves
+        /// linkState null, so the login check and the reply still run.
         /// </summary>
         private async Task ModifyLinkAsync(NamedPipeServer.Client c, string request)
         {
@@ -1086,11 +1086,14 @@ namespace WinGuiV5.Services.Communication
 
             var data = MetricsHelper.GetDefaultProperties(ExtendedMetricsType.LinkModified, MetricsSource.Outlook, "", _coreService.Cache.UserspaceState.DefaultLiveLinkTrackingState.ToMetricString());
 
-            var linkId = shellRequestRelPathsAndIds2[createEncryptedLinkRequest.FsPaths!];
-            var linkState = _coreService.Cache.LiveLinks[linkId];
+            ProtoWrapper<LiveLinkState>? linkState = null;
+            if (shellRequestRelPathsAndIds2.TryGetValue(createEncryptedLinkRequest.FsPaths!, out var linkId))
+            {
+                _coreService.Cache.LiveLinks.TryGetValue(linkId, out linkState);
+            }
             // Passing the cached link state makes the metric record which options differ from the
             // current link.
-            SetCommonLiveLinkMetricValues(request, data, linkState.Proto);           
+            SetCommonLiveLinkMetricValues(request, data, linkState?.Proto);           
 
             if (!_loginService.IsLoggedIn)
             {
@@ -1195,7 +1198,10 @@ namespace WinGuiV5.Services.Communication
             }
             // linkState is the cached state read before the modify, so "type" reflects the link as
             // it was.
-            data["type"] = linkState.Proto.IsDirectory ? "folder" : "file";
+            if (linkState != null)
+            {
+                data["type"] = linkState.Proto.IsDirectory ? "folder" : "file";
+            }
             UserSessionLogger.Instance.LogMetricAlways(ExtendedMetricsType.LinkModified, data);
         }
 

@@ -948,18 +948,21 @@ public class OutlookService : IOutlookService, IDisposable
             {
                 var liveLinkTresorId = await OpenLiveLinkInnerAsync(request.Link);
 
-                var bodyDecodeGroupId = await _coreService.Core.DecodeEncryptedEmailBodyFromLinkAsync(liveLinkTresorId, new DecodeEncryptedEmailFromLink { DownloadPath = tempBodyPath });
+                GroupId bodyDecodeGroupId = null;
 
                 var bodyDecodeCompletionSource = new TaskCompletionSource<DecodeEncryptedEmailResultInner>();
 
-                // The group id is already known when this handler is attached, so it needs no null
-                // check.
+                // The handler is attached before the decode starts, so events are ignored until
+                // the group id is known.
                 void action(CoreBase core, ProtoWrapper<TransferGroupState> wrapper)
                 {
+                    if (bodyDecodeGroupId == null)
+                        return;
+
                     if (wrapper.Proto.Type != TransferGroupState.Types.Type.DecodeEncryptedEmailFromLink)
                         return;
 
-                    if (wrapper.Id != (Id)bodyDecodeGroupId.Result)
+                    if (wrapper.Id != (Id)bodyDecodeGroupId)
                         return;
 
                     if (wrapper.Proto.State != TransferGroupState.Types.State.Done)
@@ -973,6 +976,8 @@ public class OutlookService : IOutlookService, IDisposable
 
                 try
                 {
+                    bodyDecodeGroupId = (await _coreService.Core.DecodeEncryptedEmailBodyFromLinkAsync(liveLinkTresorId, new DecodeEncryptedEmailFromLink { DownloadPath = tempBodyPath })).Result;
+
                     var result = await bodyDecodeCompletionSource.Task;
 
                     // A Done event without a result leaves the initial response.
@@ -982,7 +987,7 @@ public class OutlookService : IOutlookService, IDisposable
                         response.Success = true;
                     }
                 }
-                catch
+                catch (Exception ex) when (!(ex is CoreException))
                 {
                 }
                 finally
@@ -1693,7 +1698,7 @@ public class OutlookService : IOutlookService, IDisposable
             }.Log();
         }
 
-        linkState = await _coreService.Core.GetLiveLinkStateSafeAsync(shellRequestRelPathsAndIds2[createRequest.FsPaths]);
+        linkState = shellRequestRelPathsAndIds2.TryGetValue(createRequest.FsPaths, out var preparedLinkId) ? await _coreService.Core.GetLiveLinkStateSafeAsync(preparedLinkId) : null;
 
         if (linkState != null)
         {
@@ -1717,9 +1722,10 @@ public class OutlookService : IOutlookService, IDisposable
     {
         var createRequest = JsonConvert.DeserializeObject<ModifyEncryptedLinkRequest>(request);
 
-        var linkId = shellRequestRelPathsAndIds2[createRequest.FsPaths];
-
-        _ = _coreService.Cache.LiveLinks[linkId];
+        if (shellRequestRelPathsAndIds2.TryGetValue(createRequest.FsPaths, out var linkId))
+        {
+            _ = _coreService.Cache.LiveLinks.TryGetValue(linkId, out _);
+        }
 
         if (!_loginService.IsLoggedIn)
         {
