@@ -67,6 +67,7 @@ namespace WinGuiV5.Services.Communication
 		public async Task GetMenuItemsAsync(NamedPipeServer.Client client, string message)
 		{
 			var request = JsonConvert.DeserializeObject<ShellExtGetFileMenuRequest>(message);
+			UpdateCulture();
 			var menuItems = GetMenuItemsInner(request);
 			// The resource titles have already been read under the culture set by UpdateCulture.
 			// This puts back the UI culture saved there, and does nothing if none was saved
