@@ -76,6 +76,7 @@ namespace WinGuiV5.Services.Communication
         {
             var request = JsonConvert.DeserializeObject<ShellExtGetFileMenuRequest>(message);
 
+            UpdateCulture();
             var menuItems = GetMenuItemsInner(request);
 
             // Puts back the UI culture saved by UpdateCulture. This happens after
