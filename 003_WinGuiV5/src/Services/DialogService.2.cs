@@ -511,9 +511,8 @@ namespace WinGuiV5.Services
 
         private void window_Closed(object sender, EventArgs e)
         {
-            // Assumes the closed window is the newest one, since dialogs are modal and stacked;
-            // the sender itself is not used to find the entry.
-            var window = _windows.Last();
+            // The sender is the window that closed, which need not be the newest one.
+            var window = (Window)sender;
             window.Closing -= window_Closing;
             window.Closed -= window_Closed;
             _windows.Remove(window);
