@@ -613,7 +613,7 @@ namespace WinGuiV5.Services
 
         private void window_Closed(object sender, EventArgs e)
         {
-            var window = _windows.Last();
+            var window = (Window)sender;
             window.Closing -= window_Closing;
             window.Closed -= window_Closed;
             _windows.Remove(window);
