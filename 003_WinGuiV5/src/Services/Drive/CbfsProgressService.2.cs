@@ -53,6 +53,7 @@ namespace WinGuiV5.Services.Drive
             }
             else
             {
+                UnsubscribeFromEvents();
                 SubscribeToEvents();
             }
         }
