@@ -131,6 +131,12 @@ namespace WinGuiV5.Services.Drive
 
         private void UnsubscribeFromEvents()
         {
+            foreach (var progressReporter in _progressReporters.Values)
+            {
+                progressReporter.Dispose();
+            }
+            _progressReporters.Clear();
+
             if (_coreService.Core == null)
             {
                 return;
