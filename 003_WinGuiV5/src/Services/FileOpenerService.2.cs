@@ -347,7 +347,7 @@ namespace WinGuiV5.Services
             // A relPath that ends in a separator or has no file name part aborts silently.
             if (string.IsNullOrEmpty(fileName)) return;
 
-            (string fileNameWithoutExtension, string extension) = await GetDownloadFileNameAndExtensionAsync(tresorId, fileName, isTrashed);
+            (string fileNameWithoutExtension, string extension) = await GetDownloadFileNameAndExtensionAsync(tresorId, relPath, isTrashed);
             string localPath = CommonUtils.ShowSaveFileDialog(Resources.CloudBrowser_FileSave_SaveDialogHeader, fileNameWithoutExtension, extension, "All Files (*.*)|*.*");
             // Null means the user cancelled the save dialog.
             if (localPath == null) return;
