@@ -482,9 +482,9 @@ namespace WinGuiV5.Services
                 res = await GetLoginWithSsoRedirectUrlAsync(Email, ssoForceAuthentication);
                 loginVm.IsCheckingLoginType = false;
             }
-            // GetLoginWithSsoRedirectUrlAsync returns null when it fails. That case would throw
-            // when the tuple is taken apart here, before the stored error below is checked.
-            var (loginType, ssoRedirectUrl, restrictionState) = res;
+            // GetLoginWithSsoRedirectUrlAsync returns null when it fails. An empty tuple is used
+            // then, so the stored error below is still checked.
+            var (loginType, ssoRedirectUrl, restrictionState) = res ?? Tuple.Create<LoginType?, string, RestrictionState?>(null, null, null);
 
             // Login error, e.g. connection error
             if (_precheckedEmailSsoError.IsError())
@@ -541,7 +541,10 @@ namespace WinGuiV5.Services
             // stale details.
             _precheckedEmailSsoDetails = null;
 
-            var (loginType, ssoRedirectUrl, restrictionState) = await GetLoginWithSsoRedirectUrlAsync(email);
+            var precheckResult = await GetLoginWithSsoRedirectUrlAsync(email);
+            if (precheckResult == null)
+                return;
+            var (loginType, ssoRedirectUrl, restrictionState) = precheckResult;
             _precheckedEmailSsoDetails = Tuple.Create(email, loginType, ssoRedirectUrl, restrictionState);
         }
 
