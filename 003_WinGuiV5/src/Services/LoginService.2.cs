@@ -1128,8 +1128,6 @@ namespace WinGuiV5.Services
             else if (proxySettingsVm.AutodetectProxySelected)
             {
                 installedProxy = new Timed.ProxySettingsData();
-                // Autodetect and no proxy then also reach the reset call in the final else, so
-                // saved settings are reset twice.
                 App.Current.Global.ProxyDetector.ResetSettingsToZero();
                 await HandleAutodetectProxySelectedAsync();
             }
@@ -1143,7 +1141,7 @@ namespace WinGuiV5.Services
             {
                 await App.Current.Global.SetProxyAsync(installedProxy, proxySettingsVm.AuthenticationRequired, true, proxySettingsVm.ProxyUserName, proxySettingsVm.ProxyPassword);
             }
-            else
+            else if (!proxySettingsVm.AutodetectProxySelected && !proxySettingsVm.NoProxySelected)
             {
                 await App.Current.Global.ResetSavedAndSetProxyAsync();
             }

@@ -484,7 +484,7 @@ namespace WinGuiV5.Services
                 res = await _coreService.Core
                                         .LoginAsync(LoginType.Password,
                                                    email,
-                                                   ssoForceAuthentication: true,
+                                                   ssoForceAuthentication: ssoForceAuthentication,
                                                    ssoLandingPageMode: "open",
                                                    ssoLandingPageRedirectUrl: "http://localhost:8000/sso");
 
@@ -1153,7 +1153,7 @@ namespace WinGuiV5.Services
             {
                 await _proxyDetector.SetProxyAsync(installedProxy, pVm.AuthenticationRequired, true, pVm.ProxyUserName, pVm.ProxyPassword);
             }
-            else
+            else if (!pVm.AutodetectProxySelected && !pVm.NoProxySelected)
             {
                 await _proxyDetector.ResetSavedAndSetProxyAsync(false);
             }
