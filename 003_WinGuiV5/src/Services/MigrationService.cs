@@ -264,6 +264,7 @@ namespace WinGuiV5.Services
             if (_coreService.Cache.Tresors.Where(pair => _tresorIds.Contains(pair.Key)).ToList().Select(pair => pair.Value).All(protoWrapper => protoWrapper.Proto.IsNotSyncingAndIndexing() && protoWrapper.Proto.SyncIsOn()))
             {
                 IsMigrationRunning = false;
+                MigrationStateChanged?.Invoke(this, new EventArgsBool(false));
                 // Unsubscribing stops further checks once every tracked tresor is idle and
                 // syncing.
                 _coreService.Core.TresorStateEvent -= OnTresorStateEvent;
