@@ -67,8 +67,12 @@ namespace WinGuiV5.Services
             col.AddRange(itemPaths.ToArray());
 
             // Only copy writes to the system clipboard. Cut keeps the candidate in this service
-            // alone, so other applications never receive cut items.
-            Clipboard.SetFileDropList(col);
+            // alone, so other applications never receive cut items. An empty list (the tresor
+            // root) is not written: SetFileDropList throws on an empty collection.
+            if (col.Count > 0)
+            {
+                Clipboard.SetFileDropList(col);
+            }
         }
 
         public async Task CutToClipboardAsync(TresorId tresorId, string parentRelPath, List<string> itemNames, MetricsSource source)

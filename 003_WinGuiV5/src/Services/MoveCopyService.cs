@@ -500,7 +500,8 @@ namespace WinGuiV5.Services
                 _driveService.GetDrivePathForRelPath(tresorId, parentRelPath, a) ??
                 MyPath.Combine(true, fixedParentRelPath, a)).ToArray());
 
-            Clipboard.SetFileDropList(drivePaths);
+            if (drivePaths.Count > 0)
+                Clipboard.SetFileDropList(drivePaths);
         }
 
         public async Task CutToClipboardAsync(TresorId tresorId, string parentRelPath, List<string> itemNames, MetricsSource source)
