@@ -33,7 +33,7 @@ namespace WinGuiV5.Services
 
     /// <summary>
     /// Guards stack edits made by the Clear methods on a thread-pool thread; NavigateAsync and
-    /// GoBackAsync do not take it.
+    /// GoBackAsync take it around their own stack accesses.
     /// </summary>
     private readonly SemaphoreSlim _navigationStackSemaphore;
 
@@ -137,7 +137,7 @@ namespace WinGuiV5.Services
       }
 
       //clean up page
-      var currentPage = _navigationStack.Pop();
+      var currentPage = await UseNavigationStackAsync(() => _navigationStack.Pop());
       if (currentPage.Model is ICacheableModel cacheableModel)
       {
         cacheableModel.IsActive = false;
@@ -148,7 +148,7 @@ namespace WinGuiV5.Services
 
       ErrorHandlerUtils.HandleExceptions(() => (currentPage as IDisposable)?.Dispose(), "Dispose of previous page view threw an exception");
 
-      var previousPage = _navigationStack.Peek();
+      var previousPage = await UseNavigationStackAsync(() => _navigationStack.Peek());
       // The previous page gets the current parameter, which is either the one passed in or
       // whatever the last navigation left behind.
       previousPage.NavigationParameter = CurrentPageParam;
@@ -233,7 +233,7 @@ namespace WinGuiV5.Services
 
         // A page of this type that is already in history is reused instead of created, so its
         // cached model keeps its state.
-        var existingPage = _navigationStack.FirstOrDefault(x => x.GetType() == pageType);
+        var existingPage = await UseNavigationStackAsync(() => _navigationStack.FirstOrDefault(x => x.GetType() == pageType));
         var isReusedPage = existingPage != null;
 
         var view = existingPage ?? (ViewBase)Activator.CreateInstance(pageType);
@@ -256,7 +256,7 @@ namespace WinGuiV5.Services
         if (isReusedPage)
         {
           // Removed here and pushed again below, which moves it to the top of the stack.
-          _navigationStack.Remove(existingPage);
+          await UseNavigationStackAsync(() => { _navigationStack.Remove(existingPage); return true; });
         }
 
         if (view.IsSubPage)
@@ -286,9 +286,9 @@ namespace WinGuiV5.Services
         }
 
         //clean up page
-        if (_navigationStack.Count > 1)
+        var previousPage = await UseNavigationStackAsync(() => _navigationStack.Count > 1 ? _navigationStack.Peek() : null);
+        if (previousPage != null)
         {
-          var previousPage = _navigationStack.Peek();
           if (previousPage.Model is ICacheableModel cacheableModel2)
           {
             cacheableModel2.IsActive = false;
@@ -303,7 +303,7 @@ namespace WinGuiV5.Services
           }
         }
 
-        _navigationStack.Push(view);
+        await UseNavigationStackAsync(() => { _navigationStack.Push(view); return true; });
 
         // resize window only when a regular page is shown
         if (!view.IsSubPage)
@@ -361,6 +361,14 @@ namespace WinGuiV5.Services
 
     #region Private methods
 
+    private async Task<T> UseNavigationStackAsync<T>(Func<T> action)
+    {
+      using (await _navigationStackSemaphore.UseWaitAsync())
+      {
+        return action();
+      }
+    }
+
     private void SelectTabOnMainWindow(string pageKey)
     {
       var vm = _mainService.MainModel.MainWindowVm;
@@ -376,15 +384,21 @@ namespace WinGuiV5.Services
 
         // Using Semaphore as 'DisposeOf...()' involves smth which clashes with delayed property sets (like RecentsViewModel.ProgressBarIsVisible)
         _navigationStackSemaphore.Wait();
-        // ToList snapshots the matches so pages can be removed from the stack while looping.
-        foreach (var view in _navigationStack.Where(filter).ToList())
+        try
         {
-          ErrorHandlerUtils.HandleExceptions(() => view.Model?.Dispose(), "Dispose of page model in ClearAsync threw an exception");
-          ErrorHandlerUtils.HandleExceptions(() => (view as IDisposable)?.Dispose(), "Dispose of page view in ClearAsync threw an exception");
+          // ToList snapshots the matches so pages can be removed from the stack while looping.
+          foreach (var view in _navigationStack.Where(filter).ToList())
+          {
+            ErrorHandlerUtils.HandleExceptions(() => view.Model?.Dispose(), "Dispose of page model in ClearAsync threw an exception");
+            ErrorHandlerUtils.HandleExceptions(() => (view as IDisposable)?.Dispose(), "Dispose of page view in ClearAsync threw an exception");
 
-          _navigationStack.Remove(view);
+            _navigationStack.Remove(view);
+          }
         }
-        _navigationStackSemaphore.Release();
+        finally
+        {
+          _navigationStackSemaphore.Release();
+        }
       });
     }
 
