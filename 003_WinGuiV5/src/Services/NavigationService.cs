@@ -417,26 +417,32 @@ namespace WinGuiV5.Services
         }
 
         /// <summary>
-        /// Disposes and removes the matching views on a pool thread. A null filter matches every
+        /// Disposes and removes the matching views on the UI thread. A null filter matches every
         /// view.
         /// </summary>
         private Task ClearFilteredAsync(Func<ViewBase, bool> filter = null)
         {
-            return Task.Run(() =>
+            return Application.Current.Dispatcher.InvokeAsync(() =>
             {
                 var filterFn = filter ?? (_ => true);
                 _navigationStackSemaphore.Wait();
-                // Matches are copied to a list first so that removing views does not alter the
-                // sequence being enumerated.
-                var navStack = _navigationStack.Where(filterFn).ToList();
-                foreach (var view in navStack)
+                try
                 {
-                    ErrorHandlerUtils.HandleExceptions(() => view.Model?.Dispose(), $"Dispose of page model in ClearAsync threw an exception");
-                    ErrorHandlerUtils.HandleExceptions(() => (view as IDisposable)?.Dispose(), $"Dispose of page view in ClearAsync threw an exception");
-                    _navigationStack.Remove(view);
+                    // Matches are copied to a list first so that removing views does not alter the
+                    // sequence being enumerated.
+                    var navStack = _navigationStack.Where(filterFn).ToList();
+                    foreach (var view in navStack)
+                    {
+                        ErrorHandlerUtils.HandleExceptions(() => view.Model?.Dispose(), $"Dispose of page model in ClearAsync threw an exception");
+                        ErrorHandlerUtils.HandleExceptions(() => (view as IDisposable)?.Dispose(), $"Dispose of page view in ClearAsync threw an exception");
+                        _navigationStack.Remove(view);
+                    }
                 }
-                _navigationStackSemaphore.Release();
-            });
+                finally
+                {
+                    _navigationStackSemaphore.Release();
+                }
+            }).Task;
         }
 
         public Task ClearAsync()
