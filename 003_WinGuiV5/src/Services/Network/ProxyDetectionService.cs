@@ -668,11 +668,11 @@ namespace WinGuiV5.Services.Network
         }
 
         /// <summary>
-        /// Sends a HEAD request to the probe URI through the default proxy. Only 200 counts as
-        /// success and only 407 as failure. Everything else, including an exception without an HTTP
-        /// response, is UnknownError.
+        /// Sends a HEAD request to the probe URI through the given proxy, or the default one. Only
+        /// 200 counts as success and only 407 as failure. Everything else, including an exception
+        /// without an HTTP response, is UnknownError.
         /// </summary>
-        private static ProxyResultType CheckAuthenticationForProxy(Uri probedAddress, ICredentials credentials = null)
+        private static ProxyResultType CheckAuthenticationForProxy(Uri probedAddress, ICredentials credentials = null, IWebProxy proxy = null)
         {
             HttpWebRequest testRequest;
             try
@@ -692,8 +692,10 @@ namespace WinGuiV5.Services.Network
                 return ProxyResultType.UnknownError;
             }
 
+            testRequest.UseDefaultCredentials = false;
             testRequest.Credentials = credentials;
-            testRequest.UseDefaultCredentials = true;
+            if (proxy != null)
+                testRequest.Proxy = proxy;
             testRequest.Method = "HEAD";
             try
             {
@@ -807,13 +809,13 @@ namespace WinGuiV5.Services.Network
         }
 
         /// <summary>
-        /// Probes the proxy's own address over https with the given credentials. UnknownError
+        /// Probes the usual address through the proxy with the given credentials. UnknownError
         /// counts as success, so saved credentials are dropped only on an explicit 407.
         /// </summary>
         private static bool CheckProxyWithAuthentication(ProxySettingsData data, string user, SecureString pass)
         {
-            string addr = "https://" + data.ProxyHost + ":" + data.ProxyPort + "/";
-            ProxyResultType result = CheckAuthenticationForProxy(new Uri(addr), new NetworkCredential(user, pass));
+            var proxy = new WebProxy(data.ProxyHost, data.ProxyPort) { Credentials = new NetworkCredential(user, pass) };
+            ProxyResultType result = CheckAuthenticationForProxy(new Uri("https://cloudvault.example"), null, proxy);
 
             switch (result)
             {
