@@ -246,7 +246,6 @@ namespace WinGuiV5.Services.Share {
                 var relPath = tresorPath.Item2;
 
                 await cloudBrowserService.ShowCreateLinkInCloudBrowserAsync(tresorId, relPath, metricsSource);
-                await _dialogService.ShowDialogCreateLink(tresorId, null, relPath, metricsSource);
             } else {
                 if (_navigationService.CurrentSubPageKey != LiveLinksTabKey) {
                     await _navigationService.NavigateAsync(LiveLinksTabKey);
