@@ -112,7 +112,10 @@ namespace WinGuiV5.Services
             // Returns only after a finished group state has released the semaphore; if none
             // arrives, this waits with no timeout.
             await semaphore.WaitAsync();
-            return new Tuple<TransferGroupState, List<TransferState>>(GroupState, TransferStateErrors.Values.ToList());
+            lock (TransferStates)
+            {
+                return new Tuple<TransferGroupState, List<TransferState>>(GroupState, TransferStateErrors.Values.ToList());
+            }
         }
 
         public async Task<Error> WaitTransferResultLightAsync()
@@ -238,7 +241,12 @@ namespace WinGuiV5.Services
         {
             foreach (var state in states.Where(state => state.Id.Equals(groupId)))
             {
-                TransferStates[state.Id2] = state.Proto;
+                // The events come from several threads; TransferStates' lock also guards
+                // TransferStateErrors.
+                lock (TransferStates)
+                {
+                    TransferStates[state.Id2] = state.Proto;
+                }
                 progressAction?.Invoke(state);
 
                 // A transfer counts as finished only at progress 1.0; unfinished ones are tracked
@@ -254,7 +262,10 @@ namespace WinGuiV5.Services
                     continue;
                 }
 
-                TransferStateErrors[state.Id2] = state.Proto;
+                lock (TransferStates)
+                {
+                    TransferStateErrors[state.Id2] = state.Proto;
+                }
             }
         }
 

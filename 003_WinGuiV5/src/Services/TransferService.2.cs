@@ -93,7 +93,12 @@ namespace WinGuiV5.Services
                         continue;
                     }
 
-                    transferStates[state.Id2] = state.Proto;
+                    // The events come from several threads, so writes to the dictionary are
+                    // serialised.
+                    lock (transferStates)
+                    {
+                        transferStates[state.Id2] = state.Proto;
+                    }
                 }
             };
 
@@ -176,7 +181,13 @@ namespace WinGuiV5.Services
             _coreService.Core.TransferStateEvent -= transferStateEventHandler;
             _coreService.Core.TransferAddedEvent -= transferStateEventHandler;
 
-            return new Tuple<TransferGroupState, List<TransferState>>(groupState, transferStates.Values.ToList());
+            List<TransferState> finishedStates;
+            lock (transferStates)
+            {
+                finishedStates = transferStates.Values.ToList();
+            }
+
+            return new Tuple<TransferGroupState, List<TransferState>>(groupState, finishedStates);
         }
 
         public async Task<Error> WaitTransferResultSlimAsync(TresorId tresorId, Id groupId,

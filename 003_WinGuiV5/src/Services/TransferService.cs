@@ -108,7 +108,10 @@ namespace WinGuiV5.Services
                         }
                     }
 
-                    transferStates[state.Id2] = state.Proto;
+                    lock (transferStates)
+                    {
+                        transferStates[state.Id2] = state.Proto;
+                    }
                 }
             };
 
@@ -198,7 +201,13 @@ namespace WinGuiV5.Services
             _coreService.Core.TransferStateEvent -= transferStateEventHandler;
             _coreService.Core.TransferAddedEvent -= transferStateEventHandler;
 
-            return new Tuple<TransferGroupState, List<TransferState>>(groupState, transferStates.Values.ToList());
+            List<TransferState> finishedStates;
+            lock (transferStates)
+            {
+                finishedStates = transferStates.Values.ToList();
+            }
+
+            return new Tuple<TransferGroupState, List<TransferState>>(groupState, finishedStates);
         }
 
         /// <summary>
