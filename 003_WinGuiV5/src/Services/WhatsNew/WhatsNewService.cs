@@ -296,8 +296,9 @@ namespace WinGuiV5.Services.WhatsNew
                     return;
                 }
 
-                // Only a false result sets IsQesWhatsNewAppeared. A true result runs the request
+                // Any result sets IsQesWhatsNewAppeared. A true result also runs the request
                 // or assign action.
+                _globalData.IsQesWhatsNewAppeared = true;
                 if (shown.Value == true)
                 {
                     if (isAssignedUser)
