@@ -198,8 +198,10 @@ namespace WinGuiV5.Services
 
             userProperties.MinimizedToTray = !_window.ShowInTaskbar;
             // Actual sizes are saved because Width and Height may be unset or differ after layout.
-            userProperties.Height = _window.ActualHeight;
-            userProperties.Width = _window.ActualWidth;
+            // A maximized window saves its restore size, so un-maximizing after a restart does not
+            // keep the screen size.
+            userProperties.Height = _window.WindowState == WindowState.Maximized ? _window.RestoreBounds.Height : _window.ActualHeight;
+            userProperties.Width = _window.WindowState == WindowState.Maximized ? _window.RestoreBounds.Width : _window.ActualWidth;
             userProperties.Top = _window.Top;
             userProperties.Left = _window.Left;
             userProperties.IsMaximized = _window.WindowState == WindowState.Maximized;

@@ -219,8 +219,8 @@ namespace WinGuiV5.Services
 
             // Actual sizes are used because Width and Height can be NaN when the window sizes
             // itself.
-            Properties.Settings.Default.Height = _window.ActualHeight;
-            Properties.Settings.Default.Width = _window.ActualWidth;
+            Properties.Settings.Default.Height = _window.WindowState == WindowState.Maximized ? _window.RestoreBounds.Height : _window.ActualHeight;
+            Properties.Settings.Default.Width = _window.WindowState == WindowState.Maximized ? _window.RestoreBounds.Width : _window.ActualWidth;
             Properties.Settings.Default.Top = _window.Top;
             Properties.Settings.Default.Left = _window.Left;
             Properties.Settings.Default.IsMaximized = _window.WindowState == WindowState.Maximized;

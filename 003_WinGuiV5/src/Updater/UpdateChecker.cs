@@ -129,8 +129,9 @@ namespace WinGuiV5.Updater
                                     App.Current.MainWindow.Left > Double.Epsilon)
                                 {
                                     Properties.Settings.Default.MinimizedToTray = App.Current.Global.ComputerStatusChecker.WindowOnSystray;
-                                    Properties.Settings.Default.Height = App.Current.MainWindow.ActualHeight;
-                                    Properties.Settings.Default.Width = App.Current.MainWindow.ActualWidth;
+                                    // A maximized window saves its restore size, not the screen size.
+                                    Properties.Settings.Default.Height = App.Current.MainWindow.WindowState == WindowState.Maximized ? App.Current.MainWindow.RestoreBounds.Height : App.Current.MainWindow.ActualHeight;
+                                    Properties.Settings.Default.Width = App.Current.MainWindow.WindowState == WindowState.Maximized ? App.Current.MainWindow.RestoreBounds.Width : App.Current.MainWindow.ActualWidth;
                                     Properties.Settings.Default.Top = App.Current.MainWindow.Top;
                                     Properties.Settings.Default.Left = App.Current.MainWindow.Left;
                                     Properties.Settings.Default.Save();
