@@ -65,11 +65,11 @@ namespace WinGuiV5.Services
                 }
 
                 // This is the single-fragment form \"redirect#id\", matched case-insensitively.
-                // The substring keeps the '#', so the id passed on is \"#id\". The two-fragment
-                // form below strips it.
+                // The substring also skips the '#', so the id passed on is \"id\", as in the
+                // two-fragment form below.
                 if (fragments.Length == 1 && fragments[0].StartsWith(FeatureLinkRedirectString + "#", StringComparison.CurrentCultureIgnoreCase))
                 {
-                    var id = fragments[0].Substring(FeatureLinkRedirectString.Length);
+                    var id = fragments[0].Substring(FeatureLinkRedirectString.Length + 1);
                     _featureLinkService.HandleFeatureLink(id);
                     return;
                 }
@@ -424,7 +424,7 @@ namespace WinGuiV5.Services
                         MessageBoxIconTypes.Warning,
                         default(Error.Types.ErrorCode),
                         false,
-                        Smart.Format(Properties.Resources.ZenlavoPath_ContentNotFoundDesc, relPath, zenlaVoem.Value.Name));
+                        Smart.Format(Properties.Resources.ZenlavoPath_ContentNotFoundDesc, relPath, zenlaVoem.Value?.Name));
                 });
 
                 return null;
