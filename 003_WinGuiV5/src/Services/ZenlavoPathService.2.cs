@@ -532,6 +532,15 @@ namespace WinGuiV5.Services
                 {
                     return url.Substring(tresorName.Length);
                 }
+
+                // The url is still escaped, so a name with escaped characters is matched on the
+                // unescaped first segment.
+                var firstSegmentEnd = url.IndexOf('/');
+                var firstSegment = firstSegmentEnd == -1 ? url : url.Substring(0, firstSegmentEnd);
+                if (Uri.UnescapeDataString(firstSegment) == tresorName)
+                {
+                    return url.Substring(firstSegment.Length);
+                }
             }
             catch (Exception e)
             {

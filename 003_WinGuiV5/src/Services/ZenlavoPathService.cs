@@ -566,6 +566,13 @@ public class ZenlavoPathService : IZenlavoPathService
                 // The leading '/' is kept: "Name/a/b" gives "/a/b".
                 return url.Substring(tresorName.Length);
             }
+
+            var firstSegmentEnd = url.IndexOf('/');
+            var firstSegment = firstSegmentEnd == -1 ? url : url.Substring(0, firstSegmentEnd);
+            if (Uri.UnescapeDataString(firstSegment) == tresorName)
+            {
+                return url.Substring(firstSegment.Length);
+            }
         }
         catch (Exception e)
         {
