@@ -59,9 +59,12 @@ namespace WinGuiV5.ShellCommunicator
         /// </summary>
         public void Add(IMessageStream client)
         {
-            if (!_clients.Contains(client))
+            lock (_clients)
             {
-                _clients.Add(client);
+                if (!_clients.Contains(client))
+                {
+                    _clients.Add(client);
+                }
             }
         }
 
@@ -71,7 +74,12 @@ namespace WinGuiV5.ShellCommunicator
         /// </summary>
         private async Task SendToAllClientsAsync(MessageRequest message, bool hasToDeliverToAll)
         {
-            if (_clients.Count == 0)
+            List<IMessageStream> clients;
+            lock (_clients)
+            {
+                clients = _clients.ToList();
+            }
+            if (clients.Count == 0)
             {
                 return;
             }
@@ -79,13 +87,13 @@ namespace WinGuiV5.ShellCommunicator
             var clientsToRemove = new List<IMessageStream>();
 
             var delivered = false;
-            foreach (var client in _clients)
+            foreach (var client in clients)
             {
                 try
                 {
                     // quiet is true, so a failing client is not logged here. It is collected for
                     // removal instead.
-                    delivered = delivered || await client.SendMessageAsync(message.Serialize(), true);
+                    delivered = await client.SendMessageAsync(message.Serialize(), true) || delivered;
                 }
                 catch (Exception)
                 {
@@ -94,7 +102,10 @@ namespace WinGuiV5.ShellCommunicator
             }
             if (!hasToDeliverToAll)
             {
-                clientsToRemove.ForEach(item => _clients.Remove(item));
+                lock (_clients)
+                {
+                    clientsToRemove.ForEach(item => _clients.Remove(item));
+                }
             }
 
             // An IOException sends the caller into its broken-pipe branch, which restarts the pipe
