@@ -75,9 +75,9 @@ namespace WinGuiV5.ShellCommunicator
             IsLinkEmailVerificationChecked = obj2.IsLinkEmailVerificationChecked;
             IsDownloadProtected            = obj2.IsDownloadProtected;
             IsEmailNotification            = obj2.IsEmailNotification;
-            // DatabaseId is never copied, so it keeps its previous value (null for a new instance)
-            // after deserializing.
+            // DatabaseId is copied as well, so it takes the deserialized value.
             IsPageviewTracking             = obj2.IsPageviewTracking;
+            DatabaseId                     = obj2.DatabaseId;
         }
     }
 
