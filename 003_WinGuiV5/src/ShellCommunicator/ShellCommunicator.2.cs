@@ -849,7 +849,7 @@ namespace WinGuiV5.ShellCommunicator
 
                                         // Metrics are filled before the login check, so the
                                         // logged-out case is logged too, with result "failure".
-                                        var metrics = UserSessionLogger.Helper.GetDefaultProperties(ExtendedMetricsType.LinkCreated, MetricsSource.Outlook, "", mainModel.CurrentUser.UserspaceState.DefaultLiveLinkTrackingState.ToMetricString());
+                                        var metrics = UserSessionLogger.Helper.GetDefaultProperties(ExtendedMetricsType.LinkCreated, MetricsSource.Outlook, "", mainModel.CurrentUser?.UserspaceState?.DefaultLiveLinkTrackingState.ToMetricString() ?? "");
                                         metrics["files"] = "1";
                                         metrics["other_uploads"] = "yes";
 
@@ -864,8 +864,8 @@ namespace WinGuiV5.ShellCommunicator
                                         // "yes" only when the chosen tracking differs from the
                                         // user's default, and only for the Minimal and Detailed
                                         // defaults.
-                                        metrics["modified_access_log"] = ((req.IsDetailedTracking && mainModel.CurrentUser.UserspaceState.DefaultLiveLinkTrackingState == LiveLinkState.Types.TrackingState.Minimal) ||
-                                            (!req.IsDetailedTracking && mainModel.CurrentUser.UserspaceState.DefaultLiveLinkTrackingState == LiveLinkState.Types.TrackingState.Detailed))
+                                        metrics["modified_access_log"] = ((req.IsDetailedTracking && mainModel.CurrentUser?.UserspaceState?.DefaultLiveLinkTrackingState == LiveLinkState.Types.TrackingState.Minimal) ||
+                                            (!req.IsDetailedTracking && mainModel.CurrentUser?.UserspaceState?.DefaultLiveLinkTrackingState == LiveLinkState.Types.TrackingState.Detailed))
                                             ? "yes" : "no";
 
                                         if (!mainModel.LoggedIn)
