@@ -228,7 +228,7 @@ namespace WinGuiV5.ThirdParty
                 if (cext != null)
                 {
                     var tRet = (Icon)toRet.Clone();
-                    masterLargeDict.Add(new LargeIconIdentifier() { Extension = cext.ToLower(), Size = iconSize }, tRet);
+                    masterLargeDict.Add(iid, tRet);
                 }
 
                 return toRet;
@@ -290,18 +290,21 @@ namespace WinGuiV5.ThirdParty
                 // result always comes from that list, whatever size was asked for.
                 if (Shell32.SHGetImageList(Shell32.SHIL_EXTRALARGE, ref iidImageList, out var iml) != 0)
                 {
+                    var fallback = (Icon)Icon.FromHandle(shfi.hIcon).Clone();
                     User32.DestroyIcon(shfi.hIcon);
-                    return (Icon)Icon.FromHandle(shfi.hIcon).Clone();
+                    return fallback;
                 }
 
                 var hicon = IntPtr.Zero;
                 if (iml.GetIcon(index, 1, ref hicon) != 0)
                 {
+                    var fallback = (Icon)Icon.FromHandle(shfi.hIcon).Clone();
                     User32.DestroyIcon(shfi.hIcon);
-                    return (Icon)Icon.FromHandle(shfi.hIcon).Clone();
+                    return fallback;
                 }
 
-                var toRet =  Icon.FromHandle(hicon);
+                var toRet = (Icon)Icon.FromHandle(hicon).Clone();
+                User32.DestroyIcon(hicon);
                 User32.DestroyIcon(shfi.hIcon); // Cleanup
                 return toRet;
             }
