@@ -199,18 +199,18 @@ namespace WinGuiV5.ThirdParty
             string ext = CommonUtils.GetTrueExtension(sName);
             if (!ContextEnvironment.IsKnownExtension(ext))
                 ext = "file";
-            var key = new LargeIconIdentifier() {Extension = ext.ToLower(), Size = iconSize};
-            if (ext != null && masterLargeDict.ContainsKey(key))
-            {
-                return masterLargeDict[key].Clone() as Icon;
-            }
-
             // return large file icon if the OS is less then Vista
             if (ContextEnvironment.IsXp())
             {
                 if (iconSize == IconSize.Jumbo || iconSize == IconSize.ExtraLarge)
                     iconSize = IconSize.Large;
             }
+            var key = new LargeIconIdentifier() {Extension = ext.ToLower(), Size = iconSize};
+            if (ext != null && masterLargeDict.ContainsKey(key))
+            {
+                return masterLargeDict[key].Clone() as Icon;
+            }
+
             Shell32.SHFILEINFO shfi = new Shell32.SHFILEINFO();
             // This call returns an index into the system image list, not an icon handle, so
             // nothing needs destroying here. A zero result throws FileNotFoundException to the
@@ -366,19 +366,22 @@ namespace WinGuiV5.ThirdParty
                 if (Shell32.SHGetImageList(Shell32.SHIL_EXTRALARGE, ref iidImageList,
                         out IImageList addr) != 0)
                 {
+                    Icon shellIcon = (Icon) Icon.FromHandle(shfi.hIcon).Clone();
                     User32.DestroyIcon(shfi.hIcon);
-                    return (Icon) Icon.FromHandle(shfi.hIcon).Clone();
+                    return shellIcon;
                 }
                 IntPtr hIcon = IntPtr.Zero;
                 if (addr.GetIcon(iIndex, Shell32.ILD_TRANSPARENT, ref hIcon) != 0)
                 {
+                    Icon shellIcon = (Icon) Icon.FromHandle(shfi.hIcon).Clone();
                     User32.DestroyIcon(shfi.hIcon);
-                    return (Icon) Icon.FromHandle(shfi.hIcon).Clone();
+                    return shellIcon;
                 }
 
-                // The returned Icon wraps hIcon directly; only the handle from SHGetFileInfo is
+                // The returned Icon is a clone, so both hIcon and the handle from SHGetFileInfo are
                 // destroyed here.
-                Icon imageListIcon = Icon.FromHandle(hIcon);
+                Icon imageListIcon = (Icon) Icon.FromHandle(hIcon).Clone();
+                User32.DestroyIcon(hIcon);
                 User32.DestroyIcon(shfi.hIcon); // Cleanup
                 return imageListIcon;
             }
