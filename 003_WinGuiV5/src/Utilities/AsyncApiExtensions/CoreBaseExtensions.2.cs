@@ -238,12 +238,12 @@ namespace WinGuiV5.Utilities.AsyncApiExtensions
         }
 
         /// <summary>
-        /// Reports only the error of any task. The result type is fixed to Empty, so the payload is
+        /// Reports only the error of any task. The result type is fixed to object, so the payload is
         /// never read; only the returned Error matters, and it is null on success.
         /// </summary>
         public static async Task<Error> CallAsync<TResult>(this Task<TResult> @this)
         {
-            return (await CallAsync<TResult, Empty>(@this)).Item2;
+            return (await CallAsync<TResult, object>(@this)).Item2;
         }
 
         public static async Task<Tuple<TResult, Error>> CallAsync<TResult>(this Task<ProtoWrapper<TResult>> @this)
