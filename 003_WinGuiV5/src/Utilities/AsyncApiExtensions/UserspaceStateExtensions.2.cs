@@ -18,9 +18,9 @@ namespace WinGuiV5.Utilities.AsyncApiExtensions
         /// <returns>Limit in days.</returns>
         public static int GetLiveLinkExpirationLimitDays(this Zenlavo.AsyncApi.Messages.UserspaceState us)
         {
-            // Day count is whole days, truncated: 129600 seconds (1.5 days) gives 1. Both calls
-            // read the clock separately, so a value just under a whole day can drop by one.
-            return (DateTime.UtcNow.AddSeconds(us.MaximumLiveLinkExpirationTime) - DateTime.UtcNow).Days;
+            // Day count is whole days, truncated: 129600 seconds (1.5 days) gives 1. The span is
+            // built from the seconds alone, without reading the clock.
+            return TimeSpan.FromSeconds(us.MaximumLiveLinkExpirationTime).Days;
         }
 
         /// <summary>
