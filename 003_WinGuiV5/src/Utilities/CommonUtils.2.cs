@@ -416,7 +416,7 @@ namespace WinGuiV5.Utilities
         }
 
         /// <summary>
-        /// Runs the path through cmd.exe /K. The characters cmd treats as operators or variable
+        /// Runs the path through cmd.exe /C. The characters cmd treats as operators or variable
         /// expansion are refused before the path is put inside quotes on the command line.
         /// </summary>
         public static void ProcessStartCmd(string path, string arguments = null, Action<int> afterExited = null)
@@ -437,7 +437,7 @@ namespace WinGuiV5.Utilities
                 FileName = MyPath.Combine(true, new string[] { ContextEnvironment.GetSystem32DirectoryPath(), "cmd.exe" }),
                 CreateNoWindow = true,
                 UseShellExecute = false,
-                Arguments = "/K \"" + path + "\"" + args,
+                Arguments = "/C \"" + path + "\"" + args,
             };
             // With a callback the start and the wait run on a separate task so the caller is not
             // blocked; exceptions thrown by the callback are swallowed.
@@ -590,6 +590,11 @@ namespace WinGuiV5.Utilities
 
         private static ProxyResultType CheckAuthenticationForProxy(Uri probedAddress, ICredentials credentials)
         {
+            return CheckAuthenticationForProxy(probedAddress, credentials, null);
+        }
+
+        private static ProxyResultType CheckAuthenticationForProxy(Uri probedAddress, ICredentials credentials, IWebProxy proxy)
+        {
 
             HttpWebRequest httpRequest;
 
@@ -610,8 +615,10 @@ namespace WinGuiV5.Utilities
                 return ProxyResultType.UnknownError;
             }
 
+            httpRequest.UseDefaultCredentials = false;
             httpRequest.Credentials = credentials;
-            httpRequest.UseDefaultCredentials = true;
+            if (proxy != null)
+                httpRequest.Proxy = proxy;
             httpRequest.Method = "HEAD"; //Calling 'HEAD' instead of 'GET' because all you really care about is the return code, you don't need to actually receive the entire web page that 'GET' returns.
 
             try
@@ -782,7 +789,8 @@ namespace WinGuiV5.Utilities
         /// </summary>
         public static bool CheckProxyWithAuthentication(ProxySettingsData data, string user, SecureString pass)
         {
-            ProxyResultType res = CheckAuthenticationForProxy(new Uri("https://" + data.ProxyHost + ":" + data.ProxyPort + "/"), new NetworkCredential(user, pass));
+            var proxy = new WebProxy(data.ProxyHost, data.ProxyPort) { Credentials = new NetworkCredential(user, pass) };
+            ProxyResultType res = CheckAuthenticationForProxy(new Uri("https://vendor.example"), null, proxy);
             switch (res)
             {
                 case ProxyResultType.AuthenticationSuccessful:

@@ -554,15 +554,15 @@ namespace WinGuiV5.Utilities
                 argText = " " + arguments;
             }
 
-            // /K runs the command and keeps cmd alive, so with afterExited the callback fires only
-            // when that cmd process ends. CreateNoWindow only takes effect with UseShellExecute
-            // false.
+            // /C ends cmd once the command has run (/K kept the hidden cmd alive, so WaitForExit
+            // never returned and processes piled up). CreateNoWindow only takes effect with
+            // UseShellExecute false.
             var psi = new ProcessStartInfo
             {
                 FileName = MyPath.Combine(true, ContextEnvironment.GetSystem32DirectoryPath(), @"cmd.exe"),
                 CreateNoWindow = true,
                 UseShellExecute = false,
-                Arguments = "/K \"" + path + "\"" + argText
+                Arguments = "/C \"" + path + "\"" + argText
             };
 
             if (afterExited != null)
