@@ -234,6 +234,7 @@ namespace WinGuiV5.Utilities
             switch (mode)
             {
                 case "ProxyNone":
+                case "Proxy_None":
                     return ProxySettingTypes.None;
                 case "Proxy_Autodetect":
                     return ProxySettingTypes.Autodetect;
