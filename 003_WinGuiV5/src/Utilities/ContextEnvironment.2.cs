@@ -578,7 +578,7 @@ namespace WinGuiV5.Utilities
 
                     zenlavoprotocolkey.SetValue("", "URL:Zenlavo protocol (Zenlavo%20protocol)");
                     zenlavoprotocolkey.SetValue("URL Protocol", "");
-                    commandkey.SetValue("", ContextEnvironment.DefaultZenlavoDirectory + "Zenlavo.exe \"%1\"");
+                    commandkey.SetValue("", "\"" + ContextEnvironment.DefaultZenlavoDirectory + "Zenlavo.exe\" \"%1\"");
                 }
             }
 
@@ -1419,7 +1419,8 @@ namespace WinGuiV5.Utilities
             {
                 if (installerName == null || !installerName.ToLower().EndsWith(".exe")) { return null; }
                 string fileNamePart = MyPath.GetFileNameWithoutExtension(installerName, false);
-                fileNamePart = fileNamePart.Replace('-', '/');
+                if (!fileNamePart.ToLower().StartsWith("zenlavo_for_"))
+                    fileNamePart = fileNamePart.Replace('-', '/');
                 string fileNamePartToLower = fileNamePart.ToLower();
                 if (fileNamePartToLower.ToLower().StartsWith("zenlavo_for_") && (fileNamePartToLower.ToLower().EndsWith("_1") || fileNamePartToLower.ToLower().EndsWith("_0")))
                 {
