@@ -1512,7 +1512,7 @@ namespace WinGuiV5.Utilities
 
                         key.SetValue("", "URL:Zenlavo protocol (Zenlavo%20protocol)");
                         key.SetValue("URL Protocol", "");
-                        skcommand.SetValue("", ZenlavoInstallDirectory + "Zenlavo.exe \"%1\"");
+                        skcommand.SetValue("", "\"" + ZenlavoInstallDirectory + "Zenlavo.exe\" \"%1\"");
                     }
                 }
             }
