@@ -4,8 +4,8 @@ using System.Linq;
 namespace WinGuiV5.Utilities.EqualityComparers
 {
     /// <summary>
-    /// Treats lists as equal when they have the same count and every item of x appears in y,
-    /// ignoring case.
+    /// Treats lists as equal when they have the same count and hold the same items the same
+    /// number of times, ignoring case and order.
     /// </summary>
     class StringListItemsEqualityComparer : IEqualityComparer<List<string>>
     {
@@ -21,9 +21,10 @@ namespace WinGuiV5.Utilities.EqualityComparers
                 return false;
             if (x.Count != y.Count)
                 return false;
-            // Checks only that each x item occurs in y, so duplicates can compare equal: ["a","a"]
-            // equals ["a","b"].
-            return x.All(xItem => y.Contains(xItem, System.StringComparer.OrdinalIgnoreCase));
+            // Sorts both lists case-insensitively and compares them item by item, so duplicates count.
+            return x.OrderBy(s => s, System.StringComparer.OrdinalIgnoreCase)
+                .SequenceEqual(y.OrderBy(s => s, System.StringComparer.OrdinalIgnoreCase),
+                    System.StringComparer.OrdinalIgnoreCase);
         }
 
         public int GetHashCode(List<string> obj)
