@@ -71,6 +71,11 @@ namespace WinGuiV5.Utilities
             // Set first so that callbacks already queued bail out before touching the view model.
             destroying = true;
 
+            lock (indLock)
+            {
+                TheCore.SearchPathMatchesChangeEvent -= TheCore_SearchPathMatchesChangeEvent;
+            }
+
             try
             {
                 cancellationTokenSource.Cancel(false);
@@ -134,7 +139,14 @@ namespace WinGuiV5.Utilities
 
                 try
                 {
-                    TheCore.SearchPathMatchesChangeEvent += TheCore_SearchPathMatchesChangeEvent;
+                    lock (indLock)
+                    {
+                        TheCore.SearchPathMatchesChangeEvent -= TheCore_SearchPathMatchesChangeEvent;
+                        if (!destroying)
+                        {
+                            TheCore.SearchPathMatchesChangeEvent += TheCore_SearchPathMatchesChangeEvent;
+                        }
+                    }
 
                     // The wait gives newer keystrokes time to push a higher index. This is what
                     // lets older calls drop out at the check below.
