@@ -71,7 +71,7 @@ namespace WinGuiV5.Utilities.PathUtilities
     {
       List<string> parentElements = GetAllPathElements(ToNonUncPath(parent));
       List<string> childElements = GetAllPathElements(ToNonUncPath(child));
-      if (parentElements.Count >= childElements.Count) return false;
+      if (parentElements.Count >= childElements.Count || parentElements.Count == 0) return false;
       for (int i = 0; i < parentElements.Count; i++)
       {
         if (!parentElements[i].Equals(childElements[i], StringComparison.OrdinalIgnoreCase))
