@@ -73,7 +73,8 @@ namespace WinGuiV5.Utilities.PathUtilities
                 return Tuple.Create(tresorId, string.Empty, new List<string>());
 
             var commonTresorIdAndParent = GetParentRelPathOrEmpty(relPaths[0]);
-            if (!relPaths.All(x => x.StartsWith(commonTresorIdAndParent)))
+            // The parent is matched with its trailing "/", so "1/ab/x" is not taken as under "1/a".
+            if (!relPaths.All(x => x.StartsWith(commonTresorIdAndParent + "/")))
                 return null;
 
             var commonParentElements = GetAllRelPathElements(commonTresorIdAndParent);

@@ -136,9 +136,9 @@ namespace WinGuiV5.Utilities.PathUtilities
 
             // all paths - that strings anyway - must start with the same path
             var commonTresorIdAndParent = GetParentRelPathOrEmpty(relPaths[0]);
-            // The check is a plain string prefix test against the parent of the first path, not a
-            // comparison of whole elements.
-            if (!relPaths.All(x => x.StartsWith(commonTresorIdAndParent)))
+            // The check is a string prefix test against the parent of the first path plus its "/",
+            // so a sibling such as "1/ab" does not pass as lying under "1/a".
+            if (!relPaths.All(x => x.StartsWith(commonTresorIdAndParent + "/")))
             {
                 return null;
             }
