@@ -284,16 +284,21 @@ namespace WinGuiV5.Utilities.Timed
 
         private void SystemEvents_SessionSwitch(object sender, SessionSwitchEventArgs e)
         {
+            bool wasLocked = IsSessionLocked;
             // Windows Key + L/U is pressed
             if (e.Reason == SessionSwitchReason.SessionLock)
             {
-                // The setter raises no event, so OnSessionLockedChanged never fires from here;
-                // readers have to poll IsSessionLocked.
+                // The setter raises no event; OnSessionLockedChanged is raised below when the
+                // lock state actually changes.
                 IsSessionLocked = true;
             }
             else if (e.Reason == SessionSwitchReason.SessionUnlock)
             {
                 IsSessionLocked = false;
+            }
+            if (wasLocked != IsSessionLocked && OnSessionLockedChanged != null)
+            {
+                OnSessionLockedChanged(IsSessionLocked, this);
             }
         }
 
