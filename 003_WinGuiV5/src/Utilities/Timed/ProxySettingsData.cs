@@ -35,7 +35,8 @@ namespace WinGuiV5.Utilities.Timed
       }
     }
 
-    public bool IsKerberos { get; }
+    [JsonProperty("IsKerberos")]
+    public bool IsKerberos { get; private set; }
 
     /// <summary>
     /// Defaults: proxy disabled, empty host, port 0, no auth.
