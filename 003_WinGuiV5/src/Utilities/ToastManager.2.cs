@@ -54,7 +54,7 @@ namespace WinGuiV5.Utilities
         {
             // Cancelling the delay raises TaskCanceledException below, which hides the clicked
             // toast early and moves on.
-            tokens.Cancel();
+            tokens?.Cancel();
         }
 
         /// <summary>

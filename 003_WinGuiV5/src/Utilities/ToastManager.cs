@@ -57,14 +57,14 @@ namespace WinGuiV5.Utilities
         private void ToastHandler_ToastClicked()
         {
             // A click ends the current toast's wait early.
-            tokens.Cancel();
+            tokens?.Cancel();
         }
 
         private static readonly object Loc = new();
         private CancellationTokenSource tokens;
         private static int ids = 0;
 
-        public void DismissLastToast() => tokens.Cancel();
+        public void DismissLastToast() => tokens?.Cancel();
 
         /// <summary>
         ///     Convenience function to show a warning toast telling that the feature is not available yet
