@@ -39,7 +39,17 @@ namespace WinGuiV5.Utilities
 		    // Name, and duplicates get a suffix. For example, three tresors named "Work" become
 		    // "Work", "Work (2)" and "Work (3)". The suffix follows the TresorUri order, so it
 		    // stays stable across runs while the set is unchanged.
-		    this.favoritesDirToRealDir = tresors.Where(x => x.LocalPath != null).OrderBy(x => x.TresorUri).ThenBy(x => x.Name).GroupBy(x => x.Name).SelectMany(x => x.Select((y, i) => new{ Name = y.Name + (i > 0 ? " (" + (i + 1) + ")" : ""), y.LocalPath })).ToDictionary(x => x.Name, x => x.LocalPath);
+		    var named = tresors.Where(x => x.LocalPath != null).OrderBy(x => x.TresorUri).ThenBy(x => x.Name).GroupBy(x => x.Name).SelectMany(x => x.Select((y, i) => new{ y.Name, Index = i, y.LocalPath })).ToList();
+		    this.favoritesDirToRealDir = named.Where(x => x.Index == 0).ToDictionary(x => x.Name, x => x.LocalPath);
+		    foreach (var dup in named.Where(x => x.Index > 0))
+		    {
+			    int n = dup.Index + 1;
+			    while (favoritesDirToRealDir.ContainsKey(dup.Name + " (" + n + ")"))
+			    {
+				    n++;
+			    }
+			    favoritesDirToRealDir.Add(dup.Name + " (" + n + ")", dup.LocalPath);
+		    }
 		
 		    // Links whose name is no longer a current tresor name are deleted. A failed delete or
 		    // create is skipped, so one bad link does not stop the rest.
