@@ -71,8 +71,7 @@ namespace WinGuiV5.View.Components
                 if (sender is ListViewItem listItem && listItem.DataContext is ICloudBrowserItemViewModel viewModel)
                 {
                     // Checked before the selection is reset below, because SetLastSelectedListItem
-                    // with isMouseUp restarts the 500 ms window and replaces the cancellation
-                    // source.
+                    // with isMouseUp restarts the 500 ms window.
                     if (_viewModel.GetSelectedItems().Count == 1 && viewModel.IsSelected)
                     {
                         StartRenameActivation(listItem);
@@ -239,7 +238,10 @@ namespace WinGuiV5.View.Components
             if (isMouseUp)
             {
                 _lastSelectionChangeDateTime = DateTime.Now;
-                _renameCancellationTokenSource = new CancellationTokenSource();
+                if (_renameCancellationTokenSource.IsCancellationRequested)
+                {
+                    _renameCancellationTokenSource = new CancellationTokenSource();
+                }
                 _lastMouseUpListItem = listViewItem;
             }
             _lastSelectedListItem = listViewItem;
@@ -256,9 +258,10 @@ namespace WinGuiV5.View.Components
             // cancels it, so a double-click opens the item instead of renaming it.
             if (listViewItem == _lastMouseUpListItem && _lastSelectionChangeDateTime.Add(TimeSpan.FromMilliseconds(500)) <= DateTime.Now && listViewItem.DataContext is FsEntryViewModel viewModel)
             {
+                CancellationToken renameToken = _renameCancellationTokenSource.Token;
                 TaskUtilities.FireAndForgetUnsafeAsync(Task.Run(async () =>
                 {
-                    await Task.Delay(500, _renameCancellationTokenSource.Token);
+                    await Task.Delay(500, renameToken);
                     viewModel.IsRenaming = true;
                 }));
             }
