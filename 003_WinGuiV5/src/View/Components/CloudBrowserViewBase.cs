@@ -92,8 +92,8 @@ namespace WinGuiV5.View.Components
                 if (((Keyboard.Modifiers & ModifierKeys.Control) | (Keyboard.Modifiers & ModifierKeys.Shift)) != 0)
                     return;
 
-                // Records this item for the rename check and starts a new 1000 ms window with a
-                // fresh cancellation source.
+                // Records this item for the rename check and starts a new 1000 ms window with an
+                // uncancelled cancellation source.
                 SetLastSelectedListItem(listViewItem, true);
                 SetSelection(listView, IndexOfListViewItem(listView, listViewItem));
             }), new CoreExceptionOnlyErrorHandler());
@@ -309,7 +309,8 @@ namespace WinGuiV5.View.Components
             if (isMouseUp)
             {
                 _lastSelectionChangeDateTime = DateTime.Now;
-                _renameCancellationTokenSource = new CancellationTokenSource();
+                if (_renameCancellationTokenSource.IsCancellationRequested)
+                    _renameCancellationTokenSource = new CancellationTokenSource();
                 _lastMouseUpListItem = listViewItem;
             }
 
@@ -338,10 +339,11 @@ namespace WinGuiV5.View.Components
             if (entryViewModel.IsRenamedRecently)
                 return;
 
+            var renameToken = _renameCancellationTokenSource.Token;
             TaskUtilities.FireAndForgetUnsafeAsync(Task.Run(async () =>
             {
                 // When the token is cancelled, Delay throws and RenameNowCommand is skipped.
-                await Task.Delay(500, _renameCancellationTokenSource.Token);
+                await Task.Delay(500, renameToken);
                 entryViewModel.RenameNowCommand.Execute(MetricsSource.CloudBrowser);
             }));
         }
