@@ -112,7 +112,9 @@ namespace WinGuiV5.View.ContextMenuFactory.CloudBrowserImplementation
             if (!_coreService.Cache.Tresors.TryGetValue(file.TresorId, out tresor))
                 return;
 
-            if (file.IsInAutoDeletedFolderLink())
+            // As in FsFileViewModel.IsSeeVersionsVisible: offered outside hidden tresors, and in
+            // a hidden one only under an auto-deleted folder link.
+            if (!file.IsInHiddenTresor || file.IsInAutoDeletedFolderLink())
                 cm.Items.Add(CreateMenuItem(Properties.Resources.CloudBrowser_FileContextMenu_SeeVersions, file.SeeVersionsCommand, source, "See Versions", true, "versions"));
 
             if (!file.CanLockThisFile)
