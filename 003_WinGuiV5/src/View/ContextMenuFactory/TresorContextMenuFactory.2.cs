@@ -71,14 +71,14 @@ namespace WinGuiV5.View.ContextMenuFactory
             if (tresor.HasFileRequestLink)
             {
                 // Uses only links whose path is empty, taking the most recently uploaded first
-                // with title and database id as tie-breakers. First throws if no link has an empty
-                // path, even though HasFileRequestLink is true.
+                // with title and database id as tie-breakers. Nothing is added if no link has an
+                // empty path, even though HasFileRequestLink is true.
                 var fileRequestLink = tresor.GetFileRequestLinks()
                                             .Where(frl => frl.Proto.Path == "")
                                             .OrderByDescending(frl => frl.Proto.LastUploadedDate)
                                             .ThenBy(frl => frl.Proto.Title)
                                             .ThenBy(frl => frl.Proto.DatabaseId)
-                                            .First();
+                                            .FirstOrDefault();
                 if (fileRequestLink?.Id != null)
                 {
                     cm.Items.Add(CreateMenuItem(Resources.FRL_GoToFileRequestsBtnTitle,
