@@ -742,11 +742,11 @@ namespace WinGuiV5.ViewModel.AccessLogs
 
         private void SetConsumptionTrackingData(LiveLinkAccessLogItem accessLogItem)
         {
-            if (accessLogItem.ConsumptionTrackingData == null)
+            if (accessLogItem.ConsumptionTrackingData == null || (accessLogItem.ConsumptionTrackingData.Page?.Count ?? 0) == 0)
                 return;
 
             // Every bar is scaled against the same rounded maximum, so the legend ticks at half
-            // and full scale match the bars. An empty page list here makes Max throw.
+            // and full scale match the bars. An empty page list returns above, so Max has values.
             var maxDuration = CalculateMaxDurationForChart(accessLogItem.ConsumptionTrackingData.Page
                 .Max(x => x.TotalViewSeconds));
             // maxDuration is an unsigned integer, so halving it floors. The "mm" format drops
