@@ -702,7 +702,7 @@ namespace WinGuiV5.ViewModel.AccessLogs
 
         private void SetConsumptionTrackingData(LiveLinkAccessLogItem accessLogItem)
         {
-            if (accessLogItem.ConsumptionTrackingData == null) return;
+            if ((accessLogItem.ConsumptionTrackingData?.Page?.Count ?? 0) == 0) return;
 
             var maxDuration = CalculateMaxDurationForChart(accessLogItem.ConsumptionTrackingData.Page.Max(x => x.TotalViewSeconds));
 
