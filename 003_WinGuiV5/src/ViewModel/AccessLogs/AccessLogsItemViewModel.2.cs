@@ -725,10 +725,11 @@ namespace WinGuiV5.ViewModel.AccessLogs
             }
             else
             {
+                // An unknown OS takes the UnknownOs resources, whose placeholders match these arguments.
                 PlatformToolTip = !isUnknownClient
-                    ? Resources.AccessLogs_Platform_Tooltip_KnownOs_UnknownClient.FormatSmart(Browser, Location,
+                    ? Resources.AccessLogs_Platform_Tooltip_UnknownOs_KnownClient.FormatSmart(Browser, Location,
                         IpAddress)
-                    : Resources.AccessLogs_Platform_Tooltip_KnownOs_UnknownClient.FormatSmart(Location, IpAddress);
+                    : Resources.AccessLogs_Platform_Tooltip_UnknownOs_UnknownClient.FormatSmart(Location, IpAddress);
             }
         }
 

@@ -664,10 +664,11 @@ namespace WinGuiV5.ViewModel.AccessLogs
             }
             else
             {
+                // An unknown OS takes the UnknownOs resources, whose placeholders match these arguments.
                 if (!unknownClient)
-                    PlatformToolTip = Resources.AccessLogs_Platform_Tooltip_KnownOs_UnknownClient.FormatSmart(Browser, Location, IpAddress);
+                    PlatformToolTip = Resources.AccessLogs_Platform_Tooltip_UnknownOs_KnownClient.FormatSmart(Browser, Location, IpAddress);
                 else
-                    PlatformToolTip = Resources.AccessLogs_Platform_Tooltip_KnownOs_UnknownClient.FormatSmart(Location, IpAddress);
+                    PlatformToolTip = Resources.AccessLogs_Platform_Tooltip_UnknownOs_UnknownClient.FormatSmart(Location, IpAddress);
             }
         }
 

@@ -326,11 +326,11 @@ namespace WinGuiV5.ViewModel.AccessLogs
                 {
                     // The number and order of arguments vary by branch, and each must match the
                     // placeholders of the resource used.
-                    PlatformToolTip = Smart.Format(Resources.AccessLogs_Platform_Tooltip_KnownOs_UnknownClient, Browser, Location, IpAddress);
+                    PlatformToolTip = Smart.Format(Resources.AccessLogs_Platform_Tooltip_UnknownOs_KnownClient, Browser, Location, IpAddress);
                 }
                 else
                 {
-                    PlatformToolTip = Smart.Format(Resources.AccessLogs_Platform_Tooltip_KnownOs_UnknownClient, Location, IpAddress);
+                    PlatformToolTip = Smart.Format(Resources.AccessLogs_Platform_Tooltip_UnknownOs_UnknownClient, Location, IpAddress);
                 }
             }
         }
