@@ -537,7 +537,10 @@ namespace WinGuiV5.ViewModel
                     var avm = ConvertInterfaceActivityToViewModel(activityWrapper.Proto, activityWrapper.Id);
                     isTresorCreated = avm is DetailedPermissionActivityViewModel && (avm as DetailedPermissionActivityViewModel).TresorCreated;
 
-                    newActivities.Add(avm);
+                    if (avm != null)
+                    {
+                        newActivities.Add(avm);
+                    }
                 }
             }
             if (newActivities.Count>0)
