@@ -186,16 +186,21 @@ namespace WinGuiV5.ViewModel
             }
         }
 
+        private int _validationGeneration;
+
         private void EmailsAndDomainsOnCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
+            var items = EmailsAndDomains.ToList();
+            var generation = System.Threading.Interlocked.Increment(ref _validationGeneration);
             // Runs off the UI thread because each entry may need an asynchronous policy check; one
             // validation of the whole list runs per collection change.
             DispatcherExtensions.RunOnBg(async () =>
             {
                 IsNotChangedYet = false;
-                foreach (var item in EmailsAndDomains)
+                foreach (var item in items)
                 {
                     var validationResult = await InnerEmailValidatorAsync(item);
+                    if (generation != System.Threading.Volatile.Read(ref _validationGeneration)) return;
                     if (!validationResult.Item1)
                     {
                         HasInvalidEmailsOrDomains = true;
@@ -206,6 +211,7 @@ namespace WinGuiV5.ViewModel
                     }
                 }
 
+                if (generation != System.Threading.Volatile.Read(ref _validationGeneration)) return;
                 IsPolicyErrorTextVisible = false;
                 HasInvalidEmailsOrDomains = false;
             });
