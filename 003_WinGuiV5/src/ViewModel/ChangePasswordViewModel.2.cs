@@ -353,7 +353,18 @@ namespace WinGuiV5.ViewModel
                     // result is ever shown.
                     new Task(async () =>
                     {
-                        var ret = await changePassword(OldPassword, NewPassword);
+                        ErrorCode? ret;
+                        try
+                        {
+                            ret = await changePassword(OldPassword, NewPassword);
+                        }
+                        catch (Exception ex)
+                        {
+                            App.Current.Logger.LogError("Failed to change password! " + ex);
+                            ChangingPassword = false;
+                            RunOnGuiAction?.Invoke(() => ShowUnknownErrorDialog(Resources.ChangePassword_UnknownError, Resources.MessageBox_OK, MessageBoxIconTypes.Error));
+                            return;
+                        }
                         // A null result means the change succeeded with nothing more to report, so
                         // the dialog closes and no message is shown. ChangingPassword is not reset
                         // on this path because the dialog is going away.
@@ -494,6 +505,11 @@ namespace WinGuiV5.ViewModel
                                 // done label and Cancel becomes Close.
                                 changeMode(false, false, false, true);
                             }
+                        }
+                        catch (Exception ex)
+                        {
+                            App.Current.Logger.LogError("Failed to change password with code! " + ex);
+                            RunOnGuiAction?.Invoke(() => ShowUnknownErrorDialog(Resources.ChangePassword_UnknownErrorViaCode, Resources.MessageBox_OK, MessageBoxIconTypes.Error));
                         }
                         finally
                         {
