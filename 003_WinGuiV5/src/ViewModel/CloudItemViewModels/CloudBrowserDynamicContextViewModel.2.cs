@@ -135,8 +135,12 @@ namespace WinGuiV5.ViewModel.CloudItemViewModels
 
         private void SyncErrorFiles_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
-            // The setter is not involved here, so this notification alone refreshes bindings to
-            // the derived sync-issue properties.
+            // The setter is not involved here, so the derived sync-issue properties are notified
+            // directly.
+            NotifyPropertyChanged(nameof(HasSyncIssues));
+            NotifyPropertyChanged(nameof(IsInvalidNamesPresent));
+            NotifyPropertyChanged(nameof(SyncErrorsCount));
+            NotifyPropertyChanged(nameof(IssueType));
             NotifyPropertyChanged(nameof(OldTresorViewModel));
         }
 
