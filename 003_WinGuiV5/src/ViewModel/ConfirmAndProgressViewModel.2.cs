@@ -314,9 +314,9 @@ namespace WinGuiV5.ViewModel
                 if( OperationType == ConfirmAndProgressOperationType.Restore )
                    return Resources.Trash_Progress_Restore;
 
-                // For trash-type operations, only the checkbox decides the wording.
-                // IsPermanentDelete is not consulted here.
-                if( IsPermanentDeleteChecked )
+                // For trash-type operations, the wording says permanent delete either when the
+                // operation itself is permanent or when the checkbox is ticked.
+                if( IsPermanentDelete || IsPermanentDeleteChecked )
                    return Resources.Trash_Progress_DeletePermanently;
                 
                 return Resources.Trash_Progress_MoveToTrash;
@@ -531,7 +531,7 @@ namespace WinGuiV5.ViewModel
             }
         }
 
-        public bool IsDeleteOrTrash { get { return IsPermanentDelete || IsPermanentDelete; } }
+        public bool IsDeleteOrTrash { get { return IsMoveToTrash || IsPermanentDelete; } }
 
         public bool IsMoveToTrash { get{ return OperationType == ConfirmAndProgressOperationType.MoveToTrash; }}
 

@@ -606,7 +606,8 @@ namespace WinGuiV5.ViewModel
                     case ConfirmAndProgressOperationType.MoveToTrashOrPermanentDelete:
                     case ConfirmAndProgressOperationType.MoveToTrash:
                     case ConfirmAndProgressOperationType.PermanentDelete:
-                        return IsPermanentDeleteChecked
+                        // A PermanentDelete operation deletes permanently without the checkbox.
+                        return IsPermanentDelete || IsPermanentDeleteChecked
                             ? Resources.Trash_Progress_DeletePermanently
                             : Resources.Trash_Progress_MoveToTrash;
                     case ConfirmAndProgressOperationType.RemoveExpiredLinks:
