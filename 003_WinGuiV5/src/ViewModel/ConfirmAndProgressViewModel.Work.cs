@@ -464,9 +464,16 @@ namespace WinGuiV5.ViewModel
                             try
                             {
                                 EnableWatch();
-                                resultTransfers =
+                                var normalResults =
                                     await _transferService.WaitTransferResultsSlimAsync(tresorId,
                                         deletePermanentlyResult.Result);
+                                foreach (var pair in normalResults)
+                                {
+                                    if (!resultTransfers.ContainsKey(pair.Key) || pair.Value.IsError())
+                                    {
+                                        resultTransfers[pair.Key] = pair.Value;
+                                    }
+                                }
                             }
                             finally
                             {
@@ -548,7 +555,7 @@ namespace WinGuiV5.ViewModel
                         var errTG = resultTransfers.Values.ToList();
     
                         isFinished = true;
-                        if (errTG.Count == 0 || !errTG[0].IsError())
+                        if (!errTG.Any(error => error.IsError()))
                         {
                             Metric.Result = Result.Success;
                             CloseFromDelete(true);
@@ -1128,6 +1135,7 @@ namespace WinGuiV5.ViewModel
             if (shouldExit)
             {
                 DialogService.CloseLastDialog(false);
+                return;
             }
 
             IsPermanentDeleteChecked = false;
