@@ -248,8 +248,8 @@ namespace WinGuiV5.ViewModel
                 return Resources.MessageBox_Remove;
 
             // The button text says permanent delete either when the operation itself is permanent
-            // or when the user ticked the checkbox on a trash operation.
-            if (IsPermanentDelete || IsPermanentDeleteChecked)
+            // (emptying the trash included) or when the user ticked the checkbox on a trash operation.
+            if (IsPermanentDelete || IsEmptyTrash || IsPermanentDeleteChecked)
                 return Resources.Trash_PermanentlyDeleteButton;
 
             return Resources.Trash_MoveToTrashButton;

@@ -456,7 +456,7 @@ namespace WinGuiV5.ViewModel
                     case ConfirmAndProgressOperationType.EmptyTrash:
                     case ConfirmAndProgressOperationType.MoveToTrash:
                     case ConfirmAndProgressOperationType.PermanentDelete:
-                        return IsPermanentDelete || IsPermanentDeleteChecked
+                        return IsPermanentDelete || IsEmptyTrash || IsPermanentDeleteChecked
                             ? Resources.Trash_PermanentlyDeleteButton
                             : Resources.Trash_MoveToTrashButton;
                     case ConfirmAndProgressOperationType.RemoveExpiredLinks:
