@@ -299,21 +299,23 @@ namespace WinGuiV5.ViewModel
             IsOpen = p.IsOpen;
             IsFirst = p.IsFirst;
             IsAskAutoChecked = !p.IsIgnored;
-            // The selection flags are only set to true here and never cleared. Because the first
-            // option starts selected, it wins in MarkAsEditingCommand when the parameter asks for
-            // a longer lock.
+            // The first option starts selected, so it is cleared when the parameter asks for a
+            // longer lock; otherwise it would win in MarkAsEditingCommand.
             switch (p.LockType)
             {
                 case LockType.For20Min:
                     IsFirstSelected = true;
                     break;
                 case LockType.For1Hour:
+                    IsFirstSelected = false;
                     IsSecondSelected = true;
                     break;
                 case LockType.For3Hours:
+                    IsFirstSelected = false;
                     IsThirdSelected = true;
                     break;
                 case LockType.For24Hours:
+                    IsFirstSelected = false;
                     IsForthSelected = true;
                     break;
             }
