@@ -58,7 +58,7 @@ namespace WinGuiV5.ViewModel.Controls
                 // Zero is excluded from the minimum check.
                 if (newValue != 0 && newValue < Minimum)
                 {
-                    days = Minimum;
+                    newValue = Minimum;
                     NotifyPropertyChanged(nameof(Expiration));
                     NotifyPropertyChanged(nameof(DateAsString));
                     NotifyPropertyChanged(nameof(ExpirationText));
