@@ -958,7 +958,7 @@ namespace WinGuiV5.ViewModel
                 catch (Exception e)
                 {
                     await App.Current.Logger.LogErrorAsync($"TresorId is invalid {e}");
-                    return;
+                    throw;
                 }
             });
 
