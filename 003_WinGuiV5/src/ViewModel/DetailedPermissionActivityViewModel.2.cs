@@ -143,7 +143,8 @@ namespace WinGuiV5.ViewModel
 
         public string ModifierUserName_GUI
         {
-            get { return SmartFormat.Smart.Format(IsYou ? Resources.Misc_You : ModifierUserName); }
+            // The user's name is not a format template, so only the resource goes through Smart.Format.
+            get { return IsYou ? SmartFormat.Smart.Format(Resources.Misc_You) : ModifierUserName; }
         }
 
         public DetailedPermissionActivityViewModel(string currentUserMail, ActivityGroup group, Id groupId)

@@ -126,7 +126,7 @@ namespace WinGuiV5.ViewModel {
         /// Both emails are lowercased first, so the match ignores case.
         /// </summary>
         public bool IsYouAreTheSubject => this.currentUserEmail.ToLower().Equals(this.SubjectUserEmail.ToLower());
-        public string ModifierUserNameGui => Smart.Format(this.ModifierUser.IsMe ? Resources.Misc_You : this.ModifierUserName);
+        public string ModifierUserNameGui => this.ModifierUser.IsMe ? Smart.Format(Resources.Misc_You) : this.ModifierUserName;
         public bool IsDirectory {
             get => this.isDirectory;
             set {
