@@ -206,13 +206,13 @@ namespace WinGuiV5.ViewModel
         {
             // Selecting Cbfs before the driver is present installs it first; a failed install
             // stops here and leaves the service untouched.
-            if (DriveType == Zenlavo.AsyncApi.Messages.DriveType.Types.Type.Cbfs && !IsCbfsInstalled)
-            {
-                if (!await InstallCbfsAsync()) return false;
-            }
-
             try
             {
+                if (DriveType == Zenlavo.AsyncApi.Messages.DriveType.Types.Type.Cbfs && !IsCbfsInstalled)
+                {
+                    if (!await InstallCbfsAsync()) return false;
+                }
+
                 return await _driveService.UpdateUsedDriveTypeAsync(DriveType, false, MetricsSource.Settings);
             }
             catch (Exception ex)
@@ -317,6 +317,10 @@ namespace WinGuiV5.ViewModel
                 }
             }
 
+            NotifyPropertyChanged(nameof(IsDriveOn));
+            NotifyPropertyChanged(nameof(IsCbfsTitle));
+            NotifyPropertyChanged(nameof(CanUpgradeToCbfs));
+            NotifyPropertyChanged(nameof(IsWebDavEnabled));
             NotifyPropertyChanged(nameof(DriveType));
         }
 

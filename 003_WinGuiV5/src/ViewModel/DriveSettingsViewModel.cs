@@ -203,16 +203,17 @@ namespace WinGuiV5.ViewModel
         /// </summary>
         private async Task<bool> UpdateDriveTypeAsync()
         {
-            if (DriveType == Zenlavo.AsyncApi.Messages.DriveType.Types.Type.Cbfs && !IsCbfsInstalled && !await InstallCbfsAsync())
-            {
-                return false;
-            }
 
 
                 try
                 {
-                    // Service errors are logged and reported as false, so the caller rolls the
-                    // selection back.
+                    if (DriveType == Zenlavo.AsyncApi.Messages.DriveType.Types.Type.Cbfs && !IsCbfsInstalled && !await InstallCbfsAsync())
+                    {
+                        return false;
+                    }
+
+                    // Install and service errors are logged and reported as false, so the caller
+                    // rolls the selection back.
                     return await _driveService.UpdateUsedDriveTypeAsync(DriveType, false, MetricsSource.Settings);
                 }
                 catch (Exception ex)
