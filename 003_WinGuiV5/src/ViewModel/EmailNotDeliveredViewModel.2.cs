@@ -162,9 +162,9 @@ namespace WinGuiV5.ViewModel
 
         public override async Task OnNavigatedFromAsync(object parameter)
         {
-            // Reported on every navigation away, but ignored once an OK or message-click action
-            // has been reported.
-            LogAction("popup_canceled");
+            // Reported on navigation away after a valid navigation, but ignored once an OK or
+            // message-click action has been reported.
+            if (_parameters != null) LogAction("popup_canceled");
 
             await Task.FromResult(true);
         }

@@ -182,9 +182,9 @@ namespace WinGuiV5.ViewModel
 
         public override async Task OnNavigatedFromAsync(object parameter)
         {
-            // Runs on every navigation away, including after an OK action. Because LogAction sends
-            // only once, popup_canceled is recorded only when no action came first.
-            LogAction("popup_canceled");
+            // Runs on every navigation away after a valid navigation, including after an OK action.
+            // Because LogAction sends only once, popup_canceled is recorded only when no action came first.
+            if (_parameters != null) LogAction("popup_canceled");
             await Task.FromResult(true);
         }
 
