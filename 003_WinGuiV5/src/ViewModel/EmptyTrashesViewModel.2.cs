@@ -158,9 +158,9 @@ namespace WinGuiV5.ViewModel
         {
             get
             {
-                // In the confirm state the okay button appears only for a reader; otherwise the
-                // cancel button and the okay text for the two confirm rounds drive the flow.
-                return State != EmptyTrashesWindowStates.Confirm || this.IsOnlyReader;
+                // In the confirm state the okay button appears only for a user who is not a reader;
+                // for a reader only the cancel button is offered in that state.
+                return State != EmptyTrashesWindowStates.Confirm || !this.IsOnlyReader;
             }
         }
 
