@@ -169,9 +169,9 @@ namespace WinGuiV5.ViewModel
     public bool IsCancelVisible => this.State == EmptyTrashesWindowStates.Confirm;
 
     /// <summary>
-    /// In Confirm state Okay shows only for read-only access; in every other state it always shows.
+    /// In Confirm state Okay shows only for write access; in every other state it always shows.
     /// </summary>
-    public bool IsOkayVisible => this.State != EmptyTrashesWindowStates.Confirm || this.IsOnlyReader;
+    public bool IsOkayVisible => this.State != EmptyTrashesWindowStates.Confirm || !this.IsOnlyReader;
     public bool IsOkayEnabled
     {
       get => this.isOkayEnabled;
