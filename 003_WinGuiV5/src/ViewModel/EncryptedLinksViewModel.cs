@@ -1130,6 +1130,9 @@ namespace WinGuiV5.ViewModel
         private void Links_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
             NotifyPropertyChanged(() => LinksCountBiggerThanSearchThreshold);
+            NotifyPropertyChanged(nameof(LinkCountHeader));
+            NotifyPropertyChanged(nameof(ActiveLinksGui));
+            NotifyPropertyChanged(nameof(ExpiredLinksGui));
         }
 
         GlobalSelectedSkeleton _globalAdditionalContent;
