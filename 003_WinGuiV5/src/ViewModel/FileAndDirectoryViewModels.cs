@@ -333,11 +333,11 @@ namespace WinGuiV5.ViewModel
             var name = MyPath.GetFileName(nameOrRelPath, false);
             var extension = CommonUtils.GetTrueExtension(name);
 
-            // This lookup uses the file name as the key, not the extension. Anything not found
+            // This lookup uses the extension as the key, like the cache itself. Anything not found
             // falls back to the blank image.
-            if (TOTALCACHE_S.ContainsKey(name))
+            if (TOTALCACHE_S.ContainsKey(extension))
             {
-                return TOTALCACHE_S[name];
+                return TOTALCACHE_S[extension];
             }
 
             //let's set default image into ICON in lack of a better thing
