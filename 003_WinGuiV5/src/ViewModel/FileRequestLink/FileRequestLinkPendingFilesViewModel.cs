@@ -989,7 +989,7 @@ namespace WinGuiV5.ViewModel.FileRequestLink
         )
         {
             ErrorHandlerUtils.HandleExceptions(
-                () => { InnerViewModel.UpdateState(arg.Proto); },
+                () => { if (arg.Id == InnerViewModel.LinkId) InnerViewModel.UpdateState(arg.Proto); },
                 handler: null
             );
         }
@@ -1006,6 +1006,11 @@ namespace WinGuiV5.ViewModel.FileRequestLink
                     // already listed is ignored. This keeps a state update from adding a second
                     // row, and it also means later state changes do not update an existing row
                     // here.
+                    if (arg.Id != InnerViewModel.LinkId)
+                    {
+                        return;
+                    }
+
                     bool contains = PendingFilesList.Any(x => x.FileId == arg.Id2);
                     if (contains)
                     {
