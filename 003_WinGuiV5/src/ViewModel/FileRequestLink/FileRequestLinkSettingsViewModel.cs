@@ -352,12 +352,12 @@ namespace WinGuiV5.ViewModel.FileRequestLink
 
             // With no expiration date set, the default duration from the userspace state is used
             // as the starting value. A date that has already passed gives a negative difference,
-            // and the cast to ulong wraps it to a very large value.
-            var currentExpirationInDays = SecondsToDays(fileRequest.Proto.IsExpirationDateSet ? (ulong)currentExpirationTimeInSeconds : userspaceState.DefaultFileRequestLinkExpirationTime);
+            // which is treated as 0.
+            var currentExpirationInDays = SecondsToDays(fileRequest.Proto.IsExpirationDateSet ? (ulong)Math.Max(0L, currentExpirationTimeInSeconds) : userspaceState.DefaultFileRequestLinkExpirationTime);
             // The maximum lifetime is counted from creation, for example created 10 days ago with
             // a 30-day maximum leaves 20 days.
             var remainingExpirationTime = fileRequest.Proto.CreationDate + (long)userspaceState.MaximumFileRequestLinkExpirationTime - DateTime.Now.ToUnixTime();
-            var maximumExpirationInDays = SecondsToDays((ulong)remainingExpirationTime);
+            var maximumExpirationInDays = SecondsToDays((ulong)Math.Max(0L, remainingExpirationTime));
             // Clamps the current value so the slider cannot start above the allowed maximum.
             currentExpirationInDays = Math.Min(currentExpirationInDays, maximumExpirationInDays);
 
