@@ -229,10 +229,10 @@ namespace WinGuiV5.ViewModel.FileRequestLink
         {
             ClassicTreeItemViewModel ret = null;
 
-            // The root keeps an empty relative path for loading, but choosing it reports the
-            // tresor name instead.
+            // The root keeps an empty relative path for loading, and choosing it reports that
+            // empty path as well.
             DispatcherExtensions.RunOnGui(() => ret = new ClassicTreeItemViewModel(null, tresorId, name, 
-                string.Empty, async () => await ModifyTargetAsync(name), true));
+                string.Empty, async () => await ModifyTargetAsync(string.Empty), true));
             return ret;
         }
 

@@ -302,8 +302,8 @@ namespace WinGuiV5.ViewModel.FileRequestLink
             Utilities.DispatcherExtensions.RunOnGui(() =>
             {
                 // The root's relative path is empty, so its children's paths start at the top of
-                // the tresor. Its callback reports the tresor name rather than a path.
-                ret = new ClassicTreeItemViewModel(null, tresorId, name, string.Empty, async () => await ModifyTargetAsync(name), true, false);
+                // the tresor. Its callback reports that empty path as well.
+                ret = new ClassicTreeItemViewModel(null, tresorId, name, string.Empty, async () => await ModifyTargetAsync(string.Empty), true, false);
             });
             return ret;
         }
