@@ -500,7 +500,7 @@ namespace WinGuiV5.ViewModel
                     if (isDownload)
                     {
                         var strjustFolder = MyPath.GetContainingDirectoryName(relPath, false);
-                        await SimpleIoc.Default.GetInstance<ICloudBrowserService>().OpenCloudBrowserAsync(tresorId, strjustFolder, null, fileName);
+                        await SimpleIoc.Default.GetInstance<ICloudBrowserService>().OpenCloudBrowserAsync(tresorId, strjustFolder, null, MyPath.GetFileName(relPath, false));
                         await svc.CloseSyncIssuesDialogAsync(tresorId, false);
                     }
                     else
