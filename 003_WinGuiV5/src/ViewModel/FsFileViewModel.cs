@@ -604,6 +604,16 @@ namespace WinGuiV5.ViewModel
             NotifyPropertyChanged(() => IsLocked);
             NotifyPropertyChanged(() => IsLockedByMe);
             NotifyPropertyChanged(() => IsLockedByOther);
+            NotifyPropertyChanged(() => AvatarColor);
+            NotifyPropertyChanged(() => AvatarTextColor);
+            NotifyPropertyChanged(() => AvatarText);
+            NotifyPropertyChanged(() => LockSorting);
+            NotifyPropertyChanged(() => CanLockThisFile);
+            NotifyPropertyChanged(() => IsFinishEditingVisible);
+            NotifyPropertyChanged(() => HasRoomForOpen);
+            NotifyPropertyChanged(() => IsDownloadVisible);
+            NotifyPropertyChanged(() => IsSeeVersionsVisible);
+            NotifyPropertyChanged(() => IsOpenInExplorerVisible);
         }
 
         public override CloudBrowserGroupType GroupType => CloudBrowserGroupType.File;
