@@ -343,6 +343,8 @@ namespace WinGuiV5.ViewModel.Gamification
 
         private void Step(bool forward)
         {
+            if (CountOfImages == 0)
+                return;
             // Wraps both ways: with 4 images, stepping forward from 3 gives 0 and stepping back
             // from 0 gives 3.
             SelectedImage = CommonUtils.Mod(SelectedImage + (forward ? 1 : -1), CountOfImages);
