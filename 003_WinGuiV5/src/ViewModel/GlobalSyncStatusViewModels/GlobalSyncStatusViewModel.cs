@@ -507,8 +507,7 @@ namespace WinGuiV5.ViewModel.GlobalSyncStatusViewModels
 
                     // When ignoreVisibility is false, only the add pass runs and inactive items
                     // stay in the GUI list.
-                    if (!ignoreVisibility)
-                        return;
+                    if (ignoreVisibility)
                     // Second, remove items which no longer belong to this view, but currently added in the GUI list
                     {
                         // Inactive items are collected first and removed afterwards, so the list
