@@ -431,6 +431,10 @@ namespace WinGuiV5.ViewModel.GlobalSyncStatusViewModels
             this.NotifyPropertyChanged(() => State);
             this.NotifyPropertyChanged(() => IsInError);
             this.NotifyPropertyChanged(() => Description);
+            this.NotifyPropertyChanged(() => IsFinished);
+            this.NotifyPropertyChanged(() => Type);
+            this.NotifyPropertyChanged(() => BadgeType);
+            this.NotifyPropertyChanged(() => BadgeSource);
         }
     }
 }

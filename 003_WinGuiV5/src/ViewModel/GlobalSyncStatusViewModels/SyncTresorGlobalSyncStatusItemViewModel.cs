@@ -402,6 +402,10 @@ namespace WinGuiV5.ViewModel.GlobalSyncStatusViewModels
             NotifyPropertyChanged(() => State);
             NotifyPropertyChanged(() => IsInError);
             NotifyPropertyChanged(() => Description);
+            NotifyPropertyChanged(() => IsFinished);
+            NotifyPropertyChanged(() => Type);
+            NotifyPropertyChanged(() => BadgeType);
+            NotifyPropertyChanged(() => BadgeSource);
         }
     }
 }
