@@ -1473,6 +1473,8 @@ namespace WinGuiV5.ViewModel
                 {
                     return false;
                 }
+
+                throw;
             }
 
             return true;
