@@ -17,7 +17,7 @@ namespace WinGuiV5.ViewModel
 
         public int GetHashCode(UserViewModel obj)
         {
-            return obj.GetHashCode();
+            return obj.Email.ToLower().GetHashCode();
         }
     }
 }
