@@ -327,8 +327,8 @@ namespace WinGuiV5.ViewModel.NotificationFramework
                         : NotificationEvent.Types.UiElementType.ActionButton,
                     GetLogoutButton());
 
-                // The login window is shown only when logout succeeded. The dialog is closed and
-                // the success toast is shown either way.
+                // The login window and the success toast are shown only when logout succeeded.
+                // The dialog is closed either way.
                 var res = await _coreService.Core.LogoutAsync(mode);
                 // There was an error, do not go to login screen
                 if (!res.Error.IsError())
@@ -336,7 +336,10 @@ namespace WinGuiV5.ViewModel.NotificationFramework
                     await _loginService.GoToLoginWindowAsync(false, logoutMode: mode);
                 }
                 _dialogService.CloseLastDialog(false);
-                ToastManager.Instance.ShowToastNotification(toast, MessageBoxIconTypes.Success);
+                if (!res.Error.IsError())
+                {
+                    ToastManager.Instance.ShowToastNotification(toast, MessageBoxIconTypes.Success);
+                }
             }
             catch (Exception ex)
             {

@@ -301,8 +301,8 @@ namespace WinGuiV5.ViewModel.NotificationFramework
 
         /// <summary>
         /// Runs when the sign-out dialog confirms. The unlink metric is logged before any step that
-        /// can fail. If the logout response reports an error, the login window is skipped, but the
-        /// dialog still closes and the success toast still shows. Exceptions are only logged, and
+        /// can fail. If the logout response reports an error, the login window is skipped and the
+        /// dialog still closes, but the success toast is not shown. Exceptions are only logged, and
         /// no toast is shown.
         /// </summary>
         private async Task LogoutAsync(Logout.Types.Mode mode, string modeStr, string toast, MetricsSource metricsSource = MetricsSource.NotificationFrameWork)
@@ -321,7 +321,10 @@ namespace WinGuiV5.ViewModel.NotificationFramework
                 }
 
                 _dialogService.CloseLastDialog(false);
-                ToastManager.Instance.ShowToastNotification(toast, MessageBoxIconTypes.Success);
+                if (!logoutResponse.Error.IsError())
+                {
+                    ToastManager.Instance.ShowToastNotification(toast, MessageBoxIconTypes.Success);
+                }
             }
             catch (Exception exception)
             {

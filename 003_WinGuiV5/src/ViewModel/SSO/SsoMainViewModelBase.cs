@@ -229,15 +229,17 @@ namespace WinGuiV5.ViewModel.SSO
 
                         try
                         {
-                            // The login window opens only if the core reports no error; the
-                            // dialogs below close either way.
-                            if (!(await coreService.Core.LogoutAsync(mode)).Error.IsError())
+                            // The login window and the success toast show only if the core
+                            // reports no error; the dialogs below close either way.
+                            var loggedOut = !(await coreService.Core.LogoutAsync(mode)).Error.IsError();
+                            if (loggedOut)
                                 await loginService.GoToLoginWindowAsync(false, logoutMode: mode);
 
                             // Two closes: the sign-out dialog, then the dialog beneath it.
                             dialogService.CloseLastDialog(false);
                             dialogService.CloseLastDialog(false);
-                            toastManager.ShowToastNotification(toast, MessageBoxIconTypes.Success);
+                            if (loggedOut)
+                                toastManager.ShowToastNotification(toast, MessageBoxIconTypes.Success);
                         }
                         catch (Exception e)
                         {
