@@ -222,6 +222,10 @@ namespace WinGuiV5.ViewModel
     {
         NotifyPropertyChanged(( ) => UnknownCount);
         NotifyPropertyChanged(( ) => FullCount);
+        this.NotifyPropertyChanged(nameof(IsTrashed));
+        this.NotifyPropertyChanged(nameof(FirstItem));
+        this.NotifyPropertyChanged(nameof(SecondItem));
+        this.NotifyPropertyChanged(nameof(AdditionalText));
     }
 }
 }
