@@ -493,7 +493,7 @@ namespace WinGuiV5.ViewModel
 
         public string ProgressOkText => Resources.ResolveInvalidNames_HideProgress;
 
-        private int _renameProgress = 33;
+        private int _renameProgress = 0;
         public int RenameProgress
         {
             get => _renameProgress;
@@ -507,7 +507,7 @@ namespace WinGuiV5.ViewModel
             }
         }
 
-        private int _finishedItems = 4;
+        private int _finishedItems = 0;
         public int FinishedItems
         {
             get => _finishedItems;
