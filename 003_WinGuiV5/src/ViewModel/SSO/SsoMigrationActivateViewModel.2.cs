@@ -39,27 +39,31 @@ namespace WinGuiV5.ViewModel.SSO
         {
             // A new source is made on every attach, so Cancel always targets the most recent
             // activation attempt.
-            cancellationToken = new CancellationTokenSource();
+            var attempt = cancellationToken = new CancellationTokenSource();
             // Failures are already shown to the user through host.ShowError, so the task runs
-            // without awaiting and any exception left over is dropped.
-            TaskUtilities.FireAndForgetQuietAsync(TryToActivateAsync(cancellationToken, host, ssoResponseServerService, coreService));
+            // without awaiting and any exception left over is dropped. Once this step is
+            // detached, the attempt ends without showing anything.
+            TaskUtilities.FireAndForgetQuietAsync(TryToActivateAsync(cancellationToken, () => cancellationToken != attempt, host, ssoResponseServerService, coreService));
         }
 
         public void OnDetached()
         {
+            var attempt = cancellationToken;
+            cancellationToken = null;
+            attempt?.Cancel();
         }
 
         /// <summary>
         /// Static, so the attempt relies only on the arguments passed in and not on fields that
         /// could change while it is still running.
         /// </summary>
-        private static async Task TryToActivateAsync(CancellationTokenSource cancellationToken, ISsoMigrationMainHost host,
+        private static async Task TryToActivateAsync(CancellationTokenSource cancellationToken, System.Func<bool> isDetached, ISsoMigrationMainHost host,
             ISsoResponseServerService ssoResponseServerService, ICoreService coreService)
         {
             // The first call has no redirect response, so the core replies with the SsoRedirectUrl
             // the browser must open.
             var (resultActivate, errorActivate) = await coreService.Core.ActivateUserSsoAsync(false, "open", "http://localhost:8000/sso").CallAsync<ActivateUserSsoResult, ActivateUserSsoResultInner>();
-            if (await HandleActiveUserSsoErrorAsync(host, errorActivate))
+            if (isDetached() || await HandleActiveUserSsoErrorAsync(host, errorActivate))
             {
                 return;
             }
@@ -68,7 +72,7 @@ namespace WinGuiV5.ViewModel.SSO
             // or Cancel ends the wait; errors come back as an exception value and are not thrown.
             var redirectResponse = await ssoResponseServerService.GetRedirectResponseAsync(resultActivate.SsoRedirectUrl, cancellationToken);
             var (exception, response) = (redirectResponse.Item1, redirectResponse.Item2);
-            if (await HandleGetRedirectResponseErrorAsync(host, exception))
+            if (isDetached() || await HandleGetRedirectResponseErrorAsync(host, exception))
             {
                 return;
             }

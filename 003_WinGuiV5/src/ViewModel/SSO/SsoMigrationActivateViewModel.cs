@@ -39,14 +39,18 @@ namespace WinGuiV5.ViewModel.SSO
         {
             // A new token source is made on each attach, so a cancel from an earlier attach cannot
             // stop this run.
-            cancellationToken = new CancellationTokenSource();
+            var attempt = cancellationToken = new CancellationTokenSource();
             // This call is not awaited. Every outcome, success or error, reaches the user through
-            // the host, never through the caller.
-            TryToActivateAsync(cancellationToken, host, ssoResponseServerService, coreService).FireAndForgetQuietAsync();
+            // the host, never through the caller. Once this step is detached, the attempt ends
+            // without showing anything.
+            TryToActivateAsync(cancellationToken, () => cancellationToken != attempt, host, ssoResponseServerService, coreService).FireAndForgetQuietAsync();
         }
 
         public void OnDetached()
         {
+            var attempt = cancellationToken;
+            cancellationToken = null;
+            attempt?.Cancel();
         }
 
         /// <summary>
@@ -54,18 +58,18 @@ namespace WinGuiV5.ViewModel.SSO
         /// handler returning true means it has already shown an error and the flow stops.
         /// SsoActivationSucceed is reached only when all three checks pass.
         /// </summary>
-        private static async Task TryToActivateAsync(CancellationTokenSource cancellationToken, ISsoMigrationMainHost host, ISsoResponseServerService ssoResponseServerService, Services.ICoreService coreService)
+        private static async Task TryToActivateAsync(CancellationTokenSource cancellationToken, Func<bool> isDetached, ISsoMigrationMainHost host, ISsoResponseServerService ssoResponseServerService, Services.ICoreService coreService)
         {
             (ActivateUserSsoResultInner resultActivate, Error errorActivate) = await coreService.Core.ActivateUserSsoAsync(false, "open", "http://localhost:8000/sso").CallAsync<ActivateUserSsoResult, ActivateUserSsoResultInner>();
 
-            if (await HandleActiveUserSsoErrorAsync(host, errorActivate))
+            if (isDetached() || await HandleActiveUserSsoErrorAsync(host, errorActivate))
             {
                 return;
             }
 
             (Exception exception, string response) = await ssoResponseServerService.GetRedirectResponseAsync(resultActivate.SsoRedirectUrl, cancellationToken);
 
-            if (await HandleGetRedirectResponseErrorAsync(host, exception))
+            if (isDetached() || await HandleGetRedirectResponseErrorAsync(host, exception))
             {
                 return;
             }
