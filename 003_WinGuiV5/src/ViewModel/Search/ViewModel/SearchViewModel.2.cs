@@ -227,6 +227,7 @@ namespace WinGuiV5.ViewModel.Search.ViewModel {
                     RemoveOldItems(oldItems);
                     AddNewItems(newItems);
                     UpdateGroupDescriptions();
+                    NotifyPropertyChanged(nameof(IsLoadedAndEmpty));
                 }
                 finally {
                     updateItemsSemaphore.Release();
