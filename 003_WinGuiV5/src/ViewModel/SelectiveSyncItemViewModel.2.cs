@@ -95,7 +95,8 @@ namespace WinGuiV5.ViewModel
 			{
 			}
 
-			if (value == isChecked)
+			// A child already in the target state still passes it down to its own subtree.
+			if (value == isChecked && !updateChildren)
 				return;
 
 			isChecked = value;

@@ -83,8 +83,8 @@ namespace WinGuiV5.ViewModel
             catch { }
 
             // Recursive calls reach this point without the setter's check. A child already in the
-            // target state returns here, so its own subtree is left unchanged.
-            if (value == isChecked)
+            // target state still passes that state down to its own subtree.
+            if (value == isChecked && !updateChildren)
                 return;
 
             isChecked = value;
