@@ -1237,7 +1237,7 @@ namespace WinGuiV5.ViewModel
                     break;
                 var tsivm2 = tsivm.Children.FirstOrDefault(x => x.OnlyName == src) as SelectiveSyncItemViewModel;
                 if (tsivm2 == null)
-                    break;
+                    return;
                 tsivm = tsivm2;
             }
             if (j == pathitems.Length - 1)//utolsó
