@@ -562,9 +562,9 @@ namespace WinGuiV5.ViewModel.Share.Refactor
 
         private async Task UpdateLiveLinkStateAsync(Id linkId, ProtoWrapper<LiveLinkState> liveLinkStateWrapper = null)
         {
-            // A removal is not matched against the current link's id. Any removal refetches the
+            // A removal counts only when it matches the current link's id. It then refetches the
             // tresor state and clears the shown link.
-            bool isRemoveEvent = liveLinkStateWrapper == null;
+            bool isRemoveEvent = liveLinkStateWrapper == null && Equals(LiveLinkStateWrapper?.Id, linkId);
             // Paths match case-insensitively, and null and "" count as the same root. For example,
             // "Docs/A" matches "docs/a".
             bool isSameTresorAndRelPath = liveLinkStateWrapper?.TresorId == TresorStateWrapper &&
