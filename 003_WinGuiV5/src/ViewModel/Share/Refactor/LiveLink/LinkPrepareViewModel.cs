@@ -607,7 +607,13 @@ namespace WinGuiV5.ViewModel.Share.Refactor.LiveLink
                 throw new GuiException(UOResources.EncryptedLinkErrorMessage_GeneralTitle, "", false, "Link must be prepared before triggering created state");
             }
 
-            _coreService.Cache.LiveLinks.TryGetValue(_preparedLinkId, out var linkState);
+            if (!_coreService.Cache.LiveLinks.TryGetValue(_preparedLinkId, out var linkState))
+            {
+                await App.Current.Logger.LogErrorAsync("failed to find LiveLinkState for prepared link");
+                ShowErrorState(UOResources.LL_FailedToActivateHeader, UOResources.LL_FailedToActivateDescription);
+                return;
+            }
+
             var liveUrl = linkState.Proto.Url;
 
             // This may be called from a pool thread, so the clipboard is set on the GUI thread.
@@ -668,6 +674,7 @@ namespace WinGuiV5.ViewModel.Share.Refactor.LiveLink
                 {
                     new LiveLinkMetrics.Types.Created_Live_Link_Failure().Log();
                     await App.Current.Logger.LogAsync("Failed to prepare link! Exception!", e);
+                    await DispatcherExtensions.RunOnGuiAsync(() => ShowErrorState(UOResources.LL_FailedToActivateHeader, UOResources.LL_FailedToActivateDescription));
                 }
             });
         }
