@@ -355,6 +355,10 @@ namespace WinGuiV5.ViewModel.Share.Refactor
                 this.RolesAvailable.Add(new RolesViewModel(this.MemberState.Permission.ToRoles(), true));
             }
 
+            this.NotifyPropertyChanged("CanChangePermissionBecauseOfAvailableRole");
+            this.NotifyPropertyChanged("CanChangePermission");
+            this.NotifyPropertyChanged("InfoBadgeText");
+
             // A member without a RelPath who is also not flagged as a parent member is treated as
             // having outdated parent membership.
             var isMembershipParentOutdated = this.MemberState.RelPath.IsNullOrEmpty() && !this.MemberState.IsParentMember;
