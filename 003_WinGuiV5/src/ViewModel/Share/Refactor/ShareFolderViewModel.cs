@@ -242,8 +242,8 @@ namespace WinGuiV5.ViewModel.Share.Refactor
                     return 3;
 
                 default:
-                    // Any other state throws, which aborts sorting of the whole view.
-                    throw new ArgumentOutOfRangeException(nameof(state), state, null);
+                    // Any other state sorts after the known states.
+                    return 4;
             }
         }
 
