@@ -1545,7 +1545,7 @@ namespace WinGuiV5.Utilities
                 }
                 else
                 {
-                    return email.Substring(0, 2).ToUpper();
+                    return email.Substring(0, Math.Min(2, email.Length)).ToUpper();
                 }
             }
 

@@ -118,7 +118,7 @@ namespace WinGuiV5.ViewModel.Share
                 }
                 else
                 {
-                    return email.Substring(0, 2).ToUpper();
+                    return email.Substring(0, System.Math.Min(2, email.Length)).ToUpper();
                 }
             }
             
