@@ -411,6 +411,10 @@ public class SignRequestCreateViewModel : DialogViewModel, ISignRequestCreateHos
     private async Task OnCoreWebView2InitializedAsync(object a)
     {
         (GetEsignScriptsResultInner? scripts, _) = await CoreBase.GetEsignScriptsAsync().CallAsync<GetEsignScriptsResult, GetEsignScriptsResultInner>();
+        if (scripts is null)
+        {
+            return;
+        }
 
         // The usage script is only stored here. It runs later when a link is created, while the
         // library, imports and API scripts run as soon as the web view is ready.
