@@ -461,6 +461,16 @@ namespace WinGuiV5.ViewModel.SignRequest
 
 			NotifyPropertyChanged("IconSmall");
 			NotifyPropertyChanged("IconLarge");
+
+			NotifyPropertyChanged("Signer");
+			NotifyPropertyChanged("CanYouSign");
+			NotifyPropertyChanged("IsMarked");
+			NotifyPropertyChanged("IsCategoryOpenAndNeedToSign");
+			NotifyPropertyChanged("IsCategoryOpenAndNotNeedToSign");
+			NotifyPropertyChanged("IsSignRequestActionVisible");
+			NotifyPropertyChanged("IsViewSignersActionVisible");
+			NotifyPropertyChanged("IsCopyLinkToClipboardActionVisible");
+			NotifyPropertyChanged("IsEmailActionVisible");
 		}
 
 		public SelectedContentType GetContentType() => SelectedContentType.SignRequestLink;
