@@ -427,13 +427,20 @@ namespace WinGuiV5.ViewModel
             // thread-pool thread, not the UI thread.
             await Task.Run(async () =>
             {
-                var updateSucceded = await RenameItemInnerAsync(newName);
-                // On failure the old name is restored, so RenameFinished always receives the name
-                // now in effect.
-                var newPath = updateSucceded ? newName : oldName;
-                UpdateName(newPath);
-                IsAlreadyRenaming = false;
-                RenameFinished?.Invoke(this, newPath);
+                var newPath = oldName;
+                try
+                {
+                    var updateSucceded = await RenameItemInnerAsync(newName);
+                    newPath = updateSucceded ? newName : oldName;
+                }
+                finally
+                {
+                    // On failure, or an exception, the old name is restored, so RenameFinished
+                    // always receives the name now in effect.
+                    UpdateName(newPath);
+                    IsAlreadyRenaming = false;
+                    RenameFinished?.Invoke(this, newPath);
+                }
             }
             );
         }
