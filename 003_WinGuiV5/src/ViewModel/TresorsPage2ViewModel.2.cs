@@ -789,8 +789,8 @@ namespace WinGuiV5.ViewModel
         }
 
         /// <summary>
-        /// The event is set before the task is disposed, so the worker wakes and exits. Disposing a
-        /// task that has not finished throws.
+        /// The event is set so the worker wakes and exits. The task is disposed only when it has
+        /// already finished, since disposing an unfinished task throws.
         /// </summary>
         public void Dispose()
         {
@@ -802,7 +802,10 @@ namespace WinGuiV5.ViewModel
             _isDisposed = true;
 
             _thumbnailEvent.Set();
-            _thumbnailLoadingTask.Dispose();
+            if (_thumbnailLoadingTask.IsCompleted)
+            {
+                _thumbnailLoadingTask.Dispose();
+            }
 
             TaskUtilities.FireAndForgetQuietAsync(ResetStateAsync());
             SearchViewModel.IsActiveChanged -= SearchIsActiveChanged;
@@ -1587,8 +1590,7 @@ namespace WinGuiV5.ViewModel
         }
 
         /// <summary>
-        /// Picks the first item only if it can be selected. The loop stops at the first item either
-        /// way and never looks at the last view index.
+        /// Picks the first item that can be selected, skipping items such as headers that cannot.
         /// </summary>
         public void SelectFirstItem()
         {
@@ -1597,13 +1599,13 @@ namespace WinGuiV5.ViewModel
                 return;
             }
 
-            int itemCount = ItemsView.Count - 1;
+            int itemCount = ItemsView.Count;
 
             for (int i = 0; i < itemCount; i++)
             {
                 if (!(ItemsView.GetItemAt(i) is ICloudBrowserItemViewModel item) || !item.CanBeSelected)
                 {
-                    break;
+                    continue;
                 }
 
                 ClearSelection();
