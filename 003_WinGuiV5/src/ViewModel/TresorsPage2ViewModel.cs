@@ -1029,7 +1029,10 @@ public sealed class TresorsPage2ViewModel : ViewModelBase, IDisposable
         // The event must be set after _isDisposed is true, or the worker could stay blocked in
         // Wait forever.
         _thumbnailEvent.Set();
-        _thumbnailLoadingTask.Dispose();
+        if (_thumbnailLoadingTask.IsCompleted)
+        {
+            _thumbnailLoadingTask.Dispose();
+        }
         
         TaskUtilities.FireAndForgetQuietAsync(ResetStateAsync());
         SearchViewModel.IsActiveChanged -= SearchIsActiveChanged;
@@ -1435,7 +1438,7 @@ public sealed class TresorsPage2ViewModel : ViewModelBase, IDisposable
         // the root tresor's folders it creates a folder. The type chooser is offered only when V3
         // creation is not forced. Cancelling the chooser creates nothing.
         bool isTresor = IsRoot || TresorId == default;
-        bool isV3TresorCreationForced = _coreService.Cache.UserspaceState.IsV3TresorCreationForced;
+        bool isV3TresorCreationForced = IsV3TresorCreationForced;
         bool isV3 = isV3TresorCreationForced;
 
         if (isTresor && !isV3TresorCreationForced)
