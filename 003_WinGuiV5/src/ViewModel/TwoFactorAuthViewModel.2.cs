@@ -137,9 +137,9 @@ namespace WinGuiV5.ViewModel
                 shouldSetDefault = true;
             }
 
-            // On a new but non-first number this sets DefaultPhoneNumber and SelectedIdentifier to
-            // "", since defaultPhoneNumber stays empty. A duplicate number changes nothing.
-            if (shouldSetDefault)
+            // Only the first number sets DefaultPhoneNumber and SelectedIdentifier; a later new
+            // number leaves them as they are. A duplicate number changes nothing.
+            if (shouldSetDefault && PhoneNumbers.Count == 1)
             {
                 DefaultPhoneNumber = defaultPhoneNumber;
                 SelectedIdentifier = defaultPhoneNumber;
@@ -165,9 +165,9 @@ namespace WinGuiV5.ViewModel
                 shouldSetDefault = true;
             }
 
-            // A new e-mail added after the first one clears DefaultEmail and SelectedIdentifier to
-            // "".
-            if (shouldSetDefault)
+            // A new e-mail added after the first one leaves DefaultEmail and SelectedIdentifier
+            // as they are.
+            if (shouldSetDefault && Emails.Count == 1)
             {
                 DefaultEmail = defaultEmail;
                 SelectedIdentifier = defaultEmail;
