@@ -746,7 +746,7 @@ namespace WinGuiV5.ViewModel
                 PhoneNumbers.Add(newIdentifierString);
                 set = true;
             }
-            if (set)
+            if (set && PhoneNumbers.Count == 1)
             {
                 DefaultPhoneNumber = tempDefaultPhone;
                 // SelectedIdentifier is shared with MaybeAddMail, so whichever method runs last
@@ -775,7 +775,7 @@ namespace WinGuiV5.ViewModel
                 Emails.Add(newMail);
                 set = true;
             }
-            if (set)
+            if (set && Emails.Count == 1)
             {
                 DefaultEmail = tempDefaultMail;
                 SelectedIdentifier = tempDefaultMail;
