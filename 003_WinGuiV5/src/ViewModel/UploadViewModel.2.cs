@@ -777,6 +777,8 @@ namespace WinGuiV5.ViewModel
                 else
                 {
                     var upload = await UploadItemsAsync(fullPaths, Move.Types.FileCollisionHandling.Fail, Move.Types.DirectoryCollisionHandling.Merge);
+                    if (upload == null)
+                        return;
 
                     var (groupState, transferStates) = upload;
 
