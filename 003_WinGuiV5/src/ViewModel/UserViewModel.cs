@@ -186,7 +186,11 @@ namespace WinGuiV5.ViewModel
                 if (Object.Equals(_sharedTresors, value))
                     return;
 
+                if (_sharedTresors != null)
+                    _sharedTresors.CollectionChanged -= SharedTresors_CollectionChanged;
                 _sharedTresors = value;
+                if (_sharedTresors != null)
+                    _sharedTresors.CollectionChanged += SharedTresors_CollectionChanged;
                 NotifyPropertyChanged(() => SharedTresorsCount);
                 NotifyPropertyChanged(() => ContextMenuEnabled);
                 NotifyPropertyChanged(() => SharedTresors);
