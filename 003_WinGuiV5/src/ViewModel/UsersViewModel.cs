@@ -530,7 +530,7 @@ namespace WinGuiV5.ViewModel
         /// </summary>
         private void Users_CollectionChanged(object sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e)
         {
-            this.NotifyPropertyChanged(() => this.ContactsGui);
+            this.NotifyPropertyChanged(() => this.ContactCount);
             this.NotifyPropertyChanged(() => this.UsersCountBiggerThanSearchThreshold);
         }
 
