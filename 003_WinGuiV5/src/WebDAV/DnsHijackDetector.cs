@@ -142,9 +142,12 @@ namespace WinGuiV5.WebDAV
             {
                 LogException(e);
             }
-            // Cleared after the loop ends, so a later Stop does not act on a finished run.
-            cts = null;
-            runningTask = null;
+            // Cleared after the loop ends, if no newer run has started, so a later Stop does not act on a finished run.
+            if (cts != null && cts.Token == ct)
+            {
+                cts = null;
+                runningTask = null;
+            }
         }
 
         public void Stop(bool waitForShutdown = false)
