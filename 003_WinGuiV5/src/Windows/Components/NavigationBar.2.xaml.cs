@@ -143,9 +143,9 @@ namespace WinGuiV5.Windows.Components {
             }
             else
             {
-                // Collapses only from the exact width of 256, so clicks during a running animation
+                // Collapses only from the fully expanded PanelWidth, so clicks during a running animation
                 // do nothing.
-                if (Math.Abs(leftBigStuff.ActualWidth - 256) < 0.000000001) // strictly not collapsed
+                if (Math.Abs(leftBigStuff.ActualWidth - PanelWidth) < 0.000000001) // strictly not collapsed
                 {
                     shrink();
                 }
