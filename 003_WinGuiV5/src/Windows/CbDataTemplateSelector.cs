@@ -30,8 +30,9 @@ namespace WinGuiV5.Windows
         {
             ListViewMode viewMode = App.Current.Global.GlobalSpecificData.CloudBrowserViewModeList ? ListViewMode.List : ListViewMode.Icons;
 
-            // Matching is by exact type. A subclass of FsFileViewModel or FsDirectoryViewModel
-            // falls through to the file placeholder templates, as does any other item.
+            // Matching is by exact type. A subclass of FsDirectoryViewModel gets the directory
+            // placeholder templates; a subclass of FsFileViewModel, or any other item, the file
+            // placeholder templates.
             System.Type itemType = item.GetType();
 
             if (itemType == typeof(FsFileViewModel))
@@ -42,6 +43,11 @@ namespace WinGuiV5.Windows
             if (itemType == typeof(FsDirectoryViewModel))
             {
                 return viewMode == ListViewMode.List ? DirectoryListTemplate : DirectoryIconsTemplate;
+            }
+            else
+            if (item is FsDirectoryViewModel)
+            {
+                return viewMode == ListViewMode.List ? DirectoryPlaceholderListTemplate : DirectoryPlaceholderIconsTemplate;
             }
             else
             {

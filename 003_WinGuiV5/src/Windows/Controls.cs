@@ -60,6 +60,12 @@ namespace WinGuiV5.Windows
                 return mode == ListViewMode.List ? DirectoryListTemplate : DirectoryIconsTemplate;
             }
 
+            // Subclasses of the directory view model get a directory placeholder template.
+            if (item is FsDirectoryViewModel)
+            {
+                return mode == ListViewMode.List ? DirectoryPlaceholderListTemplate : DirectoryPlaceholderIconsTemplate;
+            }
+
             // Every other item type gets a file placeholder template.
             return mode == ListViewMode.List ? FilePlaceholderListTemplate : FilePlaceholderIconsTemplate;
         }
