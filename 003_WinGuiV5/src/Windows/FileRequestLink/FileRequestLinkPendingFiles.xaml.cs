@@ -36,7 +36,14 @@ namespace WinGuiV5.Windows.FileRequestLink
         {
             // Each DataContext change adds a handler to the new model; the handler removes itself
             // after the first load, so it scrolls only once per model.
-            ViewModel.AllItemsLoaded += ViewModel_AllItemsLoaded;
+            if (e.OldValue is FileRequestLinkPendingFilesViewModel oldModel)
+            {
+                oldModel.AllItemsLoaded -= ViewModel_AllItemsLoaded;
+            }
+            if (e.NewValue is FileRequestLinkPendingFilesViewModel newModel)
+            {
+                newModel.AllItemsLoaded += ViewModel_AllItemsLoaded;
+            }
         }
 
         private FileRequestLinkPendingFileViewModel GetFirstCheckedItem()
