@@ -105,7 +105,7 @@ namespace WinGuiV5.Windows.Parts {
                     // UI thread owns the image.
                     obj.Dispatcher?.BeginInvoke(new Action(() => {
                         try {
-                            if (icon == null) return;
+                            if (icon == null || !string.Equals(obj.FileType, ft, StringComparison.Ordinal)) return;
                             obj.FiletypeImage = System.Windows.Interop.Imaging.CreateBitmapSourceFromHIcon(icon.Handle, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
                         } catch {
                         } finally {
