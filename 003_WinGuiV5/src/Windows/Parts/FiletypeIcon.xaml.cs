@@ -82,7 +82,7 @@ namespace WinGuiV5.Windows.Parts
                     // A failed conversion is swallowed and leaves the previous image in place.
                     try
                     {
-                    if (ico != null)
+                    if (ico != null && string.Equals(obj.FileType, ft, StringComparison.Ordinal))
                     {
                         obj.FiletypeImage = Imaging.CreateBitmapSourceFromHIcon(ico.Handle, System.Windows.Int32Rect.Empty, System.Windows.Media.Imaging.BitmapSizeOptions.FromEmptyOptions());
                         obj.NotifyChanged();
