@@ -350,9 +350,9 @@ public class SignRequestAnnotationViewModel : ViewModelBase
 
         while (y >= sumOfHeight && page < PageCount - 1)
         {
-            var currentHeight = (Pages[++page].HeightOriginal + SignRequestPdfAnnotationWindow.PdfGapBetweenPages) * ZoomFactor;
-            sumOfHeight += currentHeight;
-            currentY -= currentHeight;
+            var passedHeight = (Pages[page].HeightOriginal + SignRequestPdfAnnotationWindow.PdfGapBetweenPages) * ZoomFactor;
+            currentY -= passedHeight;
+            sumOfHeight += (Pages[++page].HeightOriginal + SignRequestPdfAnnotationWindow.PdfGapBetweenPages) * ZoomFactor;
         }
 
         return (page, currentY);
@@ -385,6 +385,7 @@ public class SignRequestAnnotationViewModel : ViewModelBase
     {
         ClearPreviousSizes();
         PlaceholderElements.Clear();
+        Pages.Clear();
         ZoomLevelIndex = Array.IndexOf(ZoomLevels, InitialZoomLevel);
         VerticalOffset = 0;
         HorizontalOffset = 0;
