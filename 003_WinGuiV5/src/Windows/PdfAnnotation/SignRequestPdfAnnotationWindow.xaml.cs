@@ -125,6 +125,10 @@ namespace WinGuiV5.Windows.PdfAnnotation
         {
             // These are separate windows owned by the main window, so they are closed explicitly
             // when the panel unloads.
+            if (_dialogOverlayWebView?.Owner != null)
+            {
+                _dialogOverlayWebView.Owner.LocationChanged -= OnWebViewOwnerLocationChanged;
+            }
             _dialogOverlayElements?.Close();
             _dialogOverlayNewElement?.Close();
             _dialogOverlayWebView?.Close();
