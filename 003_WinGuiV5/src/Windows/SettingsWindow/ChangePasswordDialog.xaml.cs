@@ -135,9 +135,13 @@ namespace WinGuiV5.Windows.SettingsWindow
             // An async lambda passed to Task becomes async void: the task counts as done at the
             // first await, and exceptions inside it are not seen through this task. Nothing waits
             // for it.
+            var newPassword = newPass.GetPasswordFromPasswordBox();
+            var oldPassword = oldPass.GetPasswordFromPasswordBox();
             var passValForChangeTask = new Task(async () =>
             {
-                if (!await validator.IsPasswordValid(newPass.GetPasswordFromPasswordBox()))
+              try
+              {
+                if (!await validator.IsPasswordValid(newPassword))
                 {
                     // The error box must be shown on the UI thread, because the check may finish
                     // on a pool thread.
@@ -153,9 +157,14 @@ namespace WinGuiV5.Windows.SettingsWindow
                 // The command gets the old password at index 0 and the new one at index 1.
                 dc.ChangePasswordCommand.Execute(new SecureString[]
                 {
-                    oldPass.GetPasswordFromPasswordBox(),
-                    newPass.GetPasswordFromPasswordBox()
+                    oldPassword,
+                    newPassword
                 });
+              }
+              catch (Exception ex)
+              {
+                  await App.Current.Logger.LogError(ex.ToString());
+              }
             });
 
             passValForChangeTask.Start();
