@@ -49,6 +49,14 @@ namespace WinGuiV5.Windows
         {
             InitializeComponent();
             _dialogService = SimpleIoc.Default.GetInstance<IDialogService>();
+            Unloaded += (s, e) =>
+            {
+                if (timer != null)
+                {
+                    timer.Tick -= Timer_Tick;
+                    timer.Stop();
+                }
+            };
         }
 
         private void okButton_Click(object sender, RoutedEventArgs e)
