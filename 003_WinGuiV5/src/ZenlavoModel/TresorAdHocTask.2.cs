@@ -59,8 +59,8 @@ namespace WinGuiV5.ZenlavoModel
 
 
     /// <summary>
-    /// List hashes use the reference-based List.GetHashCode, while Equals compares list contents,
-    /// so equal tasks with distinct list instances can hash differently.
+    /// Lists contribute only whether they are null, so lists that ListEquals treats as equal
+    /// always hash the same.
     /// </summary>
     public override int GetHashCode()
     {
@@ -68,11 +68,11 @@ namespace WinGuiV5.ZenlavoModel
       {
         var hashCode = (TresorUri != null ? TresorUri.GetHashCode() : 0);
         hashCode = (hashCode * 397) ^ (int)Operation;
-        hashCode = (hashCode * 397) ^ (FileRelPaths != null ? FileRelPaths.GetHashCode() : 0);
-        hashCode = (hashCode * 397) ^ (DirRelPaths != null ? DirRelPaths.GetHashCode() : 0);
+        hashCode = (hashCode * 397) ^ (FileRelPaths != null ? 1 : 0);
+        hashCode = (hashCode * 397) ^ (DirRelPaths != null ? 1 : 0);
         hashCode = (hashCode * 397) ^ (TargetFolder != null ? TargetFolder.GetHashCode() : 0);
-        hashCode = (hashCode * 397) ^ (FileFullPaths != null ? FileFullPaths.GetHashCode() : 0);
-        hashCode = (hashCode * 397) ^ (DirFullPaths != null ? DirFullPaths.GetHashCode() : 0);
+        hashCode = (hashCode * 397) ^ (FileFullPaths != null ? 1 : 0);
+        hashCode = (hashCode * 397) ^ (DirFullPaths != null ? 1 : 0);
         hashCode = (hashCode * 397) ^ (Root != null ? Root.GetHashCode() : 0);
         return hashCode;
       }

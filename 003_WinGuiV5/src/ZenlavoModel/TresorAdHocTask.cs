@@ -86,11 +86,13 @@ namespace WinGuiV5.ZenlavoModel
             {
                 var hashCode = TresorUri != null ? TresorUri.GetHashCode() : 0;
                 hashCode = (hashCode*397) ^ (int) Operation;
-                hashCode = (hashCode*397) ^ (FileRelPaths != null ? FileRelPaths.GetHashCode() : 0);
-                hashCode = (hashCode*397) ^ (DirRelPaths != null ? DirRelPaths.GetHashCode() : 0);
+                // Lists contribute only whether they are null, so lists that Equals treats as equal
+                // (SequenceEqual) always hash the same.
+                hashCode = (hashCode*397) ^ (FileRelPaths != null ? 1 : 0);
+                hashCode = (hashCode*397) ^ (DirRelPaths != null ? 1 : 0);
                 hashCode = (hashCode*397) ^ (TargetFolder != null ? TargetFolder.GetHashCode() : 0);
-                hashCode = (hashCode*397) ^ (FileFullPaths != null ? FileFullPaths.GetHashCode() : 0);
-                hashCode = (hashCode*397) ^ (DirFullPaths != null ? DirFullPaths.GetHashCode() : 0);
+                hashCode = (hashCode*397) ^ (FileFullPaths != null ? 1 : 0);
+                hashCode = (hashCode*397) ^ (DirFullPaths != null ? 1 : 0);
                 hashCode = (hashCode*397) ^ (Root != null ? Root.GetHashCode() : 0);
                 return hashCode;
             }
