@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Text;
 using System.Threading.Tasks;
@@ -698,6 +699,7 @@ namespace WinGuiV5.ZenlavoModel
             }
 
             BinaryFormatter formatter = new BinaryFormatter();
+            formatter.Binder = new AdhocTaskBinder();
 
             Stream stream = new FileStream(AdhocTaskFile, FileMode.Open, FileAccess.Read, FileShare.Read);
 
@@ -711,6 +713,53 @@ namespace WinGuiV5.ZenlavoModel
             }
 
             return result;
+        }
+
+        /// <summary>
+        /// Restricts the types that can be read from the adhoc task file.
+        /// </summary>
+        private sealed class AdhocTaskBinder : SerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                Type type = Type.GetType($"{typeName}, {assemblyName}", false);
+
+                if (!IsAllowedType(type))
+                {
+                    throw new SerializationException($"Type not allowed: {typeName}");
+                }
+
+                return type;
+            }
+
+            private static bool IsAllowedType(Type type)
+            {
+                if (type == null)
+                {
+                    return false;
+                }
+
+                if (type.IsArray)
+                {
+                    return IsAllowedType(type.GetElementType());
+                }
+
+                if (type.IsGenericType)
+                {
+                    Type definition = type.GetGenericTypeDefinition();
+                    return (definition == typeof(List<>) || definition == typeof(Nullable<>))
+                           && type.GetGenericArguments().All(IsAllowedType);
+                }
+
+                return type.Assembly == typeof(TresorAdHocTask).Assembly
+                       || type.IsPrimitive
+                       || type.IsEnum
+                       || type == typeof(string)
+                       || type == typeof(DateTime)
+                       || type == typeof(TimeSpan)
+                       || type == typeof(Guid)
+                       || type == typeof(decimal);
+            }
         }
 
         /// <summary>
