@@ -106,6 +106,10 @@ namespace WinGuiV5.ZenlavoModel
                 {
                     UnmountNetworkDrive(localName);
                 }
+                else if (mountedTDrives.ContainsKey(localName))
+                {
+                    return true;
+                }
 
                 // if still exists, it is another drive (not zenlavo)
                 if (IsDriveExists(driveLetter + @":\"))
