@@ -262,7 +262,7 @@ namespace WinGuiV5.ZenlavoModel
             // Paths outside the tresors folder come back unescaped with backslashes and a leading
             // "\", not mapped to the drive letter.
             if (!rel.StartsWith(usual)) return rel.Replace('/', '\\');
-            var cleanPath = filePath.Substring(uri.Scheme.Length + "://".Length + uri.Authority.Length + usual.Length);
+            var cleanPath = rel.Substring(usual.Length);
             return WebDavMountHelper.DriveLetter + ":\\" + cleanPath.Replace('/', '\\');
         }
         public static bool IsAvailableOnDrivePath(string path)
@@ -312,6 +312,7 @@ namespace WinGuiV5.ZenlavoModel
                 catch (Exception e)
                 {
                     WebDavUtils.CoreLog("Failed to stop WebDAV!", Severity.Error, e);
+                    State = States.Stopped;
                 }
             }
         }
