@@ -1,7 +1,7 @@
 using System;
 using System.Threading;
 using System.Threading.Tasks;
-using QuerySourceType = Zenlavo.AsyncApi.Messages.Topic.Types.Type;
+using TopicType = Zenlavo.AsyncApi.Messages.Topic.Types.Type;
 
 namespace Zenlavo.AsyncCore.ManagedWrapper
 {
@@ -24,14 +24,14 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
         {
             // This call carries no payload and expects an EmptyResult on topic 500. The returned
             // Task only signals completion or failure.
-            return SendMessageAsync<Zenlavo.AsyncApi.Messages.EmptyResult>(messageTopic: (QuerySourceType)499, resultTopic: (QuerySourceType)500, cancellationToken: cancellationToken, callerMemberName: "DaemonPostponeRestartAsync");
+            return SendMessageAsync<Zenlavo.AsyncApi.Messages.EmptyResult>(messageTopic: TopicType.DaemonPostponeRestart, resultTopic: TopicType.DaemonPostponeRestartResult, cancellationToken: cancellationToken, callerMemberName: "DaemonPostponeRestartAsync");
         }
 
         public static Task<Zenlavo.AsyncApi.Messages.DaemonReinitResult> DaemonReinitAsync(Zenlavo.AsyncApi.Messages.ZenlavoConfig message, CancellationToken cancellationToken = default)
         {
             // Reinit goes out on topic 437 and waits for its result on 438. These numbers identify
             // the call to the engine, so changing either breaks the pairing.
-            return SendMessageAsync<Zenlavo.AsyncApi.Messages.DaemonReinitResult>(messageTopic: (QuerySourceType)437, resultTopic: (QuerySourceType)438, message: message, cancellationToken: cancellationToken, callerMemberName: "DaemonReinitAsync");
+            return SendMessageAsync<Zenlavo.AsyncApi.Messages.DaemonReinitResult>(messageTopic: TopicType.DaemonReinit, resultTopic: TopicType.DaemonReinitResult, message: message, cancellationToken: cancellationToken, callerMemberName: "DaemonReinitAsync");
         }
 
         /// <summary>
@@ -159,12 +159,12 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
         {
             // Shutdown is sent on 362 and acknowledged on 363 with an EmptyResult. Any call made
             // after this point depends on the engine still answering.
-            return SendMessageAsync<Zenlavo.AsyncApi.Messages.EmptyResult>(messageTopic: (QuerySourceType)362, resultTopic: (QuerySourceType)363, cancellationToken: cancellationToken, callerMemberName: "DaemonShutdownAsync");
+            return SendMessageAsync<Zenlavo.AsyncApi.Messages.EmptyResult>(messageTopic: TopicType.DaemonShutdown, resultTopic: TopicType.DaemonShutdownResult, cancellationToken: cancellationToken, callerMemberName: "DaemonShutdownAsync");
         }
 
         public static Task<Zenlavo.AsyncApi.Messages.DaemonTestRestartResult> DaemonTestRestartAsync(Zenlavo.AsyncApi.Messages.DaemonTestRestart message, CancellationToken cancellationToken = default)
         {
-            return SendMessageAsync<Zenlavo.AsyncApi.Messages.DaemonTestRestartResult>(messageTopic: (QuerySourceType)501, resultTopic: (QuerySourceType)502, message: message, cancellationToken: cancellationToken, callerMemberName: "DaemonTestRestartAsync");
+            return SendMessageAsync<Zenlavo.AsyncApi.Messages.DaemonTestRestartResult>(messageTopic: TopicType.DaemonTestRestart, resultTopic: TopicType.DaemonTestRestartResult, message: message, cancellationToken: cancellationToken, callerMemberName: "DaemonTestRestartAsync");
         }
 
         /// <summary>
@@ -180,7 +180,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
 
         public static Task<Zenlavo.AsyncApi.Messages.DeleteTestUserResult> DeleteTestUserAsync(Zenlavo.AsyncApi.Messages.Email message, CancellationToken cancellationToken = default)
         {
-            return SendMessageAsync<Zenlavo.AsyncApi.Messages.DeleteTestUserResult>(messageTopic: (QuerySourceType)577, resultTopic: (QuerySourceType)578, message: message, cancellationToken: cancellationToken, callerMemberName: "DeleteTestUserAsync");
+            return SendMessageAsync<Zenlavo.AsyncApi.Messages.DeleteTestUserResult>(messageTopic: TopicType.DeleteTestUser, resultTopic: TopicType.DeleteTestUserResult, message: message, cancellationToken: cancellationToken, callerMemberName: "DeleteTestUserAsync");
         }
 
         /// <summary>
@@ -197,7 +197,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
 
         public static Task<Zenlavo.AsyncApi.Messages.DisableTestNotificationResult> DisableTestNotificationAsync(Zenlavo.AsyncApi.Messages.DisableTestNotification message, CancellationToken cancellationToken = default)
         {
-            return SendMessageAsync<Zenlavo.AsyncApi.Messages.DisableTestNotificationResult>(messageTopic: (QuerySourceType)646, resultTopic: (QuerySourceType)647, message: message, cancellationToken: cancellationToken, callerMemberName: "DisableTestNotificationAsync");
+            return SendMessageAsync<Zenlavo.AsyncApi.Messages.DisableTestNotificationResult>(messageTopic: TopicType.DisableTestNotification, resultTopic: TopicType.DisableTestNotificationResult, message: message, cancellationToken: cancellationToken, callerMemberName: "DisableTestNotificationAsync");
         }
 
         /// <summary>
@@ -214,7 +214,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
 
         public static Task<Zenlavo.AsyncApi.Messages.DownloadFileFromUrlResult> DownloadFileFromUrlAsync(Zenlavo.AsyncApi.Messages.DownloadFileFromUrl message, CancellationToken cancellationToken = default)
         {
-            return SendMessageAsync<Zenlavo.AsyncApi.Messages.DownloadFileFromUrlResult>(messageTopic: (QuerySourceType)417, resultTopic: (QuerySourceType)418, message: message, cancellationToken: cancellationToken, callerMemberName: "DownloadFileFromUrlAsync");
+            return SendMessageAsync<Zenlavo.AsyncApi.Messages.DownloadFileFromUrlResult>(messageTopic: TopicType.DownloadFileFromUrl, resultTopic: TopicType.DownloadFileFromUrlResult, message: message, cancellationToken: cancellationToken, callerMemberName: "DownloadFileFromUrlAsync");
         }
 
         /// <summary>
@@ -232,7 +232,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
 
         public static Task<Zenlavo.AsyncApi.Messages.EnableTestNotificationResult> EnableTestNotificationAsync(Zenlavo.AsyncApi.Messages.EnableTestNotification message, CancellationToken cancellationToken = default)
         {
-            return SendMessageAsync<Zenlavo.AsyncApi.Messages.EnableTestNotificationResult>(messageTopic: (QuerySourceType)556, resultTopic: (QuerySourceType)557, message: message, cancellationToken: cancellationToken, callerMemberName: "EnableTestNotificationAsync");
+            return SendMessageAsync<Zenlavo.AsyncApi.Messages.EnableTestNotificationResult>(messageTopic: TopicType.EnableTestNotification, resultTopic: TopicType.EnableTestNotificationResult, message: message, cancellationToken: cancellationToken, callerMemberName: "EnableTestNotificationAsync");
         }
 
         /// <summary>
@@ -253,27 +253,27 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
         {
             // Topics 8 and 9 are among the lowest channel numbers. Like the others, they must
             // match the engine's table exactly.
-            return SendMessageAsync<Zenlavo.AsyncApi.Messages.EmptyResult>(messageTopic: (QuerySourceType)8, resultTopic: (QuerySourceType)9, cancellationToken: cancellationToken, callerMemberName: "ForceUpdateCheckAsync");
+            return SendMessageAsync<Zenlavo.AsyncApi.Messages.EmptyResult>(messageTopic: TopicType.ForceUpdateCheck, resultTopic: TopicType.ForceUpdateCheckResult, cancellationToken: cancellationToken, callerMemberName: "ForceUpdateCheckAsync");
         }
 
         public static Task GenerateDeadlockGraphAsync(CancellationToken cancellationToken = default)
         {
-            return SendMessageAsync<Zenlavo.AsyncApi.Messages.EmptyResult>(messageTopic: (QuerySourceType)516, resultTopic: (QuerySourceType)517, cancellationToken: cancellationToken, callerMemberName: "GenerateDeadlockGraphAsync");
+            return SendMessageAsync<Zenlavo.AsyncApi.Messages.EmptyResult>(messageTopic: TopicType.GenerateDeadlockGraph, resultTopic: TopicType.GenerateDeadlockGraphResult, cancellationToken: cancellationToken, callerMemberName: "GenerateDeadlockGraphAsync");
         }
 
         public static Task<Zenlavo.AsyncApi.Messages.GetCurrentDateTimeResult> GetCurrentDateTimeAsync(CancellationToken cancellationToken = default)
         {
-            return SendMessageAsync<Zenlavo.AsyncApi.Messages.GetCurrentDateTimeResult>(messageTopic: (QuerySourceType)546, resultTopic: (QuerySourceType)547, cancellationToken: cancellationToken, callerMemberName: "GetCurrentDateTimeAsync");
+            return SendMessageAsync<Zenlavo.AsyncApi.Messages.GetCurrentDateTimeResult>(messageTopic: TopicType.GetCurrentDateTime, resultTopic: TopicType.GetCurrentDateTimeResult, cancellationToken: cancellationToken, callerMemberName: "GetCurrentDateTimeAsync");
         }
 
         public static Task<Zenlavo.AsyncApi.Messages.GetDeadlockGraphResult> GetDeadlockGraphAsync(CancellationToken cancellationToken = default)
         {
-            return SendMessageAsync<Zenlavo.AsyncApi.Messages.GetDeadlockGraphResult>(messageTopic: (QuerySourceType)526, resultTopic: (QuerySourceType)527, cancellationToken: cancellationToken, callerMemberName: "GetDeadlockGraphAsync");
+            return SendMessageAsync<Zenlavo.AsyncApi.Messages.GetDeadlockGraphResult>(messageTopic: TopicType.GetDeadlockGraph, resultTopic: TopicType.GetDeadlockGraphResult, cancellationToken: cancellationToken, callerMemberName: "GetDeadlockGraphAsync");
         }
 
         public static Task<Zenlavo.AsyncApi.Messages.GetDriveLibraryStatusResult> GetDriveLibraryStatusAsync(Zenlavo.AsyncApi.Messages.DriveType message, CancellationToken cancellationToken = default)
         {
-            return SendMessageAsync<Zenlavo.AsyncApi.Messages.GetDriveLibraryStatusResult>(messageTopic: (QuerySourceType)694, resultTopic: (QuerySourceType)695, message: message, cancellationToken: cancellationToken, callerMemberName: "GetDriveLibraryStatusAsync");
+            return SendMessageAsync<Zenlavo.AsyncApi.Messages.GetDriveLibraryStatusResult>(messageTopic: TopicType.GetDriveLibraryStatus, resultTopic: TopicType.GetDriveLibraryStatusResult, message: message, cancellationToken: cancellationToken, callerMemberName: "GetDriveLibraryStatusAsync");
         }
 
         /// <summary>
@@ -289,7 +289,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
 
         public static Task<Zenlavo.AsyncApi.Messages.GetEsignScriptsResult> GetEsignScriptsAsync(CancellationToken cancellationToken = default)
         {
-            return SendMessageAsync<Zenlavo.AsyncApi.Messages.GetEsignScriptsResult>(messageTopic: (QuerySourceType)880, resultTopic: (QuerySourceType)881, cancellationToken: cancellationToken, callerMemberName: "GetEsignScriptsAsync");
+            return SendMessageAsync<Zenlavo.AsyncApi.Messages.GetEsignScriptsResult>(messageTopic: TopicType.GetEsignScripts, resultTopic: TopicType.GetEsignScriptsResult, cancellationToken: cancellationToken, callerMemberName: "GetEsignScriptsAsync");
         }
 
         public static Task<Zenlavo.AsyncApi.Messages.GlobalState> GetGlobalStateAsync(CancellationToken cancellationToken = default)
@@ -298,12 +298,12 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             // 6, and the EmptyResult on topic 7 ends the exchange. SingleUnwrappedAsync then
             // reduces the reply to the one unwrapped GlobalState. Keep all three topic numbers in
             // step with the engine, or the reply is never matched.
-            return SendMessageAsync<Zenlavo.AsyncApi.Messages.GlobalState, Zenlavo.AsyncApi.Messages.EmptyResult>(messageTopic: (QuerySourceType)5, resultTopic: (QuerySourceType)7, eventTopic: (QuerySourceType)6, cancellationToken: cancellationToken, callerMemberName: "GetGlobalStateAsync").SingleUnwrappedAsync<Zenlavo.AsyncApi.Messages.GlobalState>();
+            return SendMessageAsync<Zenlavo.AsyncApi.Messages.GlobalState, Zenlavo.AsyncApi.Messages.EmptyResult>(messageTopic: TopicType.GetGlobalState, resultTopic: TopicType.GetGlobalStateResult, eventTopic: TopicType.GlobalState, cancellationToken: cancellationToken, callerMemberName: "GetGlobalStateAsync").SingleUnwrappedAsync<Zenlavo.AsyncApi.Messages.GlobalState>();
         }
 
         public static Task<Zenlavo.AsyncApi.Messages.GetGlobalVariableResult> GetGlobalVariableAsync(Zenlavo.AsyncApi.Messages.GetVariable message, CancellationToken cancellationToken = default)
         {
-            return SendMessageAsync<Zenlavo.AsyncApi.Messages.GetGlobalVariableResult>(messageTopic: (QuerySourceType)18, resultTopic: (QuerySourceType)19, message: message, cancellationToken: cancellationToken, callerMemberName: "GetGlobalVariableAsync");
+            return SendMessageAsync<Zenlavo.AsyncApi.Messages.GetGlobalVariableResult>(messageTopic: TopicType.GetGlobalVariable, resultTopic: TopicType.GetGlobalVariableResult, message: message, cancellationToken: cancellationToken, callerMemberName: "GetGlobalVariableAsync");
         }
 
         /// <summary>
@@ -321,7 +321,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
 
         public static Task<Zenlavo.AsyncApi.Messages.GetLocalDirectoryChildrenResult> GetLocalDirectoryChildrenAsync(Zenlavo.AsyncApi.Messages.FSPath message, CancellationToken cancellationToken = default)
         {
-            return SendMessageAsync<Zenlavo.AsyncApi.Messages.GetLocalDirectoryChildrenResult>(messageTopic: (QuerySourceType)453, resultTopic: (QuerySourceType)454, message: message, cancellationToken: cancellationToken, callerMemberName: "GetLocalDirectoryChildrenAsync");
+            return SendMessageAsync<Zenlavo.AsyncApi.Messages.GetLocalDirectoryChildrenResult>(messageTopic: TopicType.GetLocalDirectoryChildren, resultTopic: TopicType.GetLocalDirectoryChildrenResult, message: message, cancellationToken: cancellationToken, callerMemberName: "GetLocalDirectoryChildrenAsync");
         }
 
         /// <summary>
@@ -337,7 +337,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
 
         public static Task<Zenlavo.AsyncApi.Messages.GetLocalFileContentsResult> GetLocalFileContentsAsync(Zenlavo.AsyncApi.Messages.FSPath message, CancellationToken cancellationToken = default)
         {
-            return SendMessageAsync<Zenlavo.AsyncApi.Messages.GetLocalFileContentsResult>(messageTopic: (QuerySourceType)514, resultTopic: (QuerySourceType)515, message: message, cancellationToken: cancellationToken, callerMemberName: "GetLocalFileContentsAsync");
+            return SendMessageAsync<Zenlavo.AsyncApi.Messages.GetLocalFileContentsResult>(messageTopic: TopicType.GetLocalFileContents, resultTopic: TopicType.GetLocalFileContentsResult, message: message, cancellationToken: cancellationToken, callerMemberName: "GetLocalFileContentsAsync");
         }
 
         /// <summary>
@@ -357,7 +357,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
         /// </summary>
         public static Task<Zenlavo.AsyncApi.Messages.GetLocalFileStatsResult> GetLocalFileStatsAsync(Zenlavo.AsyncApi.Messages.FSPath message, CancellationToken cancellationToken = default)
         {
-            return SendMessageAsync<Zenlavo.AsyncApi.Messages.GetLocalFileStatsResult>(messageTopic: (QuerySourceType)737, resultTopic: (QuerySourceType)738, message: message, cancellationToken: cancellationToken, callerMemberName: "GetLocalFileStatsAsync");
+            return SendMessageAsync<Zenlavo.AsyncApi.Messages.GetLocalFileStatsResult>(messageTopic: TopicType.GetLocalFileStats, resultTopic: TopicType.GetLocalFileStatsResult, message: message, cancellationToken: cancellationToken, callerMemberName: "GetLocalFileStatsAsync");
         }
     }
 }

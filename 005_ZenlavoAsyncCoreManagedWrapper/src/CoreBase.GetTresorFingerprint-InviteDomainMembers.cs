@@ -32,8 +32,8 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             // the message field "tresor_id" rather than the C# parameter.
             if (!tresorId.HasValue || tresorId.Value == 0) throw new ArgumentOutOfRangeException("tresor_id");
             return SendMessageAsync<GetTresorFingerprintResult>(
-                (Topic.Types.Type)828,
-                (Topic.Types.Type)829,
+                Topic.Types.Type.GetTresorFingerprint,
+                Topic.Types.Type.GetTresorFingerprintResult,
                 UserspaceId.Value,
                 tresorId,
                 default,
@@ -78,9 +78,9 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             // request.
             return
             SendMessageAsync<TresorMemberState, EmptyResult>(
-                (Topic.Types.Type)262,
-                (Topic.Types.Type)264,
-                (Topic.Types.Type)263,
+                Topic.Types.Type.GetTresorMemberState,
+                Topic.Types.Type.TresorMemberStateUpdate,
+                Topic.Types.Type.GetTresorMemberStateResult,
                 UserspaceId.Value,
                 tresorId,
                 id,
@@ -103,9 +103,9 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             // The argument order here is tresorId then id, while the parameter order is the
             // reverse. Keep the positional order matching the single-member form.
             return SendMessageAsync<TresorMemberState, EmptyResult>(
-            (Topic.Types.Type)262,
-            (Topic.Types.Type)264,
-            (Topic.Types.Type)263,
+            Topic.Types.Type.GetTresorMemberState,
+            Topic.Types.Type.TresorMemberStateUpdate,
+            Topic.Types.Type.GetTresorMemberStateResult,
                 UserspaceId.Value,
                 tresorId,
                 id,
@@ -129,9 +129,9 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             // SingleAsync to one state.
             return
             SendMessageAsync<TresorState, EmptyResult>(
-                (Topic.Types.Type)149,
-                (Topic.Types.Type)151,
-                (Topic.Types.Type)150,
+                Topic.Types.Type.GetTresorState,
+                Topic.Types.Type.TresorStateUpdate,
+                Topic.Types.Type.GetTresorStateResult,
                 UserspaceId.Value,
                 tresorId,
                 default,
@@ -151,9 +151,9 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             // rejected.
             if (!UserspaceId.HasValue || !UserspaceId.Value.HasValue || UserspaceId.Value.Value == 0) throw new InvalidOperationException("userspaceId");
             return SendMessageAsync<TresorState, EmptyResult>(
-            (Topic.Types.Type)149,
-            (Topic.Types.Type)151,
-            (Topic.Types.Type)150,
+            Topic.Types.Type.GetTresorState,
+            Topic.Types.Type.TresorStateUpdate,
+            Topic.Types.Type.GetTresorStateResult,
                 UserspaceId.Value,
                 tresorId,
                 default,
@@ -176,8 +176,8 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             if (!UserspaceId.HasValue || !UserspaceId.Value.HasValue || UserspaceId.Value.Value == 0) throw new InvalidOperationException("userspaceId");
             if (!tresorId.HasValue || tresorId.Value == 0) throw new ArgumentOutOfRangeException("tresor_id");
             return SendMessageAsync<GetTresorVariableResult>(
-                (Topic.Types.Type)196,
-                (Topic.Types.Type)197,
+                Topic.Types.Type.GetTresorVariable,
+                Topic.Types.Type.GetTresorVariableResult,
                 UserspaceId.Value,
                 tresorId,
                 default,
@@ -216,8 +216,8 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             // an otherwise empty userspace.
             if (!UserspaceId.HasValue || !UserspaceId.Value.HasValue || UserspaceId.Value.Value == 0) throw new InvalidOperationException("userspaceId");
             return SendMessageAsync<GetTwoFactorKeyResult>(
-                (Topic.Types.Type)473,
-                (Topic.Types.Type)474,
+                Topic.Types.Type.GetTwoFactorKey,
+                Topic.Types.Type.GetTwoFactorKeyResult,
                 UserspaceId.Value,
                 default,
                 default,
@@ -252,8 +252,8 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             // client side.
             if (!UserspaceId.HasValue || !UserspaceId.Value.HasValue || UserspaceId.Value.Value == 0) throw new InvalidOperationException("userspaceId");
             return SendMessageAsync<GetUserPublicKeyFingerprintResult>(
-                (Topic.Types.Type)826,
-                (Topic.Types.Type)827,
+                Topic.Types.Type.GetUserPublicKeyFingerprint,
+                Topic.Types.Type.GetUserPublicKeyFingerprintResult,
                 UserspaceId.Value,
                 default,
                 default,
@@ -287,9 +287,9 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             if (!UserspaceId.HasValue || !UserspaceId.Value.HasValue || UserspaceId.Value.Value == 0) throw new InvalidOperationException("userspaceId");
             return
             SendMessageAsync<UserspaceState, EmptyResult>(
-                (Topic.Types.Type)73,
-                (Topic.Types.Type)75,
-                (Topic.Types.Type)74,
+                Topic.Types.Type.GetUserspaceState,
+                Topic.Types.Type.UserspaceStateUpdate,
+                Topic.Types.Type.GetUserspaceStateResult,
                 UserspaceId.Value,
                 default,
                 default,
@@ -310,8 +310,8 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             // variables are not tied to a tresor.
             if (!UserspaceId.HasValue || !UserspaceId.Value.HasValue || UserspaceId.Value.Value == 0) throw new InvalidOperationException("userspaceId");
             return SendMessageAsync<GetUserVariableResult>(
-                (Topic.Types.Type)89,
-                (Topic.Types.Type)90,
+                Topic.Types.Type.GetUserVariable,
+                Topic.Types.Type.GetUserVariableResult,
                 UserspaceId.Value,
                 default,
                 default,
@@ -345,8 +345,8 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             // The path in the message is not checked here; only the userspace is required.
             if (!UserspaceId.HasValue || !UserspaceId.Value.HasValue || UserspaceId.Value.Value == 0) throw new InvalidOperationException("userspaceId");
             return SendMessageAsync<ImportSyncSettingsResult>(
-                (Topic.Types.Type)816,
-                (Topic.Types.Type)817,
+                Topic.Types.Type.ImportSyncSettings,
+                Topic.Types.Type.ImportSyncSettingsResult,
                 UserspaceId.Value,
                 default,
                 default,
@@ -382,8 +382,8 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             // The reply type is EmptyResult and the method returns a plain Task, so callers get
             // completion or an exception, not data.
             return SendMessageAsync<EmptyResult>(
-                (Topic.Types.Type)808,
-                (Topic.Types.Type)809,
+                Topic.Types.Type.InactivateLiveLink,
+                Topic.Types.Type.InactivateLiveLinkResult,
                 UserspaceId.Value,
                 tresorId,
                 id,
@@ -403,8 +403,8 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             if (!UserspaceId.HasValue || !UserspaceId.Value.HasValue || UserspaceId.Value.Value == 0) throw new InvalidOperationException("userspaceId");
             if (!tresorId.HasValue || tresorId.Value == 0) throw new ArgumentOutOfRangeException("tresor_id");
             return SendMessageAsync<InitAndCreateDocumentSigningLiveLinkFromLocalResult>(
-                (Topic.Types.Type)876,
-                (Topic.Types.Type)877,
+                Topic.Types.Type.InitAndCreateDocumentSigningLiveLinkFromLocal,
+                Topic.Types.Type.InitAndCreateDocumentSigningLiveLinkFromLocalResult,
                 UserspaceId.Value,
                 tresorId,
                 default,
@@ -447,8 +447,8 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             if (!UserspaceId.HasValue || !UserspaceId.Value.HasValue || UserspaceId.Value.Value == 0) throw new InvalidOperationException("userspaceId");
             if (!tresorId.HasValue || tresorId.Value == 0) throw new ArgumentOutOfRangeException("tresor_id");
             return SendMessageAsync<InitAndCreateDocumentSigningLiveLinkFromPreparedDocumentResult>(
-                (Topic.Types.Type)878,
-                (Topic.Types.Type)879,
+                Topic.Types.Type.InitAndCreateDocumentSigningLiveLinkFromPreparedDocument,
+                Topic.Types.Type.InitAndCreateDocumentSigningLiveLinkFromPreparedDocumentResult,
                 UserspaceId.Value,
                 tresorId,
                 default,
@@ -482,8 +482,8 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             if (!UserspaceId.HasValue || !UserspaceId.Value.HasValue || UserspaceId.Value.Value == 0) throw new InvalidOperationException("userspaceId");
             if (!tresorId.HasValue || tresorId.Value == 0) throw new ArgumentOutOfRangeException("tresor_id");
             return SendMessageAsync<InitLiveLinkFromCloudResult>(
-                (Topic.Types.Type)170,
-                (Topic.Types.Type)171,
+                Topic.Types.Type.InitLiveLinkFromCloud,
+                Topic.Types.Type.InitLiveLinkFromCloudResult,
                 UserspaceId.Value,
                 tresorId,
                 default,
@@ -514,8 +514,8 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             // No tresor id is sent; the paths in the message select what is shared.
             if (!UserspaceId.HasValue || !UserspaceId.Value.HasValue || UserspaceId.Value.Value == 0) throw new InvalidOperationException("userspaceId");
             return SendMessageAsync<InitLiveLinkFromLocalResult>(
-                (Topic.Types.Type)370,
-                (Topic.Types.Type)371,
+                Topic.Types.Type.InitLiveLinkFromLocal,
+                Topic.Types.Type.InitLiveLinkFromLocalResult,
                 UserspaceId.Value,
                 default,
                 default,
@@ -552,8 +552,8 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             // send.
             if (!UserspaceId.HasValue || !UserspaceId.Value.HasValue || UserspaceId.Value.Value == 0) throw new InvalidOperationException("userspaceId");
             return SendMessageAsync<InviteDomainMembersResult>(
-                (Topic.Types.Type)340,
-                (Topic.Types.Type)341,
+                Topic.Types.Type.InviteDomainMembers,
+                Topic.Types.Type.InviteDomainMembersResult,
                 UserspaceId.Value,
                 default,
                 default,
