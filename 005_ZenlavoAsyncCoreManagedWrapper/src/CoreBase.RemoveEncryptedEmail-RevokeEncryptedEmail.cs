@@ -34,7 +34,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             // Each operation sends its own pair of topic types. Only userspaceId.Value goes on,
             // which is the inner id already checked to be non-zero. The message is passed by name,
             // so the positional tresor and id slots stay at their defaults.
-            return SendMessageAsync<RemoveEncryptedEmailResult>(Zenlavo.AsyncApi.Messages.Topic.Types.Type.RESERVED733, Zenlavo.AsyncApi.Messages.Topic.Types.Type.RESERVED734, userspaceId.Value, message: message, cancellationToken: cancellationToken);
+            return SendMessageAsync<RemoveEncryptedEmailResult>(Zenlavo.AsyncApi.Messages.Topic.Types.Type.RemoveEncryptedEmail, Zenlavo.AsyncApi.Messages.Topic.Types.Type.RemoveEncryptedEmailResult, userspaceId.Value, message: message, cancellationToken: cancellationToken);
         }
 
         /// <summary>
@@ -71,7 +71,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             // space, a missing inner id or id 0 all throw before anything is sent.
             var userspaceId = UserspaceId;
             if (!userspaceId.HasValue || !userspaceId.Value.HasValue || userspaceId.Value.Value == 0) throw new InvalidOperationException("userspaceId");
-            return SendMessageAsync<RemoveEncryptedEmailReplyResult>(Zenlavo.AsyncApi.Messages.Topic.Types.Type.RESERVED735, Zenlavo.AsyncApi.Messages.Topic.Types.Type.RESERVED736, userspaceId.Value, message: message, cancellationToken: cancellationToken);
+            return SendMessageAsync<RemoveEncryptedEmailReplyResult>(Zenlavo.AsyncApi.Messages.Topic.Types.Type.RemoveEncryptedEmailReply, Zenlavo.AsyncApi.Messages.Topic.Types.Type.RemoveEncryptedEmailReplyResult, userspaceId.Value, message: message, cancellationToken: cancellationToken);
         }
 
         /// <summary>
@@ -122,7 +122,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             if (!id.HasValue || id.Value == 0) throw new ArgumentOutOfRangeException("id");
             // tresorId and id are positional here, in that order. With no payload, the generic
             // result is EmptyResult and the caller just gets a plain Task.
-            return SendMessageAsync<EmptyResult>(Zenlavo.AsyncApi.Messages.Topic.Types.Type.RESERVED605, Zenlavo.AsyncApi.Messages.Topic.Types.Type.RESERVED606, userspaceId.Value, tresorId, id, cancellationToken: cancellationToken);
+            return SendMessageAsync<EmptyResult>(Zenlavo.AsyncApi.Messages.Topic.Types.Type.RemoveFileRequestLink, Zenlavo.AsyncApi.Messages.Topic.Types.Type.RemoveFileRequestLinkResult, userspaceId.Value, tresorId, id, cancellationToken: cancellationToken);
         }
 
         /// <summary>
@@ -143,7 +143,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             if (!id.HasValue || id.Value == 0) throw new ArgumentOutOfRangeException("id");
             // id is passed by name because no tresorId is sent, so the positional tresor slot
             // stays at its default.
-            return SendMessageAsync<EmptyResult>(Zenlavo.AsyncApi.Messages.Topic.Types.Type.RESERVED625, Zenlavo.AsyncApi.Messages.Topic.Types.Type.RESERVED626, userspaceId.Value, id: id, cancellationToken: cancellationToken);
+            return SendMessageAsync<EmptyResult>(Zenlavo.AsyncApi.Messages.Topic.Types.Type.RemoveFileRequestLinkUploader, Zenlavo.AsyncApi.Messages.Topic.Types.Type.RemoveFileRequestLinkUploaderResult, userspaceId.Value, id: id, cancellationToken: cancellationToken);
         }
 
         /// <summary>
@@ -166,7 +166,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             // Only the link id is required. The tresor is optional and is passed through
             // unchecked.
             if (!id.HasValue || id.Value == 0) throw new ArgumentOutOfRangeException("id");
-            return SendMessageAsync<EmptyResult>(Zenlavo.AsyncApi.Messages.Topic.Types.Type.RESERVED298, Zenlavo.AsyncApi.Messages.Topic.Types.Type.RESERVED299, userspaceId.Value, tresorId, id, cancellationToken: cancellationToken);
+            return SendMessageAsync<EmptyResult>(Zenlavo.AsyncApi.Messages.Topic.Types.Type.RemoveLiveLink, Zenlavo.AsyncApi.Messages.Topic.Types.Type.RemoveLiveLinkResult, userspaceId.Value, tresorId, id, cancellationToken: cancellationToken);
         }
 
         /// <summary>
@@ -186,7 +186,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             // The exception's parameter name is the wire-style "tresor_id", not the C# parameter
             // name. Code that matches on ParamName has to use this spelling.
             if (!tresorId.HasValue || tresorId.Value == 0) throw new ArgumentOutOfRangeException("tresor_id");
-            return SendMessageAsync<EmptyResult>(Zenlavo.AsyncApi.Messages.Topic.Types.Type.RESERVED534, Zenlavo.AsyncApi.Messages.Topic.Types.Type.RESERVED535, userspaceId.Value, tresorId, cancellationToken: cancellationToken);
+            return SendMessageAsync<EmptyResult>(Zenlavo.AsyncApi.Messages.Topic.Types.Type.RemoveLiveLinkBrowser, Zenlavo.AsyncApi.Messages.Topic.Types.Type.RemoveLiveLinkBrowserResult, userspaceId.Value, tresorId, cancellationToken: cancellationToken);
         }
 
         /// <summary>
@@ -205,7 +205,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             // tresorId goes positionally and the message by name, so the id slot stays at its
             // default.
             if (!tresorId.HasValue || tresorId.Value == 0) throw new ArgumentOutOfRangeException("tresor_id");
-            return SendMessageAsync<RemoveTemporaryDirectoryWatchItemResult>(Zenlavo.AsyncApi.Messages.Topic.Types.Type.RESERVED368, Zenlavo.AsyncApi.Messages.Topic.Types.Type.RESERVED369, userspaceId.Value, tresorId, message: message, cancellationToken: cancellationToken);
+            return SendMessageAsync<RemoveTemporaryDirectoryWatchItemResult>(Zenlavo.AsyncApi.Messages.Topic.Types.Type.RemoveTemporaryDirectoryWatchItem, Zenlavo.AsyncApi.Messages.Topic.Types.Type.RemoveTemporaryDirectoryWatchItemResult, userspaceId.Value, tresorId, message: message, cancellationToken: cancellationToken);
         }
 
         /// <summary>
@@ -257,7 +257,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             if (!userspaceId.HasValue || !userspaceId.Value.HasValue || userspaceId.Value.Value == 0) throw new InvalidOperationException("userspaceId");
             // The id is the transfer group id and must be set and non-zero.
             if (!id.HasValue || id.Value == 0) throw new ArgumentOutOfRangeException("id");
-            return SendMessageAsync<EmptyResult>(Zenlavo.AsyncApi.Messages.Topic.Types.Type.RESERVED380, Zenlavo.AsyncApi.Messages.Topic.Types.Type.RESERVED381, userspaceId.Value, tresorId, id, cancellationToken: cancellationToken);
+            return SendMessageAsync<EmptyResult>(Zenlavo.AsyncApi.Messages.Topic.Types.Type.RemoveTransferGroup, Zenlavo.AsyncApi.Messages.Topic.Types.Type.RemoveTransferGroupResult, userspaceId.Value, tresorId, id, cancellationToken: cancellationToken);
         }
 
         /// <summary>
@@ -280,7 +280,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             // A member id of 0 or missing throws before anything is sent. The tresor is left for
             // the receiving side to resolve.
             if (!id.HasValue || id.Value == 0) throw new ArgumentOutOfRangeException("id");
-            return SendMessageAsync<EmptyResult>(Zenlavo.AsyncApi.Messages.Topic.Types.Type.RESERVED265, Zenlavo.AsyncApi.Messages.Topic.Types.Type.RESERVED266, userspaceId.Value, tresorId, id, cancellationToken: cancellationToken);
+            return SendMessageAsync<EmptyResult>(Zenlavo.AsyncApi.Messages.Topic.Types.Type.RemoveTresorMember, Zenlavo.AsyncApi.Messages.Topic.Types.Type.RemoveTresorMemberResult, userspaceId.Value, tresorId, id, cancellationToken: cancellationToken);
         }
 
         /// <summary>
@@ -298,7 +298,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             // The same "tresor_id" spelling is used for ParamName here as in the other tresor
             // checks.
             if (!tresorId.HasValue || tresorId.Value == 0) throw new ArgumentOutOfRangeException("tresor_id");
-            return SendMessageAsync<RemoveTresorMemberByFingerprintResult>(Zenlavo.AsyncApi.Messages.Topic.Types.Type.RESERVED840, Zenlavo.AsyncApi.Messages.Topic.Types.Type.RESERVED841, userspaceId.Value, tresorId, message: message, cancellationToken: cancellationToken);
+            return SendMessageAsync<RemoveTresorMemberByFingerprintResult>(Zenlavo.AsyncApi.Messages.Topic.Types.Type.RemoveTresorMemberByFingerprint, Zenlavo.AsyncApi.Messages.Topic.Types.Type.RemoveTresorMemberByFingerprintResult, userspaceId.Value, tresorId, message: message, cancellationToken: cancellationToken);
         }
 
         /// <summary>
@@ -343,7 +343,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             // tresorId has no default, so any call reaching here with a missing or 0 id throws
             // ArgumentOutOfRangeException.
             if (!tresorId.HasValue || tresorId.Value == 0) throw new ArgumentOutOfRangeException("tresor_id");
-            return SendMessageAsync<RenameTresorResult>(Zenlavo.AsyncApi.Messages.Topic.Types.Type.RESERVED186, Zenlavo.AsyncApi.Messages.Topic.Types.Type.RESERVED187, userspaceId.Value, tresorId, message: message, cancellationToken: cancellationToken);
+            return SendMessageAsync<RenameTresorResult>(Zenlavo.AsyncApi.Messages.Topic.Types.Type.RenameTresor, Zenlavo.AsyncApi.Messages.Topic.Types.Type.RenameTresorResult, userspaceId.Value, tresorId, message: message, cancellationToken: cancellationToken);
         }
 
         /// <summary>
@@ -382,7 +382,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             // message.
             var userspaceId = UserspaceId;
             if (!userspaceId.HasValue || !userspaceId.Value.HasValue || userspaceId.Value.Value == 0) throw new InvalidOperationException("userspaceId");
-            return SendMessageAsync<ReplyToDomainInvitationResult>(Zenlavo.AsyncApi.Messages.Topic.Types.Type.RESERVED121, Zenlavo.AsyncApi.Messages.Topic.Types.Type.RESERVED122, userspaceId.Value, message: message, cancellationToken: cancellationToken);
+            return SendMessageAsync<ReplyToDomainInvitationResult>(Zenlavo.AsyncApi.Messages.Topic.Types.Type.ReplyToDomainInvitation, Zenlavo.AsyncApi.Messages.Topic.Types.Type.ReplyToDomainInvitationResult, userspaceId.Value, message: message, cancellationToken: cancellationToken);
         }
 
         /// <summary>
@@ -422,7 +422,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             if (!userspaceId.HasValue || !userspaceId.Value.HasValue || userspaceId.Value.Value == 0) throw new InvalidOperationException("userspaceId");
             // A missing tresor throws ArgumentOutOfRangeException named "tresor_id".
             if (!tresorId.HasValue || tresorId.Value == 0) throw new ArgumentOutOfRangeException("tresor_id");
-            return SendMessageAsync<ReportFileSystemChangeResult>(Zenlavo.AsyncApi.Messages.Topic.Types.Type.RESERVED207, Zenlavo.AsyncApi.Messages.Topic.Types.Type.RESERVED208, userspaceId.Value, tresorId, message: message, cancellationToken: cancellationToken);
+            return SendMessageAsync<ReportFileSystemChangeResult>(Zenlavo.AsyncApi.Messages.Topic.Types.Type.ReportFileSystemChange, Zenlavo.AsyncApi.Messages.Topic.Types.Type.ReportFileSystemChangeResult, userspaceId.Value, tresorId, message: message, cancellationToken: cancellationToken);
         }
 
         /// <summary>
@@ -458,7 +458,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             var userspaceId = UserspaceId;
             if (!userspaceId.HasValue || !userspaceId.Value.HasValue || userspaceId.Value.Value == 0) throw new InvalidOperationException("userspaceId");
             // EmptyResult makes this a plain Task with no value for the caller.
-            return SendMessageAsync<EmptyResult>(Zenlavo.AsyncApi.Messages.Topic.Types.Type.RESERVED686, Zenlavo.AsyncApi.Messages.Topic.Types.Type.RESERVED687, userspaceId.Value, cancellationToken: cancellationToken);
+            return SendMessageAsync<EmptyResult>(Zenlavo.AsyncApi.Messages.Topic.Types.Type.RequestDeactivateUserSsoEmail, Zenlavo.AsyncApi.Messages.Topic.Types.Type.RequestDeactivateUserSsoEmailResult, userspaceId.Value, cancellationToken: cancellationToken);
         }
 
         /// <summary>
@@ -473,7 +473,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             var userspaceId = UserspaceId;
             if (!userspaceId.HasValue || !userspaceId.Value.HasValue || userspaceId.Value.Value == 0) throw new InvalidOperationException("userspaceId");
             // There is no message, so only the user space id is sent with the topic pair.
-            return SendMessageAsync<EmptyResult>(Zenlavo.AsyncApi.Messages.Topic.Types.Type.RESERVED119, Zenlavo.AsyncApi.Messages.Topic.Types.Type.RESERVED120, userspaceId.Value, cancellationToken: cancellationToken);
+            return SendMessageAsync<EmptyResult>(Zenlavo.AsyncApi.Messages.Topic.Types.Type.RequestPasswordRecoveryEmail, Zenlavo.AsyncApi.Messages.Topic.Types.Type.RequestPasswordRecoveryEmailResult, userspaceId.Value, cancellationToken: cancellationToken);
         }
 
         /// <summary>
@@ -488,7 +488,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             // here.
             var userspaceId = UserspaceId;
             if (!userspaceId.HasValue || !userspaceId.Value.HasValue || userspaceId.Value.Value == 0) throw new InvalidOperationException("userspaceId");
-            return SendMessageAsync<RequestTwoFactorCodeResult>(Zenlavo.AsyncApi.Messages.Topic.Types.Type.RESERVED83, Zenlavo.AsyncApi.Messages.Topic.Types.Type.RESERVED84, userspaceId.Value, message: message, cancellationToken: cancellationToken);
+            return SendMessageAsync<RequestTwoFactorCodeResult>(Zenlavo.AsyncApi.Messages.Topic.Types.Type.RequestTwoFactorCode, Zenlavo.AsyncApi.Messages.Topic.Types.Type.RequestTwoFactorCodeResult, userspaceId.Value, message: message, cancellationToken: cancellationToken);
         }
 
         /// <summary>
@@ -524,7 +524,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             // inside the message.
             var userspaceId = UserspaceId;
             if (!userspaceId.HasValue || !userspaceId.Value.HasValue || userspaceId.Value.Value == 0) throw new InvalidOperationException("userspaceId");
-            return SendMessageAsync<RevokeDeviceResult>(Zenlavo.AsyncApi.Messages.Topic.Types.Type.RESERVED134, Zenlavo.AsyncApi.Messages.Topic.Types.Type.RESERVED135, userspaceId.Value, message: message, cancellationToken: cancellationToken);
+            return SendMessageAsync<RevokeDeviceResult>(Zenlavo.AsyncApi.Messages.Topic.Types.Type.RevokeDevice, Zenlavo.AsyncApi.Messages.Topic.Types.Type.RevokeDeviceResult, userspaceId.Value, message: message, cancellationToken: cancellationToken);
         }
 
         /// <summary>
@@ -568,7 +568,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             // domains and is never checked, so a default Id is sent as it is.
             if (!id2.HasValue || id2.Value == 0) throw new ArgumentOutOfRangeException("id2");
             // Both ids are passed by name, and the tresor slot is left at its default.
-            return SendMessageAsync<RevokeDomainDeviceResult>(Zenlavo.AsyncApi.Messages.Topic.Types.Type.RESERVED347, Zenlavo.AsyncApi.Messages.Topic.Types.Type.RESERVED348, userspaceId.Value, id: id, id2: id2, message: message, cancellationToken: cancellationToken);
+            return SendMessageAsync<RevokeDomainDeviceResult>(Zenlavo.AsyncApi.Messages.Topic.Types.Type.RevokeDomainDevice, Zenlavo.AsyncApi.Messages.Topic.Types.Type.RevokeDomainDeviceResult, userspaceId.Value, id: id, id2: id2, message: message, cancellationToken: cancellationToken);
         }
 
         /// <summary>
@@ -613,7 +613,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             if (!userspaceId.HasValue || !userspaceId.Value.HasValue || userspaceId.Value.Value == 0) throw new InvalidOperationException("userspaceId");
             // The result type is RevokeEncryptedEmailResult even though the payload type is the
             // one used for removal.
-            return SendMessageAsync<RevokeEncryptedEmailResult>(Zenlavo.AsyncApi.Messages.Topic.Types.Type.RESERVED864, Zenlavo.AsyncApi.Messages.Topic.Types.Type.RESERVED865, userspaceId.Value, message: message, cancellationToken: cancellationToken);
+            return SendMessageAsync<RevokeEncryptedEmailResult>(Zenlavo.AsyncApi.Messages.Topic.Types.Type.RevokeEncryptedEmail, Zenlavo.AsyncApi.Messages.Topic.Types.Type.RevokeEncryptedEmailResult, userspaceId.Value, message: message, cancellationToken: cancellationToken);
         }
 
         /// <summary>

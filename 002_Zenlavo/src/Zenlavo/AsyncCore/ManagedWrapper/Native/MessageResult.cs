@@ -2290,70 +2290,70 @@ namespace Zenlavo.AsyncCore.ManagedWrapper.Native
                 case TopicType.PoliciesChecked:
                     _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
                     break;
-                case TopicType.RESERVED119:
+                case TopicType.RequestPasswordRecoveryEmail:
                     _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
                     break;
-                case TopicType.RESERVED120:
+                case TopicType.RequestPasswordRecoveryEmailResult:
                     _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
                     break;
-                case TopicType.RESERVED265:
+                case TopicType.RemoveTresorMember:
                     _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
                     break;
-                case TopicType.RESERVED266:
+                case TopicType.RemoveTresorMemberResult:
                     _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
                     break;
-                case TopicType.RESERVED380:
+                case TopicType.RemoveTransferGroup:
                     _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
                     break;
-                case TopicType.RESERVED381:
+                case TopicType.RemoveTransferGroupResult:
                     _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
                     break;
-                case TopicType.RESERVED534:
+                case TopicType.RemoveLiveLinkBrowser:
                     _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
                     break;
-                case TopicType.RESERVED535:
+                case TopicType.RemoveLiveLinkBrowserResult:
                     _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
                     break;
-                case TopicType.RESERVED605:
+                case TopicType.RemoveFileRequestLink:
                     _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
                     break;
-                case TopicType.RESERVED606:
+                case TopicType.RemoveFileRequestLinkResult:
                     _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
                     break;
-                case TopicType.RESERVED625:
+                case TopicType.RemoveFileRequestLinkUploader:
                     _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
                     break;
-                case TopicType.RESERVED626:
+                case TopicType.RemoveFileRequestLinkUploaderResult:
                     _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
                     break;
-                case TopicType.RESERVED686:
+                case TopicType.RequestDeactivateUserSsoEmail:
                     _message = Zenlavo.AsyncApi.Messages.Empty.Parser.ParseFrom(messageBytes);
                     break;
-                case TopicType.RESERVED687:
+                case TopicType.RequestDeactivateUserSsoEmailResult:
                     _message = Zenlavo.AsyncApi.Messages.EmptyResult.Parser.ParseFrom(messageBytes);
                     break;
-                case TopicType.RESERVED733:
+                case TopicType.RemoveEncryptedEmail:
                     _message = Zenlavo.AsyncApi.Messages.RemoveEncryptedEmail.Parser.ParseFrom(messageBytes);
                     break;
-                case TopicType.RESERVED734:
+                case TopicType.RemoveEncryptedEmailResult:
                     _message = Zenlavo.AsyncApi.Messages.RemoveEncryptedEmailResult.Parser.ParseFrom(messageBytes);
                     break;
-                case TopicType.RESERVED735:
+                case TopicType.RemoveEncryptedEmailReply:
                     _message = Zenlavo.AsyncApi.Messages.FileRequestLinkSession.Parser.ParseFrom(messageBytes);
                     break;
-                case TopicType.RESERVED736:
+                case TopicType.RemoveEncryptedEmailReplyResult:
                     _message = Zenlavo.AsyncApi.Messages.RemoveEncryptedEmailReplyResult.Parser.ParseFrom(messageBytes);
                     break;
-                case TopicType.RESERVED840:
+                case TopicType.RemoveTresorMemberByFingerprint:
                     _message = Zenlavo.AsyncApi.Messages.RemoveTresorMemberByFingerprint.Parser.ParseFrom(messageBytes);
                     break;
-                case TopicType.RESERVED841:
+                case TopicType.RemoveTresorMemberByFingerprintResult:
                     _message = Zenlavo.AsyncApi.Messages.RemoveTresorMemberByFingerprintResult.Parser.ParseFrom(messageBytes);
                     break;
-                case TopicType.RESERVED864:
+                case TopicType.RevokeEncryptedEmail:
                     _message = Zenlavo.AsyncApi.Messages.RemoveEncryptedEmail.Parser.ParseFrom(messageBytes);
                     break;
-                case TopicType.RESERVED865:
+                case TopicType.RevokeEncryptedEmailResult:
                     _message = Zenlavo.AsyncApi.Messages.RevokeEncryptedEmailResult.Parser.ParseFrom(messageBytes);
                     break;
                 case TopicType.RecentActivityAdded:
