@@ -36,16 +36,10 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
 				throw new ArgumentOutOfRangeException ("tresor_id");
 			}
 
-			var requestType = Zenlavo.AsyncApi.Messages.Topic.Types.Type.MoveFromTrash;
-			var type = Zenlavo.AsyncApi.Messages.Topic.Types.Type.MoveFromTrashResult;
-			var userspaceId = UserspaceId.Value;
-			var tresorId_copy = tresorId;
-			IMessage message_copy = message;
-			var cancellationToken_copy = cancellationToken;
 			// The call carries two topic types: the request type and the type of reply it waits
 			// for. Change them together or the reply won't match this request. Fields this request
 			// doesn't use are passed as their defaults.
-			return SendMessageAsync<Zenlavo.AsyncApi.Messages.MoveFromTrashResult> (requestType, type, userspaceId, tresorId_copy, default (Id), default (Id2), default (QueryId?), message_copy, cancellationToken_copy, nameof (MoveFromTrashAsync));
+			return SendMessageAsync<Zenlavo.AsyncApi.Messages.MoveFromTrashResult> (Zenlavo.AsyncApi.Messages.Topic.Types.Type.MoveFromTrash, Zenlavo.AsyncApi.Messages.Topic.Types.Type.MoveFromTrashResult, UserspaceId.Value, tresorId, default (Id), default (Id2), default (QueryId?), message, cancellationToken, nameof (MoveFromTrashAsync));
 		}
 
 		/// <summary>
@@ -65,7 +59,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
 			long restoreFilesDeletedBefore = 0L,
 			CancellationToken cancellationToken = default (CancellationToken))
 		{
-			var message_copy = new Zenlavo.AsyncApi.Messages.RestoreChildren
+			var message = new Zenlavo.AsyncApi.Messages.RestoreChildren
 				{ 
 					DirPath = dirPath.ToProtobufString (),
 					FileCollisionHandling = fileCollisionHandling,
@@ -77,8 +71,8 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
 				};
 			// The repeated field is read-only and AddRange throws on a null sequence. SafeAddRange
 			// is used because the children default is null.
-			message_copy.Child.SafeAddRange (children);
-			return this.MoveFromTrashAsync (tresorId, message_copy, cancellationToken);
+			message.Child.SafeAddRange (children);
+			return this.MoveFromTrashAsync (tresorId, message, cancellationToken);
 		}
 
 		/// <summary>
@@ -100,13 +94,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
 				throw new ArgumentOutOfRangeException ("tresor_id");
 			}
 
-			var requestType = Zenlavo.AsyncApi.Messages.Topic.Types.Type.MoveToTrash;
-			var type = Zenlavo.AsyncApi.Messages.Topic.Types.Type.MoveToTrashResult;
-			var userspaceId = UserspaceId.Value;
-			var tresorId_copy = tresorId;
-			IMessage message_copy = message;
-			var cancellationToken_copy = cancellationToken;
-			return SendMessageAsync<Zenlavo.AsyncApi.Messages.MoveToTrashResult> (requestType, type, userspaceId, tresorId_copy, default (Id), default (Id2), default (QueryId?), message_copy, cancellationToken_copy, nameof (MoveToTrashAsync));
+			return SendMessageAsync<Zenlavo.AsyncApi.Messages.MoveToTrashResult> (Zenlavo.AsyncApi.Messages.Topic.Types.Type.MoveToTrash, Zenlavo.AsyncApi.Messages.Topic.Types.Type.MoveToTrashResult, UserspaceId.Value, tresorId, default (Id), default (Id2), default (QueryId?), message, cancellationToken, nameof (MoveToTrashAsync));
 		}
 
 		/// <summary>
@@ -120,13 +108,13 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
 			Zenlavo.AsyncApi.Messages.RelPathChanged.Types.Source source = Zenlavo.AsyncApi.Messages.RelPathChanged.Types.Source.CloudBrowser,
 			CancellationToken cancellationToken = default (CancellationToken))
 		{
-			var message_copy = new Zenlavo.AsyncApi.Messages.RemoveChildren
+			var message = new Zenlavo.AsyncApi.Messages.RemoveChildren
 				{ 
 					DirPath = dirPath.ToProtobufString (),
 					Source = source
 				};
-			message_copy.Child.SafeAddRange (children);
-			return this.MoveToTrashAsync (tresorId, message_copy, cancellationToken);
+			message.Child.SafeAddRange (children);
+			return this.MoveToTrashAsync (tresorId, message, cancellationToken);
 		}
 
 		/// <summary>
@@ -142,12 +130,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
 				throw new InvalidOperationException ("userspaceId");
 			}
 
-			var requestType = Zenlavo.AsyncApi.Messages.Topic.Types.Type.NormalizeDocumentSigningFile;
-			var type = Zenlavo.AsyncApi.Messages.Topic.Types.Type.NormalizeDocumentSigningFileResult;
-			var userspaceId = UserspaceId.Value;
-			IMessage message_copy = message;
-			var cancellationToken_copy = cancellationToken;
-			return SendMessageAsync<Zenlavo.AsyncApi.Messages.NormalizeDocumentSigningFileResult> (requestType, type, userspaceId, default (TresorId), default (Id), default (Id2), default (QueryId?), message_copy, cancellationToken_copy, nameof (NormalizeDocumentSigningFileAsync));
+			return SendMessageAsync<Zenlavo.AsyncApi.Messages.NormalizeDocumentSigningFileResult> (Zenlavo.AsyncApi.Messages.Topic.Types.Type.NormalizeDocumentSigningFile, Zenlavo.AsyncApi.Messages.Topic.Types.Type.NormalizeDocumentSigningFileResult, UserspaceId.Value, default (TresorId), default (Id), default (Id2), default (QueryId?), message, cancellationToken, nameof (NormalizeDocumentSigningFileAsync));
 		}
 
 		public virtual Task<Zenlavo.AsyncApi.Messages.NormalizeDocumentSigningFileResult> NormalizeDocumentSigningFileAsync (
@@ -157,14 +140,14 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
 			bool extractMetadata = false,
 			CancellationToken cancellationToken = default (CancellationToken))
 		{
-			var message_copy = new Zenlavo.AsyncApi.Messages.NormalizeDocumentSigningFile
+			var message = new Zenlavo.AsyncApi.Messages.NormalizeDocumentSigningFile
 				{ 
 					InputPath = inputPath.ToProtobufString (),
 					OutputPath = outputPath.ToProtobufString (),
 					FlattenFormFields = flattenFormFields.ToOptionalBool (),
 					ExtractMetadata = extractMetadata,
 				};
-			return this.NormalizeDocumentSigningFileAsync (message_copy, cancellationToken);
+			return this.NormalizeDocumentSigningFileAsync (message, cancellationToken);
 		}
 
 		/// <summary>
@@ -186,13 +169,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
 				throw new ArgumentOutOfRangeException ("tresor_id");
 			}
 
-			var requestType = Zenlavo.AsyncApi.Messages.Topic.Types.Type.OffsetFileVersionUploadDate;
-			var type = Zenlavo.AsyncApi.Messages.Topic.Types.Type.OffsetFileVersionUploadDateResult;
-			var userspaceId = UserspaceId.Value;
-			var tresorId_copy = tresorId;
-			IMessage message_copy = message;
-			var cancellationToken_copy = cancellationToken;
-			return SendMessageAsync<Zenlavo.AsyncApi.Messages.OffsetFileVersionUploadDateResult> (requestType, type, userspaceId, tresorId_copy, default (Id), default (Id2), default (QueryId?), message_copy, cancellationToken_copy, nameof (OffsetFileVersionUploadDateAsync));
+			return SendMessageAsync<Zenlavo.AsyncApi.Messages.OffsetFileVersionUploadDateResult> (Zenlavo.AsyncApi.Messages.Topic.Types.Type.OffsetFileVersionUploadDate, Zenlavo.AsyncApi.Messages.Topic.Types.Type.OffsetFileVersionUploadDateResult, UserspaceId.Value, tresorId, default (Id), default (Id2), default (QueryId?), message, cancellationToken, nameof (OffsetFileVersionUploadDateAsync));
 		}
 
 		public virtual Task<Zenlavo.AsyncApi.Messages.OffsetFileVersionUploadDateResult> OffsetFileVersionUploadDateAsync (
@@ -202,13 +179,13 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
 			int offsetDays = 0,
 			CancellationToken cancellationToken = default (CancellationToken))
 		{
-			var message_copy = new Zenlavo.AsyncApi.Messages.OffsetFileVersionUploadDate
+			var message = new Zenlavo.AsyncApi.Messages.OffsetFileVersionUploadDate
 				{ 
 					RelPath = relPath.ToProtobufString (),
 					Version = version,
 					OffsetDays = offsetDays
 				};
-			return this.OffsetFileVersionUploadDateAsync (tresorId, message_copy, cancellationToken);
+			return this.OffsetFileVersionUploadDateAsync (tresorId, message, cancellationToken);
 		}
 
 		/// <summary>
@@ -231,13 +208,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
 				throw new ArgumentOutOfRangeException (nameof (id));
 			}
 
-			var requestType = Zenlavo.AsyncApi.Messages.Topic.Types.Type.OpenFileRequestLink;
-			var type = Zenlavo.AsyncApi.Messages.Topic.Types.Type.OpenFileRequestLinkResult;
-			var userspaceId = UserspaceId.Value;
-			var id_copy = id;
-			IMessage message_copy = message;
-			var cancellationToken_copy = cancellationToken;
-			return SendMessageAsync<Zenlavo.AsyncApi.Messages.OpenFileRequestLinkResult> (requestType, type, userspaceId, default (TresorId), id_copy, default (Id2), default (QueryId?), message_copy, cancellationToken_copy, nameof (OpenFileRequestLinkAsync));
+			return SendMessageAsync<Zenlavo.AsyncApi.Messages.OpenFileRequestLinkResult> (Zenlavo.AsyncApi.Messages.Topic.Types.Type.OpenFileRequestLink, Zenlavo.AsyncApi.Messages.Topic.Types.Type.OpenFileRequestLinkResult, UserspaceId.Value, default (TresorId), id, default (Id2), default (QueryId?), message, cancellationToken, nameof (OpenFileRequestLinkAsync));
 		}
 
 		public virtual Task<Zenlavo.AsyncApi.Messages.OpenFileRequestLinkResult> OpenFileRequestLinkAsync (
@@ -245,11 +216,11 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
 			string email = null,
 			CancellationToken cancellationToken = default (CancellationToken))
 		{
-			var message_copy = new Zenlavo.AsyncApi.Messages.OpenFileRequestLink
+			var message = new Zenlavo.AsyncApi.Messages.OpenFileRequestLink
 				{ 
 					Email = email.ToProtobufString ()
 				};
-			return this.OpenFileRequestLinkAsync (id, message_copy, cancellationToken);
+			return this.OpenFileRequestLinkAsync (id, message, cancellationToken);
 		}
 
 		/// <summary>
@@ -271,13 +242,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
 				throw new ArgumentOutOfRangeException ("tresor_id");
 			}
 
-			var requestType = Zenlavo.AsyncApi.Messages.Topic.Types.Type.OpenLiveLink;
-			var type = Zenlavo.AsyncApi.Messages.Topic.Types.Type.OpenLiveLinkResult;
-			var userspaceId = UserspaceId.Value;
-			var tresorId_copy = tresorId;
-			IMessage message_copy = message;
-			var cancellationToken_copy = cancellationToken;
-			return SendMessageAsync<Zenlavo.AsyncApi.Messages.OpenLiveLinkResult> (requestType, type, userspaceId, tresorId_copy, default (Id), default (Id2), default (QueryId?), message_copy, cancellationToken_copy, nameof (OpenLiveLinkAsync));
+			return SendMessageAsync<Zenlavo.AsyncApi.Messages.OpenLiveLinkResult> (Zenlavo.AsyncApi.Messages.Topic.Types.Type.OpenLiveLink, Zenlavo.AsyncApi.Messages.Topic.Types.Type.OpenLiveLinkResult, UserspaceId.Value, tresorId, default (Id), default (Id2), default (QueryId?), message, cancellationToken, nameof (OpenLiveLinkAsync));
 		}
 
 		public virtual Task<Zenlavo.AsyncApi.Messages.OpenLiveLinkResult> OpenLiveLinkAsync (
@@ -288,12 +253,12 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
 		{
 			// Null password and email are converted rather than left null, so the message can be
 			// built with the defaults.
-			var message_copy = new Zenlavo.AsyncApi.Messages.OpenLiveLink
+			var message = new Zenlavo.AsyncApi.Messages.OpenLiveLink
 				{ 
 					Password = password.ToProtobufString (),
 					Email = email.ToProtobufString ()
 				};
-			return this.OpenLiveLinkAsync (tresorId, message_copy, cancellationToken);
+			return this.OpenLiveLinkAsync (tresorId, message, cancellationToken);
 		}
 
 		/// <summary>
@@ -309,23 +274,18 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
 				throw new InvalidOperationException ("userspaceId");
 			}
 
-			var requestType = Zenlavo.AsyncApi.Messages.Topic.Types.Type.ParseZenlavoPath;
-			var type = Zenlavo.AsyncApi.Messages.Topic.Types.Type.ParseZenlavoPathResult;
-			var userspaceId = UserspaceId.Value;
-			IMessage message_copy = message;
-			var cancellationToken_copy = cancellationToken;
-			return SendMessageAsync<Zenlavo.AsyncApi.Messages.ParseZenlavoPathResult> (requestType, type, userspaceId, default (TresorId), default (Id), default (Id2), default (QueryId?), message_copy, cancellationToken_copy, nameof (ParseZenlavoPathAsync));
+			return SendMessageAsync<Zenlavo.AsyncApi.Messages.ParseZenlavoPathResult> (Zenlavo.AsyncApi.Messages.Topic.Types.Type.ParseZenlavoPath, Zenlavo.AsyncApi.Messages.Topic.Types.Type.ParseZenlavoPathResult, UserspaceId.Value, default (TresorId), default (Id), default (Id2), default (QueryId?), message, cancellationToken, nameof (ParseZenlavoPathAsync));
 		}
 
 		public virtual Task<Zenlavo.AsyncApi.Messages.ParseZenlavoPathResult> ParseZenlavoPathAsync (
 			string url = null,
 			CancellationToken cancellationToken = default (CancellationToken))
 		{
-			var message_copy = new Zenlavo.AsyncApi.Messages.Url
+			var message = new Zenlavo.AsyncApi.Messages.Url
 				{ 
 					Url_ = url.ToProtobufString ()
 				};
-			return this.ParseZenlavoPathAsync (message_copy, cancellationToken);
+			return this.ParseZenlavoPathAsync (message, cancellationToken);
 		}
 
 		/// <summary>
@@ -346,12 +306,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
 				throw new ArgumentOutOfRangeException (nameof (id));
 			}
 
-			var requestType = Zenlavo.AsyncApi.Messages.Topic.Types.Type.PromoteRecoveryAdmin;
-			var type = Zenlavo.AsyncApi.Messages.Topic.Types.Type.PromoteRecoveryAdminResult;
-			var userspaceId = UserspaceId.Value;
-			var id_copy = id;
-			var cancellationToken_copy = cancellationToken;
-			return SendMessageAsync<Zenlavo.AsyncApi.Messages.EmptyResult> (requestType, type, userspaceId, default (TresorId), id_copy, default (Id2), default (QueryId?), default (IMessage), cancellationToken_copy, nameof (PromoteRecoveryAdminAsync));
+			return SendMessageAsync<Zenlavo.AsyncApi.Messages.EmptyResult> (Zenlavo.AsyncApi.Messages.Topic.Types.Type.PromoteRecoveryAdmin, Zenlavo.AsyncApi.Messages.Topic.Types.Type.PromoteRecoveryAdminResult, UserspaceId.Value, default (TresorId), id, default (Id2), default (QueryId?), default (IMessage), cancellationToken, nameof (PromoteRecoveryAdminAsync));
 		}
 
 		/// <summary>
@@ -373,13 +328,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
 				throw new ArgumentOutOfRangeException ("tresor_id");
 			}
 
-			var requestType = Zenlavo.AsyncApi.Messages.Topic.Types.Type.RecoverAllFiles;
-			var type = Zenlavo.AsyncApi.Messages.Topic.Types.Type.RecoverAllFilesResult;
-			var userspaceId = UserspaceId.Value;
-			var tresorId_copy = tresorId;
-			IMessage message_copy = message;
-			var cancellationToken_copy = cancellationToken;
-			return SendMessageAsync<Zenlavo.AsyncApi.Messages.RecoverAllFilesResult> (requestType, type, userspaceId, tresorId_copy, default (Id), default (Id2), default (QueryId?), message_copy, cancellationToken_copy, nameof (RecoverAllFilesAsync));
+			return SendMessageAsync<Zenlavo.AsyncApi.Messages.RecoverAllFilesResult> (Zenlavo.AsyncApi.Messages.Topic.Types.Type.RecoverAllFiles, Zenlavo.AsyncApi.Messages.Topic.Types.Type.RecoverAllFilesResult, UserspaceId.Value, tresorId, default (Id), default (Id2), default (QueryId?), message, cancellationToken, nameof (RecoverAllFilesAsync));
 		}
 
 		public virtual Task<Zenlavo.AsyncApi.Messages.RecoverAllFilesResult> RecoverAllFilesAsync (
@@ -388,12 +337,12 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
 			string relPath = null,
 			CancellationToken cancellationToken = default (CancellationToken))
 		{
-			var message_copy = new Zenlavo.AsyncApi.Messages.RecoverAllFiles
+			var message = new Zenlavo.AsyncApi.Messages.RecoverAllFiles
 				{ 
 					TargetPath = targetPath.ToProtobufString (),
 					RelPath = relPath.ToProtobufString ()
 				};
-			return this.RecoverAllFilesAsync (tresorId, message_copy, cancellationToken);
+			return this.RecoverAllFilesAsync (tresorId, message, cancellationToken);
 		}
 
 		/// <summary>
@@ -409,12 +358,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
 				throw new InvalidOperationException ("userspaceId");
 			}
 
-			var requestType = Zenlavo.AsyncApi.Messages.Topic.Types.Type.RecoverPassword;
-			var type = Zenlavo.AsyncApi.Messages.Topic.Types.Type.RecoverPasswordResult;
-			var userspaceId = UserspaceId.Value;
-			IMessage message_copy = message;
-			var cancellationToken_copy = cancellationToken;
-			return SendMessageAsync<Zenlavo.AsyncApi.Messages.RecoverPasswordResult> (requestType, type, userspaceId, default (TresorId), default (Id), default (Id2), default (QueryId?), message_copy, cancellationToken_copy, nameof (RecoverPasswordAsync));
+			return SendMessageAsync<Zenlavo.AsyncApi.Messages.RecoverPasswordResult> (Zenlavo.AsyncApi.Messages.Topic.Types.Type.RecoverPassword, Zenlavo.AsyncApi.Messages.Topic.Types.Type.RecoverPasswordResult, UserspaceId.Value, default (TresorId), default (Id), default (Id2), default (QueryId?), message, cancellationToken, nameof (RecoverPasswordAsync));
 		}
 
 		public virtual Task<Zenlavo.AsyncApi.Messages.RecoverPasswordResult> RecoverPasswordAsync (
@@ -422,12 +366,12 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
 			Zenlavo.AsyncApi.Messages.Password newPassword = null,
 			CancellationToken cancellationToken = default (CancellationToken))
 		{
-			var message_copy = new Zenlavo.AsyncApi.Messages.RecoverPassword
+			var message = new Zenlavo.AsyncApi.Messages.RecoverPassword
 				{ 
 					RecoveryCode = recoveryCode.ToProtobufString (),
 					NewPassword = newPassword
 				};
-			return this.RecoverPasswordAsync (message_copy, cancellationToken);
+			return this.RecoverPasswordAsync (message, cancellationToken);
 		}
 
 		/// <summary>
@@ -448,12 +392,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
 				throw new ArgumentOutOfRangeException ("tresor_id");
 			}
 
-			var requestType = Zenlavo.AsyncApi.Messages.Topic.Types.Type.RefreshDirectoryWatches;
-			var type = Zenlavo.AsyncApi.Messages.Topic.Types.Type.RefreshDirectoryWatchesResult;
-			var userspaceId = UserspaceId.Value;
-			var tresorId_copy = tresorId;
-			var cancellationToken_copy = cancellationToken;
-			return SendMessageAsync<Zenlavo.AsyncApi.Messages.EmptyResult> (requestType, type, userspaceId, tresorId_copy, default (Id), default (Id2), default (QueryId?), default (IMessage), cancellationToken_copy, nameof (RefreshDirectoryWatchesAsync));
+			return SendMessageAsync<Zenlavo.AsyncApi.Messages.EmptyResult> (Zenlavo.AsyncApi.Messages.Topic.Types.Type.RefreshDirectoryWatches, Zenlavo.AsyncApi.Messages.Topic.Types.Type.RefreshDirectoryWatchesResult, UserspaceId.Value, tresorId, default (Id), default (Id2), default (QueryId?), default (IMessage), cancellationToken, nameof (RefreshDirectoryWatchesAsync));
 		}
 
 		/// <summary>
@@ -467,11 +406,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
 				throw new InvalidOperationException ("userspaceId");
 			}
 
-			var requestType = Zenlavo.AsyncApi.Messages.Topic.Types.Type.RefreshDomain;
-			var type = Zenlavo.AsyncApi.Messages.Topic.Types.Type.RefreshDomainResult;
-			var userspaceId = UserspaceId.Value;
-			var cancellationToken_copy = cancellationToken;
-			return SendMessageAsync<Zenlavo.AsyncApi.Messages.EmptyResult> (requestType, type, userspaceId, default (TresorId), default (Id), default (Id2), default (QueryId?), default (IMessage), cancellationToken_copy, nameof (RefreshDomainAsync));
+			return SendMessageAsync<Zenlavo.AsyncApi.Messages.EmptyResult> (Zenlavo.AsyncApi.Messages.Topic.Types.Type.RefreshDomain, Zenlavo.AsyncApi.Messages.Topic.Types.Type.RefreshDomainResult, UserspaceId.Value, default (TresorId), default (Id), default (Id2), default (QueryId?), default (IMessage), cancellationToken, nameof (RefreshDomainAsync));
 		}
 
 		/// <summary>
@@ -492,12 +427,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
 				throw new ArgumentOutOfRangeException ("tresor_id");
 			}
 
-			var requestType = Zenlavo.AsyncApi.Messages.Topic.Types.Type.RefreshFileRequestLinks;
-			var type = Zenlavo.AsyncApi.Messages.Topic.Types.Type.RefreshFileRequestLinksResult;
-			var userspaceId = UserspaceId.Value;
-			var tresorId_copy = tresorId;
-			var cancellationToken_copy = cancellationToken;
-			return SendMessageAsync<Zenlavo.AsyncApi.Messages.EmptyResult> (requestType, type, userspaceId, tresorId_copy, default (Id), default (Id2), default (QueryId?), default (IMessage), cancellationToken_copy, nameof (RefreshFileRequestLinksAsync));
+			return SendMessageAsync<Zenlavo.AsyncApi.Messages.EmptyResult> (Zenlavo.AsyncApi.Messages.Topic.Types.Type.RefreshFileRequestLinks, Zenlavo.AsyncApi.Messages.Topic.Types.Type.RefreshFileRequestLinksResult, UserspaceId.Value, tresorId, default (Id), default (Id2), default (QueryId?), default (IMessage), cancellationToken, nameof (RefreshFileRequestLinksAsync));
 		}
 
 		/// <summary>
@@ -517,12 +447,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
 				throw new ArgumentOutOfRangeException ("tresor_id");
 			}
 
-			var requestType = Zenlavo.AsyncApi.Messages.Topic.Types.Type.RefreshLiveLinkBrowser;
-			var type = Zenlavo.AsyncApi.Messages.Topic.Types.Type.RefreshLiveLinkBrowserResult;
-			var userspaceId = UserspaceId.Value;
-			var tresorId_copy = tresorId;
-			var cancellationToken_copy = cancellationToken;
-			return SendMessageAsync<Zenlavo.AsyncApi.Messages.EmptyResult> (requestType, type, userspaceId, tresorId_copy, default (Id), default (Id2), default (QueryId?), default (IMessage), cancellationToken_copy, nameof (RefreshLiveLinkBrowserAsync));
+			return SendMessageAsync<Zenlavo.AsyncApi.Messages.EmptyResult> (Zenlavo.AsyncApi.Messages.Topic.Types.Type.RefreshLiveLinkBrowser, Zenlavo.AsyncApi.Messages.Topic.Types.Type.RefreshLiveLinkBrowserResult, UserspaceId.Value, tresorId, default (Id), default (Id2), default (QueryId?), default (IMessage), cancellationToken, nameof (RefreshLiveLinkBrowserAsync));
 		}
 
 		/// <summary>
@@ -536,11 +461,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
 				throw new InvalidOperationException ("userspaceId");
 			}
 
-			var requestType = Zenlavo.AsyncApi.Messages.Topic.Types.Type.RefreshTresorList;
-			var type = Zenlavo.AsyncApi.Messages.Topic.Types.Type.RefreshTresorListResult;
-			var userspaceId = UserspaceId.Value;
-			var cancellationToken_copy = cancellationToken;
-			return SendMessageAsync<Zenlavo.AsyncApi.Messages.EmptyResult> (requestType, type, userspaceId, default (TresorId), default (Id), default (Id2), default (QueryId?), default (IMessage), cancellationToken_copy, nameof (RefreshTresorListAsync));
+			return SendMessageAsync<Zenlavo.AsyncApi.Messages.EmptyResult> (Zenlavo.AsyncApi.Messages.Topic.Types.Type.RefreshTresorList, Zenlavo.AsyncApi.Messages.Topic.Types.Type.RefreshTresorListResult, UserspaceId.Value, default (TresorId), default (Id), default (Id2), default (QueryId?), default (IMessage), cancellationToken, nameof (RefreshTresorListAsync));
 		}
 
 		/// <summary>
@@ -556,12 +477,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
 				throw new InvalidOperationException ("userspaceId");
 			}
 
-			var requestType = Zenlavo.AsyncApi.Messages.Topic.Types.Type.RegisterAndValidateTestUser;
-			var type = Zenlavo.AsyncApi.Messages.Topic.Types.Type.RegisterAndValidateTestUserResult;
-			var userspaceId = UserspaceId.Value;
-			IMessage message_copy = message;
-			var cancellationToken_copy = cancellationToken;
-			return SendMessageAsync<Zenlavo.AsyncApi.Messages.RegisterAndValidateTestUserResult> (requestType, type, userspaceId, default (TresorId), default (Id), default (Id2), default (QueryId?), message_copy, cancellationToken_copy, nameof (RegisterAndValidateTestUserAsync));
+			return SendMessageAsync<Zenlavo.AsyncApi.Messages.RegisterAndValidateTestUserResult> (Zenlavo.AsyncApi.Messages.Topic.Types.Type.RegisterAndValidateTestUser, Zenlavo.AsyncApi.Messages.Topic.Types.Type.RegisterAndValidateTestUserResult, UserspaceId.Value, default (TresorId), default (Id), default (Id2), default (QueryId?), message, cancellationToken, nameof (RegisterAndValidateTestUserAsync));
 		}
 
 		public virtual Task<Zenlavo.AsyncApi.Messages.RegisterAndValidateTestUserResult> RegisterAndValidateTestUserAsync (
@@ -574,7 +490,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
 			bool disablePregen = false,
 			CancellationToken cancellationToken = default (CancellationToken))
 		{
-			var message_copy = new Zenlavo.AsyncApi.Messages.RegisterAndValidateTestUser
+			var message = new Zenlavo.AsyncApi.Messages.RegisterAndValidateTestUser
 				{ 
 					DefaultRegistrationDetails = defaultRegistrationDetails,
 					IsSubscriptionSet = isSubscriptionSet,
@@ -585,8 +501,8 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
 				};
 			// Experimentals default to null, so SafeAddRange is needed for the same reason as the
 			// children list in the trash calls.
-			message_copy.Experimental.SafeAddRange (experimentals);
-			return this.RegisterAndValidateTestUserAsync (message_copy, cancellationToken);
+			message.Experimental.SafeAddRange (experimentals);
+			return this.RegisterAndValidateTestUserAsync (message, cancellationToken);
 		}
 
 		/// <summary>
@@ -599,11 +515,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
 				throw new InvalidOperationException ("userspaceId");
 			}
 
-			var requestType = Zenlavo.AsyncApi.Messages.Topic.Types.Type.RemoveCustomSubdomain;
-			var type = Zenlavo.AsyncApi.Messages.Topic.Types.Type.RemoveCustomSubdomainResult;
-			var userspaceId = UserspaceId.Value;
-			var cancellationToken_copy = cancellationToken;
-			return SendMessageAsync<Zenlavo.AsyncApi.Messages.EmptyResult> (requestType, type, userspaceId, default (TresorId), default (Id), default (Id2), default (QueryId?), default (IMessage), cancellationToken_copy, nameof (RemoveCustomSubdomainAsync));
+			return SendMessageAsync<Zenlavo.AsyncApi.Messages.EmptyResult> (Zenlavo.AsyncApi.Messages.Topic.Types.Type.RemoveCustomSubdomain, Zenlavo.AsyncApi.Messages.Topic.Types.Type.RemoveCustomSubdomainResult, UserspaceId.Value, default (TresorId), default (Id), default (Id2), default (QueryId?), default (IMessage), cancellationToken, nameof (RemoveCustomSubdomainAsync));
 		}
 
 		/// <summary>
@@ -624,12 +536,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
 				throw new ArgumentOutOfRangeException (nameof (id));
 			}
 
-			var requestType = Zenlavo.AsyncApi.Messages.Topic.Types.Type.RemoveDomainMember;
-			var type = Zenlavo.AsyncApi.Messages.Topic.Types.Type.RemoveDomainMemberResult;
-			var userspaceId = UserspaceId.Value;
-			var id_copy = id;
-			var cancellationToken_copy = cancellationToken;
-			return SendMessageAsync<Zenlavo.AsyncApi.Messages.EmptyResult> (requestType, type, userspaceId, default (TresorId), id_copy, default (Id2), default (QueryId?), default (IMessage), cancellationToken_copy, nameof (RemoveDomainMemberAsync));
+			return SendMessageAsync<Zenlavo.AsyncApi.Messages.EmptyResult> (Zenlavo.AsyncApi.Messages.Topic.Types.Type.RemoveDomainMember, Zenlavo.AsyncApi.Messages.Topic.Types.Type.RemoveDomainMemberResult, UserspaceId.Value, default (TresorId), id, default (Id2), default (QueryId?), default (IMessage), cancellationToken, nameof (RemoveDomainMemberAsync));
 		}
 	}
 }
