@@ -19,11 +19,11 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
         {
             // UserspaceId is read once into a local, so the check and the send use the same value
             // even if the property changes in between.
-            var __userspaceId_0 = this.UserspaceId;
+            var userspaceId = this.UserspaceId;
             // A null wrapper, an unset value and zero are all rejected. This is object state
             // rather than an argument, so it raises InvalidOperationException instead of an
             // argument exception.
-            if (__userspaceId_0 == null || !__userspaceId_0.Value.HasValue || __userspaceId_0.Value.Value == 0UL)
+            if (userspaceId == null || !userspaceId.Value.HasValue || userspaceId.Value.Value == 0UL)
                 throw new InvalidOperationException("userspaceId");
             if (!id.HasValue || id.Value == 0UL)
                 throw new ArgumentOutOfRangeException(nameof(id));
@@ -32,41 +32,41 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             // a missing userspace is reported as InvalidOperationException even when id is also
             // invalid.
             return SendMessageAsync<ActivityGroup, EmptyResult>(
-                Topic.Types.Type.FileActivityGetRecentActivityState, Topic.Types.Type.ActivityGroup, Topic.Types.Type.FileActivityGetRecentActivityStateResult, __userspaceId_0.Value, tresorId, id: id, cancellationToken: cancellationToken, callerMemberName: nameof(GetRecentActivityStateAsync)).SingleAsync();
+                Topic.Types.Type.FileActivityGetRecentActivityState, Topic.Types.Type.ActivityGroup, Topic.Types.Type.FileActivityGetRecentActivityStateResult, userspaceId.Value, tresorId, id: id, cancellationToken: cancellationToken, callerMemberName: nameof(GetRecentActivityStateAsync)).SingleAsync();
         }
 
         /// Gets the recent change state.
         public virtual Task<ProtoWrapper<RecentChangeState>> GetRecentChangeStateAsync(Id id, TresorId tresorId = default, CancellationToken cancellationToken = default)
         {
-            var __userspaceId_0 = this.UserspaceId;
-            if (__userspaceId_0 == null || !__userspaceId_0.Value.HasValue || __userspaceId_0.Value.Value == 0UL)
+            var userspaceId = this.UserspaceId;
+            if (userspaceId == null || !userspaceId.Value.HasValue || userspaceId.Value.Value == 0UL)
                 throw new InvalidOperationException("userspaceId");
             if (!id.HasValue || id.Value == 0UL)
                 throw new ArgumentOutOfRangeException(nameof(id));
             // This uses the same topic triple as GetRecentChangeStatesAsync. The difference is
             // that the list of results is narrowed to a single item here.
             return SendMessageAsync<RecentChangeState, EmptyResult>(
-                Topic.Types.Type.FileActivityGetRecentChangeState, Topic.Types.Type.RecentChangeState, Topic.Types.Type.FileActivityGetRecentChangeStateResult, __userspaceId_0.Value, tresorId, id: id, cancellationToken: cancellationToken, callerMemberName: nameof(GetRecentChangeStateAsync)).SingleAsync();
+                Topic.Types.Type.FileActivityGetRecentChangeState, Topic.Types.Type.RecentChangeState, Topic.Types.Type.FileActivityGetRecentChangeStateResult, userspaceId.Value, tresorId, id: id, cancellationToken: cancellationToken, callerMemberName: nameof(GetRecentChangeStateAsync)).SingleAsync();
         }
 
         /// Gets all recent change states.
         public virtual Task<List<ProtoWrapper<RecentChangeState>>> GetRecentChangeStatesAsync(TresorId tresorId = default, Id id = default, CancellationToken cancellationToken = default)
         {
-            var __userspaceId_0 = this.UserspaceId;
-            if (__userspaceId_0 == null || !__userspaceId_0.Value.HasValue || __userspaceId_0.Value.Value == 0UL)
+            var userspaceId = this.UserspaceId;
+            if (userspaceId == null || !userspaceId.Value.HasValue || userspaceId.Value.Value == 0UL)
                 throw new InvalidOperationException("userspaceId");
             // There is no id check here: with a default id the request is sent unfiltered, and
             // every matching state comes back as a list. Passing an id narrows the request but
             // still returns a list.
             return SendMessageAsync<RecentChangeState, EmptyResult>(
-                Topic.Types.Type.FileActivityGetRecentChangeState, Topic.Types.Type.RecentChangeState, Topic.Types.Type.FileActivityGetRecentChangeStateResult, __userspaceId_0.Value, tresorId, id: id, cancellationToken: cancellationToken, callerMemberName: nameof(GetRecentChangeStatesAsync));
+                Topic.Types.Type.FileActivityGetRecentChangeState, Topic.Types.Type.RecentChangeState, Topic.Types.Type.FileActivityGetRecentChangeStateResult, userspaceId.Value, tresorId, id: id, cancellationToken: cancellationToken, callerMemberName: nameof(GetRecentChangeStatesAsync));
         }
 
         /// Asynchronously returns information about the given relative path, including existence and whether it's a file or a directory.
         public virtual Task<GetRelPathInfoResult> GetRelPathInfoAsync(TresorId tresorId, RelPathWithTrash message, CancellationToken cancellationToken = default)
         {
-            var __userspaceId_0 = this.UserspaceId;
-            if (__userspaceId_0 == null || !__userspaceId_0.Value.HasValue || __userspaceId_0.Value.Value == 0UL)
+            var userspaceId = this.UserspaceId;
+            if (userspaceId == null || !userspaceId.Value.HasValue || userspaceId.Value.Value == 0UL)
                 throw new InvalidOperationException("userspaceId");
             // The tresor id is required for path lookups, and zero counts as unset. The reported
             // parameter name is the wire field name, not the C# parameter name.
@@ -74,7 +74,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
                 throw new ArgumentOutOfRangeException("tresor_id");
             // The message is forwarded as given, and only the tresor id and userspace are
             // validated here. The contents of the relative path are not checked.
-            return SendMessageAsync<GetRelPathInfoResult>(Topic.Types.Type.FileSystemGetRelPathInfo, Topic.Types.Type.FileSystemGetRelPathInfoResult, __userspaceId_0.Value, tresorId, message: message, cancellationToken: cancellationToken, callerMemberName: nameof(GetRelPathInfoAsync));
+            return SendMessageAsync<GetRelPathInfoResult>(Topic.Types.Type.FileSystemGetRelPathInfo, Topic.Types.Type.FileSystemGetRelPathInfoResult, userspaceId.Value, tresorId, message: message, cancellationToken: cancellationToken, callerMemberName: nameof(GetRelPathInfoAsync));
         }
 
         /// Asynchronously returns information about the given relative path, including existence and whether it's a file or a directory.
@@ -83,58 +83,58 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             // Convenience overload: it builds the message from plain values and defers to the
             // message overload, so validation and sending happen in one place. relPath defaults to
             // null and isTrash to false.
-            var __rel_path = new RelPathWithTrash {RelPath = ProtoBufExtensions.ToProtobufString(relPath), IsTrash = isTrash};
-            return GetRelPathInfoAsync(tresorId, __rel_path, cancellationToken);
+            var message = new RelPathWithTrash {RelPath = ProtoBufExtensions.ToProtobufString(relPath), IsTrash = isTrash};
+            return GetRelPathInfoAsync(tresorId, message, cancellationToken);
         }
 
         /// Returns the cached information about the given relative path.
         public virtual Task<GetRelPathInfoFromCacheResult> GetRelPathInfoFromCacheAsync(TresorId tresorId, RelPathWithTrash message, CancellationToken cancellationToken = default)
         {
-            var __userspaceId_0 = this.UserspaceId;
-            if (__userspaceId_0 == null || !__userspaceId_0.Value.HasValue || __userspaceId_0.Value.Value == 0UL)
+            var userspaceId = this.UserspaceId;
+            if (userspaceId == null || !userspaceId.Value.HasValue || userspaceId.Value.Value == 0UL)
                 throw new InvalidOperationException("userspaceId");
             if (!tresorId.HasValue || tresorId.Value == 0UL)
                 throw new ArgumentOutOfRangeException("tresor_id");
             // Same validation and message shape as GetRelPathInfoAsync, but sent on the cache
             // topic.
-            return SendMessageAsync<GetRelPathInfoFromCacheResult>(Topic.Types.Type.FileSystemGetRelPathInfoFromCache, Topic.Types.Type.FileSystemGetRelPathInfoFromCacheResult, __userspaceId_0.Value, tresorId, message: message, cancellationToken: cancellationToken, callerMemberName: nameof(GetRelPathInfoFromCacheAsync));
+            return SendMessageAsync<GetRelPathInfoFromCacheResult>(Topic.Types.Type.FileSystemGetRelPathInfoFromCache, Topic.Types.Type.FileSystemGetRelPathInfoFromCacheResult, userspaceId.Value, tresorId, message: message, cancellationToken: cancellationToken, callerMemberName: nameof(GetRelPathInfoFromCacheAsync));
         }
 
         /// Returns the cached information about the given relative path.
         public virtual Task<GetRelPathInfoFromCacheResult> GetRelPathInfoFromCacheAsync(TresorId tresorId, string relPath = null, bool isTrash = false, CancellationToken cancellationToken = default)
         {
-            var __rel_path = new RelPathWithTrash {RelPath = ProtoBufExtensions.ToProtobufString(relPath), IsTrash = isTrash};
-            return GetRelPathInfoFromCacheAsync(tresorId, __rel_path, cancellationToken);
+            var message = new RelPathWithTrash {RelPath = ProtoBufExtensions.ToProtobufString(relPath), IsTrash = isTrash};
+            return GetRelPathInfoFromCacheAsync(tresorId, message, cancellationToken);
         }
 
         /// Asynchronously returns information about the given relative path, including existence and whether it's a file or a directory. Forces refresh of the local path cache.
         public virtual Task<GetRelPathInfoWithRefreshResult> GetRelPathInfoWithRefreshAsync(TresorId tresorId, RelPathWithTrash message, CancellationToken cancellationToken = default)
         {
-            var __userspaceId_0 = this.UserspaceId;
-            if (__userspaceId_0 == null || !__userspaceId_0.Value.HasValue || __userspaceId_0.Value.Value == 0UL)
+            var userspaceId = this.UserspaceId;
+            if (userspaceId == null || !userspaceId.Value.HasValue || userspaceId.Value.Value == 0UL)
                 throw new InvalidOperationException("userspaceId");
             if (!tresorId.HasValue || tresorId.Value == 0UL)
                 throw new ArgumentOutOfRangeException("tresor_id");
             // Same validation and message shape as GetRelPathInfoAsync, sent on the refresh topic.
-            return SendMessageAsync<GetRelPathInfoWithRefreshResult>(Topic.Types.Type.FileSystemGetRelPathInfoWithRefresh, Topic.Types.Type.FileSystemGetRelPathInfoWithRefreshResult, __userspaceId_0.Value, tresorId, message: message, cancellationToken: cancellationToken, callerMemberName: nameof(GetRelPathInfoWithRefreshAsync));
+            return SendMessageAsync<GetRelPathInfoWithRefreshResult>(Topic.Types.Type.FileSystemGetRelPathInfoWithRefresh, Topic.Types.Type.FileSystemGetRelPathInfoWithRefreshResult, userspaceId.Value, tresorId, message: message, cancellationToken: cancellationToken, callerMemberName: nameof(GetRelPathInfoWithRefreshAsync));
         }
 
         /// Asynchronously returns information about the given relative path, including existence and whether it's a file or a directory. Forces refresh of the local path cache.
         public virtual Task<GetRelPathInfoWithRefreshResult> GetRelPathInfoWithRefreshAsync(TresorId tresorId, string relPath = null, bool isTrash = false, CancellationToken cancellationToken = default)
         {
-            var __rel_path = new RelPathWithTrash {RelPath = ProtoBufExtensions.ToProtobufString(relPath), IsTrash = isTrash};
-            return GetRelPathInfoWithRefreshAsync(tresorId, __rel_path, cancellationToken);
+            var message = new RelPathWithTrash {RelPath = ProtoBufExtensions.ToProtobufString(relPath), IsTrash = isTrash};
+            return GetRelPathInfoWithRefreshAsync(tresorId, message, cancellationToken);
         }
 
         /// Searches for paths matching the query.
         public virtual Task<GetSearchPathMatchesResult> GetSearchPathMatchesAsync(SearchPathQuery message, CancellationToken cancellationToken = default)
         {
-            var __userspaceId_0 = this.UserspaceId;
-            if (__userspaceId_0 == null || !__userspaceId_0.Value.HasValue || __userspaceId_0.Value.Value == 0UL)
+            var userspaceId = this.UserspaceId;
+            if (userspaceId == null || !userspaceId.Value.HasValue || userspaceId.Value.Value == 0UL)
                 throw new InvalidOperationException("userspaceId");
             // No tresor id is passed separately here. Any tresor restriction travels inside the
             // query message, so only the userspace is validated.
-            return SendMessageAsync<GetSearchPathMatchesResult>(Topic.Types.Type.SearchGetSearchPathMatches, Topic.Types.Type.SearchGetSearchPathMatchesResult, __userspaceId_0.Value, message: message, cancellationToken: cancellationToken, callerMemberName: nameof(GetSearchPathMatchesAsync));
+            return SendMessageAsync<GetSearchPathMatchesResult>(Topic.Types.Type.SearchGetSearchPathMatches, Topic.Types.Type.SearchGetSearchPathMatchesResult, userspaceId.Value, message: message, cancellationToken: cancellationToken, callerMemberName: nameof(GetSearchPathMatchesAsync));
         }
 
         /// Searches for paths matching the given pattern.
@@ -143,41 +143,41 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             // Every field has a default: resultLimit 0, tresorId 0, false for the flags, null for
             // the strings. A call with no arguments still sends a complete query. tresorId is a
             // plain ulong, so zero is passed through rather than rejected.
-            var __message = new SearchPathQuery {Pattern = ProtoBufExtensions.ToProtobufString(pattern), ResultLimit = resultLimit, SearchInTrash = searchInTrash, TresorId = tresorId, ParentRelpath = ProtoBufExtensions.ToProtobufString(parentRelpath), ReturnFileStats = returnFileStats, IncludeTresors = includeTresors, HideRootTresorName = hideRootTresorName};
-            return GetSearchPathMatchesAsync(__message, cancellationToken);
+            var message = new SearchPathQuery {Pattern = ProtoBufExtensions.ToProtobufString(pattern), ResultLimit = resultLimit, SearchInTrash = searchInTrash, TresorId = tresorId, ParentRelpath = ProtoBufExtensions.ToProtobufString(parentRelpath), ReturnFileStats = returnFileStats, IncludeTresors = includeTresors, HideRootTresorName = hideRootTresorName};
+            return GetSearchPathMatchesAsync(message, cancellationToken);
         }
 
         /// @returns GetSelectiveSyncRulesResult
         public virtual Task<GetSelectiveSyncRulesResult> GetSelectiveSyncRulesAsync(TresorId tresorId, CancellationToken cancellationToken = default)
         {
-            var __userspaceId_0 = this.UserspaceId;
-            if (__userspaceId_0 == null || !__userspaceId_0.Value.HasValue || __userspaceId_0.Value.Value == 0UL)
+            var userspaceId = this.UserspaceId;
+            if (userspaceId == null || !userspaceId.Value.HasValue || userspaceId.Value.Value == 0UL)
                 throw new InvalidOperationException("userspaceId");
             if (!tresorId.HasValue || tresorId.Value == 0UL)
                 throw new ArgumentOutOfRangeException("tresor_id");
             // Only the tresor id is sent, with no message body.
-            return SendMessageAsync<GetSelectiveSyncRulesResult>(Topic.Types.Type.SelectiveSyncGetSelectiveSyncRules, Topic.Types.Type.SelectiveSyncGetSelectiveSyncRulesResult, __userspaceId_0.Value, tresorId, cancellationToken: cancellationToken, callerMemberName: nameof(GetSelectiveSyncRulesAsync));
+            return SendMessageAsync<GetSelectiveSyncRulesResult>(Topic.Types.Type.SelectiveSyncGetSelectiveSyncRules, Topic.Types.Type.SelectiveSyncGetSelectiveSyncRulesResult, userspaceId.Value, tresorId, cancellationToken: cancellationToken, callerMemberName: nameof(GetSelectiveSyncRulesAsync));
         }
 
         /// @returns GetSetupTwoFactorUrlResult
         public virtual Task<GetSetupTwoFactorUrlResult> GetSetupTwoFactorUrlAsync(CancellationToken cancellationToken = default)
         {
-            var __userspaceId_0 = this.UserspaceId;
-            if (__userspaceId_0 == null || !__userspaceId_0.Value.HasValue || __userspaceId_0.Value.Value == 0UL)
+            var userspaceId = this.UserspaceId;
+            if (userspaceId == null || !userspaceId.Value.HasValue || userspaceId.Value.Value == 0UL)
                 throw new InvalidOperationException("userspaceId");
             // This request carries no message and no tresor id; it is scoped only by the
             // userspace.
-            return SendMessageAsync<GetSetupTwoFactorUrlResult>(Topic.Types.Type.AuthGetSetupTwoFactorUrl, Topic.Types.Type.AuthGetSetupTwoFactorUrlResult, __userspaceId_0.Value, cancellationToken: cancellationToken, callerMemberName: nameof(GetSetupTwoFactorUrlAsync));
+            return SendMessageAsync<GetSetupTwoFactorUrlResult>(Topic.Types.Type.AuthGetSetupTwoFactorUrl, Topic.Types.Type.AuthGetSetupTwoFactorUrlResult, userspaceId.Value, cancellationToken: cancellationToken, callerMemberName: nameof(GetSetupTwoFactorUrlAsync));
         }
 
         /// Asynchronously fetch a survey from network.
         public virtual Task<GetSurveyUrlResult> GetSurveyUrlAsync(Survey message, CancellationToken cancellationToken = default)
         {
-            var __userspaceId_0 = this.UserspaceId;
-            if (__userspaceId_0 == null || !__userspaceId_0.Value.HasValue || __userspaceId_0.Value.Value == 0UL)
+            var userspaceId = this.UserspaceId;
+            if (userspaceId == null || !userspaceId.Value.HasValue || userspaceId.Value.Value == 0UL)
                 throw new InvalidOperationException("userspaceId");
             // The survey variant travels in the message, and this overload does not validate it.
-            return SendMessageAsync<GetSurveyUrlResult>(Topic.Types.Type.UserSettingGetSurveyUrl, Topic.Types.Type.UserSettingGetSurveyUrlResult, __userspaceId_0.Value, message: message, cancellationToken: cancellationToken, callerMemberName: nameof(GetSurveyUrlAsync));
+            return SendMessageAsync<GetSurveyUrlResult>(Topic.Types.Type.UserSettingGetSurveyUrl, Topic.Types.Type.UserSettingGetSurveyUrlResult, userspaceId.Value, message: message, cancellationToken: cancellationToken, callerMemberName: nameof(GetSurveyUrlAsync));
         }
 
         /// Asynchronously fetch a survey from network.
@@ -185,20 +185,20 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
         {
             // variant defaults to null and is converted the same way as the other optional strings
             // before sending.
-            var __message = new Survey {Variant = ProtoBufExtensions.ToProtobufString(variant)};
-            return GetSurveyUrlAsync(__message, cancellationToken);
+            var message = new Survey {Variant = ProtoBufExtensions.ToProtobufString(variant)};
+            return GetSurveyUrlAsync(message, cancellationToken);
         }
 
         /// Converts from absolute path to a client-side path in a Tresor with the path relative to the Tresor's root.
         public virtual Task<GetSyncRelPathResult> GetSyncRelPathAsync(TresorId tresorId, RelPath message, CancellationToken cancellationToken = default)
         {
-            var __userspaceId_0 = this.UserspaceId;
-            if (__userspaceId_0 == null || !__userspaceId_0.Value.HasValue || __userspaceId_0.Value.Value == 0UL)
+            var userspaceId = this.UserspaceId;
+            if (userspaceId == null || !userspaceId.Value.HasValue || userspaceId.Value.Value == 0UL)
                 throw new InvalidOperationException("userspaceId");
             if (!tresorId.HasValue || tresorId.Value == 0UL)
                 throw new ArgumentOutOfRangeException("tresor_id");
             // The tresor id is required even though the path is passed in the message.
-            return SendMessageAsync<GetSyncRelPathResult>(Topic.Types.Type.SyncGetSyncRelPath, Topic.Types.Type.SyncGetSyncRelPathResult, __userspaceId_0.Value, tresorId, message: message, cancellationToken: cancellationToken, callerMemberName: nameof(GetSyncRelPathAsync));
+            return SendMessageAsync<GetSyncRelPathResult>(Topic.Types.Type.SyncGetSyncRelPath, Topic.Types.Type.SyncGetSyncRelPathResult, userspaceId.Value, tresorId, message: message, cancellationToken: cancellationToken, callerMemberName: nameof(GetSyncRelPathAsync));
         }
 
         /// Converts from absolute path to a client-side path in a Tresor with the path relative to the Tresor's root.
@@ -206,58 +206,58 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
         {
             // path defaults to null, and the resulting message is validated only through the
             // tresor id check of the message overload.
-            var __message = new RelPath {Path = ProtoBufExtensions.ToProtobufString(path)};
-            return GetSyncRelPathAsync(tresorId, __message, cancellationToken);
+            var message = new RelPath {Path = ProtoBufExtensions.ToProtobufString(path)};
+            return GetSyncRelPathAsync(tresorId, message, cancellationToken);
         }
 
         /// @returns GetTestSsoResponseResult
         public virtual Task<GetTestSsoResponseResult> GetTestSsoResponseAsync(GetTestSsoResponse message, CancellationToken cancellationToken = default)
         {
-            var __userspaceId_0 = this.UserspaceId;
-            if (__userspaceId_0 == null || !__userspaceId_0.Value.HasValue || __userspaceId_0.Value.Value == 0UL)
+            var userspaceId = this.UserspaceId;
+            if (userspaceId == null || !userspaceId.Value.HasValue || userspaceId.Value.Value == 0UL)
                 throw new InvalidOperationException("userspaceId");
             // This is a test-topic request, and only the userspace is validated before sending.
-            return SendMessageAsync<GetTestSsoResponseResult>(Topic.Types.Type.TestApiGetTestSsoResponse, Topic.Types.Type.TestApiGetTestSsoResponseResult, __userspaceId_0.Value, message: message, cancellationToken: cancellationToken, callerMemberName: nameof(GetTestSsoResponseAsync));
+            return SendMessageAsync<GetTestSsoResponseResult>(Topic.Types.Type.TestApiGetTestSsoResponse, Topic.Types.Type.TestApiGetTestSsoResponseResult, userspaceId.Value, message: message, cancellationToken: cancellationToken, callerMemberName: nameof(GetTestSsoResponseAsync));
         }
 
         /// @returns GetTestSsoResponseResult
         public virtual Task<GetTestSsoResponseResult> GetTestSsoResponseAsync(string ssoUrl = null, string emailOverride = null, CancellationToken cancellationToken = default)
         {
             // Both optional strings default to null and are converted independently.
-            var __message = new GetTestSsoResponse {SsoUrl = ProtoBufExtensions.ToProtobufString(ssoUrl), EmailOverride = ProtoBufExtensions.ToProtobufString(emailOverride)};
-            return GetTestSsoResponseAsync(__message, cancellationToken);
+            var message = new GetTestSsoResponse {SsoUrl = ProtoBufExtensions.ToProtobufString(ssoUrl), EmailOverride = ProtoBufExtensions.ToProtobufString(emailOverride)};
+            return GetTestSsoResponseAsync(message, cancellationToken);
         }
 
         /// @returns GetTestUserDeactivateSsoCodeResult
         public virtual Task<GetTestUserDeactivateSsoCodeResult> GetTestUserDeactivateSsoCodeAsync(CancellationToken cancellationToken = default)
         {
-            var __userspaceId_0 = this.UserspaceId;
-            if (__userspaceId_0 == null || !__userspaceId_0.Value.HasValue || __userspaceId_0.Value.Value == 0UL)
+            var userspaceId = this.UserspaceId;
+            if (userspaceId == null || !userspaceId.Value.HasValue || userspaceId.Value.Value == 0UL)
                 throw new InvalidOperationException("userspaceId");
             // Test-topic request with no message body, scoped only by the userspace.
-            return SendMessageAsync<GetTestUserDeactivateSsoCodeResult>(Topic.Types.Type.TestApiGetTestUserDeactivateSsoCode, Topic.Types.Type.TestApiGetTestUserDeactivateSsoCodeResult, __userspaceId_0.Value, cancellationToken: cancellationToken, callerMemberName: nameof(GetTestUserDeactivateSsoCodeAsync));
+            return SendMessageAsync<GetTestUserDeactivateSsoCodeResult>(Topic.Types.Type.TestApiGetTestUserDeactivateSsoCode, Topic.Types.Type.TestApiGetTestUserDeactivateSsoCodeResult, userspaceId.Value, cancellationToken: cancellationToken, callerMemberName: nameof(GetTestUserDeactivateSsoCodeAsync));
         }
 
         /// @returns GetTestUserPasswordChangeCodeResult
         public virtual Task<GetTestUserPasswordChangeCodeResult> GetTestUserPasswordChangeCodeAsync(CancellationToken cancellationToken = default)
         {
-            var __userspaceId_0 = this.UserspaceId;
-            if (__userspaceId_0 == null || !__userspaceId_0.Value.HasValue || __userspaceId_0.Value.Value == 0UL)
+            var userspaceId = this.UserspaceId;
+            if (userspaceId == null || !userspaceId.Value.HasValue || userspaceId.Value.Value == 0UL)
                 throw new InvalidOperationException("userspaceId");
             // Test-topic request with no message body, scoped only by the userspace.
-            return SendMessageAsync<GetTestUserPasswordChangeCodeResult>(Topic.Types.Type.TestApiGetTestUserPasswordChangeCode, Topic.Types.Type.TestApiGetTestUserPasswordChangeCodeResult, __userspaceId_0.Value, cancellationToken: cancellationToken, callerMemberName: nameof(GetTestUserPasswordChangeCodeAsync));
+            return SendMessageAsync<GetTestUserPasswordChangeCodeResult>(Topic.Types.Type.TestApiGetTestUserPasswordChangeCode, Topic.Types.Type.TestApiGetTestUserPasswordChangeCodeResult, userspaceId.Value, cancellationToken: cancellationToken, callerMemberName: nameof(GetTestUserPasswordChangeCodeAsync));
         }
 
         /// Gets a thumbnail for a specified file.
         public virtual Task<GetThumbnailResult> GetThumbnailAsync(TresorId tresorId, RelPathWithTrash message, CancellationToken cancellationToken = default)
         {
-            var __userspaceId_0 = this.UserspaceId;
-            if (__userspaceId_0 == null || !__userspaceId_0.Value.HasValue || __userspaceId_0.Value.Value == 0UL)
+            var userspaceId = this.UserspaceId;
+            if (userspaceId == null || !userspaceId.Value.HasValue || userspaceId.Value.Value == 0UL)
                 throw new InvalidOperationException("userspaceId");
             if (!tresorId.HasValue || tresorId.Value == 0UL)
                 throw new ArgumentOutOfRangeException("tresor_id");
             // The tresor id must be nonzero. The path and trash flag travel in the message.
-            return SendMessageAsync<GetThumbnailResult>(Topic.Types.Type.FileSystemGetThumbnail, Topic.Types.Type.FileSystemGetThumbnailResult, __userspaceId_0.Value, tresorId, message: message, cancellationToken: cancellationToken, callerMemberName: nameof(GetThumbnailAsync));
+            return SendMessageAsync<GetThumbnailResult>(Topic.Types.Type.FileSystemGetThumbnail, Topic.Types.Type.FileSystemGetThumbnailResult, userspaceId.Value, tresorId, message: message, cancellationToken: cancellationToken, callerMemberName: nameof(GetThumbnailAsync));
         }
 
         /// Gets a thumbnail for a specified file.
@@ -265,41 +265,41 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
         {
             // Builds the same RelPathWithTrash shape as the path info overloads, then defers to
             // the message overload for validation.
-            var __rel_path = new RelPathWithTrash {RelPath = ProtoBufExtensions.ToProtobufString(relPath), IsTrash = isTrash};
-            return GetThumbnailAsync(tresorId, __rel_path, cancellationToken);
+            var message = new RelPathWithTrash {RelPath = ProtoBufExtensions.ToProtobufString(relPath), IsTrash = isTrash};
+            return GetThumbnailAsync(tresorId, message, cancellationToken);
         }
 
         /// Gets all transfer group states.
         public virtual Task<List<ProtoWrapper<TransferGroupState>>> GetTransferGroupStatesAsync(TresorId tresorId = default, Id id = default, CancellationToken cancellationToken = default)
         {
-            var __userspaceId_0 = this.UserspaceId;
-            if (__userspaceId_0 == null || !__userspaceId_0.Value.HasValue || __userspaceId_0.Value.Value == 0UL)
+            var userspaceId = this.UserspaceId;
+            if (userspaceId == null || !userspaceId.Value.HasValue || userspaceId.Value.Value == 0UL)
                 throw new InvalidOperationException("userspaceId");
             // Both filters are optional. With defaults, the request covers all transfer group
             // states visible to the userspace, and the result is always a list.
             return SendMessageAsync<TransferGroupState, EmptyResult>(
-                Topic.Types.Type.TransferGroupStateGet, Topic.Types.Type.TransferGroupState, Topic.Types.Type.TransferGroupStateGetResult, __userspaceId_0.Value, tresorId, id: id, cancellationToken: cancellationToken, callerMemberName: nameof(GetTransferGroupStatesAsync));
+                Topic.Types.Type.TransferGroupStateGet, Topic.Types.Type.TransferGroupState, Topic.Types.Type.TransferGroupStateGetResult, userspaceId.Value, tresorId, id: id, cancellationToken: cancellationToken, callerMemberName: nameof(GetTransferGroupStatesAsync));
         }
 
         /// Gets a single transfer group state.
         public virtual Task<ProtoWrapper<TransferGroupState>> GetTransferGroupStateAsync(Id id, TresorId tresorId = default, CancellationToken cancellationToken = default)
         {
-            var __userspaceId_0 = this.UserspaceId;
-            if (__userspaceId_0 == null || !__userspaceId_0.Value.HasValue || __userspaceId_0.Value.Value == 0UL)
+            var userspaceId = this.UserspaceId;
+            if (userspaceId == null || !userspaceId.Value.HasValue || userspaceId.Value.Value == 0UL)
                 throw new InvalidOperationException("userspaceId");
             if (!id.HasValue || id.Value == 0UL)
                 throw new ArgumentOutOfRangeException(nameof(id));
             // Shares its topics with GetTransferGroupStatesAsync. Here the id is mandatory and the
             // result is narrowed to a single item.
             return SendMessageAsync<TransferGroupState, EmptyResult>(
-                Topic.Types.Type.TransferGroupStateGet, Topic.Types.Type.TransferGroupState, Topic.Types.Type.TransferGroupStateGetResult, __userspaceId_0.Value, tresorId, id: id, cancellationToken: cancellationToken, callerMemberName: nameof(GetTransferGroupStateAsync)).SingleAsync();
+                Topic.Types.Type.TransferGroupStateGet, Topic.Types.Type.TransferGroupState, Topic.Types.Type.TransferGroupStateGetResult, userspaceId.Value, tresorId, id: id, cancellationToken: cancellationToken, callerMemberName: nameof(GetTransferGroupStateAsync)).SingleAsync();
         }
 
         /// Gets a single transfer state.
         public virtual Task<ProtoWrapper<TransferState>> GetTransferStateAsync(Id2 id2, TresorId tresorId = default, Id id = default, CancellationToken cancellationToken = default)
         {
-            var __userspaceId_0 = this.UserspaceId;
-            if (__userspaceId_0 == null || !__userspaceId_0.Value.HasValue || __userspaceId_0.Value.Value == 0UL)
+            var userspaceId = this.UserspaceId;
+            if (userspaceId == null || !userspaceId.Value.HasValue || userspaceId.Value.Value == 0UL)
                 throw new InvalidOperationException("userspaceId");
             // For a single transfer state, id2 is the mandatory key. The userspace check still
             // runs before it, so it takes precedence.
@@ -307,19 +307,19 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
                 throw new ArgumentOutOfRangeException(nameof(id2));
             // id is optional here and is forwarded alongside id2 as an extra filter.
             return SendMessageAsync<TransferState, EmptyResult>(
-                Topic.Types.Type.TransferStateGetTransferState, Topic.Types.Type.TransferState, Topic.Types.Type.TransferStateGetTransferStateResult, __userspaceId_0.Value, tresorId, id: id, id2: id2, cancellationToken: cancellationToken, callerMemberName: nameof(GetTransferStateAsync)).SingleAsync();
+                Topic.Types.Type.TransferStateGetTransferState, Topic.Types.Type.TransferState, Topic.Types.Type.TransferStateGetTransferStateResult, userspaceId.Value, tresorId, id: id, id2: id2, cancellationToken: cancellationToken, callerMemberName: nameof(GetTransferStateAsync)).SingleAsync();
         }
 
         /// Gets all transfer states.
         public virtual Task<List<ProtoWrapper<TransferState>>> GetTransferStatesAsync(TresorId tresorId = default, Id id = default, Id2 id2 = default, CancellationToken cancellationToken = default)
         {
-            var __userspaceId_0 = this.UserspaceId;
-            if (__userspaceId_0 == null || !__userspaceId_0.Value.HasValue || __userspaceId_0.Value.Value == 0UL)
+            var userspaceId = this.UserspaceId;
+            if (userspaceId == null || !userspaceId.Value.HasValue || userspaceId.Value.Value == 0UL)
                 throw new InvalidOperationException("userspaceId");
             // All three filters are optional, and any left at their defaults do not narrow the
             // request. Uses the same topics as GetTransferStateAsync but keeps the full list.
             return SendMessageAsync<TransferState, EmptyResult>(
-                Topic.Types.Type.TransferStateGetTransferState, Topic.Types.Type.TransferState, Topic.Types.Type.TransferStateGetTransferStateResult, __userspaceId_0.Value, tresorId, id: id, id2: id2, cancellationToken: cancellationToken, callerMemberName: nameof(GetTransferStatesAsync));
+                Topic.Types.Type.TransferStateGetTransferState, Topic.Types.Type.TransferState, Topic.Types.Type.TransferStateGetTransferStateResult, userspaceId.Value, tresorId, id: id, id2: id2, cancellationToken: cancellationToken, callerMemberName: nameof(GetTransferStatesAsync));
         }
         #endregion Autogenerated members
 
