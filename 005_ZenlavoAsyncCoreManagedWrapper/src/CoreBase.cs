@@ -215,16 +215,16 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             {
                 GlobalUnhandledExceptionEvent?.Invoke(args);
             }
-            catch (Exception ex2)
+            catch (Exception handlerException)
             {
-                LogExceptionWithoutResultWait(Log.Types.Severity.Error, ex2);
+                LogExceptionWithoutResultWait(Log.Types.Severity.Error, handlerException);
                 // If a handler marked the error handled and then threw, only the handler's
                 // exception propagates. Otherwise both errors go up together.
                 if (args.Handled)
                 {
                     throw;
                 }
-                throw new AggregateException(ex, ex2);
+                throw new AggregateException(ex, handlerException);
             }
             
             if (args.Handled == false)
@@ -716,7 +716,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
                 {
                     UnhandledExceptionEvent?.Invoke(this, args);
                 }
-                catch (Exception ex2)
+                catch (Exception handlerException)
                 {
                     // Same rule as the global handler: a handled-then-thrown error rethrows the
                     // handler's exception alone.
@@ -726,7 +726,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
                     }
                     else
                     {
-                        throw new AggregateException(ex, ex2);
+                        throw new AggregateException(ex, handlerException);
                     }
                 }
 
