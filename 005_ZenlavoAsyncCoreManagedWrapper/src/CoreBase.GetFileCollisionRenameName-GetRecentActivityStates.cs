@@ -28,7 +28,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             // A tresor id that is absent or zero is rejected before anything is sent. The
             // exception name uses the message field spelling "tresor_id", not the C# parameter
             // name.
-            if (!tresorId.HasValue || ((ulong?)tresorId.Value ?? 0ul) == 0ul)
+            if (!tresorId.HasValue || tresorId.Value == 0ul)
             {
                 throw new ArgumentOutOfRangeException("tresor_id");
             }
@@ -67,7 +67,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
                 throw new InvalidOperationException("userspaceId");
             }
 
-            if (!id.HasValue || ((ulong?)id.Value ?? 0ul) == 0ul)
+            if (!id.HasValue || id.Value == 0ul)
             {
                 throw new ArgumentOutOfRangeException("id");
             }
@@ -109,7 +109,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             }
 
             // Only id2 is validated, since it is the one required key for this single-item lookup.
-            if (!id2.HasValue || ((ulong?)id2.Value ?? 0ul) == 0ul)
+            if (!id2.HasValue || id2.Value == 0ul)
             {
                 throw new ArgumentOutOfRangeException("id2");
             }
@@ -146,7 +146,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
                 throw new InvalidOperationException("userspaceId");
             }
 
-            if (!id.HasValue || ((ulong?)id.Value ?? 0ul) == 0ul)
+            if (!id.HasValue || id.Value == 0ul)
             {
                 throw new ArgumentOutOfRangeException("id");
             }
@@ -197,7 +197,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
                 throw new InvalidOperationException("userspaceId");
             }
 
-            if (!id.HasValue || ((ulong?)id.Value ?? 0ul) == 0ul)
+            if (!id.HasValue || id.Value == 0ul)
             {
                 throw new ArgumentOutOfRangeException("id");
             }
@@ -218,7 +218,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
                 throw new InvalidOperationException("userspaceId");
             }
 
-            if (!tresorId.HasValue || ((ulong?)tresorId.Value ?? 0ul) == 0ul)
+            if (!tresorId.HasValue || tresorId.Value == 0ul)
             {
                 throw new ArgumentOutOfRangeException("tresor_id");
             }
@@ -297,7 +297,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
                 throw new InvalidOperationException("userspaceId");
             }
 
-            if (!tresorId.HasValue || ((ulong?)tresorId.Value ?? 0ul) == 0ul)
+            if (!tresorId.HasValue || tresorId.Value == 0ul)
             {
                 throw new ArgumentOutOfRangeException("tresor_id");
             }
@@ -333,7 +333,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
                 throw new InvalidOperationException("userspaceId");
             }
 
-            if (!id.HasValue || ((ulong?)id.Value ?? 0ul) == 0ul)
+            if (!id.HasValue || id.Value == 0ul)
             {
                 throw new ArgumentOutOfRangeException("id");
             }
@@ -398,7 +398,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
                 throw new InvalidOperationException("userspaceId");
             }
 
-            if (!tresorId.HasValue || ((ulong?)tresorId.Value ?? 0ul) == 0ul)
+            if (!tresorId.HasValue || tresorId.Value == 0ul)
             {
                 throw new ArgumentOutOfRangeException("tresor_id");
             }

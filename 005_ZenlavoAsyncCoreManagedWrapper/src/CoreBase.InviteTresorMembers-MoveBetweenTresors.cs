@@ -38,7 +38,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             // QueryId leave those slots empty; the members to invite travel only inside the
             // message body. The method is not async, so both guard exceptions above are thrown
             // directly to the caller instead of surfacing through the returned task.
-            return SendMessageAsync<InviteTresorMembersResult>(Topic.Types.Type.InviteTresorMembers, Topic.Types.Type.InviteTresorMembersResult, (UserspaceId)userspaceId, (TresorId)tresorId, default(Id), default(Id2), default(QueryId?), (IMessage)message, cancellationToken, "InviteTresorMembersAsync");
+            return SendMessageAsync<InviteTresorMembersResult>(Topic.Types.Type.InviteTresorMembers, Topic.Types.Type.InviteTresorMembersResult, (UserspaceId)userspaceId, tresorId, default(Id), default(Id2), default(QueryId?), message, cancellationToken, "InviteTresorMembersAsync");
         }
         /// <summary>
         /// Invites new members to a tresor.
@@ -91,7 +91,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
 
             // The same guards as the other tresor-scoped commands apply here. The relative path
             // and the directory flag reach the engine only through the message body.
-            return SendMessageAsync<IsIgnoredBySyncFilterResult>(Topic.Types.Type.IsIgnoredBySyncFilter, Topic.Types.Type.IsIgnoredBySyncFilterResult, (UserspaceId)userspaceId, (TresorId)tresorId, default(Id), default(Id2), default(QueryId?), (IMessage)message, cancellationToken, "IsIgnoredBySyncFilterAsync");
+            return SendMessageAsync<IsIgnoredBySyncFilterResult>(Topic.Types.Type.IsIgnoredBySyncFilter, Topic.Types.Type.IsIgnoredBySyncFilterResult, (UserspaceId)userspaceId, tresorId, default(Id), default(Id2), default(QueryId?), message, cancellationToken, "IsIgnoredBySyncFilterAsync");
         }
         /// <summary>
         /// Returns <c>true</c> if the path (which the given message contains too) is ignored by the smart sync filter pattern of the tresor.
@@ -135,7 +135,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
 
             // The delete-local-content choice travels inside the StopSyncing body, and the routing
             // header names only the tresor being left.
-            return SendMessageAsync<LeaveTresorResult>(Topic.Types.Type.LeaveTresor, Topic.Types.Type.LeaveTresorResult, (UserspaceId)userspaceId, (TresorId)tresorId, default(Id), default(Id2), default(QueryId?), (IMessage)message, cancellationToken, "LeaveTresorAsync");
+            return SendMessageAsync<LeaveTresorResult>(Topic.Types.Type.LeaveTresor, Topic.Types.Type.LeaveTresorResult, (UserspaceId)userspaceId, tresorId, default(Id), default(Id2), default(QueryId?), message, cancellationToken, "LeaveTresorAsync");
         }
         /// <summary>
         /// Leaves a tresor.
@@ -175,7 +175,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
 
             // Login is not tied to a tresor, so a default TresorId is sent and no tresor check is
             // made.
-            return SendMessageAsync<LoginResult>(Topic.Types.Type.Login, Topic.Types.Type.LoginResult, (UserspaceId)userspaceId, default(TresorId), default(Id), default(Id2), default(QueryId?), (IMessage)message, cancellationToken, "LoginAsync");
+            return SendMessageAsync<LoginResult>(Topic.Types.Type.Login, Topic.Types.Type.LoginResult, (UserspaceId)userspaceId, default(TresorId), default(Id), default(Id2), default(QueryId?), message, cancellationToken, "LoginAsync");
         }
         /// <summary>
         /// Logs in to a zenlavo account or initiates account registration.
@@ -282,7 +282,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             if (!tresorId.HasValue || tresorId.Value == 0UL)
                 throw new ArgumentOutOfRangeException("tresor_id");
 
-            return SendMessageAsync<LogLiveLinkConsumptionEventResult>(Topic.Types.Type.LogLiveLinkConsumptionEvent, Topic.Types.Type.LogLiveLinkConsumptionEventResult, (UserspaceId)userspaceId, (TresorId)tresorId, default(Id), default(Id2), default(QueryId?), (IMessage)message, cancellationToken, "LogLiveLinkConsumptionEventAsync");
+            return SendMessageAsync<LogLiveLinkConsumptionEventResult>(Topic.Types.Type.LogLiveLinkConsumptionEvent, Topic.Types.Type.LogLiveLinkConsumptionEventResult, (UserspaceId)userspaceId, tresorId, default(Id), default(Id2), default(QueryId?), message, cancellationToken, "LogLiveLinkConsumptionEventAsync");
         }
         /// <summary>
         /// Logs an event on a Live Link.
@@ -322,7 +322,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             
 
             // Notification events are not tied to a tresor, so only the userspace guard applies.
-            return SendMessageAsync<LogNotificationEventResult>(Topic.Types.Type.LogNotificationEvent, Topic.Types.Type.LogNotificationEventResult, (UserspaceId)userspaceId, default(TresorId), default(Id), default(Id2), default(QueryId?), (IMessage)message, cancellationToken, "LogNotificationEventAsync");
+            return SendMessageAsync<LogNotificationEventResult>(Topic.Types.Type.LogNotificationEvent, Topic.Types.Type.LogNotificationEventResult, (UserspaceId)userspaceId, default(TresorId), default(Id), default(Id2), default(QueryId?), message, cancellationToken, "LogNotificationEventAsync");
         }
         /// <summary>
         /// Logs a notification event.
@@ -369,7 +369,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
 
             // Logout is guarded like every other command, so a logout attempted without a
             // userspace id throws before anything is sent.
-            return SendMessageAsync<LogoutResult>(Topic.Types.Type.Logout, Topic.Types.Type.LogoutResult, (UserspaceId)userspaceId, default(TresorId), default(Id), default(Id2), default(QueryId?), (IMessage)message, cancellationToken, "LogoutAsync");
+            return SendMessageAsync<LogoutResult>(Topic.Types.Type.Logout, Topic.Types.Type.LogoutResult, (UserspaceId)userspaceId, default(TresorId), default(Id), default(Id2), default(QueryId?), message, cancellationToken, "LogoutAsync");
         }
         /// <summary>
         /// Logs out from the current account.
@@ -409,7 +409,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
 
             // The link id occupies the Id slot of the routing header, while the file ids to mark
             // travel in the DiscardFileRequestLinkFiles body.
-            return SendMessageAsync<MarkPendingFileRequestLinkFileAsSeenResult>(Topic.Types.Type.MarkPendingFileRequestLinkFileAsSeen, Topic.Types.Type.MarkPendingFileRequestLinkFileAsSeenResult, (UserspaceId)userspaceId, (TresorId)tresorId, (Id)id, default(Id2), default(QueryId?), (IMessage)message, cancellationToken, "MarkPendingFileRequestLinkFileAsSeenAsync");
+            return SendMessageAsync<MarkPendingFileRequestLinkFileAsSeenResult>(Topic.Types.Type.MarkPendingFileRequestLinkFileAsSeen, Topic.Types.Type.MarkPendingFileRequestLinkFileAsSeenResult, (UserspaceId)userspaceId, tresorId, id, default(Id2), default(QueryId?), message, cancellationToken, "MarkPendingFileRequestLinkFileAsSeenAsync");
         }
         /// <summary>
         /// Marks the pending file request link file as seen.
@@ -451,7 +451,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             if (!id.HasValue || id.Value == 0UL)
                 throw new ArgumentOutOfRangeException("id");
 
-            return SendMessageAsync<ModifyFileRequestLinkResult>(Topic.Types.Type.ModifyFileRequestLink, Topic.Types.Type.ModifyFileRequestLinkResult, (UserspaceId)userspaceId, (TresorId)tresorId, (Id)id, default(Id2), default(QueryId?), (IMessage)message, cancellationToken, "ModifyFileRequestLinkAsync");
+            return SendMessageAsync<ModifyFileRequestLinkResult>(Topic.Types.Type.ModifyFileRequestLink, Topic.Types.Type.ModifyFileRequestLinkResult, (UserspaceId)userspaceId, tresorId, id, default(Id2), default(QueryId?), message, cancellationToken, "ModifyFileRequestLinkAsync");
         }
         /// <summary>
         /// Modifies parameters of a file request link.
@@ -502,7 +502,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             if (!id.HasValue || id.Value == 0UL)
                 throw new ArgumentOutOfRangeException("id");
 
-            return SendMessageAsync<ModifyLiveLinkResult>(Topic.Types.Type.ModifyLiveLink, Topic.Types.Type.ModifyLiveLinkResult, (UserspaceId)userspaceId, (TresorId)tresorId, (Id)id, default(Id2), default(QueryId?), (IMessage)message, cancellationToken, "ModifyLiveLinkAsync");
+            return SendMessageAsync<ModifyLiveLinkResult>(Topic.Types.Type.ModifyLiveLink, Topic.Types.Type.ModifyLiveLinkResult, (UserspaceId)userspaceId, tresorId, id, default(Id2), default(QueryId?), message, cancellationToken, "ModifyLiveLinkAsync");
         }
         /// <summary>
         /// Modifies parameters of a live link.
@@ -594,7 +594,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             if (!tresorId.HasValue || tresorId.Value == 0UL)
                 throw new ArgumentOutOfRangeException("tresor_id");
 
-            return SendMessageAsync<MoveResult>(Topic.Types.Type.Move, Topic.Types.Type.MoveResult, (UserspaceId)userspaceId, (TresorId)tresorId, default(Id), default(Id2), default(QueryId?), (IMessage)message, cancellationToken, "MoveAsync");
+            return SendMessageAsync<MoveResult>(Topic.Types.Type.Move, Topic.Types.Type.MoveResult, (UserspaceId)userspaceId, tresorId, default(Id), default(Id2), default(QueryId?), message, cancellationToken, "MoveAsync");
         }
         /// <summary>
         /// Moves files/directories in the same tresor.
@@ -650,7 +650,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
 
             // A cross-tresor move has no single routing tresor. A default TresorId is sent, and
             // both tresor ids travel only inside the message body.
-            return SendMessageAsync<MoveBetweenTresorsResult>(Topic.Types.Type.MoveBetweenTresors, Topic.Types.Type.MoveBetweenTresorsResult, (UserspaceId)userspaceId, default(TresorId), default(Id), default(Id2), default(QueryId?), (IMessage)message, cancellationToken, "MoveBetweenTresorsAsync");
+            return SendMessageAsync<MoveBetweenTresorsResult>(Topic.Types.Type.MoveBetweenTresors, Topic.Types.Type.MoveBetweenTresorsResult, (UserspaceId)userspaceId, default(TresorId), default(Id), default(Id2), default(QueryId?), message, cancellationToken, "MoveBetweenTresorsAsync");
         }
         /// <summary>
         /// Moves files/directories between two tresors.
