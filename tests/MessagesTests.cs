@@ -19,7 +19,7 @@ namespace Zenlavo.Tests
                 Version = new VersionNumber { MajorNumber = 5, CoreNumber = 42 },
                 PauseSync = true,
                 DriveMountPath = "Z:",
-                NetworkState = (GlobalState.Types.NetworkState)1,
+                NetworkState = GlobalState.Types.NetworkState.Degraded,
             };
 
             Assert.Equal(state, GlobalState.Parser.ParseFrom(state.ToByteArray()));
