@@ -40,137 +40,137 @@ namespace WinGuiV5.ViewModel
         /// </summary>
         private bool initializing = false;
 
-        private ObservableCollection<SelectiveSyncItemViewModel> lrr;
+        private ObservableCollection<SelectiveSyncItemViewModel> rootItem;
         public ObservableCollection<SelectiveSyncItemViewModel> RootItem
         {
-            get { return lrr; }
+            get { return rootItem; }
             set
             {
-                if (Equals(lrr, value)) return;
-                lrr = value;
+                if (Equals(rootItem, value)) return;
+                rootItem = value;
                 NotifyPropertyChanged(nameof(RootItem));
             }
         }
 
-        private ICommand lrs;
+        private ICommand resetSettingsCommand;
         public ICommand ResetSettingsCommand
         {
-            get { return lrs; }
+            get { return resetSettingsCommand; }
             set
             {
-                if (Equals(lrs, value)) return;
-                lrs = value;
+                if (Equals(resetSettingsCommand, value)) return;
+                resetSettingsCommand = value;
                 NotifyPropertyChanged(nameof(ResetSettingsCommand));
             }
         }
 
-        private ICommand lrt;
+        private ICommand setSelectiveSyncCommand;
         public ICommand SetSelectiveSyncCommand
         {
-            get { return lrt; }
+            get { return setSelectiveSyncCommand; }
             set
             {
-                if (Equals(lrt, value)) return;
-                lrt = value;
+                if (Equals(setSelectiveSyncCommand, value)) return;
+                setSelectiveSyncCommand = value;
                 NotifyPropertyChanged(nameof(SetSelectiveSyncCommand));
             }
         }
 
-        private ICommand lru;
+        private ICommand expandItemCommand;
         public ICommand ExpandItemCommand
         {
-            get { return lru; }
+            get { return expandItemCommand; }
             set
             {
-                if (Equals(lru, value)) return;
-                lru = value;
+                if (Equals(expandItemCommand, value)) return;
+                expandItemCommand = value;
                 NotifyPropertyChanged(nameof(ExpandItemCommand));
             }
         }
 
-        private ICommand lrv;
+        private ICommand browseCommand;
         public ICommand BrowseCommand
         {
-            get { return lrv; }
+            get { return browseCommand; }
             set
             {
-                if (Equals(lrv, value)) return;
-                lrv = value;
+                if (Equals(browseCommand, value)) return;
+                browseCommand = value;
                 NotifyPropertyChanged(nameof(BrowseCommand));
             }
         }
 
-        private ICommand lrw;
+        private ICommand ssLearnMoreCommand;
         public ICommand SsLearnMoreCommand
         {
-            get { return lrw; }
+            get { return ssLearnMoreCommand; }
             set
             {
-                if (Equals(lrw, value)) return;
-                lrw = value;
+                if (Equals(ssLearnMoreCommand, value)) return;
+                ssLearnMoreCommand = value;
                 NotifyPropertyChanged(nameof(SsLearnMoreCommand));
             }
         }
 
-        private ICommand lrx;
+        private ICommand cancelCommand;
         public ICommand CancelCommand
         {
-            get { return lrx; }
+            get { return cancelCommand; }
             set
             {
-                if (Equals(lrx, value)) return;
-                lrx = value;
+                if (Equals(cancelCommand, value)) return;
+                cancelCommand = value;
                 NotifyPropertyChanged(nameof(CancelCommand));
             }
         }
 
-        private string lry;
+        private string tresorName;
         public string TresorName
         {
-            get { return lry; }
+            get { return tresorName; }
             set
             {
-                if (string.Equals(lry, value, StringComparison.Ordinal)) return;
-                lry = value;
+                if (string.Equals(tresorName, value, StringComparison.Ordinal)) return;
+                tresorName = value;
                 NotifyPropertyChanged(nameof(TresorName));
             }
         }
 
-        private bool lrz;
+        private bool hasConfig;
         public bool HasConfig
         {
-            get { return lrz; }
+            get { return hasConfig; }
             set
             {
-                if (lrz == value) return;
-                lrz = value;
+                if (hasConfig == value) return;
+                hasConfig = value;
                 NotifyPropertyChanged(nameof(SyncAllVisible));
                 NotifyPropertyChanged(nameof(SelectiveSyncVisible));
                 NotifyPropertyChanged(nameof(HasConfig));
             }
         }
 
-        private bool lsa;
+        private bool previouslySyncWasOn;
         public bool PreviouslySyncWasOn
         {
-            get { return lsa; }
+            get { return previouslySyncWasOn; }
             set
             {
-                if (lsa == value) return;
-                lsa = value;
+                if (previouslySyncWasOn == value) return;
+                previouslySyncWasOn = value;
                 NotifyPropertyChanged(nameof(IsSyncEnabledGui));
                 NotifyPropertyChanged(nameof(PreviouslySyncWasOn));
             }
         }
 
-        private bool lsb;
+        private bool isBrowseEnabled;
         public bool IsBrowseEnabled
         {
-            get { return lsb; }
+            get { return isBrowseEnabled; }
             set
             {
-                if (lsb == value) return;
-                lsb = value;
+                if (isBrowseEnabled == value) return;
+                isBrowseEnabled = value;
                 NotifyPropertyChanged(nameof(SyncAllVisible));
                 NotifyPropertyChanged(nameof(SelectiveSyncVisible));
                 NotifyPropertyChanged(nameof(TreeVisible));
@@ -178,14 +178,14 @@ namespace WinGuiV5.ViewModel
             }
         }
 
-        private bool lsc;
+        private bool isSyncEnabled;
         public bool IsSyncEnabled
         {
-            get { return lsc; }
+            get { return isSyncEnabled; }
             set
             {
-                if (lsc == value) return;
-                lsc = value;
+                if (isSyncEnabled == value) return;
+                isSyncEnabled = value;
                 NotifyPropertyChanged(nameof(IsSyncEnabledGui));
                 NotifyPropertyChanged(nameof(IsSyncEnabled));
             }
@@ -199,14 +199,14 @@ namespace WinGuiV5.ViewModel
             get { return (!Initializing && (IsSyncEnabled || PreviouslySyncWasOn)) || SyncNoneSelected; }
         }
 
-        private string lsd;
+        private string hintText;
         public string HintText
         {
-            get { return lsd; }
+            get { return hintText; }
             set
             {
-                if (string.Equals(lsd, value, StringComparison.Ordinal)) return;
-                lsd = value;
+                if (string.Equals(hintText, value, StringComparison.Ordinal)) return;
+                hintText = value;
                 NotifyPropertyChanged(nameof(HintText));
             }
         }
@@ -228,27 +228,27 @@ namespace WinGuiV5.ViewModel
             }
         }
 
-        private bool lse;
+        private bool syncAllSelected;
         public bool SyncAllSelected
         {
-            get { return lse; }
+            get { return syncAllSelected; }
             set
             {
-                if (lse == value) return;
-                lse = value;
+                if (syncAllSelected == value) return;
+                syncAllSelected = value;
                 NotifyPropertyChanged(nameof(OkayButtonText));
                 NotifyPropertyChanged(nameof(SyncAllSelected));
             }
         }
 
-        private bool lsf;
+        private bool selectiveSyncSelected;
         public bool SelectiveSyncSelected
         {
-            get { return lsf; }
+            get { return selectiveSyncSelected; }
             set
             {
-                if (lsf == value) return;
-                lsf = value;
+                if (selectiveSyncSelected == value) return;
+                selectiveSyncSelected = value;
                 NotifyPropertyChanged(nameof(TreeVisible));
                 NotifyPropertyChanged(nameof(LoadingConfigPlaceholderVisible));
                 NotifyPropertyChanged(nameof(OkayButtonText));
@@ -256,42 +256,42 @@ namespace WinGuiV5.ViewModel
             }
         }
 
-        private bool lsg;
+        private bool syncNoneSelected;
         public bool SyncNoneSelected
         {
-            get { return lsg; }
+            get { return syncNoneSelected; }
             set
             {
-                if (lsg == value) return;
-                lsg = value;
+                if (syncNoneSelected == value) return;
+                syncNoneSelected = value;
                 NotifyPropertyChanged(nameof(IsSyncEnabledGui));
                 NotifyPropertyChanged(nameof(OkayButtonText));
                 NotifyPropertyChanged(nameof(SyncNoneSelected));
             }
         }
 
-        private bool lsh;
+        private bool folderBrowseDone;
         public bool FolderBrowseDone
         {
-            get { return lsh; }
+            get { return folderBrowseDone; }
             set
             {
-                if (lsh == value) return;
-                lsh = value;
+                if (folderBrowseDone == value) return;
+                folderBrowseDone = value;
                 NotifyPropertyChanged(nameof(TreeVisible));
                 NotifyPropertyChanged(nameof(FolderBrowseDone));
             }
         }
 
-        private ICommand lsi;
+        private ICommand folderBrowseNextCommand;
 
         public ICommand FolderBrowseNextCommand
         {
-            get { return lsi; }
+            get { return folderBrowseNextCommand; }
             set
             {
-                if (Equals(lsi, value)) return;
-                lsi = value;
+                if (Equals(folderBrowseNextCommand, value)) return;
+                folderBrowseNextCommand = value;
                 NotifyPropertyChanged(nameof(FolderBrowseNextCommand));
             }
         }
@@ -299,14 +299,14 @@ namespace WinGuiV5.ViewModel
         public string Description => Resources.StopSync_WarningDescription;
         public string DescriptionContinue => Resources.StopSync_WarningDescriptionContinue;
 
-        private bool lsj;
+        private bool initializingShown;
         public bool Initializing
         {
-            get { return lsj; }
+            get { return initializingShown; }
             set
             {
-                if (lsj == value) return;
-                lsj = value;
+                if (initializingShown == value) return;
+                initializingShown = value;
                 NotifyPropertyChanged(nameof(IsSyncEnabledGui));
                 NotifyPropertyChanged(nameof(TreeVisible));
                 NotifyPropertyChanged(nameof(LoadingConfigPlaceholderVisible));
@@ -314,14 +314,14 @@ namespace WinGuiV5.ViewModel
             }
         }
 
-        private bool lsk;
+        private bool syncToggleTurningOff;
         public bool SyncToggleTurningOff
         {
-            get { return lsk; }
+            get { return syncToggleTurningOff; }
             set
             {
-                if (lsk == value) return;
-                lsk = value;
+                if (syncToggleTurningOff == value) return;
+                syncToggleTurningOff = value;
                 NotifyPropertyChanged(nameof(SyncToggleTurningOff));
             }
         }
