@@ -667,8 +667,8 @@ namespace WinGuiV5.ViewModel
             {
                 if (IsBrowseEnabled)
                 {
-                    var text = MyPath.BackFixPath(FolderPath);
-                    if (CommonUtils.CheckIfInTempDirectory(text))
+                    var chosenPath = MyPath.BackFixPath(FolderPath);
+                    if (CommonUtils.CheckIfInTempDirectory(chosenPath))
                     {
                         await MessageBoxShows.ShowUnknownErrorDialogAsync(
                             Resources.NewTresor_IllegalPathError,
@@ -679,18 +679,18 @@ namespace WinGuiV5.ViewModel
                         // TresorName. If "Name" exists, "Name(0)", "Name(1)" and so on are tried
                         // until one does not exist. Numbering starts at 0, with no space before
                         // the bracket.
-                        text = CommonUtils.FixPath(ContextEnvironment.OriginalDefaultTresorPath) +
+                        chosenPath = CommonUtils.FixPath(ContextEnvironment.OriginalDefaultTresorPath) +
                                TresorName;
-                        var text2 = text;
-                        var num = 0;
-                        while (System.IO.Directory.Exists(text2))
+                        var candidatePath = chosenPath;
+                        var suffixNumber = 0;
+                        while (System.IO.Directory.Exists(candidatePath))
                         {
-                            text2 = text + "(" + num + ")";
-                            num++;
+                            candidatePath = chosenPath + "(" + suffixNumber + ")";
+                            suffixNumber++;
                         }
-                        text = text2;
+                        chosenPath = candidatePath;
                     }
-                    TheFinalFolderPath = text;
+                    TheFinalFolderPath = chosenPath;
                 }
                 else
                 {
@@ -721,9 +721,9 @@ namespace WinGuiV5.ViewModel
 
             // The mount path check runs first. When it fails, its hint stays and no further checks
             // run.
-            var algumentanAndHint2 = await CommonUtils.IsMountPathValidAsync(tresorNewPath, false, ConnectingTresorId);
-            TresorCreationEnabled = algumentanAndHint2.Item1;
-            var hintText = algumentanAndHint2.Item2;
+            var validityAndHint = await CommonUtils.IsMountPathValidAsync(tresorNewPath, false, ConnectingTresorId);
+            TresorCreationEnabled = validityAndHint.Item1;
+            var hintText = validityAndHint.Item2;
 
             HintText = hintText;
 

@@ -14,7 +14,7 @@ namespace WinGuiV5.ViewModel
   {
     private readonly IDialogService _dialogService;
     private string header = Resources.MessageBox_Delete;
-    private EmptyTrashesWindowStates state__;
+    private EmptyTrashesWindowStates state;
     private bool isSuccess;
 
     private bool isAlert;
@@ -44,17 +44,17 @@ namespace WinGuiV5.ViewModel
 
     public EmptyTrashesWindowStates State
     {
-      get => this.state__;
+      get => this.state;
       set
       {
-        if (this.state__ == value)
+        if (this.state == value)
         {
           return;
         }
 
         // The Is*State flags, button visibility and OkayText are computed from State, so each of
         // them is notified here with State.
-        this.state__ = value;
+        this.state = value;
         this.NotifyPropertyChanged(nameof(this.IsConfirmState));
         this.NotifyPropertyChanged(nameof(this.IsProgressState));
         this.NotifyPropertyChanged(nameof(this.IsErrorState));

@@ -729,18 +729,18 @@ namespace WinGuiV5.ViewModel
         {
             get
             {
-                int num = ActivityFilters.Count((ActivityFilterViewModel x) => x.IsSelected);
+                int selectedCount = ActivityFilters.Count((ActivityFilterViewModel x) => x.IsSelected);
                 
-                if (num == ActivityFilters.Count)
+                if (selectedCount == ActivityFilters.Count)
                     return Properties.Resources.Recents_ActivityFilter_AllActivity;
                 
-                if (num == 1)
+                if (selectedCount == 1)
                 {
                     ActivityFilterViewModel activity = ActivityFilters.First((ActivityFilterViewModel x) => x.IsSelected);
                     return Smart.Format(Properties.Resources.Recents_ActivityFilter_OnlyOneActivity, activity.ActivityGui.ToLower());
                 }
                 
-                return Smart.Format(Properties.Resources.Recents_ActivityFilter_SomeActivity, num);
+                return Smart.Format(Properties.Resources.Recents_ActivityFilter_SomeActivity, selectedCount);
             }
         }
 
