@@ -137,7 +137,7 @@ namespace WinGuiV5.ViewModel
 
                     // The new node is enabled and selected, has no double-click handler and uses
                     // an empty relative path.
-                    Children.Add(new ClassicTreeItemViewModel(this, (TresorId)tresorId, newFolderName, string.Empty, null, true, true));
+                    Children.Add(new ClassicTreeItemViewModel(this, tresorId, newFolderName, string.Empty, null, true, true));
                 }
                 else
                 {

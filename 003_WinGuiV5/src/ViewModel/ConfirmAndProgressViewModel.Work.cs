@@ -643,7 +643,7 @@ namespace WinGuiV5.ViewModel
             {
                 DispatcherExtensions.RunOnGui(() =>
                 {
-                    Progress = Math.Floor((double)arg.Proto.CompletedItems / (double)arg.Proto.AllItems * 100);
+                    Progress = Math.Floor((double)arg.Proto.CompletedItems / arg.Proto.AllItems * 100);
                     RemainingTime = TimeSpan.FromSeconds(arg.Proto.RemainingTime);
                     AllItemsCount = arg.Proto.AllItems;
                     CompletedItemsCount = arg.Proto.CompletedItems;
@@ -1073,7 +1073,7 @@ namespace WinGuiV5.ViewModel
                     // the toast total.
                     CompletedItemCount += 1;
                     // Percentage of links handled: 3 of 4 gives 75.
-                    Progress = ((double)CompletedItemCount / (double)ItemCount) * 100;
+                    Progress = ((double)CompletedItemCount / ItemCount) * 100;
                 }
             });
 

@@ -835,7 +835,7 @@ namespace WinGuiV5.ViewModel
 			var cloudBrowserService = SimpleIoc.Default.GetInstance<ICloudBrowserService>();
 			// The call is not awaited, so the double click returns before navigation finishes.
 			// Trash passes true; otherwise null leaves the choice to the service.
-			cloudBrowserService.OpenCloudBrowserAsync(TresorId, RelPath, IsTrash ? (bool?)true : null, "", false, false, null, MetricsSource.Unknown);
+			cloudBrowserService.OpenCloudBrowserAsync(TresorId, RelPath, IsTrash ? true : null, "", false, false, null, MetricsSource.Unknown);
 		}
 
 		public override SelectedContentType GetContentType()

@@ -1684,7 +1684,7 @@ namespace WinGuiV5.ViewModel
                 {
                     // Trashed folders pass true. For every other folder null is passed rather than
                     // false.
-                    await cloudBrowserService.OpenCloudBrowserAsync(TresorId, RelPath, IsTrashed ? true : (bool?)null);
+                    await cloudBrowserService.OpenCloudBrowserAsync(TresorId, RelPath, IsTrashed ? true : null);
                 }
             });
 

@@ -353,8 +353,8 @@ namespace WinGuiV5.ViewModel
 
         private static void ShowContextMenu(List<ICloudBrowserItemViewModel> items, object arg)
         {
-            // Drops null entries. The cast itself does not change the type.
-            var selected = items.SelectNotNull(x => (ICloudBrowserItemViewModel) x).ToList();
+            // Drops null entries.
+            var selected = items.SelectNotNull(x => x).ToList();
             var metricsSource = MetricsSourceUtils.FromObject(arg, MetricsSource.DetailsMore);
             var factory = SimpleIoc.Default.GetInstance<MultipleCloudBrowserItemsContextMenuFactory>();
             var menu = factory.GetContextMenu(selected, metricsSource);

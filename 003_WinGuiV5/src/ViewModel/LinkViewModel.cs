@@ -87,7 +87,7 @@ namespace WinGuiV5.ViewModel
                     // A cache hit is used at once, with no background work.
                     if (TotalcacheB.ContainsKey(ext))
                     {
-                        BigImage = TotalcacheB[ext] as BitmapSource;
+                        BigImage = TotalcacheB[ext];
                     }
                     else
                     {
@@ -116,7 +116,7 @@ namespace WinGuiV5.ViewModel
                                         // and this icon is discarded.
                                         if (TotalcacheB.ContainsKey(ext))
                                         {
-                                            BigImage = TotalcacheB[ext] as BitmapSource;
+                                            BigImage = TotalcacheB[ext];
                                             return;
                                         }
 

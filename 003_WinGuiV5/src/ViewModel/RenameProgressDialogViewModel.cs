@@ -188,7 +188,7 @@ namespace WinGuiV5.ViewModel
                 DispatcherExtensions.RunOnGui(() => {
                     // The percentage is floored: 1 of 3 gives 33.33, which becomes 33. With zero
                     // AllItems the double division gives NaN or infinity instead of throwing.
-                    Progress = Math.Floor((double)arg.Proto.CompletedItems / (double)arg.Proto.AllItems * 100.0);
+                    Progress = Math.Floor((double)arg.Proto.CompletedItems / arg.Proto.AllItems * 100.0);
                     AllItemsCount = arg.Proto.AllItems;
                     CompletedItemsCount = arg.Proto.CompletedItems;
                     // RemainingTime arrives in seconds.

@@ -875,7 +875,7 @@ namespace WinGuiV5.ViewModel
         private void UpdateProgress()
         {
             // Integer percentage, truncated. Example: 4 of 12 finished gives 33.
-            RenameProgress = (int)(100.0 * ((double)FinishedItems / (double)RealInvalidCount));
+            RenameProgress = (int)(100.0 * ((double)FinishedItems / RealInvalidCount));
         }
 
         private async Task<bool> ValidateAsync(string newName)

@@ -1366,7 +1366,7 @@ public sealed class TresorsPage2ViewModel : ViewModelBase, IDisposable
                 return;
             }
 
-            MessengerInstance.Send(new SelectionChanged((ISelectedContentOperator)selectedItems[0]));
+            MessengerInstance.Send(new SelectionChanged(selectedItems[0]));
             return;
         }
 
@@ -1382,7 +1382,7 @@ public sealed class TresorsPage2ViewModel : ViewModelBase, IDisposable
             return;
         }
 
-        MessengerInstance.Send(new SelectionChanged((ISelectedContentOperator)ActualDirectoryViewModel));
+        MessengerInstance.Send(new SelectionChanged(ActualDirectoryViewModel));
     }
 
     public ICloudBrowserHostDirectoryViewModel? GetCurrentDirectoryViewModel()
