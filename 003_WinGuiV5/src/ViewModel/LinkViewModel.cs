@@ -33,7 +33,7 @@ namespace WinGuiV5.ViewModel
         /// </summary>
         public static ConcurrentDictionary<string, BitmapSource> TotalcacheB = new ConcurrentDictionary<string, BitmapSource>();
         private string _tresorName = "";
-        private TresorState.Types.SpecialTresorType _tresorType = (TresorState.Types.SpecialTresorType)3;
+        private TresorState.Types.SpecialTresorType _tresorType = TresorState.Types.SpecialTresorType.Default;
 
         internal LinkViewModel()
         {
