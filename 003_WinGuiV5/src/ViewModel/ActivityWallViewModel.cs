@@ -955,8 +955,7 @@ namespace WinGuiV5.ViewModel
 
             if (grup.Action.IsFileRequestLinkActivity())
             {
-                var model = new FileRequestLinkActivityViewModel(grup, groupId, firstEvent.Title, isGroupMemberItem);
-                return model;
+                return new FileRequestLinkActivityViewModel(grup, groupId, firstEvent.Title, isGroupMemberItem);
             }
 
             // Caught and logged by ExtendActivityListWithMoreHistory, so one unknown action does

@@ -756,8 +756,7 @@ namespace WinGuiV5.ViewModel
     {
         public int Compare(ProtoWrapper<TresorState> x, ProtoWrapper<TresorState> y)
         {
-            var cmp = String.Compare(x.Proto.Name, y.Proto.Name, StringComparison.CurrentCultureIgnoreCase);
-            return cmp;
+            return String.Compare(x.Proto.Name, y.Proto.Name, StringComparison.CurrentCultureIgnoreCase);
         }
     }
 }
