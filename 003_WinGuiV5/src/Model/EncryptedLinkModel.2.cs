@@ -259,7 +259,7 @@ namespace WinGuiV5.Model
 					LinkId = link.Id,
 					LinkState = link.GetLinkState(),
 					TresorId = link.TresorId,
-					Source = EncryptedLinksVM.Ls
+					Source = EncryptedLinksVM.LinkActionSource
 				};
 				link.FromContextMenu = false;
 				new ModelCreator<AccessLogsWindow, AccessLogsModel>().ShowModalDialogQuestion(inputPars);

@@ -600,24 +600,24 @@ namespace WinGuiV5.ViewModel
         }
 
         /// <summary>
-        /// Initial value of Ls; it is replaced only through the setter.
+        /// Initial value of LinkActionSource; it is replaced only through the setter.
         /// </summary>
-        private String _ls = "details_button";
+        private String _linkActionSource = "details_button";
 
-        public String Ls
+        public String LinkActionSource
         {
             get
             {
-                return _ls;
+                return _linkActionSource;
             }
             set
             {
-                if (string.Equals(_ls, value))
+                if (string.Equals(_linkActionSource, value))
                 {
                     return;
                 }
-                _ls = value;
-                this.NotifyPropertyChanged("Ls");
+                _linkActionSource = value;
+                this.NotifyPropertyChanged("LinkActionSource");
             }
         }
 

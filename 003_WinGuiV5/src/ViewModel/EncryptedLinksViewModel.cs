@@ -675,16 +675,16 @@ namespace WinGuiV5.ViewModel
         /// The links page element a link action was started from (a metrics tag set by
         /// SelectedEncryptedLink); "details_button" until set.
         /// </summary>
-        private string _ls = "details_button";
+        private string _linkActionSource = "details_button";
 
-        public string Ls
+        public string LinkActionSource
         {
-            get => _ls;
+            get => _linkActionSource;
             set
             {
-                if (string.Equals(_ls, value)) return;
-                _ls = value;
-                NotifyPropertyChanged(nameof(Ls));
+                if (string.Equals(_linkActionSource, value)) return;
+                _linkActionSource = value;
+                NotifyPropertyChanged(nameof(LinkActionSource));
             }
         }
 

@@ -21,6 +21,6 @@ namespace WinGuiV5.ViewModel
         /// <summary>
         /// The links page element a link action was started from (metrics tag).
         /// </summary>
-        string Ls { get; set; }
+        string LinkActionSource { get; set; }
     }
 }

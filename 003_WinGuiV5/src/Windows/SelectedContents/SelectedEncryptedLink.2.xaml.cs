@@ -96,17 +96,17 @@ namespace WinGuiV5.Windows.SelectedContents
     }
 
     /// <summary>
-    /// Preview mouse-down fires before the button's Click, so the Ls tag is set before the action
+    /// Preview mouse-down fires before the button's Click, so the LinkActionSource tag is set before the action
     /// it labels.
     /// </summary>
     private void HoverButton_PreviewMouseLeftButtonDown_2(object sender, MouseButtonEventArgs e)
     {
-      (DataContext as LinkViewModel).Host.Ls = "details_button";
+      (DataContext as LinkViewModel).Host.LinkActionSource = "details_button";
     }
 
     private void ZenlavoHyperlink_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
     {
-      (DataContext as LinkViewModel).Host.Ls = "details_open_count";
+      (DataContext as LinkViewModel).Host.LinkActionSource = "details_open_count";
     }
 
     private void MenuItem_Click(object sender, RoutedEventArgs e)
@@ -114,7 +114,7 @@ namespace WinGuiV5.Windows.SelectedContents
       if (!(DataContext is LinkViewModel vm))
         return;
 
-      vm.Host.Ls = "details_more";
+      vm.Host.LinkActionSource = "details_more";
     }
   }
 }
