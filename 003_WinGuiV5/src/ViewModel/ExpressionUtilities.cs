@@ -7,19 +7,19 @@ namespace WinGuiV5.ViewModel
     {
         public static string PropertyToString(Expression expression)
         {
-            Expression expression2 = expression;
+            Expression unwrapped = expression;
             // Strip wrappers such as the Convert node that boxing a value-type property into
             // Func<object> adds, e.g. () => Count arrives as Convert(Count).
-            while (expression2 is UnaryExpression)
+            while (unwrapped is UnaryExpression)
             {
-                expression2 = ((UnaryExpression)expression2).Operand;
+                unwrapped = ((UnaryExpression)unwrapped).Operand;
             }
 
             // Then get the property reference from it
-            MemberExpression memberExpression = expression2 as MemberExpression;
+            MemberExpression memberExpression = unwrapped as MemberExpression;
             // Only a member access has a name to return, so method calls, constants and other
             // bodies throw here.
-            if (!(expression2 is MemberExpression))
+            if (!(unwrapped is MemberExpression))
             {
                 throw new ArgumentException("'x' should be a member expression");
             }

@@ -1455,15 +1455,15 @@ namespace WinGuiV5.ViewModel
               
                 if (IsMove)
                 {
-                    var tuple1 = await _coreService.Core.MoveBetweenTresorsAsync(_sourceTresorId.Value, _sourceFolderPath,
+                    var transferResult = await _coreService.Core.MoveBetweenTresorsAsync(_sourceTresorId.Value, _sourceFolderPath,
                         _targetTresorId.Value, tuple.Result.Path, fileCollisionHandling: fileCollisionHandling, directoryCollisionHandling: directoryCollisionHandling);
-                    _currentTranferGroudId = tuple1.Result;
+                    _currentTranferGroudId = transferResult.Result;
                 }
                 else
                 {
-                    var tuple1 = await _coreService.Core.CopyBetweenTresorsAsync(_sourceTresorId.Value, _sourceFolderPath,
+                    var transferResult = await _coreService.Core.CopyBetweenTresorsAsync(_sourceTresorId.Value, _sourceFolderPath,
                         _targetTresorId.Value, tuple.Result.Path, fileCollisionHandling: fileCollisionHandling, directoryCollisionHandling: directoryCollisionHandling);
-                    _currentTranferGroudId = tuple1.Result;
+                    _currentTranferGroudId = transferResult.Result;
                 }
             }
             catch (CoreException x)

@@ -420,9 +420,9 @@ namespace WinGuiV5.ViewModel
         /// Maps a validity to its user-facing message. Valid maps to an empty string, while
         /// TechError and any unknown value both give the unexpected-error text.
         /// </summary>
-        public static string GetErrorTextFromValidity(DetailedHighlightedString.Types.Validity sectionTItem2)
+        public static string GetErrorTextFromValidity(DetailedHighlightedString.Types.Validity validity)
         {
-            switch (sectionTItem2)
+            switch (validity)
             {
                 case DetailedHighlightedString.Types.Validity.InvalidCharacter:
                     return Resources.ResolveInvalidNames_InvalidCharacter;

@@ -605,9 +605,9 @@ namespace WinGuiV5.ViewModel
         /// Valid maps to an empty string. Any value not listed maps to the "unexpected" text
         /// instead of throwing.
         /// </summary>
-        public static string GetErrorTextFromValidity(Validity sectionTItem2)
+        public static string GetErrorTextFromValidity(Validity validity)
         {
-            switch (sectionTItem2)
+            switch (validity)
             {
                 case Validity.InvalidCharacter:
                     return Resources.ResolveInvalidNames_InvalidCharacter;

@@ -822,10 +822,10 @@ namespace WinGuiV5.ViewModel
             maxDepth = 1;
             // In sync-all mode the tree is ignored and the result is the single include-all root
             // rule.
-            List<Rule> ret2 = SyncAllSelected ? all : RecurseInto(ret, RootItem.First().Children, 1);
+            List<Rule> result = SyncAllSelected ? all : RecurseInto(ret, RootItem.First().Children, 1);
             if (logDepth)
                 UserSessionLogger.Instance.LogMetricAlways(ExtendedMetricsType.ExtendedMetrics_v3_SelectiveSync_MaxDepthReached, maxDepth);
-            return ret2;
+            return result;
         }
 
         public async Task LoadTheRootAsync(bool local = false)
