@@ -52,7 +52,7 @@ namespace WinGuiV5.Windows
 			Message message = Message.Create(hwnd, msg, wParam, lParam);
 			switch (msg)
 			{
-			case 74:
+			case WM_COPYDATA:
 			{
 				COPYDATASTRUCT cOPYDATASTRUCT = (COPYDATASTRUCT)message.GetLParam(typeof(COPYDATASTRUCT));
 				// Only payloads of exactly MyStruct's size (512 bytes) are read; any other size is
@@ -86,11 +86,11 @@ namespace WinGuiV5.Windows
 				{
 				}
 				break;
-			case 21:
-			case 26:
-			case 126:
-			case 537:
-			case 794:
+			case WM_SYSCOLORCHANGE:
+			case WM_WININICHANGE:
+			case WM_DISPLAYCHANGE:
+			case WM_DEVICECHANGE:
+			case WM_THEMECHANGED:
 				try
 				{
 					System.Threading.Timer timer = null;
