@@ -19,7 +19,7 @@ namespace WinGuiV5.Windows
 		}
 
 		[StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
-		internal struct MyStruct
+		internal struct CopyDataMessage
 		{
 			[MarshalAs(UnmanagedType.ByValTStr, SizeConst = 256)]
 			public string Message;
@@ -54,14 +54,14 @@ namespace WinGuiV5.Windows
 			{
 			case WM_COPYDATA:
 			{
-				COPYDATASTRUCT cOPYDATASTRUCT = (COPYDATASTRUCT)message.GetLParam(typeof(COPYDATASTRUCT));
-				// Only payloads of exactly MyStruct's size (512 bytes) are read; any other size is
+				COPYDATASTRUCT copyData = (COPYDATASTRUCT)message.GetLParam(typeof(COPYDATASTRUCT));
+				// Only payloads of exactly CopyDataMessage's size (512 bytes) are read; any other size is
 				// ignored.
-				if (cOPYDATASTRUCT.cbData != Marshal.SizeOf(typeof(MyStruct)))
+				if (copyData.cbData != Marshal.SizeOf(typeof(CopyDataMessage)))
 				{
 					break;
 				}
-				if (!(((MyStruct)Marshal.PtrToStructure(cOPYDATASTRUCT.lpData, typeof(MyStruct))).Message == "ShowUp"))
+				if (!(((CopyDataMessage)Marshal.PtrToStructure(copyData.lpData, typeof(CopyDataMessage))).Message == "ShowUp"))
 				{
 					break;
 				}
