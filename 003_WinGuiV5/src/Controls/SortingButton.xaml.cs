@@ -56,11 +56,11 @@ namespace WinGuiV5.Controls
         /// </summary>
         public static readonly DependencyProperty HeaderTextrProperty = DependencyProperty.Register("HeaderText", typeof(string), typeof(SortingButton), new PropertyMetadata(""));
 
-        public static readonly DependencyProperty CanBeSortedProperty = DependencyProperty.Register("CanBeSorted", typeof(bool), typeof(SortingButton), new PropertyMetadata((bool)true));
+        public static readonly DependencyProperty CanBeSortedProperty = DependencyProperty.Register("CanBeSorted", typeof(bool), typeof(SortingButton), new PropertyMetadata(true));
 
-        public static readonly DependencyProperty TextMarginProperty = DependencyProperty.Register("TextMargin", typeof(Thickness), typeof(SortingButton), new PropertyMetadata((Thickness)new Thickness(10, 0, 0, 0)));
+        public static readonly DependencyProperty TextMarginProperty = DependencyProperty.Register("TextMargin", typeof(Thickness), typeof(SortingButton), new PropertyMetadata(new Thickness(10, 0, 0, 0)));
 
-        public static readonly DependencyProperty IsLastProperty = DependencyProperty.Register("IsLast", typeof(bool), typeof(SortingButton), new PropertyMetadata((bool)false));
+        public static readonly DependencyProperty IsLastProperty = DependencyProperty.Register("IsLast", typeof(bool), typeof(SortingButton), new PropertyMetadata(false));
 
         public event TriBoolChangedEventHandler IsIncreasingChanged;
 

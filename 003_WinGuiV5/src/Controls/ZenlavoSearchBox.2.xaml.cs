@@ -96,7 +96,7 @@ namespace WinGuiV5.Controls
             set { SetValue(InnerMarginProperty, value); }
         }
         public static readonly DependencyProperty InnerMarginProperty =
-            DependencyProperty.Register("InnerMargin", typeof(Thickness), typeof(ZenlavoSearchBox), new PropertyMetadata((Thickness)new Thickness(-4, 0, 0, 2)));
+            DependencyProperty.Register("InnerMargin", typeof(Thickness), typeof(ZenlavoSearchBox), new PropertyMetadata(new Thickness(-4, 0, 0, 2)));
 
         public Thickness InnerMarginInnerText
         {
@@ -104,7 +104,7 @@ namespace WinGuiV5.Controls
             set { SetValue(InnerMarginInnerTextProperty, value); }
         }
         public static readonly DependencyProperty InnerMarginInnerTextProperty =
-            DependencyProperty.Register("InnerMarginInnerText", typeof(Thickness), typeof(ZenlavoSearchBox), new PropertyMetadata((Thickness)new Thickness(0, 0, 0, 0)));
+            DependencyProperty.Register("InnerMarginInnerText", typeof(Thickness), typeof(ZenlavoSearchBox), new PropertyMetadata(new Thickness(0, 0, 0, 0)));
 
         public double SearchFontSize
         {

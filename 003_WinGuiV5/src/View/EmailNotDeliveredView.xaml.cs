@@ -14,7 +14,7 @@ namespace WinGuiV5.View {
         /// throw.
         /// </summary>
         private void UIElement_OnPreviewMouseLeftButtonUp(object sender, MouseButtonEventArgs e) {
-            ((EmailNotDeliveredViewModel)(object)ViewModel)?.MessageClicked();
+            ((EmailNotDeliveredViewModel)ViewModel)?.MessageClicked();
         }
     }
 }

@@ -232,7 +232,7 @@ namespace WinGuiV5.Windows
             bool isEmailValid = string.IsNullOrEmpty(emailString);
 
             if (!isEmailValid)
-                isEmailValid = await (App.Current as App).Global.Validator.ValidateEmailAsync(emailString);
+                isEmailValid = await App.Current.Global.Validator.ValidateEmailAsync(emailString);
 
             if (isEmailValid)
             {

@@ -65,7 +65,7 @@ namespace WinGuiV5.Windows
                 ProxyAuthViewModel context = (ProxyAuthViewModel)this.DataContext;
 
                 // The password is read from the control here rather than through a binding.
-                context.Password = ContextEnvironment.GetPasswordFromPasswordBox(this.watermarkedPasswordField as BorderedRegTextbox);
+                context.Password = ContextEnvironment.GetPasswordFromPasswordBox(this.watermarkedPasswordField);
 
                 // Save the credentials if remembering them is enabled
                 context.SaveCredentialsCommand.Execute(context.RememberCredentials);

@@ -103,7 +103,7 @@ namespace WinGuiV5.Windows
             // Focusing the code field clears the wrong-code flag.
             if (DataContext != null && DataContext is VerificationViewModel)
             {
-                (((DataContext as VerificationViewModel) as VerificationViewModel) as VerificationViewModel)
+                (DataContext as VerificationViewModel)
                     .WrongWerificationCode = false;
             }
         }

@@ -125,7 +125,7 @@ namespace WinGuiV5.View.Components
                     }
 
                     if (container is FrameworkElement element && IsFullyOrPartiallyVisible(element, ListView))
-                        visibleItems.Add((ICloudBrowserItemViewModel)item);
+                        visibleItems.Add(item);
                 }
             });
 

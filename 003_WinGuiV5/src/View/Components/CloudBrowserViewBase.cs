@@ -176,7 +176,7 @@ namespace WinGuiV5.View.Components
             System.Windows.Point point = e.GetPosition(this);
             var hittest = VisualTreeHelper.HitTest(this, point);
 
-            DependencyObject d = hittest?.VisualHit as DependencyObject;
+            DependencyObject d = hittest?.VisualHit;
             App.Current.Logger.LogDebug(d.GetType().ToString());
 
             // A click on the empty area of the list clears the selection.
