@@ -16,8 +16,7 @@ namespace WinGuiV5.View.ContextMenuFactory
 
         protected virtual ContextMenu CreateContextMenu(object dataContext, string automationId = "")
         {
-            var contextMenu = new ContextMenu();
-            return contextMenu;
+            return new ContextMenu();
         }
 
         /// <summary>
