@@ -163,7 +163,7 @@ namespace WinGuiV5.Controls
                     rage.getofs(i, out xx, out yy);
                     elems.Add(new Rectangle()
                     {
-                        Margin = new Thickness(leftPad + 7 * borderWidth + 7 * cellWidth + 40 + xx * cellWidth,
+                        Margin = new Thickness(leftPad + Twid * borderWidth + Twid * cellWidth + 40 + xx * cellWidth,
                         topPad + Thei * borderWidth + 0 * cellHeight + yy * cellWidth, 0, 0),
                         Tag = xx.ToString() + "," + yy.ToString(),
                         Width = cellWidth,
@@ -173,12 +173,12 @@ namespace WinGuiV5.Controls
                 }
                 elems.Add(new TextBlock()
                 {
-                    Margin = new Thickness(leftPad + 7 * borderWidth + 7 * cellWidth + 20, topPad + Thei * borderWidth + 0 * cellHeight + 120, 0, 0),
+                    Margin = new Thickness(leftPad + Twid * borderWidth + Twid * cellWidth + 20, topPad + Thei * borderWidth + 0 * cellHeight + 120, 0, 0),
                     Text = "Top score: " + rage.gettopscore().ToString()
                 });
                 elems.Add(new TextBlock()
                 {
-                    Margin = new Thickness(leftPad + 7 * borderWidth + 7 * cellWidth + 20, topPad + Thei * borderWidth + 0 * cellHeight + 135, 0, 0),
+                    Margin = new Thickness(leftPad + Twid * borderWidth + Twid * cellWidth + 20, topPad + Thei * borderWidth + 0 * cellHeight + 135, 0, 0),
                     Text = "    Current: " + rage.getscore().ToString()
                 });
             }
@@ -197,7 +197,7 @@ namespace WinGuiV5.Controls
                 elems.Add(tb);
             }
 
-            for (int i=0;i< 7;++i)
+            for (int i=0;i< Twid;++i)
             {
                 for (int j=0;j< Thei-1;++j)
                 {
@@ -309,7 +309,7 @@ namespace WinGuiV5.Controls
                 }
 
                 int trip = 0;
-                for (int i = 0; i < 7; ++i)
+                for (int i = 0; i < Twid; ++i)
                 {
                     if (T[i, r] == 0)
                     {
@@ -320,7 +320,7 @@ namespace WinGuiV5.Controls
                 if (!fromMoveEvent)
                     headerPaintChangeDirection = trip;
 
-                for (int i = 0; i < 7; ++i)
+                for (int i = 0; i < Twid; ++i)
                 {
                     T[i, r] = headerPaintChangeDirection;
                 }
@@ -451,7 +451,7 @@ namespace WinGuiV5.Controls
         private bool insideHeader(Point pos)
         {
             if ( pos.X > 0 && pos.X < leftPad &&
-                pos.Y > 0 && pos.Y < topPad - borderWidth + cellHeight * Thei + borderWidth * 25 + borderWidth
+                pos.Y > 0 && pos.Y < topPad - borderWidth + cellHeight * Thei + borderWidth * Thei + borderWidth
                 || pos.Y > 0 && pos.Y < topPad && pos.X > 0 && pos.X < leftPad - borderWidth + cellWidth * Twid + borderWidth * Twid + borderWidth)
                 return true;
             return false;
@@ -488,7 +488,7 @@ namespace WinGuiV5.Controls
 
         private bool isRageMode()
         {
-            for (int i = 0; i < 7; ++i)
+            for (int i = 0; i < Twid; ++i)
             {
                 for (int j = 0; j < thme; ++j)
                 {
