@@ -37,7 +37,7 @@ namespace WinGuiV5.Converters
                 int numOp = 0;
 
                 bool[] inPars = new bool[3];
-                bool isFirExceDec = false;
+                bool isGroupNegated = false;
                 for (int i = 0; i < arithmeticStr.Length; ++i )
                 {
                     char sign = arithmeticStr[i];
@@ -58,7 +58,7 @@ namespace WinGuiV5.Converters
                                 {
                                     // A minus directly before "(" negates the whole bracketed
                                     // result after it has been computed.
-                                    isFirExceDec = true;
+                                    isGroupNegated = true;
                                 }
                             continue;
                         case '+': operators[numOp++] = '+'; continue;
@@ -114,7 +114,7 @@ namespace WinGuiV5.Converters
                     {
                         if ((parsFirst ? operators[0] : operators[1]) == '*') result = stack[0].Value * stack[1].Value;
                         if ((parsFirst ? operators[0] : operators[1]) == '+') result = stack[0].Value + stack[1].Value;
-                        if (isFirExceDec) result *= -1.0;
+                        if (isGroupNegated) result *= -1.0;
                         if ((parsFirst ? operators[1] : operators[0]) != '_')
                         {
                             switch (parsFirst ? operators[1] : operators[0])
@@ -130,7 +130,7 @@ namespace WinGuiV5.Converters
                     {
                         if ((parsFirst ? operators[0] : operators[1]) == '*') result = stack[1].Value * stack[2].Value;
                         if ((parsFirst ? operators[0] : operators[1]) == '+') result = stack[1].Value + stack[2].Value;
-                        if (isFirExceDec) result *= -1.0;
+                        if (isGroupNegated) result *= -1.0;
                         if ((parsFirst ? operators[1] : operators[0]) != '*')
                         {
                             if ((parsFirst ? operators[1] : operators[0]) == '+') result += stack[0].Value;
@@ -144,7 +144,7 @@ namespace WinGuiV5.Converters
                     {
                         if ((parsFirst ? operators[0] : operators[1]) == '*') result = stack[0].Value * stack[2].Value;
                         if ((parsFirst ? operators[0] : operators[1]) == '+') result = stack[0].Value + stack[2].Value;
-                        if (isFirExceDec) result *= -1.0;
+                        if (isGroupNegated) result *= -1.0;
                         if ((parsFirst ? operators[1] : operators[0]) != '*')
                         {
                             if ((parsFirst ? operators[1] : operators[0]) == '+') result += stack[1].Value;
