@@ -418,14 +418,14 @@ namespace WinGuiV5.MarkupExtensions
         {
             original = path;
             var localPath = Extender(path);
-            var localPath2 = Win10Extender(path);
-            var localPath3 = Extender(Win10Extender(path));
+            var localOriginalPathWin10 = Win10Extender(path);
+            var localPathWin10 = Extender(Win10Extender(path));
 
             localOriginalImageUri = new Uri("pack://application:,,,/" + path);
             localImageUri = new Uri("pack://application:,,,/" + localPath);
 
-            localOriginalImageUriWin10 = new Uri("pack://application:,,,/" + localPath2);
-            localImageUriWin10 = new Uri("pack://application:,,,/" + localPath3);
+            localOriginalImageUriWin10 = new Uri("pack://application:,,,/" + localOriginalPathWin10);
+            localImageUriWin10 = new Uri("pack://application:,,,/" + localPathWin10);
         }
 
         private string Extender(string path)
