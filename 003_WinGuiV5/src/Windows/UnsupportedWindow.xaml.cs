@@ -14,7 +14,7 @@ namespace WinGuiV5.Windows
     /// </summary>
     public partial class UnsupportedWindow : UserControl, INotifyPropertyChanged, IQuestionDialogUserControl
     {
-        IModalDialogHandler bpm;
+        IModalDialogHandler hostWindow;
 
         public int Id { get; } = DialogHelpers.GetId();
 
@@ -62,14 +62,14 @@ namespace WinGuiV5.Windows
         {
             get
             {
-                return bpm;
+                return hostWindow;
             }
 
             set
             {
-                if (Equals(bpm, value)) return;
+                if (Equals(hostWindow, value)) return;
 
-                bpm = value;
+                hostWindow = value;
                 OnPropertyChanged("HostWindow");
             }
         }

@@ -21,7 +21,7 @@ namespace WinGuiV5.Windows.Parts
     /// </summary>
     public partial class FiletypeIcon : UserControl, INotifyPropertyChanged
     {
-        private ImageSource drk;
+        private ImageSource filetypeImage;
 
         /// <summary>
         /// Identifies the <see cref="FileCommand"/> dependency property.
@@ -146,16 +146,16 @@ namespace WinGuiV5.Windows.Parts
         {
             get
             {
-                return this.drk;
+                return this.filetypeImage;
             }
             set
             {
-                if (object.Equals(this.drk, value))
+                if (object.Equals(this.filetypeImage, value))
                 {
                     return;
                 }
 
-                this.drk = value;
+                this.filetypeImage = value;
                 this.OnPropertyChanged("FiletypeImage");
             }
         }
