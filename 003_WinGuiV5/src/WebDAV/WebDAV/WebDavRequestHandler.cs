@@ -6,7 +6,6 @@ using System.Linq;
 using System.Net;
 using System.Text;
 using System.Xml.Linq;
-using IxveVex;
 using WinGuiV5.WebDAV.HttpServer;
 using Severity = Zenlavo.AsyncApi.Messages.Log.Types.Severity;
 

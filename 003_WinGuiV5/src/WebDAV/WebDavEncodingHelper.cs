@@ -2,7 +2,7 @@ using System;
 using System.Text;
 using System.Text.RegularExpressions;
 
-namespace IxveVex
+namespace WinGuiV5.WebDAV
 {
     public static class Cesu8Utils
     {

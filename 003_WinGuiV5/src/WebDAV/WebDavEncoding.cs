@@ -1,4 +1,4 @@
-namespace IxveVex
+namespace WinGuiV5.WebDAV
 {
     /// <summary>
     /// Encoding of non-ASCII names the Windows WebDAV client uses: UTF-8 from Windows 10 1709,
