@@ -15,7 +15,7 @@ using WinGuiV5.WebDAV.HttpServer;
 using WinGuiV5.WebDAV.WebDAV;
 using System.Text;
 using Severity = Zenlavo.AsyncApi.Messages.Log.Types.Severity;
-using static MelnoBex.ProgressBarNotificationWindow;
+using static WinGuiV5.Windows.ProgressBarNotificationWindow;
 
 namespace WinGuiV5.ZenlavoModel
 {

@@ -14,14 +14,14 @@ namespace WinGuiV5.Services.Drive
         /// Stays null if creating it on the GUI thread failed; both factory methods then return
         /// null.
         /// </summary>
-        private MelnoBex.ProgressBarNotificationWindow _progressBarNotificationWindow;
+        private WinGuiV5.Windows.ProgressBarNotificationWindow _progressBarNotificationWindow;
 
         public DriveUiService()
         {
             DispatcherExtensions.RunOnGui(() =>
                 ErrorHandlerUtils.HandleExceptions(() =>
                 {
-                    _progressBarNotificationWindow = new MelnoBex.ProgressBarNotificationWindow
+                    _progressBarNotificationWindow = new WinGuiV5.Windows.ProgressBarNotificationWindow
                     {
                         ShowDelay = TimeSpan.FromSeconds(1.5),
                         HideDelay = TimeSpan.FromSeconds(3)

@@ -5,7 +5,7 @@ using WinGuiV5.Model.ErrorHandlers;
 using static WinGuiV5.ZenlavoModel.ZenlavoWebDavServer;
 using WinGuiV5.Utilities;
 using WinGuiV5.WebDAV.WebDAV;
-using MelnoBex;
+using WinGuiV5.Windows;
 
 namespace WinGuiV5.Services.Drive
 {

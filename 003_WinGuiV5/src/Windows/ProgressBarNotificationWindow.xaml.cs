@@ -6,7 +6,7 @@ using System.Windows.Media.Animation;
 using System.Windows.Threading;
 using WinGuiV5;
 
-namespace MelnoBex
+namespace WinGuiV5.Windows
 {
     public partial class ProgressBarNotificationWindow
     {
