@@ -107,9 +107,7 @@ p {}
 
             if (formatter.Foreground != null)
             {
-                // The cast assumes Foreground holds a Brush; any other type throws, and
-                // ToFlowDocument logs the exception and skips the remaining elements.
-                item.Foreground = (Brush)formatter.Foreground;
+                item.Foreground = formatter.Foreground;
             }
 
             switch (item)

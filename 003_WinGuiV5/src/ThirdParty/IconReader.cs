@@ -217,7 +217,7 @@ namespace WinGuiV5.ThirdParty
             // caller, since this method has no catch.
             uint shgfi = Shell32.SHGFI_SYSICONINDEX;
             uint sizeFlag = Shell32.SHGFI_USEFILEATTRIBUTES;
-            var flag = (uint) (sizeFlag | shgfi);
+            var flag = sizeFlag | shgfi;
             if (Shell32.SHGetFileInfo(sName,
                     Shell32.FILE_ATTRIBUTE_NORMAL, ref shfi, (uint) Marshal.SizeOf(shfi),
                     flag) == IntPtr.Zero)
@@ -399,7 +399,7 @@ namespace WinGuiV5.ThirdParty
             {
                 try
                 {
-                    User32.DestroyIcon((IntPtr) shfi.hIcon); // Cleanup
+                    User32.DestroyIcon(shfi.hIcon); // Cleanup
                 }
                 catch
                 {

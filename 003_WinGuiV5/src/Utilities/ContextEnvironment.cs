@@ -530,7 +530,7 @@ namespace WinGuiV5.Utilities
 
         private const string FavouritesGuid = "d6eb3938-8cbe-4cc5-8cfa-c89750619193";
         private const string DriveGuid = "1b8deaa1-e192-429b-89a7-89bd19183a67";
-        private const int FolderAttributesForFavorites = unchecked((int)1887436812);
+        private const int FolderAttributesForFavorites = 1887436812;
 
         internal static string GetUserProfileTempPath()
         {
