@@ -130,7 +130,7 @@ namespace WinGuiV5.Utilities
                 return 0;
 
             // desc is 1 for Ascending (enum value 0) and -1 for Descending.
-            var desc = (int)SortDirection == 0 ? 1 : -1;
+            var desc = SortDirection == ListSortDirection.Ascending ? 1 : -1;
             // Type order is inverted relative to name order, so in ascending view the higher Type
             // value comes first.
             var sortType = vm1.Type.CompareTo(vm2.Type) * desc * -1;
@@ -156,7 +156,7 @@ namespace WinGuiV5.Utilities
             if (!(y is CommonTresorViewModel vm2))
                 return 0;
 
-            var desc = (int)SortDirection == 0 ? 1 : -1;
+            var desc = SortDirection == ListSortDirection.Ascending ? 1 : -1;
             // Tresor type grouping ignores the sort direction; only names within a type are
             // reversed.
             var sortType = vm1.TresorVmType.CompareTo(vm2.TresorVmType);
@@ -180,7 +180,7 @@ namespace WinGuiV5.Utilities
             if (!(y is LinkViewModel vm2))
                 return 0;
 
-            var desc = (int)SortDirection == 0 ? 1 : -1;
+            var desc = SortDirection == ListSortDirection.Ascending ? 1 : -1;
 
             // Groups by link type, then by invitation flag, both fixed; only file names follow the
             // sort direction.
