@@ -2001,11 +2001,11 @@ namespace WinGuiV5.DebugConsole {
         /// async void, so callers continue before the add runs. Turning on console messages keeps
         /// echoed lines visible through later redraws.
         /// </summary>
-        private async void HandleReceiveMessage(DebugMessageViewModelBase messggg)
+        private async void HandleReceiveMessage(DebugMessageViewModelBase message)
         {
             await Utilities.DispatcherExtensions.RunOnGuiAsync(() =>
             {
-                MessageItems.Add(messggg);
+                MessageItems.Add(message);
                 ShowConsoleMessagesEnabled = true;
             }, DispatcherPriority.ApplicationIdle);
         }

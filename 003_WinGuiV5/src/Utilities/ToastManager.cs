@@ -93,13 +93,13 @@ namespace WinGuiV5.Utilities
 
         public void ShowToastNotificationWithDelay(string toastMessage, MessageBoxIconTypes type = MessageBoxIconTypes.Success, int delay = 200)
         {
-            async Task WrategatorAsync()
+            async Task ShowAfterDelayAsync()
             {
                 await Task.Delay(delay);
                 ShowToastNotification(toastMessage, type);
             }
             // The delay runs off the calling thread, and errors are discarded.
-            Task.Run(WrategatorAsync).FireAndForgetQuietAsync();
+            Task.Run(ShowAfterDelayAsync).FireAndForgetQuietAsync();
         }
 
        
