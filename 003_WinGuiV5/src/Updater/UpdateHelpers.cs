@@ -102,25 +102,25 @@ namespace WinGuiV5.Updater
                 {
                     new[]
                     {
-                        new l<string,string[]>("o", new[] {"zenlavo kft.", "zenlavo kft"}),
-                        new l<string,string[]>("cn", new[] {"zenlavo kft.", "zenlavo kft"}),
-                        new l<string,string[]>("c", new[] {"hu"}),
-                        new l<string,string[]>("l", new[] {"examplecity"}),
+                        new SubjectRequirement<string,string[]>("o", new[] {"zenlavo kft.", "zenlavo kft"}),
+                        new SubjectRequirement<string,string[]>("cn", new[] {"zenlavo kft.", "zenlavo kft"}),
+                        new SubjectRequirement<string,string[]>("c", new[] {"hu"}),
+                        new SubjectRequirement<string,string[]>("l", new[] {"examplecity"}),
                     },
                     new[]
                     {
-                        new l<string,string[]>("o", new[] {"zenlavo zrt.", "zenlavo zrt"}),
-                        new l<string,string[]>("cn", new[] {"zenlavo zrt.", "zenlavo zrt"}),
-                        new l<string,string[]>("c", new[] {"hu"}),
-                        new l<string,string[]>("l", new[] {"examplecity"}),
+                        new SubjectRequirement<string,string[]>("o", new[] {"zenlavo zrt.", "zenlavo zrt"}),
+                        new SubjectRequirement<string,string[]>("cn", new[] {"zenlavo zrt.", "zenlavo zrt"}),
+                        new SubjectRequirement<string,string[]>("c", new[] {"hu"}),
+                        new SubjectRequirement<string,string[]>("l", new[] {"examplecity"}),
                     },
                     new[]
                     {
-                        new l<string,string[]>("o", new[] {"zenlavo ag"}),
-                        new l<string,string[]>("cn", new[] {"zenlavo ag"}),
-                        new l<string,string[]>("l", new[] {"examplevillage"}),
-                        new l<string,string[]>("s", new[] {"example region"}),
-                        new l<string,string[]>("c", new[] {"ch"})
+                        new SubjectRequirement<string,string[]>("o", new[] {"zenlavo ag"}),
+                        new SubjectRequirement<string,string[]>("cn", new[] {"zenlavo ag"}),
+                        new SubjectRequirement<string,string[]>("l", new[] {"examplevillage"}),
+                        new SubjectRequirement<string,string[]>("s", new[] {"example region"}),
+                        new SubjectRequirement<string,string[]>("c", new[] {"ch"})
                     },
                 }).Any(requirements => requirements.All(req => subjectDict.ContainsKey(req.Abbr) && req.AllowedValues.Contains(subjectDict[req.Abbr]))))
             {

@@ -4,9 +4,9 @@ namespace WinGuiV5.Updater
     /// One requirement of a signer subject (UpdateHelpers.ValidateSubject): the abbreviation
     /// ("o", "cn", "c" …) and the values it may have.
     /// </summary>
-    internal class l<TAbbr, TValues>
+    internal class SubjectRequirement<TAbbr, TValues>
     {
-        public l(TAbbr abbr, TValues allowedValues)
+        public SubjectRequirement(TAbbr abbr, TValues allowedValues)
         {
             Abbr = abbr;
             AllowedValues = allowedValues;
