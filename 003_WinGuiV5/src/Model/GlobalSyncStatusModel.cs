@@ -179,35 +179,35 @@ namespace WinGuiV5.Model
 
             // Checked in this order; the first category whose count equals the total picks the
             // single-kind wording.
-            if ((long)sc.UploadedNewFiles == sum)
+            if (sc.UploadedNewFiles == sum)
             {
                 SetNoti(Properties.Resources.GlobalSyncNotification_FileNewUploaded_Named, Properties.Resources.GlobalSyncNotification_FileNewUploaded);
             }
-            else if ((long)sc.UploadedChangedFiles == sum)
+            else if (sc.UploadedChangedFiles == sum)
             {
                 SetNoti(Properties.Resources.GlobalSyncNotification_FileChangeUploaded_Named, Properties.Resources.GlobalSyncNotification_FileChangeUploaded);
             }
-            else if ((long)sc.DownloadedNewFiles == sum)
+            else if (sc.DownloadedNewFiles == sum)
             {
                 SetNoti(Properties.Resources.GlobalSyncNotification_FileNewDownloaded_Named, Properties.Resources.GlobalSyncNotification_FileNewDownloaded);
             }
-            else if ((long)sc.DownloadedChangedFiles == sum)
+            else if (sc.DownloadedChangedFiles == sum)
             {
                 SetNoti(Properties.Resources.GlobalSyncNotification_FileChangeDownloaded_Named, Properties.Resources.GlobalSyncNotification_FileChangeDownloaded);
             }
-            else if ((long)sc.DownloadedConflictFiles == sum)
+            else if (sc.DownloadedConflictFiles == sum)
             {
                 SetNoti(Properties.Resources.GlobalSyncNotification_FileConflictDownloaded_Named, Properties.Resources.GlobalSyncNotification_FileConflictDownloaded);
             }
-            else if ((long)sc.MovedFilesInCloud == sum)
+            else if (sc.MovedFilesInCloud == sum)
             {
                 SetNoti(Properties.Resources.GlobalSyncNotification_FileMovedInCloud_Named, Properties.Resources.GlobalSyncNotification_FileMovedInCloud);
             }
-            else if ((long)sc.DeletedFilesFromCloud == sum)
+            else if (sc.DeletedFilesFromCloud == sum)
             {
                 SetNoti(Properties.Resources.GlobalSyncNotification_FileDeleteFromCloud_Named, Properties.Resources.GlobalSyncNotification_FileDeleteFromCloud);
             }
-            else if ((long)sc.DeletedFilesLocally == sum)
+            else if (sc.DeletedFilesLocally == sum)
             {
                 SetNoti(Properties.Resources.GlobalSyncNotification_FileDeleteLocally_Named, Properties.Resources.GlobalSyncNotification_FileDeleteLocally);
             }

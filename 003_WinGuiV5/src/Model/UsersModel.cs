@@ -150,7 +150,7 @@ namespace WinGuiV5.Model
                     await App.Current.Logger.LogErrorAsync("No tresor member with ID to kick out");
                     return;
                 }
-                bool confirm = await MessageBoxShows.ShowSomeQuestionDialogAsync((string)Smart.Format(Resources.Users_RemoveConfirmal, user.Name, tresor.Name),
+                bool confirm = await MessageBoxShows.ShowSomeQuestionDialogAsync(Smart.Format(Resources.Users_RemoveConfirmal, user.Name, tresor.Name),
                     Resources.MessageBox_Yes, Resources.MessageBox_No, MessageBoxIconTypes.Warning);
                 if (!confirm) return;
                 try
@@ -185,7 +185,7 @@ namespace WinGuiV5.Model
             {
                 if (!(arg is UserViewModel)) return;
                 UserViewModel user = arg as UserViewModel;
-                bool confirm = await MessageBoxShows.ShowSomeQuestionDialogAsync((string)Smart.Format(Resources.Users_RemoveContactConfirm, user.Name, user.Email), Resources.MessageBox_Remove, Resources.MessageBox_Cancel, MessageBoxIconTypes.Warning, Resources.Users_RemoveContactConfirmDescription);
+                bool confirm = await MessageBoxShows.ShowSomeQuestionDialogAsync(Smart.Format(Resources.Users_RemoveContactConfirm, user.Name, user.Email), Resources.MessageBox_Remove, Resources.MessageBox_Cancel, MessageBoxIconTypes.Warning, Resources.Users_RemoveContactConfirmDescription);
                 if (!confirm) return;
 
                 Id id = user.Id;

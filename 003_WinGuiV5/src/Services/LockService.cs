@@ -78,7 +78,7 @@ namespace WinGuiV5.Services
                 { "is_open", isOpen.ToMetricsBool() },
                 { "is_first", isFirst.ToMetricsBool() },
                 { "is_askauto_check", isFirst ? "null" : dialogVM.IsAskAutoChecked.ToMetricsBool() },
-                { "is_askauto_check_changed", isFirst ? "null" : (dialogVM.LockResult == LockType.None || isIgnored == (bool)!dialogVM.IsAskAutoChecked).ToMetricsBool() },
+                { "is_askauto_check_changed", isFirst ? "null" : (dialogVM.LockResult == LockType.None || isIgnored == !dialogVM.IsAskAutoChecked).ToMetricsBool() },
                 { "lock_duration", dialogVM.LockResult == LockType.None ? "-1" : dialogVM.LockResult.ToTime().ToString() },
                 { "lock_duration_changed", (dialogVM.LockResult == LockType.None || dialogVM.LockResult == currentUser.Global.GlobalSpecificData.LockMode).ToMetricsBool() },
                 { "result", result == true ? dialogVM.LockResult == LockType.None ? "open_without_lock" : "open_with_lock" : "close" }
