@@ -214,8 +214,7 @@ namespace WinGuiV5.Model
         {
             // Scans the map for the tresor's value. When the tresor is not in the map, the default
             // pair's Key, which is null, is returned.
-            string key = (this.GetTresorsForDrive().FirstOrDefault(a => a.Value == tresorId)).Key;
-            return key;
+            return (this.GetTresorsForDrive().FirstOrDefault(a => a.Value == tresorId)).Key;
         }
 
         public TresorId GetTresorIdForDrive(string tresorName)

@@ -355,8 +355,7 @@ namespace WinGuiV5.Model
             {
             }
 
-            var result = FilterMessagePath(str);
-            return result;
+            return FilterMessagePath(str);
         }
 
         private static string FilterMessagePath(string message, Exception origin = null)

@@ -193,9 +193,7 @@ namespace WinGuiV5.ZenlavoModel
                 return false;
             }
 
-            bool value = dataByte[0] == 1;
-
-            return value;
+            return dataByte[0] == 1;
 
         }
 
@@ -225,9 +223,7 @@ namespace WinGuiV5.ZenlavoModel
                 return false;
             }
 
-            bool value = dataByte[0] == 1;
-
-            return value;
+            return dataByte[0] == 1;
 
         }
 
@@ -257,9 +253,7 @@ namespace WinGuiV5.ZenlavoModel
                 return false;
             }
 
-            bool value = dataByte[0] == 1;
-
-            return value;
+            return dataByte[0] == 1;
 
         }
 
@@ -289,9 +283,7 @@ namespace WinGuiV5.ZenlavoModel
                 return false;
             }
 
-            bool value = dataByte[0] == 1;
-
-            return value;
+            return dataByte[0] == 1;
 
         }
 
@@ -334,9 +326,7 @@ namespace WinGuiV5.ZenlavoModel
                 return false;
             }
 
-            bool value = dataByte[0] == 1;
-
-            return value;
+            return dataByte[0] == 1;
 
         }
 
@@ -366,9 +356,7 @@ namespace WinGuiV5.ZenlavoModel
                 return false;
             }
 
-            bool value = dataByte[0] == 1;
-
-            return value;
+            return dataByte[0] == 1;
 
         }
 
@@ -484,9 +472,7 @@ namespace WinGuiV5.ZenlavoModel
                 return defaultValue;
             }
 
-            bool value = dataByte[0] == 1;
-
-            return value;
+            return dataByte[0] == 1;
         }
 
         /// <summary>
@@ -514,9 +500,7 @@ namespace WinGuiV5.ZenlavoModel
                 return false;
             }
 
-            bool value = dataByte[0] == 1;
-
-            return value;
+            return dataByte[0] == 1;
         }
 
         /// <summary>
@@ -545,9 +529,7 @@ namespace WinGuiV5.ZenlavoModel
                 return false;
             }
 
-            bool value = dataByte[0] == 1;
-
-            return value;
+            return dataByte[0] == 1;
         }
 
         /// <summary>
@@ -607,9 +589,7 @@ namespace WinGuiV5.ZenlavoModel
         {
             var userVariableResult = await Core.Master.GetUserVariableAsync(identifier, isLegacy);
 
-            var result = userVariableResult.Result?.Value;
-
-            return result;
+            return userVariableResult.Result?.Value;
         }
 
 

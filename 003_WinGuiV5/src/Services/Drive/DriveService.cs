@@ -371,9 +371,7 @@ namespace WinGuiV5.Services.Drive
                 relPathforDfo = relPathforDfo.Replace("/", @"\");
 
                 // No separator is added after ServerNetworkPath, so it must already end with one.
-                string dfoPath = WebDavUiHandler.ServerNetworkPath + tresorName + @"\" + relPathforDfo;
-
-                return dfoPath;
+                return WebDavUiHandler.ServerNetworkPath + tresorName + @"\" + relPathforDfo;
             }
             catch (Exception ex)
             {
@@ -414,9 +412,7 @@ namespace WinGuiV5.Services.Drive
 
                 // Waits with no timeout and blocks the calling thread until the installer ends.
                 cbfsInstallProcess.WaitForExit();
-                int exitCode = cbfsInstallProcess.ExitCode;
-
-                return exitCode;
+                return cbfsInstallProcess.ExitCode;
             }
             catch
             {
