@@ -1246,7 +1246,7 @@ namespace WinGuiV5.Services
             if (_navigationService.CurrentPageKey != Pages.Verification)
                 return;
 
-            // HAP-954 Verification cancel button sends you back to the prefield email field
+            // Verification cancel button sends you back to the prefield email field
             try
             {
                 await _coreService.Core.LogoutAsync(0);
