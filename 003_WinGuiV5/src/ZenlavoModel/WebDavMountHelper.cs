@@ -121,7 +121,7 @@ namespace WinGuiV5.ZenlavoModel
                 // add at user level
                 var result = WebDavUtils.AddNetworkConnection(localName, location);
 
-                bool success = (result == 0);
+                bool success = (result == WinApi.NO_ERROR);
 
                 // The letter counts as mounted only if it already points to exactly this location.
                 if (result == WinApi.ERROR_ALREADY_ASSIGNED)

@@ -291,7 +291,7 @@ namespace WinGuiV5.Services.Network
                 // A negative offset, such as on the first run, is treated as not throttled.
                 int timeOffset = currentTime - _lastProxyDetectionTime;
 
-                if (_isDetecting || (timeOffset <= 120000 && timeOffset > 0))
+                if (_isDetecting || (timeOffset <= Consts.ProxyDetectionIntervalMs && timeOffset > 0))
                 {
                     return false;
                 }
