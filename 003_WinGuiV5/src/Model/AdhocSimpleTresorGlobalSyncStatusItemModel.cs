@@ -127,12 +127,12 @@ namespace WinGuiV5.Model
             // Keeps the bar from moving back. Example: maxProgress 0.6 from an earlier event, bas
             // 0, mult 1; 1 of 5 gives 0.2, below 0.6, so bas becomes 0.6, mult 0.4 and p = 0.6 +
             // 0.2 * 0.4 = 0.68.
-            double p = bas + (((double)arg.Proto.CompletedItems / (double)arg.Proto.AllItems) * mult);
+            double p = bas + (((double)arg.Proto.CompletedItems / arg.Proto.AllItems) * mult);
             if (p < maxProgress)
             {
                 bas = maxProgress;
                 mult = 1.0 - bas;
-                p = bas + (((double)arg.Proto.CompletedItems / (double)arg.Proto.AllItems) * mult);
+                p = bas + (((double)arg.Proto.CompletedItems / arg.Proto.AllItems) * mult);
             }
 
             Vm.Progress = p;

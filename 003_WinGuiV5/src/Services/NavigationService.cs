@@ -470,7 +470,7 @@ namespace WinGuiV5.Services
         {
             try
             {
-                var generateTresorDataRoomDeepLinkRequest = await _coreService.Core.CreateDataRoomDeepLinkAsync((Zenlavo.AsyncCore.ManagedWrapper.TresorId)id, target, relPath);
+                var generateTresorDataRoomDeepLinkRequest = await _coreService.Core.CreateDataRoomDeepLinkAsync(id, target, relPath);
                 var generateTresorDataRoomDeepLinkResponse = generateTresorDataRoomDeepLinkRequest.Result;
                 var url = generateTresorDataRoomDeepLinkResponse.Url_;
 
@@ -495,7 +495,7 @@ namespace WinGuiV5.Services
             {
                 try
                 {
-                    fileId = (await _coreService.Core.GetRelPathInfoAsync((Zenlavo.AsyncCore.ManagedWrapper.TresorId)id, relPath)).Result.FileId;
+                    fileId = (await _coreService.Core.GetRelPathInfoAsync(id, relPath)).Result.FileId;
                 }
                 catch
                 {
@@ -507,7 +507,7 @@ namespace WinGuiV5.Services
             { 
                 Source = source.ConvertMetricsSource(),
                 FileId = fileId,
-                ContainerId = _coreService.Cache.Tresors[(Zenlavo.AsyncCore.ManagedWrapper.TresorId)id].Proto.ContainerId
+                ContainerId = _coreService.Cache.Tresors[id].Proto.ContainerId
             }.Log();
         }
     }

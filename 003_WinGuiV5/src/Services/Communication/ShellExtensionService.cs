@@ -95,7 +95,7 @@ namespace WinGuiV5.Services.Communication
             // logged.
             try
             {
-                await ((IMessageStream)client).SendMessageAsync(json);
+                await client.SendMessageAsync(json);
             }
             catch (TimeoutException) // message not delivered
             {
