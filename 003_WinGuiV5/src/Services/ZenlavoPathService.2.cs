@@ -406,15 +406,15 @@ namespace WinGuiV5.Services
         {
             IMainService mainService = SimpleIoc.Default.GetInstance<IMainService>();
 
-            var zenlaVoem = mainService.MainModel.TresorsModel.TresorsList.FirstOrDefault(x => x.Key == tresorId);
+            var tresorItem = mainService.MainModel.TresorsModel.TresorsList.FirstOrDefault(x => x.Key == tresorId);
 
-            if (zenlaVoem.Value is InvitationTresorViewModel)
+            if (tresorItem.Value is InvitationTresorViewModel)
             {
                 // The second argument is true only when the link targets the tresor itself,
                 // meaning relPath is blank.
                 await _tresorService.ShowMoreInvitationInfoDialogAsync(tresorId, String.IsNullOrWhiteSpace(relPath));
             }
-            else if (!(zenlaVoem.Value is TresorViewModel))
+            else if (!(tresorItem.Value is TresorViewModel))
             {
                 await DispatcherExtensions.RunOnGuiAsync(() =>
                 {
@@ -424,7 +424,7 @@ namespace WinGuiV5.Services
                         MessageBoxIconTypes.Warning,
                         default(Error.Types.ErrorCode),
                         false,
-                        Smart.Format(Properties.Resources.ZenlavoPath_ContentNotFoundDesc, relPath, zenlaVoem.Value?.Name));
+                        Smart.Format(Properties.Resources.ZenlavoPath_ContentNotFoundDesc, relPath, tresorItem.Value?.Name));
                 });
 
                 return null;
@@ -438,7 +438,7 @@ namespace WinGuiV5.Services
                 // This is set for the duration of navigation so that IsExecutingZenlavoPathOnTresor
                 // can report it. The finally block clears it even when navigation throws.
                 TresorIdToExecuteZenlavoPathOn = tresorId;
-                mainService.MainModel.TresorsModel.TresorsVm.SelectedTresor = zenlaVoem.Value;
+                mainService.MainModel.TresorsModel.TresorsVm.SelectedTresor = tresorItem.Value;
 
                 if (string.IsNullOrEmpty(relPath)) //Link pointing to tresor
                 {
