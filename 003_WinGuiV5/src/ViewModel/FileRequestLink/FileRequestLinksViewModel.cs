@@ -799,7 +799,7 @@ namespace WinGuiV5.ViewModel.FileRequestLink
 
         private void SubmitViewOptionChangedMetric() => UserSessionLogger.Instance.LogMetricAlways(ExtendedMetricsType.FileRequestListViewOptionChanged, new Dictionary<string, string> {
             {"sort_by", SortingBy.GetDescription()},
-            {"sort_direction", (int)SortDirection == 0 ? "ascending" : "descending"},
+            {"sort_direction", SortDirection == ListSortDirection.Ascending ? "ascending" : "descending"},
             {"all_users_links", ShowAllUsersChecked.ToMetricsBool()}
         });
     }

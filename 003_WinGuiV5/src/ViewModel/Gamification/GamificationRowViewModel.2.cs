@@ -54,9 +54,9 @@ namespace WinGuiV5.ViewModel.Gamification
 
     public override bool Equals(object obj)
     {
-      if (object.ReferenceEquals((object) null, obj))
+      if (object.ReferenceEquals(null, obj))
         return false;
-      if (object.ReferenceEquals((object) this, obj))
+      if (object.ReferenceEquals(this, obj))
         return true;
       if (obj.GetType() != this.GetType())
         return false;

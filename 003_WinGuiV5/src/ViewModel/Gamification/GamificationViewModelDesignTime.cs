@@ -26,7 +26,7 @@ namespace WinGuiV5.ViewModel.Gamification
         GamificationViewModelDesignTime viewModelDesignTime = this;
         // Uses the row's Equals, so assigning a different row with the same Type and IsDone raises
         // no notification.
-        if (object.Equals((object) this._selectedRow, (object) value))
+        if (object.Equals(this._selectedRow, value))
           return;
         this._selectedRow = value;
         viewModelDesignTime.NotifyPropertyChanged("SelectedRow");

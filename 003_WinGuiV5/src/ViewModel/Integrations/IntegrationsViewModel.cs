@@ -98,10 +98,10 @@ namespace WinGuiV5.ViewModel.Integrations
     /// </summary>
     internal void UpdateOutlookStateOnGui()
     {
-      this.NotifyPropertyChanged(((Expression<Func<object>>) (() => this.ShouldDisplayOutlookPluginInstallButton)));
-      this.NotifyPropertyChanged(((Expression<Func<object>>) (() => this.IsOutlookPluginInstalled)));
-      this.NotifyPropertyChanged(((Expression<Func<object>>) (() => this.IsOutlookPluginInstalling)));
-      this.NotifyPropertyChanged(((Expression<Func<object>>) (() => this.IsOutlookPluginUninstalling)));
+      this.NotifyPropertyChanged(() => this.ShouldDisplayOutlookPluginInstallButton);
+      this.NotifyPropertyChanged(() => this.IsOutlookPluginInstalled);
+      this.NotifyPropertyChanged(() => this.IsOutlookPluginInstalling);
+      this.NotifyPropertyChanged(() => this.IsOutlookPluginUninstalling);
     }
 
     /// <summary>
@@ -154,7 +154,7 @@ namespace WinGuiV5.ViewModel.Integrations
       UTMparameters defaultUTMParameters = new UTMparameters(UTMsource.App, UTMmedium.Product, UTMcampaign.EmailAddonPromo);
       // Install and learn-more commands log the same metric type. Only "action" and
       // "clicked_plugin_type" differ between them.
-      this.GmailInstallCommand = (ICommand) new DelegateCommand((Action<object>) (_ =>
+      this.GmailInstallCommand = new DelegateCommand(_ =>
       {
         Dictionary<string, string> dictionary2 = new Dictionary<string, string>() {
           {
@@ -178,8 +178,8 @@ namespace WinGuiV5.ViewModel.Integrations
         // Install links are opened as given, without UTM parameters or the user fragment added by
         // the URL service.
         CommonUtils.NavigateToWebsite("https://product.example/r/addon-for-gmail", UTMsource.App);
-      }));
-      this.GmailLearnMoreCommand = (ICommand) new DelegateCommand((Action<object>) (_ =>
+      });
+      this.GmailLearnMoreCommand = new DelegateCommand(_ =>
       {
         Dictionary<string, string> dictionary2 = new Dictionary<string, string>() {
           {
@@ -200,9 +200,9 @@ namespace WinGuiV5.ViewModel.Integrations
           }
         };
         UserSessionLogger.Instance.LogMetricAlways(ExtendedMetricsType.Feature_Recommendation_Action_Email_Addons, dictionary2, false);
-        CommonUtils.NavigateToWebsite(this._urlService.GetUri("https://product.example/addon-for-gmail", defaultUTMParameters, (IDictionary<string, string>) defaultFragments).ToString(), UTMsource.App);
-      }));
-      this.OutlookInstallCommand = (ICommand) new DelegateCommand((Action<object>) (_ =>
+        CommonUtils.NavigateToWebsite(this._urlService.GetUri("https://product.example/addon-for-gmail", defaultUTMParameters, defaultFragments).ToString(), UTMsource.App);
+      });
+      this.OutlookInstallCommand = new DelegateCommand(_ =>
       {
         Dictionary<string, string> dictionary2 = new Dictionary<string, string>() {
           {
@@ -224,8 +224,8 @@ namespace WinGuiV5.ViewModel.Integrations
         };
         UserSessionLogger.Instance.LogMetricAlways(ExtendedMetricsType.Feature_Recommendation_Action_Email_Addons, dictionary2, false);
         CommonUtils.NavigateToWebsite("https://product.example/r/addon-for-outlook-integrations", UTMsource.App);
-      }));
-      this.OutlookLearnMoreCommand = (ICommand) new DelegateCommand((Action<object>) (_ =>
+      });
+      this.OutlookLearnMoreCommand = new DelegateCommand(_ =>
       {
         Dictionary<string, string> dictionary2 = new Dictionary<string, string>() {
           {
@@ -246,11 +246,11 @@ namespace WinGuiV5.ViewModel.Integrations
           }
         };
         UserSessionLogger.Instance.LogMetricAlways(ExtendedMetricsType.Feature_Recommendation_Action_Email_Addons, dictionary2, false);
-        CommonUtils.NavigateToWebsite(this._urlService.GetUri("https://product.example/addon-for-outlook", defaultUTMParameters, (IDictionary<string, string>) defaultFragments).ToString(), UTMsource.App);
-      }));
+        CommonUtils.NavigateToWebsite(this._urlService.GetUri("https://product.example/addon-for-outlook", defaultUTMParameters, defaultFragments).ToString(), UTMsource.App);
+      });
       // The metric is logged before the install starts, so it records the request whatever the
       // outcome.
-      this.DesktopOutlookInstallCommand = (ICommand) new AsyncDelegateCommand((Func<object, Task>) (async _ =>
+      this.DesktopOutlookInstallCommand = new AsyncDelegateCommand(async _ =>
       {
         Dictionary<string, string> dictionary = new Dictionary<string, string>() {
           {
@@ -262,8 +262,8 @@ namespace WinGuiV5.ViewModel.Integrations
         // Runs the install off the UI thread. The GUI learns of progress only through
         // OnStateChanged.
         await Task.Run((Action) (() => this._outlookInstallerService.Install()));
-      }));
-      this.DesktopOutlookUninstallCommand = (ICommand) new AsyncDelegateCommand((Func<object, Task>) (async _ =>
+      });
+      this.DesktopOutlookUninstallCommand = new AsyncDelegateCommand(async _ =>
       {
         Dictionary<string, string> dictionary = new Dictionary<string, string>() {
           {
@@ -272,18 +272,18 @@ namespace WinGuiV5.ViewModel.Integrations
           }
         };
         UserSessionLogger.Instance.LogMetricAlways(ExtendedMetricsType.DesktopOutlookAddon_Uninstalled, dictionary, false);
-        await Task.Run((Action) (() =>
+        await Task.Run(() =>
         {
           this._outlookInstallerService.Uninstall();
           // Runs on the worker thread after Uninstall returns.
           this.InstallO365CoachMarkVisible = true;
-        }));
-      }));
-      this.DesktopOutlookTroubleshootingCommand = (ICommand) new DelegateCommand((Action<object>) (_ =>
+        });
+      });
+      this.DesktopOutlookTroubleshootingCommand = new DelegateCommand(_ =>
       {
         UserSessionLogger.Instance.LogMetricAlways(ExtendedMetricsType.DesktopOutlookAddon_TroubleShooting, false);
-        CommonUtils.NavigateToWebsite(this._urlService.GetUri("https://product.example/r/troubleshoot-outlook", defaultUTMParameters, (IDictionary<string, string>) defaultFragments).ToString(), UTMsource.App);
-      }));
+        CommonUtils.NavigateToWebsite(this._urlService.GetUri("https://product.example/r/troubleshoot-outlook", defaultUTMParameters, defaultFragments).ToString(), UTMsource.App);
+      });
     }
   }
 }

@@ -709,7 +709,7 @@ namespace WinGuiV5.ViewModel.SignRequest
             SortByExpiryCommand = new DelegateCommand(_ => Sort(SignRequestLinksColumns.ExpiryDate));
             EmptyViewLearnMoreCommand = new DelegateCommand(EmptyViewLearnMoreAction);
             // The cast picks the Func<object, Task> overload of the command constructor.
-            EmptyViewTryAdminCommand = new AsyncDelegateCommand((Func<object, Task>)EmptyViewTryAdminActionAsync);
+            EmptyViewTryAdminCommand = new AsyncDelegateCommand(EmptyViewTryAdminActionAsync);
             EmptyViewRequestAccessCommand = new DelegateCommand(EmptyViewRequestAccessAction);
             EmptyViewContactSupportCommand = new AsyncDelegateCommand(EmptyViewContactSupportActionAsync);
             // Purchase uses the same handler as Try Admin.

@@ -41,7 +41,7 @@ namespace WinGuiV5.ViewModel.Share.Refactor
             get { return this._tresorMemberStateWrapper; }
             private set
             {
-                if (object.Equals((object)this._tresorMemberStateWrapper, (object)value))
+                if (object.Equals(this._tresorMemberStateWrapper, value))
                 {
                     return;
                 }
@@ -79,7 +79,7 @@ namespace WinGuiV5.ViewModel.Share.Refactor
             get { return this._tresorStateWrapper; }
             set
             {
-                if (object.Equals((object)this._tresorStateWrapper, (object)value))
+                if (object.Equals(this._tresorStateWrapper, value))
                 {
                     return;
                 }
@@ -191,7 +191,7 @@ namespace WinGuiV5.ViewModel.Share.Refactor
             get { return this._avatarViewModel; }
             protected set
             {
-                if (object.Equals((object)this._avatarViewModel, (object)value))
+                if (object.Equals(this._avatarViewModel, value))
                 {
                     return;
                 }
@@ -249,7 +249,7 @@ namespace WinGuiV5.ViewModel.Share.Refactor
             get { return this._permissionDropdownViewModel; }
             private set
             {
-                if (object.Equals((object)this._permissionDropdownViewModel, (object)value))
+                if (object.Equals(this._permissionDropdownViewModel, value))
                 {
                     return;
                 }

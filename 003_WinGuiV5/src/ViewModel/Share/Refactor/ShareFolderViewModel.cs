@@ -48,7 +48,7 @@ namespace WinGuiV5.ViewModel.Share.Refactor
             get { return this._openInEngageCommand; }
             set
             {
-                if (object.Equals((object)this._openInEngageCommand, (object)value))
+                if (object.Equals(this._openInEngageCommand, value))
                 {
                     return;
                 }

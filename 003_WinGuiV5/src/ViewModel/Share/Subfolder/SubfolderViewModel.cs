@@ -53,7 +53,7 @@ namespace WinGuiV5.ViewModel.Share.Subfolder
             this.RelPath = relPath;
             this.IsShared = isShared;
             this.HasFileRequestLink = hasFileRequestLink;
-            this.Icon = new MultiDpiExtension(ImagePath("subfolder-shared")).MyProvideValue() as ImageSource;
+            this.Icon = new MultiDpiExtension(ImagePath("subfolder-shared")).MyProvideValue();
         }
         
         public SubfolderViewModel(IFileRequestService fileRequestService, ICoreService coreService, TresorId tresorId, string relPathContainer, string relPath)
@@ -67,7 +67,7 @@ namespace WinGuiV5.ViewModel.Share.Subfolder
 
             string imageTag = GetFolderImageTagAndShareText(tresorId, relPath).Item1;
 
-            this.Icon = new MultiDpiExtension(ImagePath(imageTag)).MyProvideValue() as ImageSource;
+            this.Icon = new MultiDpiExtension(ImagePath(imageTag)).MyProvideValue();
 
             this.RelPathContainer = relPathContainer;
             this.HasFileRequestLink = fileRequestService.HasFileRequestLink(tresorId, relPath);

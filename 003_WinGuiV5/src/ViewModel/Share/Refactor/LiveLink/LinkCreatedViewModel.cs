@@ -1200,10 +1200,10 @@ public class LinkCreatedViewModel : LinkSettingsViewModelBase, ISendLinkInEmailV
         // stored 1200 is kept.
         if (!userSpaceState.CanModifyExpirationTimeToggle && userSpaceState.DefaultExpirationTimeToggleState)
         {
-            if (!linkState.Proto.IsExpirationDateSet || linkState.Proto.ExpirationDate > (linkState.Proto.CreationDate + (long)userSpaceState.MaximumLiveLinkExpirationTime))
+            if (!linkState.Proto.IsExpirationDateSet || linkState.Proto.ExpirationDate > (linkState.Proto.CreationDate + userSpaceState.MaximumLiveLinkExpirationTime))
             {
                 newIsDateSet = true;
-                newDate = linkState.Proto.CreationDate + (long)userSpaceState.MaximumLiveLinkExpirationTime;
+                newDate = linkState.Proto.CreationDate + userSpaceState.MaximumLiveLinkExpirationTime;
             }
         }
 
