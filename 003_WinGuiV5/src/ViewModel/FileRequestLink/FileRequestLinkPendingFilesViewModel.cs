@@ -305,11 +305,11 @@ namespace WinGuiV5.ViewModel.FileRequestLink
 
             UpdateSortDescriptions();
 
-            string temp = Resources.FRL_DestinationBroken_Header.FormatSmart(
+            string header = Resources.FRL_DestinationBroken_Header.FormatSmart(
                 new { DestinationName = "\"" + InnerViewModel.DestinationName + "\"" }
             );
             string message = Resources.FRL_DestinationBroken_Warning;
-            await ModifyDestinationViewModel.InitializeAsync(InnerViewModel, temp, message);
+            await ModifyDestinationViewModel.InitializeAsync(InnerViewModel, header, message);
 
             // This call makes the core raise file state events that fill PendingFilesList.
             // UpdateAllSelectedState and AllItemsLoaded below assume those files are already

@@ -37,13 +37,13 @@ namespace WinGuiV5.ViewModel.Gamification
     {
       // The step count is 0 for every sample row.
       this.Items.Add(new GamificationRowViewModel(GamificationEvent.DesktopAppInstalled, GamificationExtensions.ConvertEventToNameString(GamificationEvent.DesktopAppInstalled), GamificationExtensions.GetSectionName(GamificationEvent.DesktopAppInstalled), GamificationExtensions.ConvertEventToItemNo(GamificationEvent.DesktopAppInstalled), 0, true));
-      GamificationRowViewModel gamificationRowViewModel1 = new GamificationRowViewModel(GamificationEvent.TresorCreated, GamificationExtensions.ConvertEventToNameString(GamificationEvent.TresorCreated), GamificationExtensions.GetSectionName(GamificationEvent.TresorCreated), GamificationExtensions.ConvertEventToItemNo(GamificationEvent.TresorCreated), 0, false);
-      this.Items.Add(gamificationRowViewModel1);
+      GamificationRowViewModel tresorCreatedRow = new GamificationRowViewModel(GamificationEvent.TresorCreated, GamificationExtensions.ConvertEventToNameString(GamificationEvent.TresorCreated), GamificationExtensions.GetSectionName(GamificationEvent.TresorCreated), GamificationExtensions.ConvertEventToItemNo(GamificationEvent.TresorCreated), 0, false);
+      this.Items.Add(tresorCreatedRow);
       this.Items.Add(new GamificationRowViewModel(GamificationEvent.AdminCenterVisited, GamificationExtensions.ConvertEventToNameString(GamificationEvent.AdminCenterVisited), GamificationExtensions.GetSectionName(GamificationEvent.AdminCenterVisited), GamificationExtensions.ConvertEventToItemNo(GamificationEvent.AdminCenterVisited), 0, false));
       // A very long title, to see how the row lays out with oversized text.
       this.Items.Add(new GamificationRowViewModel(GamificationEvent.EncryptedLinkCreated, "XXXXXXXXXXXXXXXXXXXXXXXXXXXXXXXXXXXXXXXXXXXXXXXXXXXXXXXXXXXXXXXXXXXXXXXXXXXXXX", GamificationExtensions.GetSectionName(GamificationEvent.AdminCenterVisited), GamificationExtensions.ConvertEventToItemNo(GamificationEvent.AdminCenterVisited), 0, false));
       // Preselects the second row, so the designer also shows the selected state.
-      this.SelectedRow = gamificationRowViewModel1;
+      this.SelectedRow = tresorCreatedRow;
     }
   }
 }

@@ -156,7 +156,7 @@ namespace WinGuiV5.ViewModel.Integrations
       // "clicked_plugin_type" differ between them.
       this.GmailInstallCommand = new DelegateCommand(_ =>
       {
-        Dictionary<string, string> dictionary2 = new Dictionary<string, string>() {
+        Dictionary<string, string> properties = new Dictionary<string, string>() {
           {
             "placement",
             "integrations_tab"
@@ -174,14 +174,14 @@ namespace WinGuiV5.ViewModel.Integrations
             "gmail_chrome"
           }
         };
-        UserSessionLogger.Instance.LogMetricAlways(ExtendedMetricsType.Feature_Recommendation_Action_Email_Addons, dictionary2, false);
+        UserSessionLogger.Instance.LogMetricAlways(ExtendedMetricsType.Feature_Recommendation_Action_Email_Addons, properties, false);
         // Install links are opened as given, without UTM parameters or the user fragment added by
         // the URL service.
         CommonUtils.NavigateToWebsite("https://product.example/r/addon-for-gmail", UTMsource.App);
       });
       this.GmailLearnMoreCommand = new DelegateCommand(_ =>
       {
-        Dictionary<string, string> dictionary2 = new Dictionary<string, string>() {
+        Dictionary<string, string> properties = new Dictionary<string, string>() {
           {
             "placement",
             "integrations_tab"
@@ -199,12 +199,12 @@ namespace WinGuiV5.ViewModel.Integrations
             "gmail_chrome"
           }
         };
-        UserSessionLogger.Instance.LogMetricAlways(ExtendedMetricsType.Feature_Recommendation_Action_Email_Addons, dictionary2, false);
+        UserSessionLogger.Instance.LogMetricAlways(ExtendedMetricsType.Feature_Recommendation_Action_Email_Addons, properties, false);
         CommonUtils.NavigateToWebsite(this._urlService.GetUri("https://product.example/addon-for-gmail", defaultUTMParameters, defaultFragments).ToString(), UTMsource.App);
       });
       this.OutlookInstallCommand = new DelegateCommand(_ =>
       {
-        Dictionary<string, string> dictionary2 = new Dictionary<string, string>() {
+        Dictionary<string, string> properties = new Dictionary<string, string>() {
           {
             "placement",
             "integrations_tab"
@@ -222,12 +222,12 @@ namespace WinGuiV5.ViewModel.Integrations
             "o365"
           }
         };
-        UserSessionLogger.Instance.LogMetricAlways(ExtendedMetricsType.Feature_Recommendation_Action_Email_Addons, dictionary2, false);
+        UserSessionLogger.Instance.LogMetricAlways(ExtendedMetricsType.Feature_Recommendation_Action_Email_Addons, properties, false);
         CommonUtils.NavigateToWebsite("https://product.example/r/addon-for-outlook-integrations", UTMsource.App);
       });
       this.OutlookLearnMoreCommand = new DelegateCommand(_ =>
       {
-        Dictionary<string, string> dictionary2 = new Dictionary<string, string>() {
+        Dictionary<string, string> properties = new Dictionary<string, string>() {
           {
             "placement",
             "integrations_tab"
@@ -245,33 +245,33 @@ namespace WinGuiV5.ViewModel.Integrations
             "o365"
           }
         };
-        UserSessionLogger.Instance.LogMetricAlways(ExtendedMetricsType.Feature_Recommendation_Action_Email_Addons, dictionary2, false);
+        UserSessionLogger.Instance.LogMetricAlways(ExtendedMetricsType.Feature_Recommendation_Action_Email_Addons, properties, false);
         CommonUtils.NavigateToWebsite(this._urlService.GetUri("https://product.example/addon-for-outlook", defaultUTMParameters, defaultFragments).ToString(), UTMsource.App);
       });
       // The metric is logged before the install starts, so it records the request whatever the
       // outcome.
       this.DesktopOutlookInstallCommand = new AsyncDelegateCommand(async _ =>
       {
-        Dictionary<string, string> dictionary = new Dictionary<string, string>() {
+        Dictionary<string, string> properties = new Dictionary<string, string>() {
           {
             "source",
             "integrations_tab"
           }
         };
-        UserSessionLogger.Instance.LogMetricAlways(ExtendedMetricsType.DesktopOutlookAddon_Installed, dictionary, false);
+        UserSessionLogger.Instance.LogMetricAlways(ExtendedMetricsType.DesktopOutlookAddon_Installed, properties, false);
         // Runs the install off the UI thread. The GUI learns of progress only through
         // OnStateChanged.
         await Task.Run((Action) (() => this._outlookInstallerService.Install()));
       });
       this.DesktopOutlookUninstallCommand = new AsyncDelegateCommand(async _ =>
       {
-        Dictionary<string, string> dictionary = new Dictionary<string, string>() {
+        Dictionary<string, string> properties = new Dictionary<string, string>() {
           {
             "source",
             "integrations_tab"
           }
         };
-        UserSessionLogger.Instance.LogMetricAlways(ExtendedMetricsType.DesktopOutlookAddon_Uninstalled, dictionary, false);
+        UserSessionLogger.Instance.LogMetricAlways(ExtendedMetricsType.DesktopOutlookAddon_Uninstalled, properties, false);
         await Task.Run(() =>
         {
           this._outlookInstallerService.Uninstall();

@@ -137,7 +137,7 @@ public class SignRequestCreateViewModel : DialogViewModel, ISignRequestCreateHos
     {
         _signRequestCreateMetrics.LinkGenerationStarted();
 
-        List<ElementPlaceholder> dx = new();
+        List<ElementPlaceholder> placeholderElements = new();
         List<Annotation> annotations = new();
         List<User> users = new();
 
@@ -160,7 +160,7 @@ public class SignRequestCreateViewModel : DialogViewModel, ISignRequestCreateHos
         SignRequestAnnotationViewModel signRequestAnnotationViewModel = SimpleIoc.Default.GetInstance<SignRequestAnnotationViewModel>();
 
         users.AddRange(signRequestAnnotationViewModel.Users);
-        dx.AddRange(signRequestAnnotationViewModel.PlaceholderElements);
+        placeholderElements.AddRange(signRequestAnnotationViewModel.PlaceholderElements);
         annotations.AddRange(signRequestAnnotationViewModel.Annotations);
         
 

@@ -2329,7 +2329,7 @@ namespace WinGuiV5.ViewModel.Share.Refactor.LiveLink
                     isPasswordModified = false;
                 }
 
-                var expire1 = IsExpirationDateSet;
+                var isExpirationSet = IsExpirationDateSet;
 
                 TrackingState trackingState;
 
@@ -2403,8 +2403,8 @@ namespace WinGuiV5.ViewModel.Share.Refactor.LiveLink
                         TresorId,
                         isOpenLimitSet,
                         (uint)(isOpenLimitSet ? openCount : 0),
-                        expire1,
-                        expire1 ? exp : 0,
+                        isExpirationSet,
+                        isExpirationSet ? exp : 0,
                         isPasswordModified,
                         securePassword.ToStringFromSecureString(),
                         isConsumptionTrackingModified,

@@ -627,13 +627,13 @@ public abstract class LinkSettingsViewModelBase : LinkViewModelBase
         IsCreatorMe = state.Proto.Creator.IsMe;
         if (state.Proto.IsExpirationDateSet)
         {
-            var result = DateTime.Today;
-            var result2 = state.Proto.CreationDate.ToDateTime();
+            var today = DateTime.Today;
+            var creationTime = state.Proto.CreationDate.ToDateTime();
             // The expiry is measured from today's date at the creation time of day, so whole days
             // still come out even when the link was created hours earlier. For example, an expiry
             // 10 days and 6 hours after that moment gives 10.25, which rounds to 10. If no expiry
             // is set, ExpirationInDays keeps its previous value.
-            var dateTime = new DateTime(result.Year, result.Month, result.Day, result2.Hour, result2.Minute, result2.Second);
+            var dateTime = new DateTime(today.Year, today.Month, today.Day, creationTime.Hour, creationTime.Minute, creationTime.Second);
             ExpirationInDays = (int)Math.Round((state.Proto.ExpirationDate.ToDateTime() - dateTime).TotalDays);
         }
         OpenCount = (int)state.Proto.OpenLimit;
@@ -651,12 +651,12 @@ public abstract class LinkSettingsViewModelBase : LinkViewModelBase
             if (!IsTresor && !IsDirectory)
             {
                 // A null file name marks neither the format nor the size as the reason.
-                var num = fileName != null;
-                if (num)
+                var isFormatUnsupported = fileName != null;
+                if (isFormatUnsupported)
                 {
-                    num = !fileName.IsWatermarkSupportedExtensions();
+                    isFormatUnsupported = !fileName.IsWatermarkSupportedExtensions();
                 }
-                IsWatermarkUnavailableDueToFileFormat = num;
+                IsWatermarkUnavailableDueToFileFormat = isFormatUnsupported;
                 // The size limit is checked only for video extensions. Other formats never set
                 // this flag.
                 IsWatermarkUnavailableDueToFileSize = fileName != null && fileName.IsVideoWatermarkSupportedExtensions() && !FileSizeInBytes.IsVideoWatermarkSupportedSize();
