@@ -524,8 +524,7 @@ namespace WinGuiV5.ViewModel.AccessLogs
                 DispatcherExtensions.RunOnBg(async () =>
                 {
                     // FileIcon stays null until the icon lookup completes.
-                    var res = await _iconService.GetIconAsync(relPath, IconSize.Large, true);
-                    FileIcon = res;
+                    FileIcon = await _iconService.GetIconAsync(relPath, IconSize.Large, true);
                 });
             }
 

@@ -657,8 +657,7 @@ namespace WinGuiV5.ViewModel.FileRequestLink
             // than the one passed in. Exceptions are dropped.
             Task.Run(async () =>
             {
-                var result = await IsDestinationBrokenFromCacheAsync(TresorId, InnerItem.Path);
-                IsDestinationBroken = result;
+                IsDestinationBroken = await IsDestinationBrokenFromCacheAsync(TresorId, InnerItem.Path);
             }).FireAndForgetQuietAsync();
         }
 

@@ -159,8 +159,7 @@ namespace WinGuiV5.ViewModel.Share
                 var converted = ColorConverter.ConvertFromString(colorString);
                 if (converted is Color)
                 {
-                    var retColor = (Color)converted;
-                    return retColor;
+                    return (Color)converted;
                 }
             }
             catch (System.Exception)

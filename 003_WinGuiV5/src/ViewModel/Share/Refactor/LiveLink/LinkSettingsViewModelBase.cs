@@ -695,8 +695,7 @@ public abstract class LinkSettingsViewModelBase : LinkViewModelBase
         // until the task finishes.
         DispatcherExtensions.RunOnBg(async () =>
         {
-            var flag = await GetShouldFixWhitelistTypeBeforeLinkModifyAsync(state);
-            ShouldFixWhitelistTypeBeforeLinkModify = flag;
+            ShouldFixWhitelistTypeBeforeLinkModify = await GetShouldFixWhitelistTypeBeforeLinkModifyAsync(state);
         });
     }
 
