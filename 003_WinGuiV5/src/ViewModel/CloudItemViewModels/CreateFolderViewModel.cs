@@ -4,7 +4,7 @@ using System.Threading.Tasks;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
-using omg = global::Zenlavo.AsyncCore.ManagedWrapper;
+using ManagedWrapper = global::Zenlavo.AsyncCore.ManagedWrapper;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Ioc;
 using SmartFormat;
@@ -31,7 +31,7 @@ namespace WinGuiV5.ViewModel.CloudItemViewModels
 		private readonly Lazy<ImageSource> _iconList;
 		private readonly Lazy<ImageSource> _iconGrid;
 
-		public virtual omg.TresorId TresorId { get; }
+		public virtual ManagedWrapper.TresorId TresorId { get; }
 
 		public virtual string RelPath { get; }
 		public bool IsTrash
@@ -79,7 +79,7 @@ namespace WinGuiV5.ViewModel.CloudItemViewModels
 		/// A default TresorId means the row creates a top-level storage space rather than a folder
 		/// inside one. The constructor uses the same test to pick the icon.
 		/// </summary>
-		public bool IsRoot => this.TresorId == default(omg.TresorId);
+		public bool IsRoot => this.TresorId == default(ManagedWrapper.TresorId);
 
 		public bool IsDropHovered
 		{
@@ -99,7 +99,7 @@ namespace WinGuiV5.ViewModel.CloudItemViewModels
 		/// </summary>
 		private bool _isSelected = true;
 
-		public CreateFolderViewModel(omg.TresorId tresorId, string parentRelPath, bool isV3 = false, bool isListView = true)
+		public CreateFolderViewModel(ManagedWrapper.TresorId tresorId, string parentRelPath, bool isV3 = false, bool isListView = true)
 		{
 			TresorId = tresorId;
 			RelPath = parentRelPath;
@@ -112,7 +112,7 @@ namespace WinGuiV5.ViewModel.CloudItemViewModels
 			IsV3 = isV3;
 			IsListView = isListView;
 
-			bool isTresorCreation = tresorId == default(omg.TresorId);
+			bool isTresorCreation = tresorId == default(ManagedWrapper.TresorId);
 			string folderImageTag = isTresorCreation ? SubfolderUtil.GetCreateRootFolderImageTag(isV3) : SubfolderUtil.GetCreateFolderImageTag(tresorId, parentRelPath);
 			// The icons are loaded only when the view first reads IconList or IconGrid.
 			_iconList = new Lazy<ImageSource>(() =>
