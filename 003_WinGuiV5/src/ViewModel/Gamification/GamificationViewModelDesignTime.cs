@@ -23,13 +23,12 @@ namespace WinGuiV5.ViewModel.Gamification
       }
       set
       {
-        GamificationViewModelDesignTime viewModelDesignTime = this;
         // Uses the row's Equals, so assigning a different row with the same Type and IsDone raises
         // no notification.
         if (object.Equals(this._selectedRow, value))
           return;
         this._selectedRow = value;
-        viewModelDesignTime.NotifyPropertyChanged("SelectedRow");
+        this.NotifyPropertyChanged("SelectedRow");
       }
     }
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq.Expressions;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using GalaSoft.MvvmLight.Ioc;
@@ -41,11 +40,10 @@ namespace WinGuiV5.ViewModel.Integrations
       }
       set
       {
-        IntegrationsViewModel integrationsViewModel = this;
         if (this._installO365CoachMarkVisible == value)
           return;
         this._installO365CoachMarkVisible = value;
-        integrationsViewModel.NotifyPropertyChanged(nameof (InstallO365CoachMarkVisible));
+        this.NotifyPropertyChanged(nameof (InstallO365CoachMarkVisible));
       }
     }
 
