@@ -141,7 +141,7 @@ namespace WinGuiV5.ViewModel.AccessLogs
             // below.
             base.Initialize(accessLogItems, state, liveLinkState);
 
-            _isConsumptionTrackingOn = liveLinkState.ConsumptionTrackingState != 0;
+            _isConsumptionTrackingOn = liveLinkState.ConsumptionTrackingState != LiveLinkState.Types.ConsumptionTrackingState.Unset;
 
             var groupedLogs = new Dictionary<string, List<LiveLinkAccessLogItem>>();
 

@@ -324,7 +324,7 @@ namespace WinGuiV5.ViewModel.GlobalSyncStatusViewModels
         public bool IsInError
         {
             // TresorLevelError of 0 means no folder-level error.
-            get { return Errors.Count > 0 || TresorLevelError != 0; }
+            get { return Errors.Count > 0 || TresorLevelError != Error.Types.ErrorCode.NoError; }
         }
 
         public SyncTresorGlobalSyncStatusItemViewModel(TresorId tresorId,
@@ -367,7 +367,7 @@ namespace WinGuiV5.ViewModel.GlobalSyncStatusViewModels
         private string GetErrorText()
         {
             // A folder-level error takes priority over per-file errors.
-            if (TresorLevelError != 0)
+            if (TresorLevelError != Error.Types.ErrorCode.NoError)
             {
                 switch (TresorLevelError)
                 {
