@@ -1,4 +1,4 @@
-# Part of the engine stand-in (see zenlavo_engine.c). Reads 002_Zenlavo/proto/messages.proto and
+# Part of the engine stand-in (see zenlavo_engine.c). Reads Zenlavo.AsyncApi.Messages/proto/messages.proto and
 # writes a C header with the schema numbers the stand-in needs, so it never hard-codes them:
 #   ENUM_<Message>_<Enum>_<Value>  the number of an enum value (aliases included)
 #   FIELD_<Message>_<field>        the number of a message field (nested: FIELD_<Outer>_<Inner>_<field>)

@@ -12,7 +12,7 @@
  *    keep track of them; a CreateUserspace for a profile directory already in use is refused with
  *    Error{AlreadyExists};
  *  - zenlavo_init publishes a GlobalState (UserspaceId 0), which every new subscription receives.
- * All protobuf numbers come from 002_Zenlavo/proto/messages.proto through the generated
+ * All protobuf numbers come from Zenlavo.AsyncApi.Messages/proto/messages.proto through the generated
  * zenlavo_schema.h (see schema.awk); the test project's build compiles this file with gcc into an
  * ELF shared library named Zenlavo.dll beside the test assembly.
  */
