@@ -167,7 +167,7 @@ namespace WinGuiV5.Services
                     }
                 }
 
-                // First-commit dialog views close through IDialogUserControl.HostWindow: under a DialogWindow that is this service.
+                // Dialog views that close through IDialogUserControl.HostWindow: under a DialogWindow that is this service.
                 window.Loaded += (sender, args) => { if (FindVisualChildHelper.GetFirstChildOfType<FrameworkElement>(window.dialogContent) is IDialogUserControl dialogView) dialogView.HostWindow = this; };
                 window.Closing += window_Closing;
                 window.Closed += window_Closed;
