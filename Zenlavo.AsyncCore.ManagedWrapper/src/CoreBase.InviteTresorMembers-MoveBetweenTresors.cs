@@ -69,9 +69,9 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             // or UserspaceId, but nothing on this side enforces that.
             _message.Member.SafeAddRange(members); 
 
-            // The overload chosen here depends on the static type of the cast, which makes the
+            // The overload chosen here depends on the static type of _message, which makes the
             // call resolve to the message-based version instead of recursing into this one.
-            return InviteTresorMembersAsync(tresorId, (InviteTresorMembers)_message, cancellationToken);
+            return InviteTresorMembersAsync(tresorId, _message, cancellationToken);
         }
         /// <summary>
         /// Returns <c>true</c> if the path (which the given message contains too) is ignored by the smart sync filter pattern of the tresor.
@@ -115,7 +115,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
                     IsDirectory = isDirectory                
                 };
 
-            return IsIgnoredBySyncFilterAsync(tresorId, (RelPathWithDirectory)_message, cancellationToken);
+            return IsIgnoredBySyncFilterAsync(tresorId, _message, cancellationToken);
         }
         /// <summary>
         /// Leaves a tresor.
@@ -156,7 +156,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
                     DeleteSyncPath = deleteSyncPath                
                 };
 
-            return LeaveTresorAsync(tresorId, (StopSyncing)_message, cancellationToken);
+            return LeaveTresorAsync(tresorId, _message, cancellationToken);
         }
         /// <summary>
         /// Logs in to a zenlavo account or initiates account registration.
@@ -262,7 +262,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
 
             // The password and every other argument are copied into the message before the guard
             // in the delegated overload runs.
-            return LoginAsync((Login)_message, cancellationToken);
+            return LoginAsync(_message, cancellationToken);
         }
         /// <summary>
         /// Logs an event on a Live Link.
@@ -306,7 +306,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
                     RelPath = relPath.ToProtobufString()                
                 };
 
-            return LogLiveLinkConsumptionEventAsync(tresorId, (LogLiveLinkConsumptionEvent)_message, cancellationToken);
+            return LogLiveLinkConsumptionEventAsync(tresorId, _message, cancellationToken);
         }
         /// <summary>
         /// Logs a notification event.
@@ -352,7 +352,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
                     Interaction = interaction                
                 };
 
-            return LogNotificationEventAsync((NotificationEvent)_message, cancellationToken);
+            return LogNotificationEventAsync(_message, cancellationToken);
         }
         /// <summary>
         /// Logs out from the current account.
@@ -387,7 +387,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
                     Mode = mode                
                 };
 
-            return LogoutAsync((Logout)_message, cancellationToken);
+            return LogoutAsync(_message, cancellationToken);
         }
         /// <summary>
         /// Marks the pending file request link file as seen.
@@ -431,7 +431,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             // fileIds defaults to null, so the repeated field is filled with SafeAddRange.
             _message.FileId.SafeAddRange(fileIds); 
 
-            return MarkPendingFileRequestLinkFileAsSeenAsync(id, (DiscardFileRequestLinkFiles)_message, tresorId, cancellationToken);
+            return MarkPendingFileRequestLinkFileAsSeenAsync(id, _message, tresorId, cancellationToken);
         }
         /// <summary>
         /// Modifies parameters of a file request link.
@@ -483,7 +483,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
                     ExpirationDate = expirationDate                
                 };
 
-            return ModifyFileRequestLinkAsync(id, (ModifyFileRequestLink)_message, tresorId, cancellationToken);
+            return ModifyFileRequestLinkAsync(id, _message, tresorId, cancellationToken);
         }
         /// <summary>
         /// Modifies parameters of a live link.
@@ -575,7 +575,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
 
             // This delegates to the message overload, where the id guard runs. A zero id therefore
             // throws only after this message has been built.
-            return ModifyLiveLinkAsync(id, (ModifyLiveLink)_message, tresorId, cancellationToken);
+            return ModifyLiveLinkAsync(id, _message, tresorId, cancellationToken);
         }
         /// <summary>
         /// Moves files/directories in the same tresor.
@@ -633,7 +633,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             // no-op.
             _message.ItemToMove.SafeAddRange(itemToMoves); 
 
-            return MoveAsync(tresorId, (Move)_message, cancellationToken);
+            return MoveAsync(tresorId, _message, cancellationToken);
         }
         /// <summary>
         /// Moves files/directories between two tresors.
@@ -693,7 +693,7 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             // before relying on the defaults.
             _message.ItemToMove.SafeAddRange(itemToMoves); 
 
-            return MoveBetweenTresorsAsync((MoveBetweenTresors)_message, cancellationToken);
+            return MoveBetweenTresorsAsync(_message, cancellationToken);
         }
     }
 }
