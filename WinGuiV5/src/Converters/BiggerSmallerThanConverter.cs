@@ -39,7 +39,7 @@ namespace WinGuiV5.Converters
             else
             {
                 // Unparsable input is treated as the condition failing.
-                return this.IsVisibility ? Visibility.Collapsed : (object)false;
+                return this.IsVisibility ? Visibility.Collapsed : false;
             }
         }
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
