@@ -29,7 +29,7 @@ namespace WinGuiV5.Search.Presentation.Mapper
 					// as the normalized names.
 					var highlights = entity.Highlight.Part.Select(x => x.Normalize()).ToList();
 					return entity.IsDirectory
-						? (ICloudBrowserItemViewModel) new SearchResultDirectoryViewModel(tresorId, parentRelPath, info, highlights, fullFilter)
+						? new SearchResultDirectoryViewModel(tresorId, parentRelPath, info, highlights, fullFilter)
 						: new SearchResultFileViewModel(tresorId, parentRelPath, info, highlights, fullFilter);
 				}
 				case SearchMatchTresorEntity entity:
