@@ -257,7 +257,6 @@ namespace WinGuiV5.View
             }
 
             Loaded -= DialogWindow_Loaded;
-            Unloaded -= DialogWindow_Unloaded;
             SizeChanged -= DialogWindow_SizeChanged;
             Closed -= DialogWindow_Closed;
         }
@@ -273,6 +272,7 @@ namespace WinGuiV5.View
         /// </summary>
         private void DialogWindow_Unloaded(object sender, RoutedEventArgs e)
         {
+            Unloaded -= DialogWindow_Unloaded;
             if (DataContext is INavigable navigable)
             {
                 ErrorHandlerUtils.HandleExceptionsAsync(async () =>

@@ -209,8 +209,8 @@ namespace WinGuiV5.View {
             Unloaded += DialogWindow_Unloaded;
             SizeChanged += DialogWindow_SizeChanged;
 
-            // Closed undoes every subscription made here and stops the countdown timer, so a
-            // closed dialog keeps no handlers.
+            // Closed undoes the other subscriptions made here and stops the countdown timer, so a
+            // closed dialog keeps no handlers. Unloaded comes after Closed, so it detaches itself.
             Closed += DialogWindow_Closed;
         }
 
@@ -221,7 +221,6 @@ namespace WinGuiV5.View {
             }
 
             Loaded -= DialogWindow_Loaded;
-            Unloaded -= DialogWindow_Unloaded;
             SizeChanged -= DialogWindow_SizeChanged;
 
             Closed -= DialogWindow_Closed;
@@ -234,6 +233,7 @@ namespace WinGuiV5.View {
         /// context is disposed without waiting for them.
         /// </summary>
         private void DialogWindow_Unloaded(object sender, RoutedEventArgs e) {
+            Unloaded -= DialogWindow_Unloaded;
             if (DataContext is INavigable navigable) {
                 TaskUtilities.FireAndForgetQuietAsync(ErrorHandlerUtils.HandleExceptionsAsync(async () => {
                     navigable.OnNavigatedFrom(NavigationParameter);
