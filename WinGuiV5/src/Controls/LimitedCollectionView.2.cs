@@ -62,7 +62,10 @@ namespace WinGuiV5.Controls {
 		}
 
 		System.Collections.IEnumerator IEnumerable.GetEnumerator() {
-			// Starts at the current item and moves currency while enumerating.
+			// Starts at the first item and moves currency while enumerating.
+			if (!MoveCurrentToFirst()) {
+				yield break;
+			}
 			do {
 				yield return CurrentItem;
 			} while (MoveCurrentToNext());

@@ -68,8 +68,10 @@ namespace WinGuiV5.Controls
 
         IEnumerator IEnumerable.GetEnumerator()
         {
-            // Walks the view's own currency: it starts at the current item, always yields at least
-            // once, and moves the current position as it goes.
+            // Walks the view's own currency: it starts at the first item, yields nothing when the
+            // view is empty, and moves the current position as it goes.
+            if (!MoveCurrentToFirst())
+                yield break;
             do
             {
                 yield return CurrentItem;
