@@ -161,7 +161,9 @@ namespace WinGuiV5.MarkupExtensions
         {
             var fileName = path.Substring(0, path.LastIndexOf('.'));
             var suffix = path.Substring(path.LastIndexOf('.'));
-            return fileName + suffix;
+            // Example: "Help.png" becomes "Help-de.png" while the language is German, as the
+            // localised images are named; otherwise the path stays as it is.
+            return fileName + (App.Current.Global.LanguageHandler.CurrentZenlavoAppLanguage == SelectableLanguage.German ? "-de" : "") + suffix;
         }
 
         #endregion
