@@ -221,10 +221,8 @@ namespace WinGuiV5.Windows
 
         private void RecentsBox_OnPreviewKeyDown(object sender, KeyEventArgs e)
         {
-            // Every key is marked handled before any checks. The ListBox's built-in navigation
-            // therefore never runs, and keys other than the five arrows and Return do nothing
-            // here.
-            e.Handled = true;
+            // Only the four arrows and Return are taken over and marked handled here; other keys
+            // keep the ListBox's built-in handling.
             var listbox = sender as ListBox;
             if (listbox == null)
             {
@@ -242,6 +240,7 @@ namespace WinGuiV5.Windows
             {
                 return;
             }
+            e.Handled = true;
 
             // Only a group selected in the list counts at first. A plain top-level item leaves
             // this null and is picked up from SelectedItem further down.
