@@ -187,15 +187,14 @@ namespace WinGuiV5.Windows
 
         private void RecentsBox_OnPreviewKeyDown(object sender, KeyEventArgs e)
         {
-            // Every key is marked handled before any check, so in this list and the nested group
-            // lists only Up, Down, Left, Right and Return do anything; all other keys are
-            // swallowed.
-            e.Handled = true;
+            // Only Up, Down, Left, Right and Return are taken over and marked handled; all other
+            // keys keep the list's and the nested group lists' own handling.
             var recentsList = sender as ListBox;
             if (recentsList is null) return;
             var vm = recentsList.DataContext as RecentsViewModel;
             if (vm is null) return;
             if (e.Key != Key.Up && e.Key != Key.Down && e.Key != Key.Return && e.Key != Key.Left && e.Key != Key.Right) return;
+            e.Handled = true;
             var selected = recentsList.SelectedItem as RecentItemViewModel;
             var selectedItem = vm.SelectedRecentItem;
             // When the view model's selection is a child of the group the list has selected, the
