@@ -326,12 +326,15 @@ namespace WinGuiV5.Model
                             try
                             {
                                 var keepBoth = conflictResult == ConflictResult.KeepBoth;
-                                // Folder collisions fail here instead of merging, so they reach
-                                // the conflict dialog too.
+                                var overwrite = conflictResult == ConflictResult.Overwrite;
+                                // Until answered, folder collisions fail here instead of merging,
+                                // so they reach the conflict dialog too; the answer given is then
+                                // sent for files and folders alike.
                                 var copyResult = await TheCore.CopyAsync(tresorId, MyPath.GetDirectoryName(itemRelPath, false), MoveCopyVM.SelectedFolder,
                                     new List<Move.Types.Item> { new Move.Types.Item { SourceName = fileName, TargetName = fileName } },
-                                    keepBoth ? Move.Types.FileCollisionHandling.Rename : Move.Types.FileCollisionHandling.Fail,
-                                    Move.Types.DirectoryCollisionHandling.Fail);
+                                    keepBoth ? Move.Types.FileCollisionHandling.Rename : overwrite ? Move.Types.FileCollisionHandling.Overwrite : Move.Types.FileCollisionHandling.Fail,
+                                    keepBoth ? Move.Types.DirectoryCollisionHandling.Rename
+                                        : overwrite || conflictResult == ConflictResult.MergeFolders ? Move.Types.DirectoryCollisionHandling.Merge : Move.Types.DirectoryCollisionHandling.Fail);
                                 await WaitTransferResultSlim(tresorId, copyResult.Result.GroupIdWrapper, null, null);
                                 index++;
                                 MoveCopyVM.FinishedFileCount++;
