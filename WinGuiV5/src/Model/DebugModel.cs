@@ -78,31 +78,36 @@ namespace WinGuiV5.Model
             messageReceivedDelegate = (msg) =>
             {
                 DebugMessageViewModel message = new DebugMessageViewModel(msg, DebugVM);
-                if (!hidden)
+                // The log and the buffer are also read and changed on the GUI thread, so every
+                // access holds the messages lock.
+                lock (messages)
                 {
-                    if (DebugVM.IsWriteEnabled)
+                    if (!hidden)
                     {
-                        messages.Add(message);
-                        if (message.CanBeDisplayed)
+                        if (DebugVM.IsWriteEnabled)
                         {
-                            RunOnGui(() =>
+                            messages.Add(message);
+                            if (message.CanBeDisplayed)
                             {
-                                DebugVM.MessageItems.Add(message);
-                            }, System.Windows.Threading.DispatcherPriority.ApplicationIdle);
+                                RunOnGui(() =>
+                                {
+                                    DebugVM.MessageItems.Add(message);
+                                }, System.Windows.Threading.DispatcherPriority.ApplicationIdle);
+                            }
+                        }
+                        else
+                        {
+                            writeBuffer.Add(message);
                         }
                     }
                     else
                     {
-                        writeBuffer.Add(message);
+                        // While hidden, the oldest entries are dropped once the log passes
+                        // messagelimit. For example, the 2001st message evicts the first one.
+                        messages.Add(message);
+                        while (messages.Count > messagelimit)
+                            messages.Remove(messages.First());
                     }
-                }
-                else
-                {
-                    // While hidden, the oldest entries are dropped once the log passes
-                    // messagelimit. For example, the 2001st message evicts the first one.
-                    messages.Add(message);
-                    while (messages.Count > messagelimit)
-                        messages.Remove(messages.First());
                 }
             };
 
@@ -112,11 +117,14 @@ namespace WinGuiV5.Model
             // stay hidden.
             DebugVM.OnDangerousPropertyChanged(x => x.IsWriteEnabled, () =>
              {
-                 if (DebugVM.IsWriteEnabled && writeBuffer.Count != 0)
+                 lock (messages)
                  {
-                     messages.AddRange(writeBuffer);
-                     RedrawList();
-                     writeBuffer.Clear();
+                     if (DebugVM.IsWriteEnabled && writeBuffer.Count != 0)
+                     {
+                         messages.AddRange(writeBuffer);
+                         RedrawList();
+                         writeBuffer.Clear();
+                     }
                  }
              });
 
@@ -193,7 +201,7 @@ namespace WinGuiV5.Model
                 {
                     // Echoes the typed command into the log before running it.
                     DebugMessageViewModel msg = new DebugMessageViewModel("### Console ###: " + DebugVM.SendMessageText, DebugVM);
-                    messages.Add(msg);
+                    lock (messages) messages.Add(msg);
                     historyIndex = -1;
                     // Stores only distinct, non-empty commands, newest first.
                     if (!SendMessageHistory.Contains(DebugVM.SendMessageText) && !string.IsNullOrEmpty(DebugVM.SendMessageText))
@@ -228,14 +236,16 @@ namespace WinGuiV5.Model
                         // index 1 throws and the error is logged as UnexpectedError.
                         String path = DebugVM.SendMessageText.Split('"')[1];
                         string jsonExport = "[ ";
-                        foreach (DebugMessageViewModel m in messages)
+                        DebugMessageViewModel[] exported;
+                        lock (messages) exported = messages.ToArray();
+                        foreach (DebugMessageViewModel m in exported)
                         {
                             // Builds a JSON array by hand. Parsing it with JToken both checks the
                             // result and writes it indented.
                             jsonExport += m.JSONFormat;
                             // Reference comparison with the last element, so no separator follows
                             // the final entry.
-                            if (!(messages.Last() == m))
+                            if (!(exported.Last() == m))
                             {
                                 jsonExport += ", ";
                             }
@@ -270,7 +280,7 @@ namespace WinGuiV5.Model
                             if (sb.Length > 1)
                                 sb = sb.Substring(0, sb.Length - Environment.NewLine.Length);
                             DebugMessageViewModel msg = new DebugMessageViewModel(sb, DebugVM);
-                            messages.Add(msg);
+                            lock (messages) messages.Add(msg);
 
                             RunOnGui(() =>
                             {
@@ -285,7 +295,7 @@ namespace WinGuiV5.Model
                 catch (Exception e)
                 {
                     DebugMessageViewModel msg = new DebugMessageViewModel("### UnexpectedError ###: " + e.Message, DebugVM);
-                    messages.Add(msg);
+                    lock (messages) messages.Add(msg);
 
                     RunOnGui(() =>
                     {
@@ -324,8 +334,11 @@ namespace WinGuiV5.Model
 
             DebugVM.ClearLogCommand = new DelegateCommand((a) =>
             {
-                messages.Clear();
-                writeBuffer.Clear();
+                lock (messages)
+                {
+                    messages.Clear();
+                    writeBuffer.Clear();
+                }
                 DebugVM.MessageItems.Clear();
             });
 
@@ -367,8 +380,11 @@ namespace WinGuiV5.Model
             {
                 RunOnGui(() =>
                 {
-                    messages.Clear();
-                    writeBuffer.Clear();
+                    lock (messages)
+                    {
+                        messages.Clear();
+                        writeBuffer.Clear();
+                    }
                     DebugVM.MessageItems.Clear();
                 }, System.Windows.Threading.DispatcherPriority.ApplicationIdle);
             }
@@ -394,7 +410,9 @@ namespace WinGuiV5.Model
                 }
                 DebugVM.MessageItems.Clear();
 
-                foreach (DebugMessageViewModel m in messages.ToArray())
+                DebugMessageViewModel[] snapshot;
+                lock (messages) snapshot = messages.ToArray();
+                foreach (DebugMessageViewModel m in snapshot)
                 {
                     if (m.CanBeDisplayed)
                     {
@@ -443,7 +461,7 @@ namespace WinGuiV5.Model
             // list.
             hidden = false;
 
-            messages.Add(StartMsg);
+            lock (messages) messages.Add(StartMsg);
 
             RedrawList();
 
@@ -480,7 +498,7 @@ namespace WinGuiV5.Model
             DebugMessageViewModel ClosedMsg = new DebugMessageViewModel("----Console closed----", DebugVM);
             hidden = true;
 
-            messages.Add(ClosedMsg);
+            lock (messages) messages.Add(ClosedMsg);
 
             RedrawList();
         }
