@@ -299,20 +299,26 @@ namespace WinGuiV5.Model
                 IntegratedSettingsVm.SendingLogs = true;
 
                 // When anonymous log sending is off, it is switched on only for this send and
-                // switched off again afterwards.
-                if (!IntegratedSettingsVm.SendAnonymousLogsEnabled)
+                // switched off again afterwards, also when the send fails.
+                try
                 {
-                    await CurrentUser.Global.SetLogSendSettingAsync(true);
+                    if (!IntegratedSettingsVm.SendAnonymousLogsEnabled)
+                    {
+                        await CurrentUser.Global.SetLogSendSettingAsync(true);
+                    }
+                    await Task.Run(() => CoreBase.SendLogsAsync());
                 }
-                await Task.Run(() => CoreBase.SendLogsAsync());
-                if (!IntegratedSettingsVm.SendAnonymousLogsEnabled)
+                finally
                 {
-                    await CurrentUser.Global.SetLogSendSettingAsync(false);
-                }
+                    if (!IntegratedSettingsVm.SendAnonymousLogsEnabled)
+                    {
+                        await CurrentUser.Global.SetLogSendSettingAsync(false);
+                    }
 
-                // SendingLogs stays true for one more second after the send completes.
-                await Task.Delay(1000);
-                IntegratedSettingsVm.SendingLogs = false;
+                    // SendingLogs stays true for one more second after the send completes.
+                    await Task.Delay(1000);
+                    IntegratedSettingsVm.SendingLogs = false;
+                }
 
             });
 
