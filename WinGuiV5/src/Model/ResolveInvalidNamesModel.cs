@@ -93,9 +93,10 @@ namespace WinGuiV5.Model
                     try
                     {
                         int oldFinis = ResolveInvalidNamesVM.FinishedItems;
-                        // Overwrite and Merge mean that if a suggested name already exists in the
-                        // folder, it is replaced or merged instead of failing.
-                        var res = await TheCore.MoveAsync(tresorId, group.Key, group.Key, itm, Move.Types.FileCollisionHandling.Overwrite, Move.Types.DirectoryCollisionHandling.Merge);
+                        // Rename means that if a suggested name already exists in the folder, the
+                        // item gets a free name instead, so no existing entry is replaced or
+                        // merged.
+                        var res = await TheCore.MoveAsync(tresorId, group.Key, group.Key, itm, Move.Types.FileCollisionHandling.Rename, Move.Types.DirectoryCollisionHandling.Rename);
                         groupId = res.Result.GroupIdWrapper;
                         var res2 = await WaitTransferResultSlim(tresorId, groupId, null, (gpa) =>
                         {
@@ -180,7 +181,9 @@ namespace WinGuiV5.Model
                         TargetName = ResolveInvalidNamesVM.NewName
                     });
 
-                    var res = await TheCore.MoveAsync(tresorId, snr.RelPathWithoutName, snr.RelPathWithoutName, itm, Move.Types.FileCollisionHandling.Overwrite, Move.Types.DirectoryCollisionHandling.Merge);
+                    // A name that already exists in the folder makes the move fail, so the existing
+                    // entry is neither replaced nor merged.
+                    var res = await TheCore.MoveAsync(tresorId, snr.RelPathWithoutName, snr.RelPathWithoutName, itm, Move.Types.FileCollisionHandling.Fail, Move.Types.DirectoryCollisionHandling.Fail);
                     groupId = res.Result.GroupIdWrapper;
                     var res2 = await WaitTransferResultSlim(tresorId, groupId);
 

@@ -663,9 +663,10 @@ namespace WinGuiV5.ViewModel
                         // CompletedItems 7 gives 15.
                         int oldFinis = FinishedItems;
 
-                        // Replace means an existing entry with the target name in that folder is
-                        // replaced.
-                        var res = await _coreService.Core.MoveAsync(tresorId, group.Key, group.Key, itm, FileCollisionHandling.Replace, DirectoryCollisionHandling.Replace);
+                        // Keepboth means that if the target name already exists in that folder,
+                        // the item gets a free name instead; the existing entry is neither
+                        // replaced nor merged.
+                        var res = await _coreService.Core.MoveAsync(tresorId, group.Key, group.Key, itm, FileCollisionHandling.Keepboth, DirectoryCollisionHandling.Keepboth);
                         // Stored so InterruptRenameCommand can remove the transfer group that is
                         // running.
                         groupId = (Id)res.Result;
@@ -758,7 +759,9 @@ namespace WinGuiV5.ViewModel
                     IsRenamingSingle = true;
 
                     List<Item> items = new List<Item> { new Item { SourceName = singleItem.OriginalName, TargetName = NewName } };
-                    var res = await _coreService.Core.MoveAsync(tresorId, singleItem.RelPathWithoutName, singleItem.RelPathWithoutName, items, FileCollisionHandling.Replace, DirectoryCollisionHandling.Replace);
+                    // Cancel reports a name that already exists in the folder as a failure, so the
+                    // existing entry is neither replaced nor merged.
+                    var res = await _coreService.Core.MoveAsync(tresorId, singleItem.RelPathWithoutName, singleItem.RelPathWithoutName, items, FileCollisionHandling.Cancel, DirectoryCollisionHandling.Cancel);
                     groupId = (Id)res.Result;
 
                     bool failed = (await _transferService.WaitTransferResultSlimAsync(tresorId, groupId)).IsError();
