@@ -125,16 +125,16 @@ namespace WinGuiV5.Utilities
         }
 
         /// <summary>
-        /// The same Task is awaited each time, and a faulted task rethrows the same error, so no
-        /// try starts the work again. With tries 0 the method returns at once.
+        /// taskFactory is called anew for each try, so each try starts the work again. With tries 0
+        /// the method returns at once.
         /// </summary>
-        public static async Task RetryAsync(this Task task, uint tries = 2, uint delay = 0, bool throwOnLastError = true)
+        public static async Task RetryAsync(this Func<Task> taskFactory, uint tries = 2, uint delay = 0, bool throwOnLastError = true)
         {
             for (int i = 0; i < tries; i++)
             {
                 try
                 {
-                    await task;
+                    await taskFactory();
                     break;
                 }
                 catch (Exception ex)
