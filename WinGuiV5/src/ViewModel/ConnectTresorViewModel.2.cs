@@ -833,7 +833,7 @@ namespace WinGuiV5.ViewModel {
 									return;
 								}
 								case SyncPathResult.ParentOfTresor: {
-									HintText = Resources.NewTresor_AlreadyTresor;
+									HintText = Resources.NewTresor_ParentOfTresor;
 									TresorCreationEnabled = false;
 									break;
 								}
@@ -843,7 +843,7 @@ namespace WinGuiV5.ViewModel {
 									break;
 								}
 								case SyncPathResult.OtherwiseSyncedTresor: {
-									HintText = Resources.NewTresor_ParentOfTresor;
+									HintText = Resources.NewTresor_AlreadyTresor;
 									TresorCreationEnabled = false;
 									break;
 								}
