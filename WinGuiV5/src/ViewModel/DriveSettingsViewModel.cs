@@ -320,7 +320,9 @@ namespace WinGuiV5.ViewModel
             _previousDriveType = null;
             NotifyPropertyChanged(nameof(DriveType));
             NotifyPropertyChanged(nameof(IsDriveOn));
+            NotifyPropertyChanged(nameof(IsCbfsTitle));
             NotifyPropertyChanged(nameof(CanUpgradeToCbfs));
+            NotifyPropertyChanged(nameof(IsWebDavEnabled));
         }
 
         private async Task UpdateDriveStatusAsync()
