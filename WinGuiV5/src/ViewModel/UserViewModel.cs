@@ -420,9 +420,8 @@ namespace WinGuiV5.ViewModel
             if (Id == other.Id)
                 return 0;
 
-            // The arguments are other, then this, so an ascending sort runs Z to A. For example,
-            // "bob" sorts before "Alice".
-            return String.Compare(other.Name, Name, StringComparison.InvariantCultureIgnoreCase);
+            // An ascending sort runs A to Z. For example, "Alice" sorts before "bob".
+            return String.Compare(Name, other.Name, StringComparison.InvariantCultureIgnoreCase);
         }
         #endregion
 
