@@ -101,6 +101,34 @@ namespace Zenlavo.Tests
         });
 
         [Fact]
+        public Task A_request_cancelled_while_it_is_sent_ends_as_cancelled() => WithEngineAsync(async () =>
+        {
+            var core = await StartAsync();
+
+            // The cancel lands at a later point of the request each time, so some land between
+            // the subscription and the send.
+            for (var spins = 0; spins < 3000; spins++)
+            {
+                using (var cancellation = new CancellationTokenSource())
+                {
+                    var cancelling = Task.Run(() =>
+                    {
+                        Thread.SpinWait(spins);
+                        cancellation.Cancel();
+                    });
+                    var failure = await Record.ExceptionAsync(() => core.GetTresorStateAsync(42UL, cancellation.Token));
+                    await cancelling;
+
+                    if (failure != null)
+                    {
+                        Assert.IsAssignableFrom<OperationCanceledException>(failure);
+                    }
+                }
+            }
+            return true;
+        });
+
+        [Fact]
         public async Task DestroyAsync_ends_the_reader()
         {
             await WithEngineAsync(async () =>

@@ -434,7 +434,9 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
             }
             catch
             {
-                // clean is called here when setup throws.
+                // clean is called here when setup throws. The unused reply task is cancelled
+                // first, as a task still pending cannot be disposed.
+                completionSource.TrySetCanceled();
                 using(task)
                 {
                     clean();
@@ -555,9 +557,11 @@ namespace Zenlavo.AsyncCore.ManagedWrapper
                     }
                     catch
                     {
-                        // Disposes the reply task when the send fails, because no reply will come.
-                        using(awaitableSource)
-                            throw;
+                        // Ends the reply wait when the send fails, because no reply will come. The
+                        // reply task is not disposed: it is still pending, and disposing it would
+                        // throw over the send's own exception.
+                        linkedTokenSource.Cancel();
+                        throw;
                     }
                     finally
                     {
