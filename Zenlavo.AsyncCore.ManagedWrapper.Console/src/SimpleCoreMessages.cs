@@ -89,6 +89,10 @@ namespace Zenlavo.AsyncCore.ManagedWrapper.Console
 
             private void Release()
             {
+                // The fence puts the caller's write (the queued message, or EOM in Dispose) before
+                // the count read. Else a MoveNext that is just taking a leftover signal can miss
+                // both the write and this release, and wait for good.
+                Thread.MemoryBarrier();
                 try
                 {
                     // The check and the release can race with another release, so
@@ -122,6 +126,9 @@ namespace Zenlavo.AsyncCore.ManagedWrapper.Console
                     catch (ObjectDisposedException) { }
                     catch (ArgumentNullException) { }
 
+                    // Pairs with the fence in Release: the count just taken is written before
+                    // EOM and the queue are read.
+                    Thread.MemoryBarrier();
                     if (EOM && Messages.Count == 0)
                     {
                         return false;
