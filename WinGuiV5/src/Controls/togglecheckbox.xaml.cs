@@ -106,8 +106,9 @@ namespace WinGuiV5.Controls
         }
 
         /// <summary>
-        /// Snaps to the nearer end. Below the midpoint, X goes to -1 and the state is unchecked, or
-        /// checked when inverted.
+        /// Snaps to the nearer end. Below the midpoint, X goes to -1 and the state is set to checked,
+        /// or unchecked when inverted. Released over the checkbox (not inverted), its own click then
+        /// toggles it once more, so below the midpoint it ends unchecked either way.
         /// </summary>
         private void jumpToggleBasedOnState(Point relativePoint, bool isInvert)
         {
