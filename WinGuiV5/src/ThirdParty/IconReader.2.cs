@@ -286,9 +286,11 @@ namespace WinGuiV5.ThirdParty
 
                 int index = shfi.iIcon;
                 var iidImageList = new Guid("46EB5926-582E-4017-9FDF-E8998DAA0950");  //copy from Shell32 Interface in SDK
-                // A nonzero HRESULT means the extra-large list is unavailable. Otherwise the
-                // result always comes from that list, whatever size was asked for.
-                if (Shell32.SHGetImageList(Shell32.SHIL_EXTRALARGE, ref iidImageList, out var iml) != 0)
+                // The list matches the requested size; sizes above Large use the extra-large list.
+                // A nonzero HRESULT means that list is unavailable.
+                var listType = IconSize.Small == size ? Shell32.SHIL_SMALL
+                    : IconSize.Large == size ? Shell32.SHIL_LARGE : Shell32.SHIL_EXTRALARGE;
+                if (Shell32.SHGetImageList(listType, ref iidImageList, out var iml) != 0)
                 {
                     var fallback = (Icon)Icon.FromHandle(shfi.hIcon).Clone();
                     User32.DestroyIcon(shfi.hIcon);

@@ -363,7 +363,10 @@ namespace WinGuiV5.ThirdParty
 
                 int iIndex = shfi.iIcon;
                 var iidImageList = new Guid("46EB5926-582E-4017-9FDF-E8998DAA0950");
-                if (Shell32.SHGetImageList(Shell32.SHIL_EXTRALARGE, ref iidImageList,
+                // The image list matches the requested size; sizes above Large use the extra-large list.
+                int listSize = IconSize.Small == size ? Shell32.SHIL_SMALL
+                    : IconSize.Large == size ? Shell32.SHIL_LARGE : Shell32.SHIL_EXTRALARGE;
+                if (Shell32.SHGetImageList(listSize, ref iidImageList,
                         out IImageList addr) != 0)
                 {
                     Icon shellIcon = (Icon) Icon.FromHandle(shfi.hIcon).Clone();
