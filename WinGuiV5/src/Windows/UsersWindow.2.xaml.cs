@@ -365,9 +365,9 @@ namespace WinGuiV5.Windows
 
             Func<UserViewModel, bool> check;
 
-            // Matches on email while EmailSort is undefined and on name otherwise; Key.ToString()
-            // gives the bare letter, e.g. Key.M gives "M".
-            if (vm.EmailSort == TriBool.undefined)
+            // Matches on email while the list is sorted by email and on name otherwise;
+            // Key.ToString() gives the bare letter, e.g. Key.M gives "M".
+            if (vm.EmailSort != TriBool.undefined)
             {
                 check = x => x.Email.StartsWith(e.Key.ToString(), StringComparison.CurrentCultureIgnoreCase);
             }

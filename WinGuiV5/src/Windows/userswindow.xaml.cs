@@ -228,9 +228,9 @@ namespace WinGuiV5.Windows
 
             Func<UserViewModel, bool> check;
 
-            // Matches on email only when EmailSort is True. Any other state, including unsorted,
-            // matches on name.
-            if (people.EmailSort == TriBool.True)
+            // Matches on email while the list is sorted by email, either way. Otherwise, including
+            // unsorted, it matches on name.
+            if (people.EmailSort != TriBool.Undefined)
                 check = x => x.Email.StartsWith(e.Key.ToString(), StringComparison.CurrentCultureIgnoreCase);
             else
                 check = x => x.Name.StartsWith(e.Key.ToString(), StringComparison.CurrentCultureIgnoreCase);
