@@ -144,6 +144,9 @@ namespace WinGuiV5.Utilities.Timed
                 int minTimeOffset = 1000 * 3600;
 
                 int now = Time.GetTime();
+                // Reset comes before the pass, so a Set that arrives during the pass wakes the
+                // wait below.
+                this.waitForTaskSchedulingEvent.Reset();
 
                 // A snapshot, so tasks added or removed during a pass take effect on the next
                 // pass.
@@ -166,10 +169,7 @@ namespace WinGuiV5.Utilities.Timed
                     }
                 }
 
-                // Reset comes after the pass, so a Set that arrives during the pass is lost and
-                // waits until the timeout. Negative offsets are clamped to 0 to mean run again at
-                // once.
-                this.waitForTaskSchedulingEvent.Reset();
+                // Negative offsets are clamped to 0 to mean run again at once.
                 this.waitForTaskSchedulingEvent.Wait(Math.Max(0, minTimeOffset));
             }
             while (!currToken.IsCancellationRequested);

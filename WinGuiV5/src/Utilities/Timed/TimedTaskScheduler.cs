@@ -98,6 +98,8 @@ namespace WinGuiV5.Utilities.Timed
         // Upper bound on the wait when no task is due sooner or all tasks are disabled.
         int nextTaskInterval = 1*60*60*1000; // 1 hour
         int startTime = Time.GetTime();
+        // Reset before the pass, so a Set that arrives during it wakes the wait below.
+        WaitForTaskSchedulingEvent.Reset();
 
         // Iterates a snapshot, so tasks added or removed during the pass don't disturb the loop.
         foreach (var pair in scheduledTasksDict.ToArray())
@@ -114,7 +116,6 @@ namespace WinGuiV5.Utilities.Timed
           }
         }
 
-        WaitForTaskSchedulingEvent.Reset();
         // An overdue task gives a negative interval, which becomes a zero wait and an immediate
         // next pass.
         WaitForTaskSchedulingEvent.Wait(Math.Max(0, nextTaskInterval));
