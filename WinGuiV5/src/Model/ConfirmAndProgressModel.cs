@@ -811,6 +811,7 @@ namespace WinGuiV5.Model
                     return;
                 }
 
+                CoreEventDelegate transferRemoved = null;
                 try
                 {
                     Task<Error> trashTask = null, nTrashTask = null;
@@ -858,7 +859,8 @@ namespace WinGuiV5.Model
                         DeleteConfirmVM.RemainingItemCount = (trashItems + nonTrashItems) - (trashCompleted + nonTrashCompleted);
                     });
                     
-                    ((CoreBase)TheCore).TransferRemovedEvent += (core, transfer) =>
+                    // Detached once the download ends.
+                    transferRemoved = (core, transfer) =>
                     {
                         if (progress.Remove(transfer.Id2))
                         {
@@ -866,6 +868,7 @@ namespace WinGuiV5.Model
                         }
                         
                     };
+                    ((CoreBase)TheCore).TransferRemovedEvent += transferRemoved;
                     
                     Action<ProtoWrapper<TransferGroupState>> groupProgressChanged = (transferGroupState) =>
                     {
@@ -992,6 +995,10 @@ namespace WinGuiV5.Model
                 catch (Exception ex)
                 {
                     App.Current.Logger.LogError("WaitTreansferResult exception", ex);
+                }
+                finally
+                {
+                    ((CoreBase)TheCore).TransferRemovedEvent -= transferRemoved;
                 }
 
                 if (hadSuccess)

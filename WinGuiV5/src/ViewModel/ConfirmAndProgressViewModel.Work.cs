@@ -830,6 +830,7 @@ namespace WinGuiV5.ViewModel
                     return;
                 }
 
+                CoreEventDelegate transferRemoved = null;
                 try
                 {
                     // Both groups are started before either is awaited, so they run concurrently
@@ -862,14 +863,15 @@ namespace WinGuiV5.ViewModel
                     };
 
                     // Drops a transfer's partial fraction when the core removes it, so it is not
-                    // counted in perc any more.
-                    _coreService.Core.TransferRemovedEvent += (core, transfer) =>
+                    // counted in perc any more. It is detached once the download ends.
+                    transferRemoved = (core, transfer) =>
                     {
                         if (progress.Remove(transfer.Id2))
                         {
                             reportProgress.Invoke();
                         }
                     };
+                    _coreService.Core.TransferRemovedEvent += transferRemoved;
 
                     // Both groups report through this callback. The trash flag on the query
                     // decides which counters are updated; a missing query counts as non-trash.
@@ -1003,6 +1005,10 @@ namespace WinGuiV5.ViewModel
                 catch (Exception e)
                 {
                     await App.Current.Logger.LogErrorAsync("WaitTreansferResult exception", e);
+                }
+                finally
+                {
+                    _coreService.Core.TransferRemovedEvent -= transferRemoved;
                 }
 
                 if (hadSuccess)
