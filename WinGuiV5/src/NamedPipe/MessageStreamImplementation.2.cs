@@ -55,6 +55,7 @@ namespace WinGuiV5.NamedPipe
             catch (Exception ex)
             {
                 App.Current.Logger.LogError("Failed to WriteAsync on pipe 2.", ex);
+                throw;
             }
         }
     }
