@@ -191,8 +191,7 @@ namespace WinGuiV5.Utilities
             {
                 if (Directory.Exists(targetDir))
                 {
-                    // This exception only reaches logOnError. The file and folder loops below
-                    // still run.
+                    // This exception reaches logOnError, and nothing is copied.
                     if (chosenDirMode == DirectoryCollisionHandling.Cancel)
                         throw new Exception("Directory already exists.");
 
@@ -210,6 +209,8 @@ namespace WinGuiV5.Utilities
             catch (Exception ex)
             {
                 logOnError?.Invoke(ex);
+                if (chosenDirMode == DirectoryCollisionHandling.Cancel && Directory.Exists(targetDir))
+                    return;
             }
 
             // Errors listing sourceDir are not caught and reach the caller; errors on single files
