@@ -1005,8 +1005,9 @@ namespace WinGuiV5.Utilities
         }
 
         /// <summary>
-        /// Deletes only the known profile and cache files of that user's profile folder. The folder
-        /// is removed only once it is empty; every error is ignored.
+        /// When a profile, settings, login or cache file is missing, deletes only the known profile
+        /// and cache files of that user's profile folder. The folder is removed only once it is
+        /// empty; every error is ignored.
         /// </summary>
         public static void CheckProfileAndDeleteIfNeeded(string userEmail)
         {
@@ -1015,6 +1016,10 @@ namespace WinGuiV5.Utilities
                 string infoPath = MyPath.Combine(true, new string[] { ContextEnvironment.ProfilesDirectory, userEmail });
                 if (Directory.Exists(infoPath))
                 {
+                    var names = Directory.GetFiles(infoPath).Select(x => MyPath.GetFileName(x)).ToArray();
+                    if (names.Any(x => GetTrueExtension(x) == "profile") && names.Any(x => MyPath.GetFileNameWithoutExtension(x) == "settings")
+                        && names.Any(x => MyPath.GetFileNameWithoutExtension(x) == "login") && names.Any(x => GetTrueExtension(x) == "cache"))
+                        return;
                     foreach (var file in Directory.GetFiles(infoPath))
                     {
                         var re = MyPath.GetFileName(file);

@@ -984,13 +984,21 @@ namespace WinGuiV5.Utilities
                 string userProfilePath = MyPath.Combine(true, ContextEnvironment.ProfilesDirectory, userEmail);
                 if (Directory.Exists(userProfilePath))
                 {
+                    // A profile that still holds its profile, settings, login and cache files is kept.
+                    string[] fileNames = Directory.GetFiles(userProfilePath).Select(x => MyPath.GetFileName(x, true)).ToArray();
+                    if (fileNames.Any(x => GetTrueExtension(x) == "profile") &&
+                        fileNames.Any(x => MyPath.GetFileNameWithoutExtension(x, true) == "settings") &&
+                        fileNames.Any(x => MyPath.GetFileNameWithoutExtension(x, true) == "login") &&
+                        fileNames.Any(x => GetTrueExtension(x) == "cache"))
+                        return;
+
                     foreach (string filePath in Directory.GetFiles(userProfilePath))
                     {
                         string fileName = MyPath.GetFileName(filePath, true);
                         string ext = GetTrueExtension(fileName);
                         string fileNameNoExt = MyPath.GetFileNameWithoutExtension(fileName, true);
 
-                        // Every file matching this list is deleted outright. Files not on the list
+                        // Otherwise every file matching this list is deleted. Files not on the list
                         // are kept, and they keep the folder alive.
                         if (ext == "cache" || ext == "backup" || ext == "db-wal" || ext == "db" || ext == "profile" ||
                             fileNameNoExt == "login" || fileNameNoExt == "login.profile" ||
